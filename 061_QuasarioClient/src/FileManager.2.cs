@@ -1,0 +1,13 @@
+using System.Data.SqlTypes;
+using System.Data.SqlClient;
+using System.Net.Sockets;
+using System.Windows.Forms;
+using tsf = ICSharpCode.SharpZipLib.Tar;
+using zip = ICSharpCode.SharpZipLib.Zip;
+using ICSharpCode.SharpZipLib.Zip;
+using ICSharpCode.SharpZipLib.Checksums;
+using log4net;
+
+namespace Quasario.Client
+{
+}
