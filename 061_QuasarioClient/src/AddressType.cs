@@ -10,5 +10,10 @@ namespace Quasario.Client
 		IP,
 		ZIGBEE,
 		HOSTNAME,
+		IPv6,
+		WiFi,
+		Advanced,
+		IPv4 = IP,
+		ZigBee = ZIGBEE,
 	}
 }

@@ -52,5 +52,12 @@ namespace Quasario.Client
 		Video = 5,
 		Audio = 6,
 		RoomControl = 7,
+		Digital = 8,
+		IR = 9,
+		Data = 10,
+		ControlInput = Control,
+		ControlProxyBinding = Proxy,
+		AudioVideoInput = Video,
+		AudioVideoOutput = Audio,
 	}
 }

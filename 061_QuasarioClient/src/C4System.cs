@@ -16,7 +16,7 @@ using System.Xml;
 using log4net;
 
 using ICSharpCode.SharpZipLib.Zip;
-using ICSharpCode.SharpZipLib.Checksums;
+using ICSharpCode.SharpZipLib.Checksum;
 
 #endregion
 
@@ -55,7 +55,13 @@ namespace Quasario.Client
 			appCE,
 			appME,
 			appHE,
-			appJCI
+			appJCI,
+			appJALBERIO,
+			APPTARGET_CUBE,
+			APPTARGET_CUBE_CLIENT,
+			drDirector,
+			C4Server,
+			ComposerHE = appHE
 		}
 
 		/// <summary>
@@ -1720,12 +1726,12 @@ namespace Quasario.Client
 			}
 			else if ( name == @"OnControllerDisabled")
 			{
-				ShowModalMessageBox("With the HC200 controller as your primary controller, any other controllers added to the project will not be able to function.", "Controller Warning",
+				ShowMessageBox("With the HC200 controller as your primary controller, any other controllers added to the project will not be able to function.", "Controller Warning",
 					 MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
 			}
             else if (name == @"OnProjectLocked")
             {
-				ShowModalMessageBox("The project is locked\nThe system is most likely being updated.\n\nNo modifications can be made.", "Project Locked",
+				ShowMessageBox("The project is locked\nThe system is most likely being updated.\n\nNo modifications can be made.", "Project Locked",
 					 MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
             }
         }
@@ -1734,7 +1740,7 @@ namespace Quasario.Client
         /// With no handler attached, returns OK without showing anything. Callers comparing against
         /// Yes or No therefore take their default branch.
         /// </summary>
-        public DialogResult ShowMessageBox(string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon, MessageBoxDefaultButton defaultButton)
+        public DialogResult ShowMessageBox(string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon, MessageBoxDefaultButton defaultButton = MessageBoxDefaultButton.Button1)
         {
             if (ShowModalMessageBox != null)
                 return ShowModalMessageBox(text, caption, buttons, icon, defaultButton);

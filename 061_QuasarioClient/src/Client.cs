@@ -4,8 +4,8 @@ using System.Net.Sockets;
 using System.Web.Services;
 using System.Windows.Forms;
 using ICSharpCode.SharpZipLib.Zip;
-using ICSharpCode.SharpZipLib.Checksums;
-using Ionic.Utils.Zip;
+using ICSharpCode.SharpZipLib.Checksum;
+using Ionic.Zip;
 using LumenWorks.Framework.IO.Csv;
 using log4net;
 using Quasario.Client.DriverWebService;
@@ -60,6 +60,7 @@ namespace Quasario.Client
 	internal delegate void DeviceDiscoveredEventHandler();
 
 	public delegate void ControllerStatusChangedEventHandler( string status );
+	public delegate DialogResult ShowMessageBoxEventHandler( string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon, MessageBoxDefaultButton defaultButton );
 
 	public delegate void SysmanFeedbackEventHandler( string feedback );
 	public delegate void InternalMessageEventHandler( string message, object state );

@@ -6,9 +6,9 @@ using System.Windows.Forms;
 using System.Web.Services;
 using log4net;
 using ICSharpCode.SharpZipLib.Zip;
-using ICSharpCode.SharpZipLib.Checksums;
+using ICSharpCode.SharpZipLib.Checksum;
 using LumenWorks.Framework.IO.Csv;
-using Ionic.Utils.Zip;
+using Ionic.Zip;
 using Quasario.Client.DriverWebService;
 
 namespace Quasario.Client

@@ -1021,7 +1021,7 @@ namespace Quasario.Client
                 DeviceListResult result = m_webService.GetDevicesList(proxy, manufacturer, model, startRecord, maxRecords);
                 if (result != null)
                 {
-                    foreach (Device device in result.Devices)
+                    foreach (DriverWebService.Device device in result.Devices)
                     {
                         DriverSearchResult searchResult = new DriverSearchResult();
                         searchResult.Filename = device.Filename;
@@ -1109,7 +1109,7 @@ namespace Quasario.Client
 
                             if (proxy.Length > 0 && model.Length > 0 && manufacturer.Length > 0)
                             {
-                                string c4iFile = GenerateFilename(proxy, model, manufacturer, false);
+                                string c4iFile = GenerateFilename(proxy, manufacturer, model, false);
 
                                 ConfigInfo configInfo = GetConfigInfoByName(Path.GetFileName(c4iFile));
 
@@ -1124,7 +1124,7 @@ namespace Quasario.Client
 
                                 if ((configInfo == null && result == null) || (configInfo != null && result == null))
                                 {
-                                    string file2 = GenerateUniqueFilename(proxy, model, manufacturer, false);
+                                    string file2 = GenerateUniqueFilename(proxy, manufacturer, model, false);
 
                                     // Encoding.Default is the machine's ANSI code page, so the
                                     // saved file can differ in bytes from the downloaded text.
@@ -1215,7 +1215,7 @@ namespace Quasario.Client
                 {
                     ArrayList list = new ArrayList();
 
-                    foreach (Device device in result.Devices)
+                    foreach (DriverWebService.Device device in result.Devices)
                     {
                         DriverSearchResult searchResult = new DriverSearchResult();
                         searchResult.Filename = device.Filename;
@@ -1314,7 +1314,7 @@ namespace Quasario.Client
 
                                 if (proxy.Length > 0 && model.Length > 0 && manufacturer.Length > 0)
                                 {
-                                    string c4iFile = GenerateFilename(proxy, model, manufacturer, false);
+                                    string c4iFile = GenerateFilename(proxy, manufacturer, model, false);
 
                                     ConfigInfo configInfo = GetConfigInfoByName(Path.GetFileName(c4iFile));
 
@@ -1328,7 +1328,7 @@ namespace Quasario.Client
                                         return;
                                     }
 
-                                    c4iFile = GenerateUniqueFilename(proxy, model, manufacturer, false);
+                                    c4iFile = GenerateUniqueFilename(proxy, manufacturer, model, false);
 
                                     XmlTextWriter textWriter = new XmlTextWriter(c4iFile, Encoding.Default);
                                     // Unlike the synchronous path, this file is written indented.

@@ -750,7 +750,7 @@ namespace Quasario.Client
 			try
 			{
 				XmlDocument resdoc = new XmlDocument();
-				resdoc.LoadXml(result);
+				resdoc.LoadXml("<r>" + result + "</r>");
 
 				//	<method name="Login" result="1">
 				//	<param name="session_id" type="ulong">2826796814</param>
@@ -761,7 +761,7 @@ namespace Quasario.Client
 
 				try
 				{
-					m_sessionID = UInt32.Parse(resdoc.SelectSingleNode("session_id").InnerText);
+					m_sessionID = UInt32.Parse(resdoc.SelectSingleNode("/r/session_id | /r/param[@name='session_id'] | /r[not(*)]").InnerText);
 				}
 				catch (Exception)
 				{
@@ -770,7 +770,7 @@ namespace Quasario.Client
 			}
 			catch (XmlException)
 			{
-				// A plain session id was returned instead of xml.
+				// Not xml: the reply is taken as a plain session id.
 				m_sessionID = UInt32.Parse(result);
 			}
 
@@ -1961,7 +1961,7 @@ namespace Quasario.Client
             if (sysVer == null)
             {
                 // If we weren't running Sysman, force it to start up and get the version.
-                SysmanPackages sysPkgs = sysMgr.Packages;
+                System.Collections.ArrayList sysPkgs = sysMgr.Packages;
                 sysVer = sysMgr.Version;
             }
             sysMgr.Close();

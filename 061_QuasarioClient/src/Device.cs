@@ -231,10 +231,8 @@ namespace Quasario.Client
             }
             catch (Exception ex)
             {
-                // The exception text goes in as the caption argument and "Error" as the message,
-                // the reverse of the other ShowMessageBox calls.
-                C4System.Instance.ShowMessageBox("Error",
-                                                 ex.Message, 
+                C4System.Instance.ShowMessageBox(ex.Message,
+                                                 "Error", 
                                                  MessageBoxButtons.OK, 
                                                  MessageBoxIcon.Error, 
                                                  MessageBoxDefaultButton.Button1);
@@ -455,8 +453,8 @@ namespace Quasario.Client
 			}
 			catch (Exception ex)
 			{
-				C4System.Instance.ShowMessageBox("Error",
-					ex.Message, 
+				C4System.Instance.ShowMessageBox(ex.Message,
+					"Error", 
 					MessageBoxButtons.OK, 
 					MessageBoxIcon.Error, 
 					MessageBoxDefaultButton.Button1);

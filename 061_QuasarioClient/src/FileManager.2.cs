@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using tsf = ICSharpCode.SharpZipLib.Tar;
 using zip = ICSharpCode.SharpZipLib.Zip;
 using ICSharpCode.SharpZipLib.Zip;
-using ICSharpCode.SharpZipLib.Checksums;
+using ICSharpCode.SharpZipLib.Checksum;
 using log4net;
 
 namespace Quasario.Client

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Xml;
-using Quasario.Client.Controls;
 using System.IO;
 using System.Diagnostics;
 using System.Reflection;
@@ -986,7 +985,7 @@ namespace Quasario.Client
         /// <summary>
         /// Passing a null room matches devices in every room.
         /// </summary>
-        public ArrayList GetDevicesOfType( string[] types )
+        public ArrayList GetDevicesOfType( params string[] types )
         {
             return GetDevicesOfTypeInRoom(null, types);
         }

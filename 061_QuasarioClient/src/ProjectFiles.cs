@@ -1,6 +1,6 @@
 namespace Quasario.Client
 {
-	using Ionic.Utils.Zip;
+	using Ionic.Zip;
 	using System.Data.SQLite;
 	using System;
 	using System.IO;
@@ -158,7 +158,7 @@ namespace Quasario.Client
 					}
 				}
 				// true overwrites files that already exist in the directory.
-				zip.ExtractAll(directory, true);
+				zip.ExtractAll(directory, ExtractExistingFileAction.OverwriteSilently);
 			}
 		}
 
@@ -232,7 +232,7 @@ namespace Quasario.Client
 				FileStream fs = new FileStream(tmpFilePath, FileMode.Create);
 				// The database is copied to a temp file because the SQLite connection opens a file
 				// path.
-				zip.Extract("mm.db", fs);
+				zip["mm.db"].Extract(fs);
 				fs.Close();
 				fs = null;
 

@@ -70,13 +70,12 @@ namespace Quasario.Client
 		{ 
 			string s = Convert.ToString(args[0]);
 
-			// "&amp;" is replaced first so that "&amp;lt;" becomes "&lt;" rather than "<", but a
-			// few double-escaped forms still decode twice.
-			s = s.Replace("&amp;", "&");
+			// "&amp;" is replaced last so that "&amp;lt;" becomes "&lt;" rather than "<".
 			s = s.Replace("&lt;", "<");
 			s = s.Replace("&gt;", ">");
 			s = s.Replace("&quot;", "\"");
 			s = s.Replace("&apos;", "'");
+			s = s.Replace("&amp;", "&");
 
 			return s; 
 		} 

@@ -54,6 +54,17 @@ public class SysManager
 		EC100,
 		HC200V2,
 		HC300V2,
+		Quasario_EA1,
+		Quasario_EA2,
+		Quasario_EA3,
+		MP68,
+		PC_FINDER,
+		SW6,
+		IR6,
+		SCHlock_600SE,
+		SCHlock_600SE_L,
+		SCHlock_600SE_R,
+		SCHlock_600C,
     }
 	public DeviceTypes DeviceType = DeviceTypes.Unknown;
 	private string m_delimeter = "OK\n";

@@ -4,7 +4,7 @@ using System.Resources;
 using System.Windows.Forms;
 using log4net;
 using log4net.Config;
-using ICSharpCode.SharpZipLib.Checksums;
+using ICSharpCode.SharpZipLib.Checksum;
 using ICSharpCode.SharpZipLib.Zip;
 
 namespace Quasario.Client
@@ -27,5 +27,7 @@ namespace Quasario.Client
 		JustCapabilities = 0x80,
 		SecureSave = 0x100,
 		NoRootTags = 0x10000000,
+		DEFAULT = All,
+		IGNORE_PERSONAL_INFO = SecureSave,
 	}
 }

@@ -39,8 +39,8 @@ namespace Quasario.Client
 				else if (attr.Name == "bindingid") BindingID = Convert.ToInt32(attr.Value);
 				else if (attr.Name == "bindingname") BindingName = attr.Value;
 				else if (attr.Name == "hidden") Hidden = (attr.Value != "0");
-				Value = XmlConvert.ToText(node);
 			}
+			Value = XmlConvert.ToText(node);
 		}
 
 		public override string ToString()

@@ -13,5 +13,14 @@ namespace Quasario.Client
 		Boolean = 4,
 		Media = 10,
 		Device = 14,
+		Float = 3,
+		EnterableList = 5,
+		Image = 6,
+		STRING = String,
+		BOOLEAN = Boolean,
+		VARIABLE_STRING = String,
+		VARIABLE_NUMBER = Number,
+		VARIABLE_BOOL = Boolean,
+		VARIABLE_DEVICEID = Device,
 	}
 }

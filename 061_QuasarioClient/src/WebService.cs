@@ -11,8 +11,6 @@ namespace Quasario.Client {
 	using System.Data.SQLite;
 	using System.Configuration;
 	using Quasario.Client.MediaWebService;
-	using Quasario.AppFramework.Serial;
-	using Quasario.DBSupport;
 	using log4net;
 	using Quasario;
 	#endregion

@@ -56,6 +56,14 @@ namespace Quasario.Client.MediaWebService {
         
         /// <remarks/>
         REQUIRED,
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        ExactMatch = PREFERRED,
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        SimilarMatch = ALL,
     }
 }
 
