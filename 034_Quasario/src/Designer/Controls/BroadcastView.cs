@@ -4,7 +4,7 @@ using System.Collections;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Threading;
-using Quasario.Commands;
+using Quasario.Designer.Interfaces.IDE;
 using Quasario.Client;
 
 namespace Quasario.Designer.Controls
@@ -198,11 +198,11 @@ namespace Quasario.Designer.Controls
                 // video callback.
                 if (m_type == "BROADCAST_AUDIO")
                 {
-                    bUsedOverride = m_form.FireBroadcastAudioCallback(out list);
+                    bUsedOverride = m_form.FireBroadcastAudioCallback(ref list);
                 }
                 else
                 {
-                    bUsedOverride = m_form.FireBroadcastVideoCallback(out list);
+                    bUsedOverride = m_form.FireBroadcastVideoCallback(ref list);
                 }
 
                 // A true return means the form supplied the list, so the media manager is not
@@ -251,7 +251,7 @@ namespace Quasario.Designer.Controls
             // Nothing is raised for a null item or with no subscribers, so a cleared selection
             // never reaches the host.
             if (album != null && SelectedMediaChanged != null)
-                SelectedMediaChanged(new Quasario.Client.MediaInfo(album.ID, m_type, album.ToString(), album.ImagePath, ""));
+                SelectedMediaChanged(new MediaInfo(album.ID, m_type, album.ToString(), album.ImagePath, ""));
         }
 
         private void OnSelectedBroadcastChanged(object sender, EventArgs e)

@@ -5,8 +5,6 @@ using System.ComponentModel;
 using log4net;
 
 using Quasario.Client;
-using Quasario.Base;
-using Quasario.Dialogs;
 
 namespace Quasario.Designer.Controls
 {

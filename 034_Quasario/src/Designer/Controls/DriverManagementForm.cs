@@ -7,10 +7,8 @@ using System.Reflection;
 using System.IO;
 using log4net;
 
-using Quasario.Base;
-using Quasario.Base.UI;
+using Quasario.Designer.Interfaces.IDE;
 using Quasario.Client;
-using Quasario.Documentation.CS;
 
 namespace Quasario.Designer.Controls
 {

@@ -4,7 +4,6 @@ using System.Collections;
 using System.ComponentModel;
 using System.Windows.Forms;
 using Quasario.Client;
-using Divelements.WizardFramework;
 
 namespace Quasario.Designer.Controls
 {
@@ -214,7 +213,7 @@ namespace Quasario.Designer.Controls
 			{
 				// Online manufacturers are listed with no entry selected and no "all" entry, so no
 				// search runs until the user picks one.
-				ArrayList manufacturers = ConfigDataManager.GetManufacturersFromWeb(proxy.ProxyType);
+				ArrayList manufacturers = new ArrayList(ConfigDataManager.GetManufacturersFromWeb(proxy.ProxyType));
 				foreach(string manufacturer in manufacturers)
 				{
 					m_manufacturerCombo.Items.Add(manufacturer);

@@ -5,6 +5,7 @@ namespace Quasario.Designer.Controls {
   using System.ComponentModel;
   using System.Windows.Forms;
   using Quasario.Client;
+  using Quasario.Designer.Interfaces.IDE;
   using log4net;
 
   /// <summary>

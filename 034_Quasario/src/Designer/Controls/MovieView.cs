@@ -4,7 +4,7 @@ using System.Collections;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Threading;
-using Quasario.Commands;
+using Quasario.Designer.Interfaces.IDE;
 using Quasario.Client;
 
 namespace Quasario.Designer.Controls
@@ -191,9 +191,9 @@ namespace Quasario.Designer.Controls
                 ArrayList list = null;
                 // When the form's callback returns false, the media manager supplies the movies. A
                 // null list can only come from a callback that returned true.
-                if (!m_form.FireMoviesCallback(out list))
+                if (!m_form.FireMoviesCallback(ref list))
                 {
-                    Quasario.Client.MovieInfo[] moviearr = Quasario.Client.C4System.Instance.MediaManager.GetAllMovies();
+                    Quasario.Client.MovieInfo[] moviearr = Quasario.Client.C4System.Instance.MediaManager.GetAllMovies().ToArray();
                     list = new ArrayList(moviearr);
                 }
                 if (list != null)
@@ -236,7 +236,7 @@ namespace Quasario.Designer.Controls
             // A null movie or no subscribers raises nothing, so the host hears nothing when the
             // selection clears.
             if (album != null && SelectedMediaChanged != null)
-                SelectedMediaChanged(new Quasario.Client.MediaInfo(album.ID, "MOVIE", album.ToString(), album.ImagePath, ""));
+                SelectedMediaChanged(new MediaInfo(album.ID, "MOVIE", album.ToString(), album.ImagePath, ""));
         }
 
         private void OnSelectedMovieChanged(object sender, EventArgs e)
