@@ -1,0 +1,92 @@
+// Stands in for the controller (the Director), which commands other machines and can't be had here.
+// It controls no device: it holds the project the Designer sends it and answers from that.
+//   mono Director.exe [port | /PORT:n] [/SYSMAN:n] [/SSDP:n] [/PASSWORD:system-password] [/EMULATE:hwnd]
+using System;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Threading;
+
+// The Designer's own version (030): it warns about an older controller and asks a newer one for SSL.
+[assembly: AssemblyVersion("1.8.1.0")]
+
+namespace Director
+{
+	public class Program
+	{
+		// C4System.DEFAULT_PASSWORD of the client: the system password when none is given.
+		public const string DEFAULT_PASSWORD = "<default-system-password>";
+
+		public static int Main(string[] args)
+		{
+			int port = 5020, sysmanPort = 5800, ssdpPort = 1900;
+			string password = DEFAULT_PASSWORD, emulate = null;
+			foreach (string arg in args)
+			{
+				int colon = arg.IndexOf(':');
+				string key = arg.StartsWith("/") ? (colon > 0 ? arg.Substring(1, colon - 1) : arg.Substring(1)).ToUpperInvariant() : "PORT";
+				string value = arg.StartsWith("/") ? (colon > 0 ? arg.Substring(colon + 1) : "") : arg;
+				int number;
+				int.TryParse(value, out number);
+				if (key == "PASSWORD")
+				{
+					password = value;
+				}
+				else if (key == "EMULATE")
+				{
+					emulate = value;
+				}
+				else if (number > 0 && (key == "PORT" || key == "SYSMAN" || key == "SSDP"))
+				{
+					port = key == "PORT" ? number : port;
+					sysmanPort = key == "SYSMAN" ? number : sysmanPort;
+					ssdpPort = key == "SSDP" ? number : ssdpPort;
+				}
+				else
+				{
+					Console.WriteLine("usage: Director.exe [port | /PORT:n] [/SYSMAN:n] [/SSDP:n] [/PASSWORD:system-password] [/EMULATE:hwnd]");
+					return 1;
+				}
+			}
+			if (emulate != null)
+			{
+				// The Designer's emulator start waits for a window message that names the port.
+				Console.WriteLine("/EMULATE:{0}: a window message can't be posted to the Designer on this machine; listening on port {1}.", emulate, port);
+			}
+
+			Project project = new Project(password);
+			Sysman sysman = new Sysman(project, sysmanPort);
+			try
+			{
+				new Server(project, port).Start();
+			}
+			catch (SocketException e)
+			{
+				Console.WriteLine("Director: can't listen on 127.0.0.1:{0}: {1}", port, e.Message);
+				return 1;
+			}
+			sysman.Servers["director"] = "running";
+			Console.WriteLine("Director listening on 127.0.0.1:{0}", port);
+			try
+			{
+				sysman.Start();
+				Console.WriteLine("sysman listening on 127.0.0.1:{0}", sysmanPort);
+			}
+			catch (SocketException e)
+			{
+				Console.WriteLine("sysman: can't listen on 127.0.0.1:{0}: {1}", sysmanPort, e.Message);
+			}
+			try
+			{
+				new Ssdp(project, ssdpPort, port, sysmanPort).Start();
+				sysman.Servers["ssdp"] = "running";
+				Console.WriteLine("SSDP answering on 127.0.0.1:{0} (udp)", ssdpPort);
+			}
+			catch (SocketException e)
+			{
+				Console.WriteLine("SSDP: can't listen on 127.0.0.1:{0}: {1}", ssdpPort, e.Message);
+			}
+			Thread.Sleep(Timeout.Infinite);
+			return 0;
+		}
+	}
+}

@@ -1,0 +1,240 @@
+// Stands in for the controller (the Director), which commands other machines and can't be had here.
+// Its management service: the sysman text protocol of Quasario.Client.SysManager, one "command\n"
+// line in, the answer and "OK\n" out. Network settings are held, applied by "net apply" (the
+// "real" views show what is applied) and saved or loaded by name.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Text.RegularExpressions;
+using System.Threading;
+
+namespace Director
+{
+	public class Sysman
+	{
+		private static readonly string[] NetKeys = { "hostname", "domain", "nstype", "nameserver1", "nameserver2", "nameserver3", "ntpserver" };
+		private static readonly string[] IfaceKeys = { "name", "enabled", "type", "address", "netmask", "gateway", "mac", "up" };
+		private Project m_project;
+		private int m_port;
+		private Dictionary<string, string> m_real;
+		private Dictionary<string, Dictionary<string, string>> m_saved = new Dictionary<string, Dictionary<string, string>>();
+		private Dictionary<string, string> m_servers = new Dictionary<string, string>();
+		private TimeSpan m_clockOffset = TimeSpan.Zero;
+
+		public Sysman(Project project, int port)
+		{
+			m_project = project;
+			m_port = port;
+			m_real = new Dictionary<string, string>(project.Net);
+		}
+
+		public Dictionary<string, string> Servers { get { return m_servers; } }
+
+		public void Start()
+		{
+			TcpListener listener = new TcpListener(IPAddress.Loopback, m_port);
+			listener.Start();
+			m_servers["sysman"] = "running";
+			Thread accept = new Thread(delegate()
+			{
+				while (true)
+				{
+					TcpClient client = listener.AcceptTcpClient();
+					Thread serve = new Thread(delegate() { Serve(client); });
+					serve.IsBackground = true;
+					serve.Start();
+				}
+			});
+			accept.IsBackground = true;
+			accept.Start();
+		}
+
+		private void Serve(TcpClient client)
+		{
+			try
+			{
+				Stream stream = client.GetStream();
+				StreamReader reader = new StreamReader(stream, Encoding.UTF8);
+				string line;
+				while ((line = reader.ReadLine()) != null && line.Trim() != "QUIT")
+				{
+					string answer;
+					lock (m_project)
+					{
+						answer = Execute(line.Trim());
+					}
+					// One write, so that the client sees the answer end with "OK\n".
+					byte[] bytes = Encoding.UTF8.GetBytes(answer.Length > 0 ? answer + "\nOK\n" : "OK\n");
+					stream.Write(bytes, 0, bytes.Length);
+					if (line.Trim() == "reboot")
+					{
+						break;
+					}
+				}
+			}
+			catch (IOException)
+			{
+			}
+			client.Close();
+		}
+
+		public string Execute(string line)
+		{
+			List<string> words = new List<string>();
+			foreach (Match m in Regex.Matches(line, "\"([^\"]*)\"|(\\S+)"))
+			{
+				words.Add(m.Groups[1].Success ? m.Groups[1].Value : m.Groups[2].Value);
+			}
+			if (words.Count == 0)
+			{
+				return "";
+			}
+			string value = words.Count > 1 ? words[1] : null;
+			DateTime now = DateTime.Now + m_clockOffset;
+			CultureInfo us = new CultureInfo("en-US");
+			switch (words[0])
+			{
+				case "status":
+					StringBuilder status = new StringBuilder("NAME STATE");
+					foreach (KeyValuePair<string, string> server in m_servers)
+					{
+						status.AppendFormat("\n{0} {1}", server.Key, server.Value);
+					}
+					return status.ToString();
+				case "version":
+					// The board's kernel modules name the device type (wolverine: HC300, as GetDirectorInfo says).
+					StringBuilder packages = new StringBuilder("ST NAME VERSION DESCRIPTION");
+					foreach (string package in new string[] { "director|Director (stand-in)", "sysman|System manager (stand-in)", "system-version|System version", "kernel-modules-wolverine|Kernel modules" })
+					{
+						string[] parts = package.Split('|');
+						packages.AppendFormat("\nii {0} {1} {2}", parts[0], m_project.Version, parts[1]);
+					}
+					return packages.ToString();
+				case "timezone":
+					return Setting(m_project.Net, "timezone", value != null ? line.Substring(line.IndexOf(' ') + 1) : null);
+				case "date":
+				case "time":
+					DateTime set;
+					bool date = words[0] == "date";
+					if (value != null && DateTime.TryParseExact(value, date ? "MM/dd/yyyy" : "HH:mm:ss", us, DateTimeStyles.None, out set))
+					{
+						m_clockOffset += (date ? set.Date + now.TimeOfDay : now.Date + set.TimeOfDay) - now;
+						return "";
+					}
+					return now.ToString(date ? "MM/dd/yyyy" : "HH:mm:ss", us);
+				case "net":
+					return Net(words);
+				case "reboot":
+					m_real = new Dictionary<string, string>(m_project.Net);
+					return "REBOOTING";
+			}
+			return "Invalid command";
+		}
+
+		private string Net(List<string> words)
+		{
+			string what = words.Count > 1 ? words[1] : "";
+			string value = words.Count > 2 ? words[2] : null;
+			switch (what)
+			{
+				case "real":
+					return Lines(m_real, NetKeys, "");
+				case "iface":
+					if (value == null)
+					{
+						return "eth0\nwlan0";
+					}
+					return Iface(value, words.Count > 3 ? words[3] : null, words.Count > 4 ? words[4] : null, words);
+				case "save":
+					m_saved[value != null ? value : ""] = new Dictionary<string, string>(m_project.Net);
+					return "";
+				case "load":
+					if (value == null || !m_saved.ContainsKey(value))
+					{
+						return "No such file";
+					}
+					foreach (KeyValuePair<string, string> pair in m_saved[value])
+					{
+						m_project.Net[pair.Key] = pair.Value;
+					}
+					return "";
+				case "apply":
+					m_real = new Dictionary<string, string>(m_project.Net);
+					return "";
+			}
+			if (Array.IndexOf(NetKeys, what) >= 0)
+			{
+				return Setting(m_project.Net, what, value);
+			}
+			return "Invalid command";
+		}
+
+		private string Iface(string iface, string what, string value, List<string> words)
+		{
+			if (!m_project.Net.ContainsKey(iface + ".type"))
+			{
+				return "No such interface";
+			}
+			switch (what)
+			{
+				case null:
+					return Lines(m_project.Net, IfaceKeys, iface);
+				case "real":
+					return Lines(m_real, IfaceKeys, iface);
+				case "enable":
+				case "disable":
+					m_project.Net[iface + ".enabled"] = what == "enable" ? "1" : "0";
+					return "";
+				case "static":
+				case "dhcp":
+					m_project.Net[iface + ".type"] = what;
+					return "";
+				case "address":
+				case "netmask":
+				case "gateway":
+					return Setting(m_project.Net, iface + "." + what, value);
+				case "up":
+					m_real[iface + ".up"] = value;
+					return "";
+				case "ap":
+					if (value == null)
+					{
+						return string.Format("essid=\"{0}\" type=\"{1}\" key=\"{2}\"", Setting(m_project.Net, iface + ".essid", null), Setting(m_project.Net, iface + ".aptype", null), Setting(m_project.Net, iface + ".key", null));
+					}
+					m_project.Net[iface + ".essid"] = value;
+					m_project.Net[iface + ".aptype"] = words.Count > 5 ? words[5] : "None";
+					m_project.Net[iface + ".key"] = words.Count > 6 ? words[6] : "";
+					return "";
+			}
+			return "Invalid command";
+		}
+
+		/// <summary>
+		/// Reads a setting, or sets it when a value is given ("nul" clears it).
+		/// </summary>
+		private static string Setting(Dictionary<string, string> settings, string key, string value)
+		{
+			if (value == null)
+			{
+				return settings.ContainsKey(key) ? settings[key] : "";
+			}
+			settings[key] = value == "nul" ? "" : value;
+			return "";
+		}
+
+		private static string Lines(Dictionary<string, string> settings, string[] keys, string iface)
+		{
+			StringBuilder sb = new StringBuilder();
+			foreach (string key in keys)
+			{
+				string name = iface.Length > 0 ? iface + "." + key : key;
+				sb.AppendFormat("{0}={1}\n", key, key == "name" ? iface : (settings.ContainsKey(name) ? settings[name] : ""));
+			}
+			return sb.ToString().TrimEnd('\n');
+		}
+	}
+}
