@@ -1,0 +1,65 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+
+namespace Quasario.Tests
+{
+	/// <summary>Starts bin/Director.exe (the controller stand-in) on loopback ports the test picks.</summary>
+	public sealed class DirectorProcess : IDisposable
+	{
+		private readonly Process m_process;
+		public readonly int Port = FreePort(), SysmanPort = FreePort(), SsdpPort = FreeUdpPort();
+
+		public DirectorProcess(string password)
+		{
+			string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Director.exe");
+			ProcessStartInfo info = new ProcessStartInfo("mono", string.Format("\"{0}\" {1} /SYSMAN:{2} /SSDP:{3} /PASSWORD:{4}", exe, Port, SysmanPort, SsdpPort, password));
+			info.UseShellExecute = false;
+			info.RedirectStandardOutput = true;
+			m_process = Process.Start(info);
+			m_process.OutputDataReceived += delegate(object s, DataReceivedEventArgs e) { if (e.Data != null) lock (Output) Output.Add(e.Data); };
+			m_process.BeginOutputReadLine();
+			for (int i = 0; i < 100; i++)
+			{
+				try { using (new TcpClient("127.0.0.1", Port)) return; }
+				catch (SocketException) { Thread.Sleep(100); }
+			}
+			throw new Exception("Director.exe did not start");
+		}
+
+		public readonly System.Collections.Generic.List<string> Output = new System.Collections.Generic.List<string>();
+
+		private static int FreePort()
+		{
+			TcpListener l = new TcpListener(IPAddress.Loopback, 0);
+			l.Start();
+			int port = ((IPEndPoint)l.LocalEndpoint).Port;
+			l.Stop();
+			return port;
+		}
+
+		private static int FreeUdpPort()
+		{
+			using (UdpClient u = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0)))
+				return ((IPEndPoint)u.Client.LocalEndPoint).Port;
+		}
+
+		public static void Wait(Func<bool> done)
+		{
+			for (int i = 0; i < 50 && !done(); i++)
+			{
+				System.Windows.Forms.Application.DoEvents();
+				Thread.Sleep(100);
+			}
+		}
+
+		public void Dispose()
+		{
+			try { m_process.Kill(); } catch (Exception) { }
+			m_process.Dispose();
+		}
+	}
+}
