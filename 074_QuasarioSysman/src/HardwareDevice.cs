@@ -7,8 +7,6 @@ using Quasario.Client;
 
 namespace Quasario.Sysman
 {
-	public delegate void DeviceStateChangedEventHandler(HardwareDevice device, DeviceState state);
-	public delegate void OutputChangedEventHandler(HardwareDevice device, string line);
 	/// <summary>
 	/// A controller reached through the management service on port 5800. It keeps the connection,
 	/// the state and all feedback received.

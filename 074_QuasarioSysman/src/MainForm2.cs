@@ -298,7 +298,7 @@ namespace Quasario.Sysman {
 			this.m_outputBox.Multiline = true;
 			this.m_outputBox.Name = "m_outputBox";
 			this.m_outputBox.ReadOnly = true;
-			this.m_outputBox.ScrollBars = ScrollBars.Both;
+			this.m_outputBox.ScrollBars = RichTextBoxScrollBars.Both;
 			this.m_outputBox.Size = new System.Drawing.Size(613, 195);
 			this.m_outputBox.TabIndex = 2;
 			// 
@@ -500,7 +500,7 @@ namespace Quasario.Sysman {
 		private void OnClickAdd(object sender, EventArgs e) {
 			AddControllerForm form = new AddControllerForm();
 			if (form.ShowDialog(this) == DialogResult.OK) {
-				if (form.Type == AddDeviceType.Sysman) {
+				if (form.Type == AddControllerForm.ConnectionType.TCP) {
 					this.AddDevice(form.UUID, form.Address, true);
 				} else {
 					this.AddMibDevice(form.UUID, form.Address, true);
