@@ -59,6 +59,19 @@ namespace Quasario.Designer
 			Divelements.WizardFramework.Wizard.ActivateProduct("WIZARD-LICENSE-KEY-PLACEHOLDER");
 		}
 
+		[STAThread]
+		static void Main()
+		{
+			log4net.Config.XmlConfigurator.Configure();
+			Application.ThreadException += new System.Threading.ThreadExceptionEventHandler(Application_ThreadException);
+			AppDomain.CurrentDomain.UnhandledException += new UnhandledExceptionEventHandler(CurrentDomain_UnhandledException);
+
+			m_mainForm = new DesignerForm();
+			Application.Run(m_mainForm);
+			SSDP.Stop();
+			StopController();
+		}
+
 		protected static void Application_ThreadException( object sender, System.Threading.ThreadExceptionEventArgs e )
 		{
 			// Before the main form exists there is nowhere to report, so show the message and

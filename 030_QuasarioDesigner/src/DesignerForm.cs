@@ -467,6 +467,8 @@ namespace Quasario.Designer
 
 			ApplicationSettings.Instance.SaveSettings();
 
+			// Mono's Application.Exit raises Closing on every open form again, this one included.
+			this.Closing -= new System.ComponentModel.CancelEventHandler(this.OnClosing);
 			Application.Exit();
 		}
 
@@ -904,7 +906,7 @@ namespace Quasario.Designer
 			if (C4System.Instance.ApplicationTarget() == C4System.appTarget.APPTARGET_CUBE_CLIENT)
 			{
 				string username = "";
-				C4System.Instance.Controller.GetCurrentCredentials(ref username);
+				C4System.Instance.Controller.GetCurrentCredentials(out username);
 				m_userPanel.Text = string.Format("User: {0}", username);
 			}
 		}
@@ -1748,7 +1750,7 @@ namespace Quasario.Designer
 							Cursor.Current = Cursors.WaitCursor;
 							string lat = null;
 							string lng = null;
-							C4System.Instance.MediaManager.GetLatLongFromZip(C4System.Instance.SystemRoot.ZipCode, ref lat, ref lng);
+							C4System.Instance.MediaManager.GetLatLongFromZip(C4System.Instance.SystemRoot.ZipCode, out lat, out lng);
 							C4System.Instance.ItemManager.UpdateProjectProperties(lat, lng);
 							Cursor.Current = Cursors.Default;
 						}

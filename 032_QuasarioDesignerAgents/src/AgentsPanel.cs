@@ -319,7 +319,7 @@ namespace Quasario.Designer.Agents
 		}
 
 		/// <summary>
-		/// The properties control goes in this panel and the navigation control goes in
+		/// The agent's navigation control goes in this panel and its view (Properties) goes in
 		/// AgentsView's client pane. Both panes are emptied first, even when agent is null or not
 		/// loaded.
 		/// </summary>
@@ -343,8 +343,8 @@ namespace Quasario.Designer.Agents
 
 			if(agent.Loaded)
 			{
-				Control client     = agent.CreateControl(DriverControlType.Properties);
-				Control navigation = agent.CreateControl(DriverControlType.Navigation);
+				Control client     = agent.CreateControl(DriverControlType.Navigation);
+				Control navigation = agent.CreateControl(DriverControlType.Properties);
 
 				if(client != null)
 				{

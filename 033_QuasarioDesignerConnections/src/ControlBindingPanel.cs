@@ -10,6 +10,7 @@ using Quasario.Client;
 using Quasario.Designer.Controls;
 
 using Binding = Quasario.Client.Binding;
+using ItemChangedEventHandler = Quasario.Client.ItemChangedEventHandler;
 
 namespace Quasario.Designer.Connections
 {

@@ -429,7 +429,7 @@ namespace Quasario.Designer.Connections
                     }
                     if (address != null)
                     {
-                        C4System.Instance.BindingManager.AddNetworkBinding(m_binding.Device, m_binding.BindingId, AddressType.IPv4, m_addressBox.Text);
+                        C4System.Instance.BindingManager.AddNetworkBinding(m_binding.Device, m_binding.BindingId, address.AddressFamily == System.Net.Sockets.AddressFamily.InterNetworkV6 ? AddressType.IPv6 : AddressType.IPv4, m_addressBox.Text);
                     }
                     else if (Regex.Match(m_addressBox.Text, ":").Success)
                     {

@@ -10,6 +10,7 @@ using System.Collections.Generic;
 using Quasario;
 using Quasario.Client;
 using Quasario.Designer.Controls;
+using ItemChangedEventHandler = Quasario.Client.ItemChangedEventHandler;
 
 #endregion
 

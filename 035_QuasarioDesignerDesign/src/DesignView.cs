@@ -9,6 +9,7 @@ using log4net;
 using Quasario.Client;
 using Quasario.Designer.Controls;
 using Quasario.Designer.Interfaces; 
+using TabPage = Quasario.Designer.Controls.TabPage;
 
 namespace Quasario.Designer.Design
 {

@@ -5,6 +5,7 @@ using System.ComponentModel;
 
 using Quasario.Client;
 using Quasario.Designer.Controls;
+using ItemChangedEventHandler = Quasario.Client.ItemChangedEventHandler;
 
 namespace Quasario.Designer.Design
 {

@@ -59,6 +59,7 @@ namespace Quasario.Designer.Design
 		}
 
 		[XmlElement("proxy", typeof(ProxyData))]
+		[XmlElement("device", typeof(DeviceData))]
 		[XmlElement("building", typeof(BuildingData))]
 		[XmlElement("room", typeof(RoomData))]
 		[XmlElement("folder", typeof(ItemFolder))]

@@ -241,8 +241,7 @@ namespace Quasario.Designer.Design
 					xmltw.WriteStartElement("items");
 
 					// The layout written is items, then folder, then either proxy holding devices
-					// or plain devices. Nodes deeper than grandchildren are not saved, and a child
-					// that is not a proxy is written only through its own children.
+					// or plain devices. Nodes deeper than grandchildren are not saved.
 					foreach (TreeNode parent in tree.Nodes)
 					{
 						xmltw.WriteStartElement("folder");
@@ -274,15 +273,12 @@ namespace Quasario.Designer.Design
 							// Write devices
 							else
 							{
-								foreach (TreeNode grandChild in child.Nodes)
+								DeviceData device = child.Tag as DeviceData;
+								if (device != null)
 								{
-									DeviceData device = grandChild.Tag as DeviceData;
-									if (device != null)
-									{
-										xmltw.WriteStartElement("device");
-										xmltw.WriteAttributeString("configFile", device.ConfigFile);
-										xmltw.WriteEndElement();
-									}
+									xmltw.WriteStartElement("device");
+									xmltw.WriteAttributeString("configFile", device.ConfigFile);
+									xmltw.WriteEndElement();
 								}
 							}
 						}

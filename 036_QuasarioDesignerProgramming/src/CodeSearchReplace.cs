@@ -408,9 +408,9 @@ namespace Quasario.Designer.Programming
 				int moveto = parent.Parent.ID;
 
 				CodeItemType citype = CodeItemType.kCodeItemCommand;
-				if (type == "Conditional")
+				if (parent.Type == CodeItemType.Conditional)
 					citype = CodeItemType.kCodeItemConditional;
-				if (type == "Loop")
+				if (parent.Type == CodeItemType.Loop)
 					citype = CodeItemType.kCodeItemLoop;
 
 				int id = parent.ID;

@@ -6,6 +6,7 @@ using System.Xml;
 using Quasario.Client;
 using Quasario.Designer.Interfaces;
 using Quasario.Designer.Controls;
+using MediaInfo = Quasario.Designer.Controls.MediaInfo;
 
 namespace Quasario.Designer.Programming
 {

@@ -410,7 +410,7 @@ namespace Quasario.Designer.Variables
 							}
 							else if (variable.BindingID != 0)
 							{
-								DialogResult result = MessageBox.Show(this, string.Format("The variable '{0}' is already a member of the container '{1}.'\nDo you want to merge the container '{0}' into this one?", variable.Name, variable.BindingName, variable.BindingName), System.Windows.Forms.Application.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+								DialogResult result = MessageBox.Show(this, string.Format("The variable '{0}' is already a member of the container '{1}.'\nDo you want to merge the container '{2}' into this one?", variable.Name, variable.BindingName, variable.BindingName), System.Windows.Forms.Application.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
 								if (result == DialogResult.Yes)
 								{
 									// On a merge the whole other container is folded into this

@@ -11,10 +11,12 @@ namespace Quasario.Tests
 	public sealed class DirectorProcess : IDisposable
 	{
 		private readonly Process m_process;
-		public readonly int Port = FreePort(), SysmanPort = FreePort(), SsdpPort = FreeUdpPort();
+		public readonly int Port = FreePort(), SsdpPort = FreeUdpPort();
+		public readonly int SysmanPort;
 
-		public DirectorProcess(string password)
+		public DirectorProcess(string password, int sysmanPort = 0)
 		{
+			SysmanPort = sysmanPort == 0 ? FreePort() : sysmanPort;
 			string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Director.exe");
 			ProcessStartInfo info = new ProcessStartInfo("mono", string.Format("\"{0}\" {1} /SYSMAN:{2} /SSDP:{3} /PASSWORD:{4}", exe, Port, SysmanPort, SsdpPort, password));
 			info.UseShellExecute = false;

@@ -1,0 +1,56 @@
+using System;
+using System.Reflection;
+using System.Windows.Forms;
+using Quasario.Sysman;
+using Xunit;
+
+namespace Quasario.Tests
+{
+	/// <summary>System Manager (074) against the controller stand-in's sysman service, which 074 reaches on 5800.</summary>
+	[Collection("C4System")]
+	public class SysmanTests
+	{
+		private static T Field<T>(object o, string name)
+		{
+			return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+		}
+
+		private static void Call(object o, string name, params object[] args)
+		{
+			o.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance, null, Array.ConvertAll(args, a => a.GetType() == typeof(NetworkWizard) ? typeof(object) : a.GetType()), null).Invoke(o, args);
+		}
+
+		[Fact]
+		public void ConnectListsFirmwareAndTheNetworkWizardWritesSettings()
+		{
+			using (DirectorProcess director = new DirectorProcess("pw1", 5800))
+			{
+				HardwareDevice device = new HardwareDevice("c4:sysman:test", "127.0.0.1");
+				Assert.True(device.Connect());
+
+				FirmwarePanel firmware = new FirmwarePanel();
+				firmware.Device = device;
+				firmware.RefreshData();
+				Assert.NotEmpty(Field<ListView>(firmware, "m_list").Items);
+
+				NetworkWizard wizard = new NetworkWizard();
+				wizard.Sysman = device.Sysman;
+				Call(wizard, "OnLoad", wizard, EventArgs.Empty);
+				Field<TextBox>(wizard, "m_hostnameBox").Text = "den-director";
+				Field<RadioButton>(wizard, "m_ethernetRadio").Checked = true;
+				Field<RadioButton>(wizard, "m_staticRadio").Checked = true;
+				Field<TextBox>(wizard, "m_ipBox").Text = "127.0.0.9";
+				Field<TextBox>(wizard, "m_netmaskBox").Text = "255.0.0.0";
+				Field<TextBox>(wizard, "m_gatewayBox").Text = "127.0.0.1";
+				Call(wizard, "OnClickFinish", wizard, new System.ComponentModel.CancelEventArgs());
+				device.RebootAfterNetworkConfig();
+
+				Assert.True(device.Connect());
+				Assert.Equal("den-director", device.Sysman.Hostname);
+				Assert.Equal("static", device.Sysman.Ethernet.Type);
+				Assert.Equal("127.0.0.9", device.Sysman.Ethernet.Address);
+				device.Disconnect();
+			}
+		}
+	}
+}
