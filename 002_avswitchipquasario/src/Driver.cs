@@ -10,7 +10,6 @@ using System.Timers;
 using Timer = System.Timers.Timer;
 using Quasario.Common.Driver;
 using Quasario.Common.Driver.WizardPages;
-using Quasario.Common.Driver.WizardPages.UserInputTypes;
 
 
 namespace avswitch_ip_quasario

@@ -132,8 +132,8 @@ namespace quasario_modulator
 
             // m_stype must not be null here, since calling ToString on null throws; an empty
             // string writes an empty element.
+            RemoveConfig("signal_type");
             writer.WriteElementString("signal_type", m_stype.ToString());
-            writer.WriteEndElement();
             base.OnSaveConfigData(writer);
 
         }

@@ -27,9 +27,9 @@ namespace quasario_modulator
 			Title = name;
 			PageName = name;
 			
-		     // m_driver must be assigned before this line, because setting index 0 raises
-		     // SelectedIndexChanged, which writes "STEREO" into the driver's stype.
-		     comboBoxType.SelectedIndex = 0;
+		     // m_driver must be assigned before this line, because setting the index raises
+		     // SelectedIndexChanged, which writes the type shown (STEREO when none is saved) into the driver's stype.
+		     comboBoxType.SelectedIndex = Math.Max(0, comboBoxType.FindStringExact(driver.stype));
 
 		    Description = "This screen allows the user to define what type of audio/video signal to consume";
 
@@ -114,7 +114,7 @@ namespace quasario_modulator
 
 		public override void OnBeforeShow() 
 		{
-            comboBoxType.SelectedItem = comboBoxType.FindString(m_driver.stype, 0);
+            comboBoxType.SelectedIndex = comboBoxType.FindString(m_driver.stype, 0);
         }
 
 		public override void OnSaveData() 
