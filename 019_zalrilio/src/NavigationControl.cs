@@ -116,7 +116,7 @@ namespace zalrilio
             NewTimerForm form = new NewTimerForm();
             foreach (ListViewItem i in m_list.Items)
             {
-                form.UsedNames.Add(i.Name);
+                form.UsedNames.Add(i.Text);
             }
             if (DialogResult.OK == form.ShowDialog())
             {

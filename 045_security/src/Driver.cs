@@ -176,7 +176,7 @@ namespace security
 		/// </summary>
 		public void GetProperties()
 		{
-			DataToDriver("CURRENT_SETTINGS");
+			DataToDriver(new DriverCommand("CURRENT_SETTINGS").Data);
 			OnEvent(Event.DisplayText, m_DisplayText);
 			OnEvent(Event.ArmingStatus, m_ArmingStatus);
 		}

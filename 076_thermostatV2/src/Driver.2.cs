@@ -1,6 +1,5 @@
 using thermostatV2;
 using Quasario;
-using Quasario.Logging;
 
 namespace thermostatV2
 {

@@ -234,7 +234,7 @@ namespace thermostatV2
         {
             rb_HeatSetpointChanged.Enabled = m_driver.CanHeat;
             rb_CoolSetpointChanged.Enabled = m_driver.CanCool;
-            rb_HVACModeChanged.Enabled = m_driver.HasHoldModes;
+            rb_HVACModeChanged.Enabled = m_driver.HasHVACModes;
             rb_FanModeChanged.Enabled = m_driver.HasFanModes;
             rb_HoldModeChanged.Enabled = m_driver.HasHoldModes;
             rb_HVAStateChanged.Enabled = m_driver.HasHVACStates;

@@ -25,9 +25,7 @@ namespace thermostatV2
 		{
 			m_DisplayMode = new TimeDisplay();
 			m_Days = new DaySchedule[c_DaysPerWeek];
-			// The label array is sized by days per week, not entries per day, so label indexes
-			// must stay below 7.
-			m_EntryLabels = (string[])Array.CreateInstance(typeof(string), c_DaysPerWeek);
+			m_EntryLabels = (string[])Array.CreateInstance(typeof(string), InEntriesPerDay);
 
 			m_EntriesPerDay = InEntriesPerDay;
 

@@ -143,8 +143,10 @@ namespace Quasario.Common.Driver
 		public int OwnerId;
 		public string OwnerType;
 
+		/// <summary>A parameter of the same name is replaced: panels set a command's value again as the user changes it.</summary>
 		public void AddStaticParameter(string name, string type, string value)
 		{
+			m_parameters.RemoveAll(p => p.Name == name);
 			DriverParameter parameter = new DriverParameter();
 			parameter.Name = name;
 			parameter.Type = type;

@@ -270,7 +270,7 @@ namespace Director
 				case "SendToDevice":
 				case "SendToDeviceAsync":
 					Sent(r.Int("iddevice"), r["data"]);
-					return "";
+					return DeviceCommand(r.Int("iddevice"), r["data"]);
 				case "ExecuteCommand":
 					foreach (XmlElement code in Event(r.Int("iddevice"), r.Int("idevent")).SelectNodes(".//codeitem[type='1']"))
 					{

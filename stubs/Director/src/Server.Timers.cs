@@ -1,0 +1,79 @@
+// Stands in for the controller (the Director), which commands other machines and can't be had here.
+// The Timer agent's timers (019): kept under the agent's item, as its device commands make and change them.
+using System;
+using System.Xml;
+
+namespace Director
+{
+	public partial class Server
+	{
+		/// <summary>
+		/// Answers the Timer agent's commands; a timer started or stopped is told to the agent with
+		/// OnDataToUI &lt;event id offset&gt; (1 started, 2 stopped). A timer here never expires. Other device
+		/// data gets no answer.
+		/// </summary>
+		private string DeviceCommand(int deviceID, string data)
+		{
+			XmlElement item = m_project.FindItem(deviceID);
+			XmlDocument doc = new XmlDocument();
+			try
+			{
+				doc.LoadXml(data);
+			}
+			catch (XmlException)
+			{
+				return "";
+			}
+			XmlNode command = doc.SelectSingleNode("devicecommand/command");
+			if (item == null || command == null || !command.InnerText.EndsWith("Timer") && command.InnerText != "GetTimers")
+			{
+				return "";
+			}
+			XmlElement timers = item["timers"] != null ? item["timers"] : (XmlElement)item.AppendChild(m_project.Element("timers"));
+			XmlElement timer = (XmlElement)timers.SelectSingleNode(string.Format("timer[@id='{0}']", TimerParam(doc, "id")));
+			switch (command.InnerText)
+			{
+				case "GetTimers":
+					return timers.OuterXml;
+				case "AddTimer":
+					// The agent's events for a timer are its id + 0, 1 and 2, so ids are 3 apart.
+					int id = 1;
+					foreach (XmlElement t in timers.SelectNodes("timer"))
+					{
+						id = Math.Max(id, Convert.ToInt32(t.GetAttribute("id")) + 3);
+					}
+					timer = m_project.Add(timers, "timer", null);
+					timer.SetAttribute("id", id.ToString());
+					timer.SetAttribute("status", "0");
+					goto case "ModifyTimer";
+				case "ModifyTimer":
+					foreach (string name in new string[] { "name", "timeval", "repeating" })
+					{
+						if (timer != null && TimerParam(doc, name) != null)
+						{
+							timer.SetAttribute(name, TimerParam(doc, name));
+						}
+					}
+					return timer != null ? "<id>" + timer.GetAttribute("id") + "</id>" : "";
+				case "DeleteTimer":
+					if (timer != null)
+					{
+						timers.RemoveChild(timer);
+					}
+					return "";
+			}
+			if (timer != null)
+			{
+				timer.SetAttribute("status", command.InnerText == "StopTimer" ? "0" : "1");
+				Notify("OnDataToUI", "iddevice", deviceID, "data", string.Format("<event id=\"{0}\" offset=\"{1}\"/>", timer.GetAttribute("id"), command.InnerText == "StopTimer" ? 2 : 1));
+			}
+			return "";
+		}
+
+		private static string TimerParam(XmlDocument doc, string name)
+		{
+			XmlNode value = doc.SelectSingleNode(string.Format("devicecommand/params/param[name='{0}']/value/static", name));
+			return value != null ? value.InnerText : null;
+		}
+	}
+}
