@@ -9,8 +9,7 @@ namespace Director
 	{
 		/// <summary>
 		/// Answers the Timer agent's commands; a timer started or stopped is told to the agent with
-		/// OnDataToUI &lt;event id offset&gt; (1 started, 2 stopped). A timer here never expires. Other device
-		/// data gets no answer.
+		/// OnDataToUI &lt;event id offset&gt; (1 started, 2 stopped). A timer here never expires.
 		/// </summary>
 		private string DeviceCommand(int deviceID, string data)
 		{
@@ -27,7 +26,9 @@ namespace Director
 			XmlNode command = doc.SelectSingleNode("devicecommand/command");
 			if (item == null || command == null || !command.InnerText.EndsWith("Timer") && command.InnerText != "GetTimers")
 			{
-				return "";
+				// No device answers here: a query gets the settings the Designer stored for the device.
+				XmlNode config = item != null ? item.SelectSingleNode("devicedata/config") : null;
+				return config != null ? config.OuterXml : "";
 			}
 			XmlElement timers = item["timers"] != null ? item["timers"] : (XmlElement)item.AppendChild(m_project.Element("timers"));
 			XmlElement timer = (XmlElement)timers.SelectSingleNode(string.Format("timer[@id='{0}']", TimerParam(doc, "id")));
