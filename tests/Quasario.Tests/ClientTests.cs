@@ -74,6 +74,8 @@ namespace Quasario.Tests
 				+ "<model>L1</model><proxy>light</proxy><control>lua_gen</control></devicedata>");
 			try
 			{
+				// The watchers of earlier Initialize calls open a new file once; the new catalogue reads it after them.
+				System.Threading.Thread.Sleep(1000);
 				C4System.Instance.Initialize();
 				ConfigInfo info = C4System.Instance.ConfigDataManager.GetConfigInfoByName("test_lamp_acme.c4i");
 				Assert.NotNull(info);

@@ -13,21 +13,24 @@ namespace Quasario.Tests
 	{
 		private readonly DirectorProcess m_director = new DirectorProcess("pw1");
 		private readonly C4System m_sys = C4System.Instance;
-		private readonly string[] m_files = new string[2];
+		// The driver files stay out of the watched driver folders: the catalogue's watchers of earlier
+		// Initialize calls would open them as they are written.
+		private readonly ConfigInfo m_switch = Driver("Test Switch", "False"), m_relay = Driver("Test Relay", "True");
 
 		public DirectorTests()
 		{
-			m_files[0] = WriteDriver("test_switch_acme.c4i", "Test Switch", "<connection><id>1</id><type>1</type><connectionname>Relay Out</connectionname><consumer>False</consumer><classes><class><classname>RELAY</classname></class></classes></connection>");
-			m_files[1] = WriteDriver("test_relay_acme.c4i", "Test Relay", "<connection><id>1</id><type>1</type><connectionname>Relay In</connectionname><consumer>True</consumer><classes><class><classname>RELAY</classname></class></classes></connection>");
 			m_sys.Initialize();
 		}
 
-		private static string WriteDriver(string file, string name, string connection)
+		private static ConfigInfo Driver(string name, string consumer)
 		{
-			string path = Path.Combine(FileManager.UserConfigDataLocation, file);
-			File.WriteAllText(path, "<devicedata><name>" + name + "</name><model>M</model><manufacturer>Acme</manufacturer><control></control><connections>"
-				+ connection + "</connections></devicedata>");
-			return path;
+			ConfigInfo info = new ConfigInfo();
+			info.Name = name;
+			info.Path = Path.GetTempFileName();
+			File.WriteAllText(info.Path, "<devicedata><name>" + name + "</name><model>M</model><manufacturer>Acme</manufacturer><control></control><connections>"
+				+ "<connection><id>1</id><type>1</type><connectionname>Relay</connectionname><consumer>" + consumer
+				+ "</consumer><classes><class><classname>RELAY</classname></class></classes></connection></connections></devicedata>");
+			return info;
 		}
 
 		public void Dispose()
@@ -35,8 +38,8 @@ namespace Quasario.Tests
 			if (m_sys.Controller.Connected())
 				m_sys.Disconnect();
 			m_director.Dispose();
-			foreach (string file in m_files)
-				File.Delete(file);
+			File.Delete(m_switch.Path);
+			File.Delete(m_relay.Path);
 		}
 
 		private static bool Has(SystemItem parent, SystemItem child)
@@ -63,7 +66,7 @@ namespace Quasario.Tests
 			ItemManager items = m_sys.ItemManager;
 			Floor floor = items.AddFloor(items.AddBuilding(items.AddSite()));
 			Room room = items.AddRoom(floor);
-			Device relay = items.AddDevice(room, m_sys.ConfigDataManager.GetConfigInfoByName("test_relay_acme.c4i"));
+			Device relay = items.AddDevice(room, m_relay);
 			Assert.True(Has(floor, room));
 			Assert.True(Has(room, relay));
 
@@ -81,8 +84,8 @@ namespace Quasario.Tests
 			Assert.True(m_sys.ConnectToController("127.0.0.1", m_director.Port, null, false, "pw1"));
 			ItemManager items = m_sys.ItemManager;
 			Room room = items.AddRoom(items.AddFloor(items.AddBuilding(items.AddSite())));
-			Device sw = items.AddDevice(room, m_sys.ConfigDataManager.GetConfigInfoByName("test_switch_acme.c4i"));
-			Device relay = items.AddDevice(room, m_sys.ConfigDataManager.GetConfigInfoByName("test_relay_acme.c4i"));
+			Device sw = items.AddDevice(room, m_switch);
+			Device relay = items.AddDevice(room, m_relay);
 
 			int changed = 0;
 			m_sys.BindingChanged += delegate { changed++; };
