@@ -1,5 +1,3 @@
-using C4.Common;
-
 namespace dvd
 {
     // Enumerations

@@ -328,8 +328,8 @@ namespace receiver
             this.Conditionals.Add(new DriverConditional((int)Conditional.CURRENT_BASS_LEVEL, Conditional.CURRENT_BASS_LEVEL.ToString(), "the current bass on NAME is LOGIC INTEGER"));
             this.Conditionals.Add(new DriverConditional((int)Conditional.CURRENT_TREBLE_LEVEL, Conditional.CURRENT_TREBLE_LEVEL.ToString(), "the current treble on NAME is LOGIC INTEGER"));
             this.Conditionals.Add(new DriverConditional((int)Conditional.CURRENT_BALANCE, Conditional.CURRENT_BALANCE.ToString(), "the current balance on NAME is LOGIC INTEGER"));
-            this.Conditionals.Add(new DriverConditional((int)Conditional.IS_LOUDNESS, Conditional.IS_LOUDNESS.ToString(), "the current loudness is INTEGERon the NAME"));
-            this.Conditionals.Add(new DriverConditional((int)Conditional.IS_MUTE, Conditional.IS_MUTE.ToString(), "the current mute is INTEGERon the NAME"));
+            this.Conditionals.Add(new DriverConditional((int)Conditional.IS_LOUDNESS, Conditional.IS_LOUDNESS.ToString(), "the current loudness is INTEGER on the NAME"));
+            this.Conditionals.Add(new DriverConditional((int)Conditional.IS_MUTE, Conditional.IS_MUTE.ToString(), "the current mute is INTEGER on the NAME"));
 
             this.Events.Add(new DriverEvent((int)Event.ON, "On", "When NAME turns On"));
             this.Events.Add(new DriverEvent((int)Event.OFF, "Off", "When NAME turns Off"));
@@ -558,9 +558,9 @@ namespace receiver
                 command.AddStaticParameter("OUTPUT", "VT_INT", output.ToString());
                 string reply = this.DataToDriverEx(command.Data);
 
-                // An empty reply is treated as "no properties available", and the cached state is
-                // left untouched.
-                if (!reply.Equals(""))
+                // An empty or missing reply is treated as "no properties available", and the
+                // cached state is left untouched.
+                if (!string.IsNullOrEmpty(reply))
                 {
                     // Take a look at the reply and update our object properties so that stuff like Programmer 
                     // Reset works, unless we're using an older firmware that can't tell us properties
@@ -760,10 +760,7 @@ namespace receiver
                 XmlNode inputNode = xmlDoc.SelectSingleNode("//input_changed");
                 if (inputNode != null)
                 {
-                    // An XPath that starts with "//" searches from the document root, not under
-                    // input_changed. Any input element in the message is picked up, wherever it
-                    // sits.
-                    XmlNode gotInputVal = inputNode.SelectSingleNode("//input");
+                    XmlNode gotInputVal = inputNode.SelectSingleNode("input");
                     if (gotInputVal != null)
                         SetInputOutput(Convert.ToInt32(gotInputVal.InnerXml), dwOutput);
                 }
@@ -771,7 +768,7 @@ namespace receiver
                 XmlNode volNode = xmlDoc.SelectSingleNode("//volume_changed");
                 if ( volNode != null )
                 {
-                    XmlNode gotVolumeVal = volNode.SelectSingleNode("//volume");
+                    XmlNode gotVolumeVal = volNode.SelectSingleNode("volume");
                     if ( gotVolumeVal != null )
                         SetVolumeOutput(Convert.ToInt32( gotVolumeVal.InnerXml ), dwOutput );
                 }
@@ -779,7 +776,7 @@ namespace receiver
                 XmlNode surroundNode = xmlDoc.SelectSingleNode("//surround_changed");
                 if (surroundNode != null)
                 {
-                    XmlNode gotSurroundVal = surroundNode.SelectSingleNode("//surround");
+                    XmlNode gotSurroundVal = surroundNode.SelectSingleNode("surround");
                     if (gotSurroundVal != null)
                         SetSurroundOutput(Convert.ToInt32(gotSurroundVal.InnerXml), dwOutput);
                 }

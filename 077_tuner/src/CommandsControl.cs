@@ -1100,7 +1100,7 @@ namespace tuner
             rawDescription = rawDescription + this.SetInputCombo.SelectedItem.ToString();
             DriverConnectionInfo selectedItem = this.SetInputCombo.SelectedItem as DriverConnectionInfo;
             DriverCommand command = this.m_driver.Commands[Command.SET_INPUT.ToString()];
-            command.AddStaticParameter("INPUT", "STRING", selectedItem.ID.ToString());
+            command.AddStaticParameter("INPUT", "INT", selectedItem.ID.ToString());
             this.Send(command, rawDescription);
         }
 

@@ -77,18 +77,26 @@ namespace tuner
 			Commands.Add (new Quasario.Common.Driver.DriverCommand(Command.INPUT_TOGGLE.ToString() , "Toggles input on the NAME") );
 			Commands.Add (new Quasario.Common.Driver.DriverCommand(Command.SET_CHANNEL.ToString() , "Set channel to INTEGER on the NAME") );
 
-			Commands.Add( new Quasario.Common.Driver.DriverCommand(Command.START_CH_UP.ToString(),"Set input to INTEGER on the NAME"));
-			Commands.Add( new Quasario.Common.Driver.DriverCommand(Command.PULSE_CH_UP.ToString(),"Set input to INTEGER on the NAME"));
-			Commands.Add( new Quasario.Common.Driver.DriverCommand(Command.STOP_CH_UP.ToString(),"Set input to INTEGER on the NAME"));
-			Commands.Add( new Quasario.Common.Driver.DriverCommand(Command.START_CH_DOWN.ToString(),"Set input to INTEGER on the NAME"));
-			Commands.Add( new Quasario.Common.Driver.DriverCommand(Command.STOP_CH_DOWN.ToString(),"Set input to INTEGER on the NAME"));
-			Commands.Add( new Quasario.Common.Driver.DriverCommand(Command.PULSE_CH_DOWN.ToString(),"Set input to INTEGER on the NAME"));
+			Commands.Add( new Quasario.Common.Driver.DriverCommand(Command.START_CH_UP.ToString(),"Start channel up on the NAME"));
+			Commands.Add( new Quasario.Common.Driver.DriverCommand(Command.PULSE_CH_UP.ToString(),"Pulse channel up on the NAME"));
+			Commands.Add( new Quasario.Common.Driver.DriverCommand(Command.STOP_CH_UP.ToString(),"Stop channel up on the NAME"));
+			Commands.Add( new Quasario.Common.Driver.DriverCommand(Command.START_CH_DOWN.ToString(),"Start channel down on the NAME"));
+			Commands.Add( new Quasario.Common.Driver.DriverCommand(Command.STOP_CH_DOWN.ToString(),"Stop channel down on the NAME"));
+			Commands.Add( new Quasario.Common.Driver.DriverCommand(Command.PULSE_CH_DOWN.ToString(),"Pulse channel down on the NAME"));
 
-			Commands.Add( new Quasario.Common.Driver.DriverCommand(Command.SCAN_FWD.ToString(),"Set input to INTEGER on the NAME"));
-			Commands.Add( new Quasario.Common.Driver.DriverCommand(Command.SCAN_REV.ToString(),"Set input to INTEGER on the NAME"));
+			Commands.Add( new Quasario.Common.Driver.DriverCommand(Command.SCAN_FWD.ToString(),"Search up on the NAME"));
+			Commands.Add( new Quasario.Common.Driver.DriverCommand(Command.SCAN_REV.ToString(),"Search down on the NAME"));
 
 			Commands.Add( new Quasario.Common.Driver.DriverCommand(Command.PRESET_UP.ToString(),"Set preset up one on the NAME"));
 			Commands.Add (new Quasario.Common.Driver.DriverCommand(Command.PRESET_DOWN.ToString(),"Set preset down one on the NAME"));
+			// The CommandsControl also offers these; its preset text fills in the preset number.
+			Commands.Add (new Quasario.Common.Driver.DriverCommand(Command.SET_PRESET.ToString(),"Set preset to {0} on the NAME"));
+			Commands.Add (new Quasario.Common.Driver.DriverCommand(Command.ON.ToString(),"Turn on the NAME"));
+			Commands.Add (new Quasario.Common.Driver.DriverCommand(Command.OFF.ToString(),"Turn off the NAME"));
+			for(Command Digit = Command.NUMBER_0; Digit <= Command.NUMBER_9; Digit++)
+			{
+				Commands.Add (new Quasario.Common.Driver.DriverCommand(Digit.ToString(),"Enter '" + (Digit - Command.NUMBER_0) + "' on the NAME"));
+			}
 
 
 			#region Add the Conditionals accessable for this device

@@ -7,6 +7,7 @@ using Quasario.Designer.Interfaces;
 namespace Quasario.Common.Driver
 {
 	public delegate void DataFromUIHandler(string xml, XmlAttributeCollection attributes);
+	public delegate void AVConnectionsChangedEventHandler();
 
 	/// <summary>
 	/// A proxy driver: the device type's commands, conditionals and events (added by the driver or
@@ -19,6 +20,17 @@ namespace Quasario.Common.Driver
 
 		public ProxyBase(string id, string name, string proxyType) : base(id, name, proxyType)
 		{
+		}
+
+		/// <summary>Raised when the connections are loaded anew, as when the device's driver is edited.</summary>
+		public event AVConnectionsChangedEventHandler AVConnectionsChanged;
+
+		protected override void OnLoadConfigData(XmlNode node)
+		{
+			if (AVConnectionsChanged != null)
+			{
+				AVConnectionsChanged();
+			}
 		}
 
 		/// <summary>Calls the handler with the inner XML and attributes of every element named tag the device sends.</summary>

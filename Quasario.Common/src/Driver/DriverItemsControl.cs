@@ -26,6 +26,7 @@ namespace Quasario.Common.Driver
 			m_type = type;
 			m_list.Dock = DockStyle.Fill;
 			m_list.IntegralHeight = false;
+			m_list.FormattingEnabled = true;
 			m_list.Format += new ListControlConvertEventHandler(OnFormat);
 			m_list.SelectedIndexChanged += new EventHandler(OnSelectedIndexChanged);
 			Controls.Add(m_list);

@@ -1,0 +1,153 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Quasario.Client;
+using Quasario.Designer.Interfaces;
+using Xunit;
+
+namespace Quasario.Tests
+{
+	/// <summary>
+	/// The audio/video proxies (receiver, tuner, DVD) as the host joins them: added to a room on the
+	/// controller stand-in, their panels made by the host and shown, and what they send read there.
+	/// </summary>
+	[Collection("C4System")]
+	public class AvPluginTests : IDisposable
+	{
+		private readonly DirectorProcess m_director = new DirectorProcess("pw1");
+		private readonly C4System m_sys = C4System.Instance;
+		private readonly List<Form> m_forms = new List<Form>();
+		private readonly List<object> m_items = new List<object>();
+		private readonly List<Exception> m_errors = new List<Exception>();
+		private Room m_room;
+
+		public AvPluginTests()
+		{
+			m_sys.Initialize();
+			Application.ThreadException += OnThreadException;
+		}
+
+		private void OnThreadException(object sender, System.Threading.ThreadExceptionEventArgs e)
+		{
+			m_errors.Add(e.Exception);
+		}
+
+		public void Dispose()
+		{
+			Application.ThreadException -= OnThreadException;
+			foreach (Form form in m_forms)
+				form.Dispose();
+			if (m_sys.Controller.Connected())
+				m_sys.Disconnect();
+			m_director.Dispose();
+		}
+
+		private Device Add(string c4i)
+		{
+			Assert.True(m_sys.ConnectToController("127.0.0.1", m_director.Port, null, false, "pw1"));
+			ItemManager items = m_sys.ItemManager;
+			m_room = items.AddRoom(items.AddFloor(items.AddBuilding(items.AddSite())));
+			Device dev = items.AddDevice(m_room, m_sys.ConfigDataManager.GetConfigInfoByName(c4i));
+			Assert.Equal(Path.GetFileNameWithoutExtension(c4i), dev.Driver.GetType().Namespace);
+			return dev;
+		}
+
+		// A panel in a window, as the Designer hosts it; the code items it reports are kept, and it must open without fault.
+		private Control Show(Control control)
+		{
+			ICodeItemControl code = control as ICodeItemControl;
+			if (code != null)
+				code.CodeItemChanged += delegate(CodeItemType type, string description, string xml) { m_items.Add(Tuple.Create(type, description, xml)); };
+			Form form = new Form();
+			m_forms.Add(form);
+			control.Dock = DockStyle.Fill;
+			form.Controls.Add(control);
+			form.Show();
+			Application.DoEvents();
+			Assert.Empty(m_errors);
+			return control;
+		}
+
+		private static T Find<T>(Control parent, string name) where T : Control
+		{
+			return (T)parent.Controls.Find(name, true)[0];
+		}
+
+		private void AssertSent(Device dev, string xml)
+		{
+			string line = string.Format("To device {0} ({1}): {2}", dev.ID, dev.Name, xml);
+			DirectorProcess.Wait(() => { lock (m_director.Output) return m_director.Output.Contains(line); });
+			lock (m_director.Output)
+				Assert.Contains(line, m_director.Output);
+		}
+
+		// The room's rules bind the room's audio selection and volume slots (audio, video audio) to a receiver.
+		[Fact]
+		public void ReceiverBecomesTheRoomsAudioDevice()
+		{
+			Device dev = Add("receiver.c4i");
+			foreach (string bindingClass in new[] { "AUDIO_SELECTION", "AUDIO_VOLUME" })
+			{
+				ProviderBinding binding = m_sys.BindingManager.GetProviderBindingsByClass(dev.ID, bindingClass).Cast<ProviderBinding>().Single();
+				Assert.Equal(new SystemItem[] { m_room, m_room }, binding.Consumers.Select(c => c.Device));
+			}
+		}
+
+		// A volume chosen in the commands, a comparison in the conditionals; the controls select an input on the output.
+		[Fact]
+		public void ReceiverPanelsSetTheVolumeAndSelectAnInput()
+		{
+			Device dev = Add("receiver.c4i");
+			Control commands = Show(dev.CommandsControl);
+			Find<ListBox>(commands, "listItems").SelectedIndex = 0;
+			Find<NumericUpDown>(commands, "numericValue").Value = 40;
+			Assert.Equal(Tuple.Create(CodeItemType.Command, "Set the volume to 40 on the NAME", "<devicecommand><command>SET_VOLUME_LEVEL</command><params><param><name>LEVEL</name><value type=\"INTEGER\"><static>40</static></value></param></params></devicecommand>"), m_items.Last());
+
+			Control conditionals = Show(dev.ConditionalsControl);
+			Find<ListBox>(conditionals, "listItems").SelectedIndex = 3;
+			Find<ComboBox>(conditionals, "comboLogic").SelectedIndex = 3;
+			Assert.Equal(Tuple.Create(CodeItemType.Conditional, "If the current output volume on NAME is greater than 0", "<deviceconditional><conditional>CURRENT_OUTPUT_VOLUME_LEVEL</conditional><logic>GREATER_THAN</logic><params><param><name>LEVEL</name><value type=\"INTEGER\"><static>0</static></value></param></params></deviceconditional>"), m_items.Last());
+
+			Control controls = Show(dev.ControlsControl);
+			Find<ComboBox>(controls, "comboInputs").SelectedIndex = 1;
+			Find<Button>(controls, "buttonInput").PerformClick();
+			AssertSent(dev, "<devicecommand><command>SET_INPUT</command><params><param><name>OUTPUT</name><value type=\"INTEGER\"><static>1</static></value></param><param><name>INPUT</name><value type=\"INTEGER\"><static>3002</static></value></param></params></devicecommand>");
+		}
+
+		// The tuner's keys and presets are code items; its controls send a preset step.
+		[Fact]
+		public void TunerPanelsOfferItsKeysAndStepThePreset()
+		{
+			Device dev = Add("tuner.c4i");
+			Control commands = Show(dev.CommandsControl);
+			Find<RadioButton>(commands, "one").PerformClick();
+			Assert.Equal(Tuple.Create(CodeItemType.Command, "Enter '1' on the NAME", "<devicecommand><command>NUMBER_1</command></devicecommand>"), m_items.Last());
+			Find<NumericUpDown>(commands, "numericPreset").Value = 3;
+			Assert.Equal(Tuple.Create(CodeItemType.Command, "Set preset to 3 on the NAME", "<devicecommand><command>SET_PRESET</command><params><param><name>PRESET</name><value type=\"INT\"><static>2</static></value></param></params></devicecommand>"), m_items.Last());
+
+			Control controls = Show(dev.ControlsControl);
+			Find<Button>(controls, "buttonPresetUp").PerformClick();
+			AssertSent(dev, "<devicecommand><command>PRESET_UP</command></devicecommand>");
+		}
+
+		// A DVD command chosen in the host's list is programmed on the controller.
+		[Fact]
+		public void DvdProgramsACommand()
+		{
+			Device dev = Add("dvd.c4i");
+			Control commands = Show(dev.CommandsControl);
+			ListBox list = commands.Controls.OfType<ListBox>().Single();
+			list.SelectedIndex = 2;
+			Tuple<CodeItemType, string, string> play = Tuple.Create(CodeItemType.Command, "Start playing on the NAME", "<devicecommand><command>PLAY</command></devicecommand>");
+			Assert.Equal(play, m_items.Last());
+
+			CodeItem added = null;
+			m_sys.CodeItemAdded += delegate(int s, int e, int p, int b, CodeItem item) { added = item; };
+			m_sys.CodeItemManager.AddCodeItem(m_sys.CodeItemManager.GetCodeItems(dev, 1), null, play.Item1, dev.ID, play.Item2, play.Item3);
+			DirectorProcess.Wait(() => added != null);
+			Assert.Equal(play.Item3, added.XmlData);
+		}
+	}
+}
