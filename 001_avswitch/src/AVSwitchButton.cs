@@ -24,7 +24,12 @@ namespace avswitch
 					NOT_SELECTED,
 					AUDIO_ONLY,
 					VIDEO_ONLY,
-					SELECTED
+					SELECTED,
+					// The names ControlControl gives the states.
+					IO_NOT_CONNECTED = NOT_SELECTED,
+					AUDIO_CONNECTED = AUDIO_ONLY,
+					VIDEO_CONNECTED = VIDEO_ONLY,
+					IO_CONNECTED = SELECTED
 				};
 
 	#endregion

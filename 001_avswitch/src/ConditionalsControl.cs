@@ -693,7 +693,7 @@ namespace avswitch
 			EnableCurrentItems();
 
 			radioVolume.Enabled = m_driver.HasDiscreteVolumeControl;
-			radioTreble.Enabled = m_driver.HasDiscreteBassControl;
+			radioTreble.Enabled = m_driver.HasDiscreteTrebleControl;
 			radioBass.Enabled   = m_driver.HasDiscreteBassControl;
 			radioBalance.Enabled = m_driver.HasDiscreteBalanceControl;
 			radioLoudness.Enabled = m_driver.HasDiscreteLoudnessControl;
@@ -1017,8 +1017,7 @@ namespace avswitch
 				{
 
 
-					// The enum name serves as both the first and third argument.
-					DriverConditional newConditional = new DriverConditional(newCond.ToString(), newDesc, newCond.ToString());
+					DriverConditional newConditional = new DriverConditional(newCond.ToString(), newDesc);
 					// add the parameter
 					newConditional.AddStaticParameter("OUTPUT", "INTEGER", connectionBindingId.ToString());
 

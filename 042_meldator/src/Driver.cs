@@ -2,7 +2,6 @@ using System.Drawing;
 using System.Xml;
 using System.Windows.Forms;
 using Quasario.Common.Driver;
-using Quasario.Common.Driver.Gui;
 using Quasario.Common.Driver.WizardPages;
 using Quasario.Designer.Interfaces;
 namespace meldator

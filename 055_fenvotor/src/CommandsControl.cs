@@ -438,8 +438,7 @@ namespace fenvotor
 		}
 
 		/// <summary>
-		/// Only the delete, add and remove modes are rebuilt for the newly selected room; any other
-		/// mode falls back to Delete Session.
+		/// The current mode is rebuilt for the newly selected room.
 		/// </summary>
 		private void comboBoxSelectedRoom_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
@@ -457,7 +456,7 @@ namespace fenvotor
 			}
 			else
 			{
-				currentButtonSelection = ButtonId.DeleteRoomsSession;
+				currentButtonSelection = m_currentButtonSelection;
 			}
 		}
 
@@ -512,15 +511,15 @@ namespace fenvotor
 		}
 
 		/// <summary>
-		/// ItemCheck is raised before the item's check state changes, so the lists read by the
-		/// setter still hold the state from before this click.
+		/// ItemCheck is raised before the item's check state changes, so the command is built
+		/// again once the change is made.
 		/// </summary>
 		private void checkedListBoxAddRoomsToSession_ItemCheck(object sender, System.Windows.Forms.ItemCheckEventArgs e)
 		{
 			// Checking the radio button raises its CheckedChanged, which enables the list and
 			// builds the command once, and the next line builds it again.
 			radioButtonAddRoomsToSession.Checked = true;
-			currentButtonSelection = ButtonId.AddRoomsToSession;
+			BeginInvoke(new MethodInvoker(delegate { currentButtonSelection = ButtonId.AddRoomsToSession; }));
 		}
 
 		private void radioButtonRemoveRoomsFromSession_CheckedChanged(object sender, System.EventArgs e)
@@ -553,7 +552,7 @@ namespace fenvotor
 		private void checkedListBoxRemoveRoomsFromSession_ItemCheck(object sender, System.Windows.Forms.ItemCheckEventArgs e)
 		{
 			radioButtonRemoveRoomsFromSession.Checked = true;
-			currentButtonSelection = ButtonId.RemoveRoomsFromSession;
+			BeginInvoke(new MethodInvoker(delegate { currentButtonSelection = ButtonId.RemoveRoomsFromSession; }));
 		}
 
 		private void radioButtonRepeatOn_CheckedChanged(object sender, System.EventArgs e)

@@ -114,6 +114,12 @@ namespace discchanger_232_sony_cx777es
 		
 		private void OnPropertyChanged(Property prop, object val)
 		{
+			// The device's replies come on the controller's thread.
+			if (InvokeRequired)
+			{
+				BeginInvoke(new EventHandlerProperty(OnPropertyChanged), new object[] { prop, val });
+				return;
+			}
 			switch(prop)
 			{
                 case Property.AutoScan_state:

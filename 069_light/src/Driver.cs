@@ -63,7 +63,7 @@ namespace light
 					{
 						GetProperties();
 					}
-					OnEvent(Event.Online, 0);
+					OnEvent(Event.Online, m_Online ? 1 : 0);
 				}
 			}
 		}

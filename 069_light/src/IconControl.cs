@@ -108,7 +108,7 @@ namespace light
 			progressLight.Value = m_driver.LastLightLevel;
 			
 			m_driver.OnEvent += new EventHandlerEvent (OnEvent);
-			m_driver.NameChanged += new Driver.NameChangedEventHandler(OnNameChanged);
+			m_driver.NameChanged += new NameChangedEventHandler(OnNameChanged);
 
 			// Comes after the handlers are attached so any level event it triggers is not missed.
 			m_driver.GetLightLevel();
@@ -124,7 +124,7 @@ namespace light
 				// A new delegate for the same target and method compares equal, so this removes
 				// the one added.
 				m_driver.OnEvent -= new EventHandlerEvent (OnEvent);
-				m_driver.NameChanged -= new Driver.NameChangedEventHandler (OnNameChanged);
+				m_driver.NameChanged -= new NameChangedEventHandler (OnNameChanged);
 				if (components != null) 
 				{
 					components.Dispose();
@@ -326,8 +326,8 @@ namespace light
 		{
 			if (this.InvokeRequired) 
 			{
-				Driver.NameChangedEventHandler theEventHandler 
-					= new Driver.NameChangedEventHandler (OnNameChanged);
+				NameChangedEventHandler theEventHandler 
+					= new NameChangedEventHandler (OnNameChanged);
 				object[] paramList = {name};
 				this.BeginInvoke (theEventHandler, paramList);
 				return;

@@ -191,6 +191,12 @@ namespace Quasario.Common.Driver
 			get { return m_supportsVideo; }
 		}
 
+		/// <summary>A controller with media storage keeps media on its hard drive.</summary>
+		public override MediaTypes MediaTypes
+		{
+			get { return m_HasMediaStorage ? MediaTypes.HD : MediaTypes.None; }
+		}
+
 		public override void Initialize()
 		{
 			for (int i = 0; i < m_audioOutputCount && i < m_audioOutputBindings.Count; i++)

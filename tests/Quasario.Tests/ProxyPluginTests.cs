@@ -1,0 +1,138 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Quasario.Client;
+using Quasario.Designer.Interfaces;
+using Xunit;
+
+namespace Quasario.Tests
+{
+	/// <summary>
+	/// The proxy plug-ins (light, tv, avswitch) as the host joins them: loaded from bin/drivers, added to a room on
+	/// the controller stand-in, their panels made by the host and shown, and what they send read from the stand-in.
+	/// </summary>
+	[Collection("C4System")]
+	public class ProxyPluginTests : IDisposable
+	{
+		private readonly DirectorProcess m_director = new DirectorProcess("pw1");
+		private readonly C4System m_sys = C4System.Instance;
+		private readonly List<Form> m_forms = new List<Form>();
+		private readonly List<object> m_items = new List<object>();
+		private readonly List<Exception> m_errors = new List<Exception>();
+
+		public ProxyPluginTests()
+		{
+			m_sys.Initialize();
+			Application.ThreadException += OnThreadException;
+		}
+
+		private void OnThreadException(object sender, System.Threading.ThreadExceptionEventArgs e)
+		{
+			m_errors.Add(e.Exception);
+		}
+
+		public void Dispose()
+		{
+			Application.ThreadException -= OnThreadException;
+			foreach (Form form in m_forms)
+				form.Dispose();
+			if (m_sys.Controller.Connected())
+				m_sys.Disconnect();
+			m_director.Dispose();
+		}
+
+		private Device Add(string c4i)
+		{
+			Assert.True(m_sys.ConnectToController("127.0.0.1", m_director.Port, null, false, "pw1"));
+			ItemManager items = m_sys.ItemManager;
+			Device dev = items.AddDevice(items.AddRoom(items.AddFloor(items.AddBuilding(items.AddSite()))), m_sys.ConfigDataManager.GetConfigInfoByName(c4i));
+			Assert.Equal(Path.GetFileNameWithoutExtension(c4i), dev.Driver.GetType().Namespace);
+			return dev;
+		}
+
+		// A panel in a window, as the Designer hosts it; the code items and events it reports are kept. A panel's Load
+		// must not fail, unless it reads a device's answer that the stand-in, which has no devices, cannot give (noAnswer).
+		private T Show<T>(T control, bool noAnswer = false) where T : Control
+		{
+			ICodeItemControl code = control as ICodeItemControl;
+			if (code != null)
+				code.CodeItemChanged += delegate(CodeItemType type, string description, string xml) { m_items.Add(Tuple.Create(type, description, xml)); };
+			IEventControl events = control as IEventControl;
+			if (events != null)
+				events.EventItemChanged += delegate(int id, string description) { m_items.Add(Tuple.Create(id, description)); };
+			Form form = new Form();
+			m_forms.Add(form);
+			control.Dock = DockStyle.Fill;
+			form.Controls.Add(control);
+			form.Show();
+			Application.DoEvents();
+			if (noAnswer)
+				m_errors.Clear();
+			Assert.Empty(m_errors);
+			return control;
+		}
+
+		private static T Find<T>(Control parent, string name) where T : Control
+		{
+			return (T)parent.Controls.Find(name, true)[0];
+		}
+
+		private void AssertSent(Device dev, string xml)
+		{
+			string line = string.Format("To device {0} ({1}): {2}", dev.ID, dev.Name, xml);
+			DirectorProcess.Wait(() => { lock (m_director.Output) return m_director.Output.Contains(line); });
+			lock (m_director.Output)
+				Assert.Contains(line, m_director.Output);
+		}
+
+		private static string Param(string name, string type, object value)
+		{
+			return string.Format("<param><name>{0}</name><value type=\"{1}\"><static>{2}</static></value></param>", name, type, value);
+		}
+
+		// The level chosen in the commands is programmed; the preset level changed in the properties is sent.
+		[Fact]
+		public void LightProgramsALevelAndSetsThePresetLevel()
+		{
+			Device dev = Add("light.c4i");
+			Control commands = Show(dev.CommandsControl);
+			Find<NumericUpDown>(commands, "numericUpDownLevel").Value = 40;
+			Assert.Equal(Tuple.Create(CodeItemType.Command, "Set the level of the NAME to 40%", "<devicecommand><command>SET_LEVEL</command><params>" + Param("LEVEL", "INTEGER", 40) + "</params></devicecommand>"), m_items.Last());
+			Find<NumericUpDown>(Show(dev.PropertiesControl), "numericPresetLevel").Value = 30;
+			AssertSent(dev, "<devicecommand><command>SET_PRESET_LEVEL</command><params>" + Param("LEVEL", "INTEGER", 30) + "</params></devicecommand>");
+		}
+
+		// The remote turns the television on; the default input chosen in the properties is sent; a command is programmed.
+		[Fact]
+		public void TelevisionRemoteTurnsItOnAndThePropertiesSetTheDefaultInput()
+		{
+			Device dev = Add("tv.c4i");
+			Find<RadioButton>(Show(dev.ControlsControl, true), "buttonPowerOn").PerformClick();
+			AssertSent(dev, "<devicecommand><command>ON</command></devicecommand>");
+			Find<ComboBox>(Show(dev.PropertiesControl), "comboDefaultInput").SelectedItem = "HDMI 1";
+			AssertSent(dev, "<devicecommand><command>SET_DEFAULT_INPUT</command><params>" + Param("BINDING_ID", "INTEGER", 2001) + "</params></devicecommand>");
+			Show(dev.CommandsControl).Controls.OfType<ListBox>().Single().SelectedIndex = 1;
+			Assert.Equal(Tuple.Create(CodeItemType.Command, "Turn off the NAME", "<devicecommand><command>OFF</command></devicecommand>"), m_items.Last());
+		}
+
+		// The avswitch proxy comes with its protocol driver; a route clicked in its grid is sent to the switch, and once
+		// the switch reports the route, the same click disconnects it.
+		[Fact]
+		public void AvSwitchProxyRoutesAnInputAndDisconnectsItOnceReported()
+		{
+			Device proxy = Add("avswitch_ip_quasario.c4i").Children.OfType<ProxyDevice>().Single();
+			Assert.Equal("avswitch", proxy.Driver.GetType().Namespace);
+			Control controls = Show(proxy.ControlsControl);
+			Control cell = controls.Controls.Find("IOButtonTemplate", true).Single(b => (string)b.Tag == "1");
+			System.Reflection.MethodInfo mouseUp = typeof(Control).GetMethod("OnMouseUp", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+			mouseUp.Invoke(cell, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0) });
+			string route = Param("OUTPUT", "INTEGER", 4001) + Param("SWITCH_SEPARATE", "INTEGER", false) + Param("AUDIO", "INTEGER", true) + Param("VIDEO", "INTEGER", true);
+			AssertSent(proxy, "<devicecommand><command>SET_INPUT</command><params>" + Param("INPUT", "INTEGER", 3002) + route + "</params></devicecommand>");
+			proxy.Driver.OnDataToUI("<output_status><output>4001</output><input>3002</input></output_status>");
+			mouseUp.Invoke(cell, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0) });
+			AssertSent(proxy, "<devicecommand><command>DISCONNECT_OUTPUT</command><params>" + route + "</params></devicecommand>");
+		}
+	}
+}
