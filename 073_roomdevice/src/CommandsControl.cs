@@ -9,6 +9,7 @@ using Quasario.Client;
 using Quasario.Common.Driver;
 using Quasario.Designer.Controls;
 using Quasario.Designer.Interfaces;
+using MediaInfo = Quasario.Designer.Controls.MediaInfo;
 
 namespace roomdevice
 {
@@ -346,7 +347,7 @@ namespace roomdevice
                                                                   "Skip back",
                                                                   "Skip forward",
                                                                   "Stop",
-                                                                  "Tv Off",
+                                                                  "TV Off",
                                                                   "Volume down",
                                                                   "Volume up"});
 			this.comboBoxCommands.Location = new System.Drawing.Point(24, 296);

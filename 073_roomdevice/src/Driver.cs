@@ -447,7 +447,7 @@ namespace roomdevice
     /// Devices and named ids share one order list, so each is reduced to its number; any other
     /// object is written as id 0.
     /// </summary>
-    private int GetId(object obj)
+    internal int GetId(object obj)
     {
       Device device = obj as Device;
       if (device != null)
@@ -807,7 +807,7 @@ namespace roomdevice
       return xml == "<temp_hidden>1</temp_hidden>";
     }
 
-    private ArrayList m_rhapsodyMyPlaylists;
+    private ArrayList m_rhapsodyMyPlaylists = new ArrayList();
  
     // Devices
     private DeviceGroupList m_RadioDeviceList;
