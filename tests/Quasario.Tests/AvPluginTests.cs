@@ -1,6 +1,4 @@
 using System;
-using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Quasario.Client;
@@ -14,75 +12,8 @@ namespace Quasario.Tests
 	/// controller stand-in, their panels made by the host and shown, and what they send read there.
 	/// </summary>
 	[Collection("C4System")]
-	public class AvPluginTests : IDisposable
+	public class AvPluginTests : PluginTestBase
 	{
-		private readonly DirectorProcess m_director = new DirectorProcess("pw1");
-		private readonly C4System m_sys = C4System.Instance;
-		private readonly List<Form> m_forms = new List<Form>();
-		private readonly List<object> m_items = new List<object>();
-		private readonly List<Exception> m_errors = new List<Exception>();
-		private Room m_room;
-
-		public AvPluginTests()
-		{
-			m_sys.Initialize();
-			Application.ThreadException += OnThreadException;
-		}
-
-		private void OnThreadException(object sender, System.Threading.ThreadExceptionEventArgs e)
-		{
-			m_errors.Add(e.Exception);
-		}
-
-		public void Dispose()
-		{
-			Application.ThreadException -= OnThreadException;
-			foreach (Form form in m_forms)
-				form.Dispose();
-			if (m_sys.Controller.Connected())
-				m_sys.Disconnect();
-			m_director.Dispose();
-		}
-
-		private Device Add(string c4i)
-		{
-			Assert.True(m_sys.ConnectToController("127.0.0.1", m_director.Port, null, false, "pw1"));
-			ItemManager items = m_sys.ItemManager;
-			m_room = items.AddRoom(items.AddFloor(items.AddBuilding(items.AddSite())));
-			Device dev = items.AddDevice(m_room, m_sys.ConfigDataManager.GetConfigInfoByName(c4i));
-			Assert.Equal(Path.GetFileNameWithoutExtension(c4i), dev.Driver.GetType().Namespace);
-			return dev;
-		}
-
-		// A panel in a window, as the Designer hosts it; the code items it reports are kept, and it must open without fault.
-		private Control Show(Control control)
-		{
-			ICodeItemControl code = control as ICodeItemControl;
-			if (code != null)
-				code.CodeItemChanged += delegate(CodeItemType type, string description, string xml) { m_items.Add(Tuple.Create(type, description, xml)); };
-			Form form = new Form();
-			m_forms.Add(form);
-			control.Dock = DockStyle.Fill;
-			form.Controls.Add(control);
-			form.Show();
-			Application.DoEvents();
-			Assert.Empty(m_errors);
-			return control;
-		}
-
-		private static T Find<T>(Control parent, string name) where T : Control
-		{
-			return (T)parent.Controls.Find(name, true)[0];
-		}
-
-		private void AssertSent(Device dev, string xml)
-		{
-			string line = string.Format("To device {0} ({1}): {2}", dev.ID, dev.Name, xml);
-			DirectorProcess.Wait(() => { lock (m_director.Output) return m_director.Output.Contains(line); });
-			lock (m_director.Output)
-				Assert.Contains(line, m_director.Output);
-		}
-
 		// The room's rules bind the room's audio selection and volume slots (audio, video audio) to a receiver.
 		[Fact]
 		public void ReceiverBecomesTheRoomsAudioDevice()

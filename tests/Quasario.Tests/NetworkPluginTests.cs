@@ -1,9 +1,6 @@
 using System;
-using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using System.Xml;
 using Quasario.Client;
 using Quasario.Designer.Interfaces;
 using Xunit;
@@ -15,80 +12,8 @@ namespace Quasario.Tests
 	/// room on the controller stand-in (so the AutoMagic rules run), their panels shown, and what they send read back.
 	/// </summary>
 	[Collection("C4System")]
-	public class NetworkPluginTests : IDisposable
+	public class NetworkPluginTests : PluginTestBase
 	{
-		private readonly DirectorProcess m_director = new DirectorProcess("pw1");
-		private readonly C4System m_sys = C4System.Instance;
-		private readonly List<Form> m_forms = new List<Form>();
-		private readonly List<object> m_items = new List<object>();
-
-		public NetworkPluginTests()
-		{
-			m_sys.Initialize();
-		}
-
-		public void Dispose()
-		{
-			foreach (Form form in m_forms)
-				form.Dispose();
-			if (m_sys.Controller.Connected())
-				m_sys.Disconnect();
-			m_director.Dispose();
-		}
-
-		private Device Add(string c4i)
-		{
-			Assert.True(m_sys.ConnectToController("127.0.0.1", m_director.Port, null, false, "pw1"));
-			ItemManager items = m_sys.ItemManager;
-			Device dev = items.AddDevice(items.AddRoom(items.AddFloor(items.AddBuilding(items.AddSite()))), m_sys.ConfigDataManager.GetConfigInfoByName(c4i));
-			Assert.Equal(Path.GetFileNameWithoutExtension(c4i), dev.Driver.GetType().Namespace);
-			return dev;
-		}
-
-		private T Show<T>(T control) where T : Control
-		{
-			ICodeItemControl code = control as ICodeItemControl;
-			if (code != null)
-				code.CodeItemChanged += delegate(CodeItemType type, string description, string xml) { m_items.Add(Tuple.Create(type, description, xml)); };
-			IEventControl events = control as IEventControl;
-			if (events != null)
-				events.EventItemChanged += delegate(int id, string description) { m_items.Add(Tuple.Create(id, description)); };
-			Form form = control as Form ?? new Form();
-			m_forms.Add(form);
-			if (form != control)
-			{
-				control.Dock = DockStyle.Fill;
-				form.Controls.Add(control);
-			}
-			form.Show();
-			Application.DoEvents();
-			return control;
-		}
-
-		private static T Find<T>(Control parent, string name) where T : Control
-		{
-			return (T)parent.Controls.Find(name, true)[0];
-		}
-
-		private void AssertSent(Device dev, string xml)
-		{
-			string line = string.Format("To device {0} ({1}): {2}", dev.ID, dev.Name, xml);
-			DirectorProcess.Wait(() => { lock (m_director.Output) return m_director.Output.Contains(line); });
-			lock (m_director.Output)
-				Assert.Contains(line, m_director.Output);
-		}
-
-		private static string Saved(IDriver driver)
-		{
-			StringWriter w = new StringWriter();
-			XmlTextWriter xw = new XmlTextWriter(w);
-			xw.WriteStartElement("devicedata");
-			driver.GetConfigData(xw);
-			xw.WriteEndElement();
-			xw.Close();
-			return w.ToString();
-		}
-
 		// The HC-300 is a controller with two audio outputs; its identify panel and its wizard open.
 		[Fact]
 		public void Hc300IsAControllerWithTwoAudioOutputsAndOpensItsPanels()

@@ -1,0 +1,106 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Windows.Forms;
+using System.Xml;
+using Quasario.Client;
+using Quasario.Designer.Interfaces;
+using Xunit;
+
+namespace Quasario.Tests
+{
+	/// <summary>
+	/// The fixture of the plug-in tests: the controller stand-in, the host's system, the windows shown, the code items
+	/// and events the panels report and the faults raised on the UI thread.
+	/// </summary>
+	public abstract class PluginTestBase : IDisposable
+	{
+		protected readonly DirectorProcess m_director = new DirectorProcess("pw1");
+		protected readonly C4System m_sys = C4System.Instance;
+		protected readonly List<Form> m_forms = new List<Form>();
+		protected readonly List<object> m_items = new List<object>();
+		protected readonly List<Exception> m_errors = new List<Exception>();
+		protected Room m_room;
+
+		protected PluginTestBase()
+		{
+			m_sys.Initialize();
+			Application.ThreadException += OnThreadException;
+		}
+
+		private void OnThreadException(object sender, System.Threading.ThreadExceptionEventArgs e)
+		{
+			m_errors.Add(e.Exception);
+		}
+
+		public void Dispose()
+		{
+			Application.ThreadException -= OnThreadException;
+			foreach (Form form in m_forms)
+				form.Dispose();
+			if (m_sys.Controller.Connected())
+				m_sys.Disconnect();
+			m_director.Dispose();
+		}
+
+		// The device added to a new room on the controller stand-in, made by the plug-in the c4i names.
+		protected Device Add(string c4i)
+		{
+			Assert.True(m_sys.ConnectToController("127.0.0.1", m_director.Port, null, false, "pw1"));
+			ItemManager items = m_sys.ItemManager;
+			m_room = items.AddRoom(items.AddFloor(items.AddBuilding(items.AddSite())));
+			Device dev = items.AddDevice(m_room, m_sys.ConfigDataManager.GetConfigInfoByName(c4i));
+			Assert.Equal(Path.GetFileNameWithoutExtension(c4i), dev.Driver.GetType().Namespace);
+			return dev;
+		}
+
+		// A panel (in a window) or a form, as the Designer hosts it; the code items and events it reports are kept. Its
+		// Load must not fail, unless it reads a device's answer that the stand-in, which has no devices, cannot give (noAnswer).
+		protected T Show<T>(T control, bool noAnswer = false) where T : Control
+		{
+			ICodeItemControl code = control as ICodeItemControl;
+			if (code != null)
+				code.CodeItemChanged += delegate(CodeItemType type, string description, string xml) { m_items.Add(Tuple.Create(type, description, xml)); };
+			IEventControl events = control as IEventControl;
+			if (events != null)
+				events.EventItemChanged += delegate(int id, string description) { m_items.Add(Tuple.Create(id, description)); };
+			Form form = control as Form ?? new Form();
+			m_forms.Add(form);
+			if (form != control)
+			{
+				control.Dock = DockStyle.Fill;
+				form.Controls.Add(control);
+			}
+			form.Show();
+			Application.DoEvents();
+			if (noAnswer)
+				m_errors.Clear();
+			Assert.Empty(m_errors);
+			return control;
+		}
+
+		protected static T Find<T>(Control parent, string name) where T : Control
+		{
+			return (T)parent.Controls.Find(name, true)[0];
+		}
+
+		protected void AssertSent(Device dev, string xml)
+		{
+			string line = string.Format("To device {0} ({1}): {2}", dev.ID, dev.Name, xml);
+			DirectorProcess.Wait(() => { lock (m_director.Output) return m_director.Output.Contains(line); });
+			lock (m_director.Output)
+				Assert.Contains(line, m_director.Output);
+		}
+
+		protected static string Saved(IDriver driver)
+		{
+			StringWriter w = new StringWriter();
+			XmlTextWriter xw = new XmlTextWriter(w);
+			xw.WriteStartElement("devicedata");
+			driver.GetConfigData(xw);
+			xw.WriteEndElement();
+			xw.Close();
+			return w.ToString();
+		}
+	}
+}
