@@ -84,7 +84,7 @@ namespace Quasario.Tests
 			return (T)parent.Controls.Find(name, true)[0];
 		}
 
-		protected void AssertSent(Device dev, string xml)
+		protected void AssertSent(SystemItem dev, string xml)
 		{
 			string line = string.Format("To device {0} ({1}): {2}", dev.ID, dev.Name, xml);
 			DirectorProcess.Wait(() => { lock (m_director.Output) return m_director.Output.Contains(line); });
