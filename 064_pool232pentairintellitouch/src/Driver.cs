@@ -105,7 +105,7 @@ namespace pool_232_pentair_intellitouch
 		#region Overrides
 		protected override System.Windows.Forms.Form OnGetWizardForm()
 		{
-			Quasario.Common.Driver.WizardPages.VirtualDriverWizard vp = new Quasario.Common.Driver.WizardPages.VirtualDriverWizard("Serial Controlled Security Panel");
+			Quasario.Common.Driver.WizardPages.VirtualDriverWizard vp = new Quasario.Common.Driver.WizardPages.VirtualDriverWizard("Serial Controlled Pool Controller");
 			vp.AddPage(new Quasario.Common.Driver.WizardPages.InfoWizardPage(this, "Information"));
 			return vp;
 		}

@@ -41,6 +41,7 @@ namespace pool_232_pentair_intellitouch
 		{
 			if( disposing )
 			{
+				m_driver.OnEvent -= new EventHandlerEvent(OnEvent);
 				if (components != null)
 				{
 					components.Dispose();
