@@ -129,7 +129,7 @@ public class Driver:	ProtocolBase,
 			{
 				string hold_ramp_rate_up = node.InnerText;
 				DriverCommand dc = new DriverCommand("SET_HOLD_RAMP_RATE_UP");		
-				dc.AddStaticParameter("RATE", "BOOL", hold_ramp_rate_up);
+				dc.AddStaticParameter("RATE", "INTEGER", hold_ramp_rate_up);
 				DataToDriverEx(dc.Data);	
 			}
 			node = xmldoc.SelectSingleNode("//hold_ramp_rate_down");
@@ -137,7 +137,7 @@ public class Driver:	ProtocolBase,
 			{
 				string hold_ramp_rate_down = node.InnerText;
 				DriverCommand dc = new DriverCommand("SET_HOLD_RAMP_RATE_DOWN");		
-				dc.AddStaticParameter("RATE", "BOOL", hold_ramp_rate_down);
+				dc.AddStaticParameter("RATE", "INTEGER", hold_ramp_rate_down);
 				DataToDriverEx(dc.Data);	
 			}
 		}
@@ -311,9 +311,7 @@ public class Driver:	ProtocolBase,
 					OnPropertyChanged (Property.start_rate, Int32.Parse(node.InnerXml));
 				}
 				
-				// Without the leading "//" this only matches when online_changed is the document's
-				// root element, unlike every other lookup here, which matches at any depth.
-				node = xmldoc.SelectSingleNode("online_changed");
+				node = xmldoc.SelectSingleNode("//online_changed");
 				if (node != null)
 				{
 					Online = Convert.ToBoolean(node.InnerXml);

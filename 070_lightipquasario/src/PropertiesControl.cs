@@ -404,7 +404,6 @@ namespace light_ip_quasario
 			this.checkBoxLedAttached.Size = new System.Drawing.Size(104, 24);
 			this.checkBoxLedAttached.TabIndex = 3;
 			this.checkBoxLedAttached.Text = @"LED Attached";
-			this.checkBoxLedAttached.Click += new System.EventHandler(this.checkBoxLED_CheckedChanged);
 			this.checkBoxLedAttached.CheckedChanged += new System.EventHandler(this.checkBoxLED_CheckedChanged);
 			// 
 			// checkBoxButtonsAttached
@@ -899,7 +898,7 @@ namespace light_ip_quasario
             // Seconds are multiplied by 1000 so the device receives milliseconds; for example, 5
             // is sent as 5000.
             decimal value = (numericUpDownRateUp.Value) * 1000;
-            command.AddStaticParameter("RATE", "STRING",  value.ToString());
+            command.AddStaticParameter("RATE", "INTEGER",  value.ToString());
             m_driver.DataToDriver(command.Data);
         }
 

@@ -6,7 +6,6 @@ using System.Collections;
 
 using Quasario.Common;
 using Quasario.Designer.Interfaces;
-using Quasario.Common.DesignerElements;
 using Quasario.Common.Driver;
 
 namespace vcr
