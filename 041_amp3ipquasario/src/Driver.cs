@@ -7,7 +7,6 @@ using Quasario;
 using Quasario.Common;
 using Quasario.Common.Driver;
 using Quasario.Common.Driver.WizardPages;
-using Quasario.Common.Utilities;
 using System.Drawing;
 using System.Runtime.InteropServices;
 
@@ -224,7 +223,7 @@ namespace amp3_ip_quasario
 			}
 
 			//get the aux/zigbee firmware version
-			node = config.SelectSingleNode("aux_firmware_version");
+			node = config.SelectSingleNode("//aux_firmware_version");
 			if(node != null)
 			{
 				this.ZigbeeFirmwareVersion = node.InnerText;
@@ -232,7 +231,7 @@ namespace amp3_ip_quasario
 			}
 
 			//get the device firmware version
-			node = config.SelectSingleNode("firmware_version");
+			node = config.SelectSingleNode("//firmware_version");
 			if(node != null)
 			{
 				this.DeviceFirmwareVersion = node.InnerText;
@@ -240,7 +239,7 @@ namespace amp3_ip_quasario
 			}
 
 			//Volume curve
-			node = config.SelectSingleNode("VolumeCurveType");
+			node = config.SelectSingleNode("//VolumeCurveType");
 			if (node != null)
 			{
 				// Any text other than "SPEAKER_POINT" selects VIRTUAL_POINT.
@@ -250,12 +249,10 @@ namespace amp3_ip_quasario
 			}
 			
 			//Get the equalizer
-			node = config.SelectSingleNode("EQSettings");
+			node = config.SelectSingleNode("//EQSettings");
 			if (node != null)
 			{
-				// The leading "//" searches the whole document, so this takes the first OUTPUT
-				// element anywhere in it, not only one under EQSettings.
-				XmlNode childNode = node.SelectSingleNode("//OUTPUT");
+				XmlNode childNode = node.SelectSingleNode(".//OUTPUT");
 				if (childNode != null)
 				{
 					int outputNode = int.Parse(childNode.InnerText);
@@ -263,7 +260,7 @@ namespace amp3_ip_quasario
 					// For example, OUTPUT 3 maps to m_OutputSettings[2]. A value of 0 or above
 					// OutputCount throws IndexOutOfRangeException.
 					OutputSettings ourOutput = this.m_OutputSettings[outputNode-1];//minus one to be zerobased
-					XmlNode eqnode = node.SelectSingleNode("//EQInfo");
+					XmlNode eqnode = node.SelectSingleNode(".//EQInfo");
 					if (eqnode != null)
 					{
 						String[] entityParts;
@@ -287,10 +284,10 @@ namespace amp3_ip_quasario
 			}
 
 			//Get Treble/Bass EQ
-			node = config.SelectSingleNode("ShelfEQSettings");
+			node = config.SelectSingleNode("//ShelfEQSettings");
 			if (node != null)
 			{
-				XmlNode childNode = node.SelectSingleNode("//OUTPUT");
+				XmlNode childNode = node.SelectSingleNode(".//OUTPUT");
 				if (childNode != null)
 				{
 					int outputNode   = int.Parse(childNode.InnerText);
@@ -307,10 +304,10 @@ namespace amp3_ip_quasario
 			}
 
 			//Get Room Name
-			node = config.SelectSingleNode("Room_Name");
+			node = config.SelectSingleNode("//Room_Name");
 			if (node != null)
 			{
-				XmlNode childNode = node.SelectSingleNode("//OUTPUT");
+				XmlNode childNode = node.SelectSingleNode(".//OUTPUT");
 				if (childNode != null)
 				{
 					int outputNode = int.Parse(childNode.InnerText);
@@ -326,7 +323,7 @@ namespace amp3_ip_quasario
 			}
 
 			//Volume Maximum 
-			node = config.SelectSingleNode("VolMaxLevels");
+			node = config.SelectSingleNode("//VolMaxLevels");
 			if (node != null)
 			{
 				for (int i = 0; i < this.m_OutputCount; i++)

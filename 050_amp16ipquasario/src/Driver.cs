@@ -78,13 +78,13 @@ namespace amp16_ip_quasario
 				InputsAreLocked = Boolean.Parse(currentStates.InnerXml);
 				SendUpdate = true;
 			}
-			currentStates = doc.SelectSingleNode("aux_firmware_version");
+			currentStates = doc.SelectSingleNode("//aux_firmware_version");
 			if ( currentStates != null )
 			{
 				ZigbeeFirmwareVersion = currentStates.InnerText;
 				SendUpdate = true;
 			}
-			currentStates = doc.SelectSingleNode("firmware_version");
+			currentStates = doc.SelectSingleNode("//firmware_version");
 			if ( currentStates != null )
 			{
 				DeviceFirmwareVersion = currentStates.InnerText;

@@ -155,7 +155,10 @@ namespace amp16_ip_quasario
 			switch ( prop )
 			{
 				case Property.input_locked_state:
+					// Posted here from another thread the driver's guard is already cleared, so the load guard holds the echo.
+					m_EverythingInitialized = false;
 					InputsLocked_checkBox.Checked = m_driver.InputsAreLocked;
+					m_EverythingInitialized = true;
 					InputsLocked_checkBox.Invalidate();
 					break;
 			}
