@@ -138,13 +138,14 @@ namespace fenbenex
 		
 		public void FireOnFirstNavSelectionChanged( bool IsFirstTime )
 		{
-			if (IsFirstTime)
+			if (IsFirstTime && OnFirstNavSelectionChanged != null)
 				OnFirstNavSelectionChanged( IsFirstTime );
 		}
 
 		internal void FireEnableSave()
 		{
-			 SaveSceneNow();			 
+			if (SaveSceneNow != null)
+				SaveSceneNow();			 
 		}
 		
 		internal void FireItemsChanged()

@@ -64,7 +64,6 @@ namespace fenbenex
 		{
 			InitializeComponent();
 			m_agent = agent;
-			m_list.SelectedIndexChanged += new System.EventHandler(this.m_list_SelectedIndexChanged);
 			m_agent.GetScene += new NavGetScene(this.GetScene);
 			m_agent.ModifyScene += new NavModifyScene(this.ModifyScene);
 			m_agent.ActivateScene += new NavActivateScene(this.ActivateScene);
@@ -73,7 +72,7 @@ namespace fenbenex
 
 		protected override void Dispose( bool disposing )
 		{
-			m_list.SelectedIndexChanged += new System.EventHandler(this.m_list_SelectedIndexChanged);
+			m_list.SelectedIndexChanged -= new System.EventHandler(this.m_list_SelectedIndexChanged);
 			// Unsubscribes so the agent no longer holds this control through its handlers.
 			m_agent.GetScene -= new NavGetScene(this.GetScene);
 			m_agent.ModifyScene -= new NavModifyScene(this.ModifyScene);

@@ -4,9 +4,7 @@ using System.ComponentModel;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using Quasario.Designer.Interfaces;
-using Quasario.Agent.UI;
 
-using Navigationalcontrol;
 
 namespace fenbenex
 {

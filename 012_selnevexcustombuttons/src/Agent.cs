@@ -13,10 +13,6 @@ namespace selnevex_custombuttons
 	/// </summary>
 	public class Agent: Quasario.Common.Driver.AgentBase
 	{
-		internal delegate void RoomChangedEventHandler(int roomID);
-		internal delegate void ScreenAddedEventHandler(Screen screen);
-		internal delegate void ScreenRemovedEventHandler(int roomID, int screenID);
-		internal delegate void ScreenEditedEventHandler(Screen screen);
 
 		internal event RoomChangedEventHandler			SelectedRoomChanged;
 		internal event ScreenAddedEventHandler			ScreenAdded;

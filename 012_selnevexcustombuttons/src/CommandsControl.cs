@@ -3,15 +3,7 @@ using Quasario.Designer.Interfaces;
 using Quasario.Client;
 
 using Quasario.Common;
-using Quasario.Common.Controller.Items;
 using Quasario.Common.Driver;
-using Quasario.Controller.Items;
-using Quasario.Controller.Position;
-using Quasario.Controller.ScreenDesigner;
-using Quasario.Controller.ScreenDesigner.Interfaces;
-using Quasario.Controller.ThemeEngine;
-using Quasario.Controller.ToolbarDesigner;
-using Quasario.Controller.Projects;
 
 namespace selnevex_custombuttons
 {

@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using Quasario.Designer.Controls;
 using Quasario.Client;
+using ItemChangedEventHandler = Quasario.Client.ItemChangedEventHandler;
 
 namespace selnevex_custombuttons
 {

@@ -131,7 +131,7 @@ namespace obvevel
 			// Clear first so repeated scene-list changes don't duplicate rows; each scene adds an
 			// ON row then an OFF row with the same id.
 			m_list.Items.Clear();
-			ArrayList sceneList = m_agent.GetSceneList();
+			System.Collections.Generic.List<LightingScene> sceneList = m_agent.GetSceneList();
 			foreach(LightingScene scene in sceneList)
 			{
 				AddItem(scene.SceneId, scene.Name + " - ON", LightSceneInfo.SceneAction.ON);

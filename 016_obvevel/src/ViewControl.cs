@@ -252,7 +252,7 @@ namespace obvevel
 
 			// Each old row is unhooked before it is disposed, so a disposed row cannot raise
 			// RemoveLoadEvent back into this view.
-			foreach ( Control control in m_lightsPanel.Controls )
+			foreach ( Control control in new ArrayList( m_lightsPanel.Controls ) )
 			{
 				LightLevelControl light = control as LightLevelControl;
 				LightOnOffControl onOff = control as LightOnOffControl;

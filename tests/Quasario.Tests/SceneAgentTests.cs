@@ -1,0 +1,117 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using Quasario.Client;
+using Quasario.Designer.Agents;
+using Quasario.Designer.Interfaces;
+using Xunit;
+
+namespace Quasario.Tests
+{
+	/// <summary>
+	/// The Lighting Scenes, Media Scenes and Custom Buttons agents, loaded from bin/agents by the host and shown as the
+	/// Designer shows them; what they send is read from the controller stand-in, which keeps no scenes or screens.
+	/// </summary>
+	[Collection("C4System")]
+	public class SceneAgentTests : PluginTestBase
+	{
+		private AgentsView m_view;
+
+		// The agent, loaded on the controller stand-in and picked in the Agents view; its navigator and view are checked.
+		private SystemAgent ShowAgent(string assembly)
+		{
+			m_view = new AgentsView();
+			m_view.Initialize(0);
+			Form form = new Form();
+			m_forms.Add(form);
+			m_view.ClientControl.Dock = DockStyle.Fill;
+			m_view.NavControl.Dock = DockStyle.Left;
+			form.Controls.Add(m_view.ClientControl);
+			form.Controls.Add(m_view.NavControl);
+			form.Show();
+			Assert.True(m_sys.ConnectToController("127.0.0.1", m_director.Port, null, false, "pw1"));
+			SystemAgent agent = m_sys.ItemManager.Agents.Cast<SystemAgent>().Single(a => a.AssemblyName == assembly);
+			Assert.True(agent.VisibleInAgentsView);
+			m_sys.ItemManager.LoadAgent(agent);
+			Assert.True(agent.Loaded);
+			ListView agents = Find<ListView>(m_view.NavControl, "m_agentList");
+			DirectorProcess.Wait(() => agents.Items.Count > 0);
+			agents.Items.Cast<ListViewItem>().Single(i => i.Tag == agent).Selected = true;
+			Application.DoEvents();
+			Assert.Empty(m_errors);
+			Assert.Equal(assembly + ".NavigationControl", Navigation.GetType().FullName);
+			Assert.Equal(assembly + ".ViewControl", View.GetType().FullName);
+			return agent;
+		}
+
+		private Control Navigation
+		{
+			get { return Find<Panel>(m_view.NavControl, "m_clientPanel").Controls[0]; }
+		}
+
+		private Control View
+		{
+			get { return m_view.ClientControl.Controls[0]; }
+		}
+
+		// Clicks a button that opens a dialog, which fill answers as a person would.
+		private static void WithDialog(Action click, Action<Form> fill)
+		{
+			Timer timer = new Timer();
+			timer.Interval = 200;
+			timer.Tick += delegate
+			{
+				Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal);
+				if (dialog != null)
+				{
+					timer.Stop();
+					fill(dialog);
+				}
+			};
+			timer.Start();
+			try { click(); }
+			finally { timer.Dispose(); }
+		}
+
+		// Lighting Scenes asks the driver for its scenes and synchronizes them all.
+		[Fact]
+		public void LightingScenesSynchronizeAllScenes()
+		{
+			SystemAgent lighting = ShowAgent("obvevel");
+			AssertSent(lighting, "<devicecommand><command>GET_SCENE_LIST</command></devicecommand>");
+			Find<Button>(View, "m_syncAllButton").PerformClick();
+			AssertSent(lighting, "<devicecommand><command>SYNCHRONIZE_SCENES</command></devicecommand>");
+		}
+
+		// Media Scenes adds a scene named in the New Scene dialog.
+		[Fact]
+		public void MediaScenesAddANewScene()
+		{
+			SystemAgent media = ShowAgent("fenbenex");
+			WithDialog(Find<Button>(Navigation, "buttonNew").PerformClick, dialog =>
+			{
+				Find<TextBox>(dialog, "textBoxScName").Text = "Party";
+				Find<Button>(dialog, "buttonCreate").PerformClick();
+			});
+			AssertSent(media, "<devicecommand><command>ADD_SCENE</command><params><param><name>SCENE_XML</name><value type=\"XML\"><static>&lt;scene&gt;&lt;name&gt;Party&lt;/name&gt;&lt;/scene&gt;</static></value></param></params></devicecommand>");
+			Assert.Empty(m_errors);
+		}
+
+		// Custom Buttons adds a screen with a button to All Rooms.
+		[Fact]
+		public void CustomButtonsAddAScreenToAllRooms()
+		{
+			SystemAgent buttons = ShowAgent("selnevex_custombuttons");
+			Find<ListView>(Navigation, "m_list").Items[0].Selected = true;
+			Application.DoEvents();
+			WithDialog(Find<Button>(Find<Panel>(View, "m_screen1"), "m_addRemoveButton").PerformClick, dialog =>
+			{
+				Find<TextBox>(dialog, "m_screenName").Text = "Party";
+				Find<TextBox>(dialog, "m_button1Name").Text = "Dim";
+				Find<Button>(dialog, "m_okButton").PerformClick();
+			});
+			AssertSent(buttons, "<devicecommand><command>ADD_SCREEN</command><params><param><name>SCREEN_XML</name><value type=\"XML\"><static>&lt;screen roomid=\"0\"&gt;&lt;id&gt;1&lt;/id&gt;&lt;name&gt;Party&lt;/name&gt;&lt;buttons&gt;&lt;button&gt;&lt;id&gt;102&lt;/id&gt;&lt;name&gt;Dim&lt;/name&gt;&lt;title&gt;button1&lt;/title&gt;&lt;/button&gt;&lt;/buttons&gt;&lt;/screen&gt;</static></value></param></params></devicecommand>");
+			Assert.Empty(m_errors);
+		}
+	}
+}
