@@ -155,14 +155,15 @@ namespace camera_ip_http
 
 		private void TextCommand_TextChanged(object sender, System.EventArgs e)
 		{
-			rb_TextCommand.Select();
+			rb_TextCommand.Checked = true;
 			buildCommand();
 		}
 
 		private void cb_CommandList_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
-			// Focusing the radio button checks it, so buildCommand takes the matching branch.
-			rb_SendCommand.Select();
+			// Checking the radio button makes buildCommand take the matching branch (focusing it
+			// does not check it under Mono).
+			rb_SendCommand.Checked = true;
 			buildCommand();
 		}
 
