@@ -58,15 +58,15 @@ namespace quasario_touchscreen_c57
             teMessage.Text = "This is a message.";
             teMessageDelay.Text = "6";
 
-            // Columns.Add returns the column index used later to address sub-items. Sub-items
+            // Columns.Add(...).Index is the column index used later to address sub-items. Sub-items
             // added to a row must follow the column order: Output, Mode, Image Size.
-            m_btnColumnIndex = lvButtonColumn.Columns.Add("Name");
+            m_btnColumnIndex = lvButtonColumn.Columns.Add("Name").Index;
             // No row is selected yet, so the combo TextChanged handlers fired by these assignments
             // change nothing.
             cbOutput.SelectedIndex = 0;          
             cbScreenSaverMode.SelectedIndex = 0;
             cbCustomLayout.SelectedIndex = 0;
-            m_btnOutputIndex = lvButtonColumn.Columns.Add("Output");
+            m_btnOutputIndex = lvButtonColumn.Columns.Add("Output").Index;
 
             cbButtonID.Items.Clear();
             ArrayList ButtonsArray = ((Driver)ParentDriver).m_ButtonsInfoArray;
@@ -86,9 +86,9 @@ namespace quasario_touchscreen_c57
             // one entry in the driver's button list.
             lvButtonColumn.Items[0].SubItems.Add(m_NoElementString);
 
-            m_btnModeIndex = lvButtonColumn.Columns.Add("Mode");
+            m_btnModeIndex = lvButtonColumn.Columns.Add("Mode").Index;
             lvButtonColumn.Items[0].SubItems.Add("UP/DOWN");
-            m_btnImageSizeIndex = lvButtonColumn.Columns.Add("Image Size");
+            m_btnImageSizeIndex = lvButtonColumn.Columns.Add("Image Size").Index;
             lvButtonColumn.Items[0].SubItems.Add("SMALL");
             
             cbImageSize.SelectedIndex = 0;

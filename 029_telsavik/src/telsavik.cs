@@ -9,6 +9,15 @@ using System.Xml;
 
 namespace telsavik
 {
+	public delegate void EventHandlerDisplayUpdate();
+
+	/// <summary>The first button's events; the other buttons' IDs follow them (see the constructor).</summary>
+	public enum Event
+	{
+		BUTTON_PRESSED = 100,
+		BUTTON_RELEASED = 200
+	}
+
     // Class that we use to associated the human readable names with actual events
     public class ButtonSelectionInfo
     {
@@ -136,7 +145,6 @@ namespace telsavik
 		private string m_popupMessage;
 		private string m_statusMessage;
 
-		public delegate void EventHandlerDisplayUpdate();
 		public event EventHandlerDisplayUpdate UpdateDisplay;
 
 		public Driver() : base("100160", "telsavik")
@@ -303,15 +311,15 @@ namespace telsavik
 			XmlNode node = doc.SelectSingleNode( "//backlight_changed" );
 			if( node != null )
 			{
-				// Convert.ToInt16 throws on non-numeric text, and that exception ends the whole
+				// Levels arrive as hex text; Convert.ToInt16 throws on other text, and that ends the whole
 				// message.
-				BacklightLevel = ByteToPercent( System.Convert.ToInt16( node.InnerXml ) );
+				BacklightLevel = ByteToPercent( System.Convert.ToInt16( node.InnerXml, 16 ) );
 			}
 
 			node = doc.SelectSingleNode( "//backlight_preset_changed");
 			if( node != null )
 			{
-				BacklightPresetLevel = ByteToPercent( System.Convert.ToInt16( node.InnerXml ) );
+				BacklightPresetLevel = ByteToPercent( System.Convert.ToInt16( node.InnerXml, 16 ) );
 			}
 
 			node = doc.SelectSingleNode( "//click_state_changed" );

@@ -1,0 +1,16 @@
+using System.Windows.Forms;
+
+namespace quasario_touchscreen_c57
+{
+	/// <summary>
+	/// The commands page's on/off boxes; Value is the checked state the page sends.
+	/// </summary>
+	public class CheckEdit : CheckBox
+	{
+		public bool Value
+		{
+			get { return Checked; }
+			set { Checked = value; }
+		}
+	}
+}
