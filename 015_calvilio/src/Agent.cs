@@ -166,9 +166,10 @@ namespace calvilio
                 case DriverControlType.Events:
                     control = new EventsControl(this);
                     break;
-                case DriverControlType.Action:
-                    control = new ConditionalsControl(this, CodeItemType.Action);
-                    break;
+                // Action is Commands in the shared DriverControlType, answered above.
+                //case DriverControlType.Action:
+                //    control = new ConditionalsControl(this, CodeItemType.Action);
+                //    break;
                 case DriverControlType.Condition:
                     control = new ConditionalsControl(this, CodeItemType.Condition);
                     break;
@@ -227,7 +228,7 @@ namespace calvilio
         public bool SendGroupState(IntercomGroup icg)
         {
             DriverCommand command = new DriverCommand(0, "setGroupState", "");
-            command.AddStaticParameter("name", "INT", icg.Text);
+            command.AddStaticParameter("name", "STRING", icg.Text);
             command.AddStaticParameter("groupId", "INT", icg.groupId.ToString());
             // When the group has no devices, the xml parameter is left out entirely rather than
             // sent as an empty element.
@@ -399,7 +400,7 @@ namespace calvilio
                             Convert.ToInt32(answerDataNode.InnerText),
                             Convert.ToInt32(privacyDataNode.InnerText),
                             Convert.ToInt32(ringDataNode.InnerText), 
-                            Convert.ToInt32(answerDataNode.InnerText), 
+                            Convert.ToInt32(currStateNode.InnerText), 
                             dev_id, 
                             controllerDevice.Name, controllerDevice.Room.ToString(), Convert.ToInt32(micNode.InnerText), Convert.ToInt32(speakeNode.InnerText),
                             Convert.ToBoolean(exclNavNode.InnerText));

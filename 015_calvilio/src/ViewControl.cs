@@ -7,8 +7,6 @@ using Quasario.Client;
 
 namespace calvilio
 {
-  public delegate void DeviceChanged();
-  public delegate void DeviceRemoved();
   public delegate void RemoveRoomHandler(object item, int deviceID);
   
   public class ViewControl : UserControl

@@ -117,6 +117,7 @@ namespace solvino
                 MessageBox.Show(this, "Error activating controller: " + error,
                     "Error activating controller!", MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
+            m_agent.GetState();
         }
 
         private void m_unregisterButton_Click(object sender, EventArgs e)
@@ -127,6 +128,7 @@ namespace solvino
                 MessageBox.Show(this, "Error unregistering controller: " + error,
                     "Error unregistering controller!", MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
+            m_agent.GetState();
         }
 
         private void m_regCodeTextBox_TextChanged(object sender, EventArgs e)

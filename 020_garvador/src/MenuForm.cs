@@ -373,16 +373,18 @@ namespace garvador
 
             // ComposerHE and a virtual Director cannot perform updates, so the user is told and
             // the dialog is closed.
-            if (C4System.Instance.ApplicationTarget() == C4System.appTarget.ComposerHE)
+            if (C4System.Instance.ApplicationTarget() == C4System.appTarget.appHE)
             {
                 MessageBox.Show(this, "Updates can only be performed from Composer Pro.", Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 this.Close();
+                return;
             }
 
 			if (m_agent.IsWin32())
 			{
 				MessageBox.Show(this, "Director is running in virtual mode - no updates are possible", "Virtual Director Running", MessageBoxButtons.OK, MessageBoxIcon.Warning);
 				this.Close();
+				return;
 			}
 
 			m_updateButton.Enabled = false;
@@ -409,7 +411,7 @@ namespace garvador
 
 		private void OnClickUpdate(object sender, System.EventArgs e)
 		{
-            if (C4System.Instance.ApplicationTarget() == C4System.appTarget.ComposerHE)
+            if (C4System.Instance.ApplicationTarget() == C4System.appTarget.appHE)
             {
                 MessageBox.Show(this, "ComposerHE cannot be used to update system versions.", Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return;

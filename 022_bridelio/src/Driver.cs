@@ -89,6 +89,12 @@ namespace bridelio
     {
         private bool m_contact = false; //contact state of device
 
+        // The id the property page's commands carry.
+        public enum OutConnections
+        {
+            Driver = 0
+        }
+
 
         #region run time variables
 

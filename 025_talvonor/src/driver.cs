@@ -3,7 +3,6 @@ using System.Xml;
 using System.Windows.Forms;
 using Quasario.Common;
 using Quasario.Common.Driver;
-using Quasario.Common.Driver.Drawing;
 using Quasario.Common.Driver.WizardPages;
 
 namespace talvonor
@@ -53,10 +52,10 @@ namespace talvonor
 
             this.Conditionals.Add(new DriverConditional(0, Conditional.IS_OPEN.ToString(), "NAME is open"));
             this.Conditionals.Add(new DriverConditional(1, Conditional.IS_CLOSED.ToString(), "NAME is closed"));
-            this.Events.Add(new DriverEvent((uint)Event.OPENED, "Opened", "When NAME opens"));
-            this.Events.Add(new DriverEvent((uint)Event.CLOSED, "Closed", "When NAME closes"));
+            this.Events.Add(new DriverEvent((uint)Event.RELAY_OPENED, "Opened", "When NAME opens"));
+            this.Events.Add(new DriverEvent((uint)Event.RELAY_CLOSED, "Closed", "When NAME closes"));
 
-            this.Connections.Add(new DriverConnection((uint)Connection.RELAY, "Relay", 1, true, "RELAY_LATCH"));
+            this.Connections.Add(new DriverConnection((uint)ControlConnection.RELAY, "Relay", 1, true, "RELAY_LATCH"));
 
             this.States.Add(new DriverState((uint)State.OPENED, "Opened"));
             this.States.Add(new DriverState((uint)State.CLOSED, "Closed"));

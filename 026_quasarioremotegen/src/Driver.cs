@@ -38,7 +38,7 @@ namespace quasario_remote_gen
             // The connection id and the port name share the number 6001. The port takes it as the
             // string "6001".
             this.Connections.Add(new DriverConnection(6001, "ZIGBEE", 4, true, "ZIGBEE"));
-            this.Connections[0].Ports.Add(new ConnectionPort( 6001.ToString() , true));
+            this.Connections[6001].Ports.Add(new ConnectionPort( 6001.ToString() , true));
 
             // Required Commands
             Commands.Add(new DriverCommand(1, Command.DISPLAY.ToString(), "Hit display on the NAME"));

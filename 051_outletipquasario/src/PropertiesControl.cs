@@ -68,6 +68,7 @@ namespace outlet_ip_quasario
             // The handler is attached after InitializeComponent, so events can only reach controls
             // that already exist. It is detached again in Dispose.
             m_driver.OnPropertyChanged += new EventHandlerProperty(OnPropertyChanged);
+            m_driver.OnGetProperties += new GetPropertiesEventHandler(OnGetProperties);
             m_driver.CheckInitialization();
         }
 

@@ -401,7 +401,7 @@ namespace landalia {
 			bool retVal = false;
 			switch (controlType) 
 			{
-				case (DriverControlType.ControlsAndState) : // Nav Controls
+				case (DriverControlType.Navigation) : // Nav Controls
 					retVal = true;
 					break;
 
@@ -430,7 +430,7 @@ namespace landalia {
 			Control ctl = null;
 			switch (controlType) 
 			{
-				case (DriverControlType.ControlsAndState) : // Nav Controls
+				case (DriverControlType.Navigation) : // Nav Controls
 					ctl = new NavigationControl(this);
 					break;
 

@@ -2,10 +2,6 @@ using System.Xml;
 using System.Windows.Forms;
 
 using Quasario.Common.Driver;
-using Quasario.Common.Driver.Attributes;
-using Quasario.Common.Driver.Debug;
-using Quasario.Common.Driver.Enumerations;
-using Quasario.Common.Driver.Parameters;
 
 
 
@@ -20,6 +16,7 @@ namespace thermostat_485_aprilaire
 			get { return m_propDebugText; }
 			set 
 			{
+				m_propDebugText = value;
 				if(OnEvent != null)
 					OnEvent(Event.DebugText, m_propDebugText);
 			}

@@ -9,7 +9,6 @@ using System.Timers;
 
 using Quasario.Common;
 using Quasario.Common.Driver;
-using Quasario.Common.Drawing;
 
 namespace satellite
 {
@@ -100,7 +99,7 @@ namespace satellite
             this.Events.Add(new DriverEvent(7, "Channel Changed", "When the channel changes on the NAME"));
 
             // Connections
-            this.Connections.Add(new DriverConnection(5001, "Satelitte Receiver", (uint)DriverConnection.ConnectionType.eRS232, true, "SATELLITE"));
+            this.Connections.Add(new DriverConnection(5001, "Satelitte Receiver", (uint)Quasario.Common.ConnectionType.Proxy, true, "SATELLITE"));
             this.Connections.Add(new DriverConnection(7000, "Video Only Input Selection", (uint)DriverConnection.ConnectionType.eHDMIAnalogVideo, false, "VIDEO_SELECTION"));
             this.Connections.Add(new DriverConnection(7001, "Audio Only Input Selection", (uint)DriverConnection.ConnectionType.eHDMIAnalogVideo, false, "AUDIO_SELECTION"));
             this.Connections.Add(new DriverConnection(7002, "Audio Only Volume", (uint)DriverConnection.ConnectionType.eHDMIAnalogVideo, false, "AUDIO_VOLUME"));

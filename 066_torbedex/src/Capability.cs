@@ -4,7 +4,6 @@ namespace torbedex {
     using Quasario.Common;
     using Quasario.Designer;
     using Quasario.Designer.Interfaces;
-    using Quasario.Designer.Interfaces.DesignerExplorers.OptionsExplorer;
     #pragma warning disable 1591
     /// <summary>
     /// Values start at zero and are fixed; keep existing numbers when adding capabilities.

@@ -4,6 +4,7 @@ using System.Xml;
 using Quasario.Common;
 using Quasario.Common.Driver;
 using Quasario.Designer.Interfaces;
+using Crestron;
 using System.Windows.Forms;
 
 namespace ipod

@@ -1,4 +1,3 @@
-using Quasario.Common.Controller;
 
 namespace ipod
 {

@@ -4,7 +4,7 @@ using System.Xml;
 using System.Xml.Serialization;
 using Quasario.Common;
 using Quasario.Common.Driver;
-using Quasario.Designer.Interfaces.Driver;
+using Quasario.Designer.Interfaces;
 
 namespace ipod
 {
@@ -63,6 +63,16 @@ namespace ipod
 			{
 				return new EventsControl(this);
 			}
+		}
+
+		public override System.Windows.Forms.Control ConditionalsControl
+		{
+			get { return new ConditionalsControl(this, CodeItemType.Conditional); }
+		}
+
+		public override System.Windows.Forms.Control LoopsControl
+		{
+			get { return new ConditionalsControl(this, CodeItemType.Loop); }
 		}
 
 	

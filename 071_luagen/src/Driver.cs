@@ -6,7 +6,6 @@ using System.Xml;
 using System.Reflection;
 using Quasario.Common;
 using Quasario.Common.Driver;
-using Quasario.Common.Outputs;
 
 
 

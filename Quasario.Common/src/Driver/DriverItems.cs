@@ -353,12 +353,19 @@ namespace Quasario.Common.Driver
 
 	public class DriverState : DriverItem
 	{
-		public System.Drawing.Image LargeImage;
+		// Blank until the driver gives its own state pictures.
+		public System.Drawing.Image LargeImage = new System.Drawing.Bitmap(32, 32);
+		public System.Drawing.Image SmallImage = new System.Drawing.Bitmap(16, 16);
 
 		public DriverState(int id, string label)
 		{
 			m_id = id;
 			m_name = label;
+		}
+
+		public string Label
+		{
+			get { return m_name; }
 		}
 
 		public DriverState(uint id, string label) : this((int)id, label)

@@ -1,0 +1,53 @@
+using System;
+using System.Windows.Forms;
+using Quasario.Designer.Interfaces;
+
+namespace landalia
+{
+	/// <summary>
+	/// The wall's scenes as events: the event of a scene (its ID) fires when the scene is activated.
+	/// </summary>
+	public class EventsControl : UserControl, IEventControl
+	{
+		private Agent m_agent;
+		private ListBox m_list;
+
+		public event EventItemChangedEventHandler EventItemChanged;
+
+		public EventsControl(Agent agent)
+		{
+			m_list = new ListBox();
+			m_list.Name = "m_list";
+			m_list.Dock = DockStyle.Fill;
+			m_list.SelectedIndexChanged += new EventHandler(m_list_SelectedIndexChanged);
+			Controls.Add(m_list);
+			Name = "EventsControl";
+
+			m_agent = agent;
+			m_agent.ItemsChanged += new NavlistItemsChanged(BuildList);
+			BuildList();
+		}
+
+		protected override void Dispose(bool disposing)
+		{
+			m_agent.ItemsChanged -= new NavlistItemsChanged(BuildList);
+			base.Dispose(disposing);
+		}
+
+		private void BuildList()
+		{
+			m_list.Items.Clear();
+			foreach (Agent.Scene scene in m_agent.Scenes)
+			{
+				m_list.Items.Add(scene);
+			}
+		}
+
+		private void m_list_SelectedIndexChanged(object sender, EventArgs e)
+		{
+			Agent.Scene scene = m_list.SelectedItem as Agent.Scene;
+			if (scene != null && EventItemChanged != null)
+				EventItemChanged((int)scene.SceneID, string.Format("When video wall scene '{0}' is activated", scene.Name));
+		}
+	}
+}

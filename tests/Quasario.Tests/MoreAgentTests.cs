@@ -1,0 +1,95 @@
+using System;
+using System.Collections;
+using System.Linq;
+using System.Windows.Forms;
+using Quasario.Client;
+using Quasario.Designer.Agents;
+using Quasario.Designer.Interfaces;
+using Xunit;
+
+namespace Quasario.Tests
+{
+	/// <summary>
+	/// The Video Wall and Intercom agents, loaded from bin/agents by the host and shown as the Designer shows them;
+	/// what they send is read from the controller stand-in.
+	/// </summary>
+	[Collection("C4System")]
+	public class MoreAgentTests : PluginTestBase
+	{
+		private AgentsView m_view;
+
+		// The agent, loaded on the controller stand-in and picked in the Agents view.
+		private SystemAgent ShowAgent(string assembly)
+		{
+			m_view = new AgentsView();
+			m_view.Initialize(0);
+			Form form = new Form();
+			m_forms.Add(form);
+			m_view.ClientControl.Dock = DockStyle.Fill;
+			m_view.NavControl.Dock = DockStyle.Left;
+			form.Controls.Add(m_view.ClientControl);
+			form.Controls.Add(m_view.NavControl);
+			form.Show();
+			Assert.True(m_sys.ConnectToController("127.0.0.1", m_director.Port, null, false, "pw1"));
+			SystemAgent agent = m_sys.ItemManager.Agents.Cast<SystemAgent>().Single(a => a.AssemblyName == assembly);
+			Assert.True(agent.VisibleInAgentsView);
+			m_sys.ItemManager.LoadAgent(agent);
+			Assert.True(agent.Loaded);
+			ListView agents = Find<ListView>(m_view.NavControl, "m_agentList");
+			DirectorProcess.Wait(() => agents.Items.Count > 0);
+			agents.Items.Cast<ListViewItem>().Single(i => i.Tag == agent).Selected = true;
+			Application.DoEvents();
+			Assert.Empty(m_errors);
+			return agent;
+		}
+
+		// The Video Wall agent lists the driver's scenes; a scene picked, edited and saved is sent to the driver, and the
+		// commands and events panels report it.
+		[Fact]
+		public void VideoWallEditsAScene()
+		{
+			SystemAgent wall = ShowAgent("landalia");
+			Control navigation = Find<Panel>(m_view.NavControl, "m_clientPanel").Controls[0];
+			Assert.Equal("landalia.NavigationControl", navigation.GetType().FullName);
+			Control view = m_view.ClientControl.Controls[0];
+			Assert.Equal("landalia.ViewControl", view.GetType().FullName);
+			AssertSent(wall, "<devicecommand><command>GET_SCENE_LIST</command></devicecommand>");
+
+			// The stand-in keeps no scenes: the one the driver would list is put in the agent's list.
+			object agent = wall.Agent;
+			object scene = Activator.CreateInstance(agent.GetType().Assembly.GetType("landalia.Agent+Scene"), "Lobby", 3u, 1u);
+			((ArrayList)agent.GetType().GetProperty("Scenes").GetValue(agent)).Add(scene);
+			agent.GetType().GetMethod("FireListItemsChanged", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(agent, null);
+			Application.DoEvents();
+			Find<NumericUpDown>(view, "m_replayPulse").Value = 2;
+			Find<TextBox>(view, "m_channels").Text = "4, 5";
+			Find<DataGridView>(view, "m_items").Rows.Add(7, 8, 9);
+			Find<Button>(view, "m_save").PerformClick();
+			AssertSent(wall, "<devicecommand><command>EDIT_SCENE</command><params><param><name>SCENE_ID</name><value type=\"STRING\"><static>3</static></value></param><param><name>SCENE_DATA</name><value type=\"XML\"><static>&lt;scene&gt;&lt;sceneid&gt;3&lt;/sceneid&gt;&lt;name&gt;Lobby&lt;/name&gt;&lt;replay_pulse&gt;2&lt;/replay_pulse&gt;&lt;channels&gt;&lt;media_id&gt;4&lt;/media_id&gt;&lt;media_id&gt;5&lt;/media_id&gt;&lt;/channels&gt;&lt;items&gt;&lt;item&gt;&lt;room_id&gt;7&lt;/room_id&gt;&lt;start_source_id&gt;8&lt;/start_source_id&gt;&lt;start_media_id&gt;9&lt;/start_media_id&gt;&lt;/item&gt;&lt;/items&gt;&lt;/scene&gt;</static></value></param></params></devicecommand>");
+
+			Control commands = Show(wall.CreateControl(DriverControlType.Commands));
+			Find<ListBox>(commands, "m_list").SelectedIndex = 0;
+			Assert.Equal(Tuple.Create(CodeItemType.Command, "Activate video wall scene 'Lobby'", "<devicecommand><command>ACTIVATE_SCENE</command><params><param><name>SCENE_ID</name><value type=\"INT\"><static>3</static></value></param></params></devicecommand>"), m_items.Last());
+			Control events = Show(wall.CreateControl(DriverControlType.Events));
+			Find<ListBox>(events, "m_list").SelectedIndex = 0;
+			Assert.Equal(Tuple.Create(3, "When video wall scene 'Lobby' is activated"), m_items.Last());
+			Assert.Empty(m_errors);
+		}
+
+		// The Intercom agent asks the driver for its groups, and a group added in its navigation is sent to the driver.
+		[Fact]
+		public void IntercomAddsAGroup()
+		{
+			SystemAgent intercom = ShowAgent("calvilio");
+			Control navigation = Find<Panel>(m_view.NavControl, "m_clientPanel").Controls[0];
+			Assert.Equal("calvilio.NavigationControl", navigation.GetType().FullName);
+			Assert.Equal("calvilio.ViewControl", m_view.ClientControl.Controls[0].GetType().FullName);
+			AssertSent(intercom, "<devicecommand><command>getGroupList</command></devicecommand>");
+
+			Find<TextBox>(navigation, "m_groupName").Text = "Upstairs";
+			Find<Button>(navigation, "m_add").PerformClick();
+			AssertSent(intercom, "<devicecommand><command>addGroup</command><params><param><name>name</name><value type=\"STRING\"><static>Upstairs</static></value></param></params></devicecommand>");
+			Assert.Empty(m_errors);
+		}
+	}
+}
