@@ -611,9 +611,9 @@ namespace prirador
                 numericUpDownAudioDelay.Enabled = false;
                 numericUpDownAudioDelay.Value = 0;
                 buttonAddRoom.Enabled = false;
-                // Room controls are disposed before the panel is cleared, because clearing alone
+                // Room controls are disposed (from a copy of the list, which disposing shortens) before the panel is cleared, because clearing alone
                 // would leave their handles alive.
-                foreach(Control room in panel.Controls)
+                foreach(Control room in new ArrayList(panel.Controls))
                     room.Dispose();
                 panel.Controls.Clear();
 
@@ -858,7 +858,7 @@ namespace prirador
                 numericUpDownAudioDelay.Value = Convert.ToInt32(m_currAnnouncement.AudioDelay / 1000);
 
                 panel.SuspendLayout();
-                foreach (Control RoomControlItem in panel.Controls)
+                foreach (Control RoomControlItem in new ArrayList(panel.Controls))
                     RoomControlItem.Dispose();
                 panel.Controls.Clear();
 
@@ -883,7 +883,7 @@ namespace prirador
                 comboBoxAudioFiles.SelectedIndex = -1;
                 numericUpDownAudioDelay.Value = 0;
 
-                foreach (Control RoomControlItem in panel.Controls)
+                foreach (Control RoomControlItem in new ArrayList(panel.Controls))
                     RoomControlItem.Dispose();
                 panel.Controls.Clear();
             }

@@ -14,6 +14,7 @@ using System.Diagnostics;
 using Quasario;
 using Quasario.Client;
 using Quasario.Designer.Controls;
+using Quasario.Designer.Interfaces.IDE;
 
 using log4net;
 

@@ -11,10 +11,6 @@ using System.Drawing.Imaging;
 using Quasario.Designer.Controls;
 using Quasario.Designer.Interfaces;
 using Quasario.Client;
-using Agent = Quasario.Client.C4System.AgentManager;
-using Client = Quasario.Client.C4System.ClientManager;
-using Project = Quasario.Client.C4System.ProjectManager;
-using Data = Quasario.Common.Data;
 using Divelements.WizardFramework;
 
 namespace galroto

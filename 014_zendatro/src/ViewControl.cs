@@ -730,7 +730,7 @@ namespace zendatro
                 foreach (object o in dlg.CheckedItems)
                 {
                     Variable v = o as Variable;
-                    if (o != null)
+                    if (v != null)
                     {
                         // try different types of system items to come up with the "path" to the variable
                         const string format = "${{{0}::{1}::{2}}}";

@@ -2,7 +2,6 @@ using System.Windows.Forms;
 using Quasario.Common;
 using Quasario.Common.Driver;
 using Quasario.Designer.Interfaces;
-using Quasario.Common.Util;
 
 namespace zendatro
 {

@@ -52,10 +52,10 @@ namespace Quasario.Designer.Interfaces
 		NavigationControl = Navigation,
 		AgentNavigationControl = Navigation,
 		NAVIGATION = Navigation,
-		Overview = Navigation,
+		DeviceSetup = Navigation,
 		Driver = Navigation,
 
-		DeviceSetup = 11,
+		Overview = 11,
 		Applet = 12,
 		Info = 13,
 		Configurator = 14,
@@ -132,6 +132,7 @@ namespace Quasario.Designer.Interfaces.IDE
 		String = Alpha,
 		CaseInsensitiveString = Alpha,
 		Numeric,
+		Percent = Numeric,
 		Date,
 		DATE = Date,
 		DateTimeString = Date

@@ -8,7 +8,8 @@ namespace Divelements.WizardFramework
 {
 	public enum SystemIconType
 	{
-		Information
+		Information,
+		Asterisk = Information
 	}
 
 	public class InformationBox : Control

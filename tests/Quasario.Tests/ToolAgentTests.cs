@@ -1,0 +1,139 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using Quasario.Client;
+using Quasario.Designer;
+using Quasario.Designer.Agents;
+using Quasario.Designer.Interfaces;
+using Xunit;
+
+namespace Quasario.Tests
+{
+	/// <summary>
+	/// The Email Notification, System Diagnostics and Announcements agents, loaded from bin/agents by the host and shown
+	/// as the Designer shows them; what they send is read from the controller stand-in.
+	/// </summary>
+	[Collection("C4System")]
+	public class ToolAgentTests : PluginTestBase
+	{
+		private AgentsView m_view;
+
+		// The startup form is modal, and a test has nobody to answer it.
+		private class Designer : DesignerForm
+		{
+			protected override void ShowStartupOnFirstRun() { }
+		}
+
+		// The agent, loaded on the controller stand-in and picked in the Agents view.
+		private SystemAgent ShowAgent(string assembly)
+		{
+			m_view = new AgentsView();
+			m_view.Initialize(0);
+			Form form = new Form();
+			m_forms.Add(form);
+			m_view.ClientControl.Dock = DockStyle.Fill;
+			m_view.NavControl.Dock = DockStyle.Left;
+			form.Controls.Add(m_view.ClientControl);
+			form.Controls.Add(m_view.NavControl);
+			form.Show();
+			Assert.True(m_sys.ConnectToController("127.0.0.1", m_director.Port, null, false, "pw1"));
+			SystemAgent agent = m_sys.ItemManager.Agents.Cast<SystemAgent>().Single(a => a.AssemblyName == assembly);
+			Assert.True(agent.VisibleInAgentsView);
+			m_sys.ItemManager.LoadAgent(agent);
+			Assert.True(agent.Loaded);
+			ListView agents = Find<ListView>(m_view.NavControl, "m_agentList");
+			DirectorProcess.Wait(() => agents.Items.Count > 0);
+			agents.Items.Cast<ListViewItem>().Single(i => i.Tag == agent).Selected = true;
+			Application.DoEvents();
+			Assert.Empty(m_errors);
+			return agent;
+		}
+
+		// Closes the message box a button shows once its job is done.
+		private static void CloseMessageBoxes(Action click)
+		{
+			Timer timer = new Timer();
+			timer.Interval = 200;
+			timer.Tick += delegate { foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToArray()) f.Close(); };
+			timer.Start();
+			try { click(); }
+			finally { timer.Dispose(); }
+		}
+
+		// The Email Notification agent lists the driver's templates, and a template picked and saved is sent to it.
+		[Fact]
+		public void EmailNotificationEditsATemplate()
+		{
+			SystemAgent email = ShowAgent("zendatro");
+			Control navigation = Find<Panel>(m_view.NavControl, "m_clientPanel").Controls[0];
+			Assert.Equal("zendatro.NavigationControl", navigation.GetType().FullName);
+			Control view = m_view.ClientControl.Controls[0];
+			Assert.Equal("zendatro.ViewControl", view.GetType().FullName);
+			AssertSent(email, "<devicecommand><command>GET_TEMPLATE_LIST</command></devicecommand>");
+
+			// The stand-in keeps no templates: the one the driver would list is put in the list.
+			ListView templates = Find<ListView>(navigation, "lstEmailTemplates");
+			templates.Items.Add(new ListViewItem("Alarm") { Tag = 5 }).Selected = true;
+			Application.DoEvents();
+			AssertSent(email, "<devicecommand><command>GET_TEMPLATE</command><params><param><name>TEMPLATE_ID</name><value type=\"INT\"><static>5</static></value></param></params></devicecommand>");
+			Find<TextBox>(view, "txtTo").Text = "owner@example.com";
+			Find<TextBox>(view, "txtSubject").Text = "Alarm";
+			Find<TextBox>(view, "txtBody").Text = "The alarm went off.";
+			CloseMessageBoxes(Find<Button>(view, "btnSave").PerformClick);
+			AssertSent(email, "<devicecommand><command>MODIFY_TEMPLATE</command><params><param><name>TEMPLATE_ID</name><value type=\"INT\"><static>5</static></value></param><param><name>TEMPLATE_XML</name><value type=\"XML\"><static>&lt;template&gt;&lt;templateid&gt;5&lt;/templateid&gt;&lt;name&gt;Alarm&lt;/name&gt;&lt;email&gt;&lt;timestamp&gt;1&lt;/timestamp&gt;&lt;to&gt;owner@example.com&lt;/to&gt;&lt;subject&gt;Alarm&lt;/subject&gt;&lt;body&gt;The alarm went off.&lt;/body&gt;&lt;/email&gt;&lt;/template&gt;</static></value></param></params></devicecommand>");
+			Assert.Empty(m_errors);
+		}
+
+		// The System Diagnostics agent, once in the project, is on the Designer's Tools menu.
+		[Fact]
+		public void SystemDiagnosticsIsOnTheDesignersToolsMenu()
+		{
+			Designer designer = new Designer();
+			m_forms.Add(designer);
+			designer.Show();
+			Assert.True(m_sys.ConnectToController("127.0.0.1", m_director.Port, null, false, "pw1"));
+			SystemAgent diagnostics = m_sys.ItemManager.Agents.Cast<SystemAgent>().Single(a => a.AssemblyName == "galroto");
+			Assert.True(diagnostics.IsMenuAgent);
+			Assert.False(diagnostics.VisibleInAgentsView);
+			m_sys.ItemManager.LoadAgent(diagnostics);
+			// The Tools menu is made again when the project is read, as on the next connection.
+			m_sys.Disconnect();
+			Assert.True(m_sys.ConnectToController("127.0.0.1", m_director.Port, null, false, "pw1"));
+			MenuItem tools = designer.Menu.MenuItems.Cast<MenuItem>().Single(m => m.Text == "&Tools");
+			DirectorProcess.Wait(() => tools.MenuItems.Cast<MenuItem>().Any(m => m.Text == "System Diagnostics..."));
+			Assert.Contains("System Diagnostics...", tools.MenuItems.Cast<MenuItem>().Select(m => m.Text));
+			Assert.Empty(m_errors);
+		}
+
+		// Its commands panel programs the start of the controller's diagnostics logging of the categories checked.
+		[Fact]
+		public void SystemDiagnosticsCommandsStartLogging()
+		{
+			Assert.True(m_sys.ConnectToController("127.0.0.1", m_director.Port, null, false, "pw1"));
+			SystemAgent diagnostics = m_sys.ItemManager.Agents.Cast<SystemAgent>().Single(a => a.AssemblyName == "galroto");
+			Control commands = Show(diagnostics.CreateControl(DriverControlType.Commands));
+			CheckedListBox categories = Find<CheckedListBox>(commands, "m_categoriesList");
+			categories.SetItemChecked(categories.Items.IndexOf(Enum.Parse(categories.Items[0].GetType(), "Drivers")), true);
+			Find<RadioButton>(commands, "m_startRadioButton").Checked = true;
+			Application.DoEvents();
+			Assert.Equal(Tuple.Create(CodeItemType.Command, "Start diagnostics logging of Errors, Drivers", "<devicecommand><command>START_LOGGING</command><params><param><name>CATEGORIES</name><value type=\"INTEGER\"><static>5</static></value></param></params></devicecommand>"), m_items.Last());
+		}
+
+		// The Announcements agent's list asks the driver for its announcements; its view runs the one picked. It names
+		// its list pane DeviceSetup (not Navigation), so the Agents view does not list it: the panels are asked for directly.
+		[Fact]
+		public void AnnouncementsListsAndExecutesAnnouncements()
+		{
+			Assert.True(m_sys.ConnectToController("127.0.0.1", m_director.Port, null, false, "pw1"));
+			SystemAgent announcements = m_sys.ItemManager.Agents.Cast<SystemAgent>().Single(a => a.AssemblyName == "prirador");
+			m_sys.ItemManager.LoadAgent(announcements);
+			Assert.True(announcements.Loaded);
+			Control navigation = Show(announcements.CreateControl(DriverControlType.DeviceSetup));
+			Assert.Equal("prirador.NavigationControl", navigation.GetType().FullName);
+			AssertSent(announcements, "<devicecommand><command>get_announcements</command></devicecommand>");
+			Assert.Equal("prirador.ViewControl", Show(announcements.CreateControl(DriverControlType.PropertyView)).GetType().FullName);
+			Control commands = Show(announcements.CreateControl(DriverControlType.Commands));
+			Assert.Equal("prirador.CommandsControl", commands.GetType().FullName);
+		}
+	}
+}
