@@ -131,8 +131,23 @@ namespace Director
 				case "reboot":
 					m_real = new Dictionary<string, string>(m_project.Net);
 					return "REBOOTING";
+				case "procpoll":
+					// The controller reports its own processes: this machine's load and memory, and the stand-in itself.
+					System.Diagnostics.Process self = System.Diagnostics.Process.GetCurrentProcess();
+					return string.Format("<procpoll><load>{0}</load><memory>{1}</memory><procs>PID NAME RSS\n{2} Director {3}</procs><cpu>PID NAME %CPU\n{2} Director 0</cpu></procpoll>",
+						System.Security.SecurityElement.Escape(ReadProc("loadavg")), System.Security.SecurityElement.Escape(ReadProc("meminfo")), self.Id, self.WorkingSet64 / 1024);
+				case "syslog":
+					// syslog config <section> [settings]: the logging settings of a section, as last set.
+					return words.Count > 2 && value == "config" ? Setting(m_syslog, words[2], words.Count > 3 ? line.Substring(line.IndexOf(words[2]) + words[2].Length + 1) : null) : "Invalid command";
 			}
 			return "Invalid command";
+		}
+
+		private readonly Dictionary<string, string> m_syslog = new Dictionary<string, string>();
+
+		private static string ReadProc(string name)
+		{
+			return File.Exists("/proc/" + name) ? File.ReadAllText("/proc/" + name).Trim() : "";
 		}
 
 		private string Net(List<string> words)
