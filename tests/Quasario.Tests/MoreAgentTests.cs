@@ -43,7 +43,7 @@ namespace Quasario.Tests
 			return agent;
 		}
 
-		// The Video Wall agent lists the driver's scenes; a scene picked, edited and saved is sent to the driver, and the
+		// The Video Wall agent lists the driver's scenes; a scene picked, edited and saved is kept by the driver, and the
 		// commands and events panels report it.
 		[Fact]
 		public void VideoWallEditsAScene()
@@ -55,10 +55,11 @@ namespace Quasario.Tests
 			Assert.Equal("landalia.ViewControl", view.GetType().FullName);
 			AssertSent(wall, "<devicecommand><command>GET_SCENE_LIST</command></devicecommand>");
 
-			// The stand-in keeps no scenes: the one the driver would list is put in the agent's list.
+			// The Designer makes no video wall scene, it edits the driver's: one is kept on the stand-in as a save keeps it,
+			// and the list is read again.
 			object agent = wall.Agent;
-			object scene = Activator.CreateInstance(agent.GetType().Assembly.GetType("landalia.Agent+Scene"), "Lobby", 3u, 1u);
-			((ArrayList)agent.GetType().GetProperty("Scenes").GetValue(agent)).Add(scene);
+			agent.GetType().GetMethod("DataToDriverEx").Invoke(agent, new object[] { "<devicecommand><command>EDIT_SCENE</command><params><param><name>SCENE_ID</name><value type=\"STRING\"><static>3</static></value></param><param><name>SCENE_DATA</name><value type=\"XML\"><static>&lt;scene&gt;&lt;sceneid&gt;3&lt;/sceneid&gt;&lt;name&gt;Lobby&lt;/name&gt;&lt;replay_pulse&gt;1&lt;/replay_pulse&gt;&lt;/scene&gt;</static></value></param></params></devicecommand>" });
+			agent.GetType().GetMethod("UpdateSceneList").Invoke(agent, null);
 			agent.GetType().GetMethod("FireListItemsChanged", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(agent, null);
 			Application.DoEvents();
 			Find<NumericUpDown>(view, "m_replayPulse").Value = 2;
@@ -66,6 +67,9 @@ namespace Quasario.Tests
 			Find<DataGridView>(view, "m_items").Rows.Add(7, 8, 9);
 			Find<Button>(view, "m_save").PerformClick();
 			AssertSent(wall, "<devicecommand><command>EDIT_SCENE</command><params><param><name>SCENE_ID</name><value type=\"STRING\"><static>3</static></value></param><param><name>SCENE_DATA</name><value type=\"XML\"><static>&lt;scene&gt;&lt;sceneid&gt;3&lt;/sceneid&gt;&lt;name&gt;Lobby&lt;/name&gt;&lt;replay_pulse&gt;2&lt;/replay_pulse&gt;&lt;channels&gt;&lt;media_id&gt;4&lt;/media_id&gt;&lt;media_id&gt;5&lt;/media_id&gt;&lt;/channels&gt;&lt;items&gt;&lt;item&gt;&lt;room_id&gt;7&lt;/room_id&gt;&lt;start_source_id&gt;8&lt;/start_source_id&gt;&lt;start_media_id&gt;9&lt;/start_media_id&gt;&lt;/item&gt;&lt;/items&gt;&lt;/scene&gt;</static></value></param></params></devicecommand>");
+			agent.GetType().GetMethod("UpdateSceneList").Invoke(agent, null);
+			object scene = ((ArrayList)agent.GetType().GetProperty("Scenes").GetValue(agent))[0];
+			Assert.Equal(2u, scene.GetType().GetProperty("ReplayPulseCount").GetValue(scene));
 
 			Control commands = Show(wall.CreateControl(DriverControlType.Commands));
 			Find<ListBox>(commands, "m_list").SelectedIndex = 0;
@@ -76,7 +80,7 @@ namespace Quasario.Tests
 			Assert.Empty(m_errors);
 		}
 
-		// The Intercom agent asks the driver for its groups, and a group added in its navigation is sent to the driver.
+		// The Intercom agent asks the driver for its groups, and a group added in its navigation is listed back.
 		[Fact]
 		public void IntercomAddsAGroup()
 		{
@@ -89,6 +93,7 @@ namespace Quasario.Tests
 			Find<TextBox>(navigation, "m_groupName").Text = "Upstairs";
 			Find<Button>(navigation, "m_add").PerformClick();
 			AssertSent(intercom, "<devicecommand><command>addGroup</command><params><param><name>name</name><value type=\"STRING\"><static>Upstairs</static></value></param></params></devicecommand>");
+			Assert.Equal(new[] { "Upstairs" }, Find<ListView>(navigation, "m_list").Items.Cast<ListViewItem>().Select(i => i.Text));
 			Assert.Empty(m_errors);
 		}
 	}

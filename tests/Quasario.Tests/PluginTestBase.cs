@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using System.Xml;
 using Quasario.Client;
@@ -77,6 +78,25 @@ namespace Quasario.Tests
 				m_errors.Clear();
 			Assert.Empty(m_errors);
 			return control;
+		}
+
+		// Clicks a button that opens a dialog, which fill answers as a person would.
+		protected static void WithDialog(Action click, Action<Form> fill)
+		{
+			Timer timer = new Timer();
+			timer.Interval = 200;
+			timer.Tick += delegate
+			{
+				Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal);
+				if (dialog != null)
+				{
+					timer.Stop();
+					fill(dialog);
+				}
+			};
+			timer.Start();
+			try { click(); }
+			finally { timer.Dispose(); }
 		}
 
 		protected static T Find<T>(Control parent, string name) where T : Control

@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Linq;
 using System.Windows.Forms;
 using Quasario.Client;
@@ -10,7 +11,7 @@ namespace Quasario.Tests
 {
 	/// <summary>
 	/// The Lighting Scenes, Media Scenes and Custom Buttons agents, loaded from bin/agents by the host and shown as the
-	/// Designer shows them; what they send is read from the controller stand-in, which keeps no scenes or screens.
+	/// Designer shows them; what they send is read from the controller stand-in, which keeps their scenes and screens.
 	/// </summary>
 	[Collection("C4System")]
 	public class SceneAgentTests : PluginTestBase
@@ -54,26 +55,7 @@ namespace Quasario.Tests
 			get { return m_view.ClientControl.Controls[0]; }
 		}
 
-		// Clicks a button that opens a dialog, which fill answers as a person would.
-		private static void WithDialog(Action click, Action<Form> fill)
-		{
-			Timer timer = new Timer();
-			timer.Interval = 200;
-			timer.Tick += delegate
-			{
-				Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal);
-				if (dialog != null)
-				{
-					timer.Stop();
-					fill(dialog);
-				}
-			};
-			timer.Start();
-			try { click(); }
-			finally { timer.Dispose(); }
-		}
-
-		// Lighting Scenes asks the driver for its scenes and synchronizes them all.
+		// Lighting Scenes asks the driver for its scenes and synchronizes them all; a new scene is listed back.
 		[Fact]
 		public void LightingScenesSynchronizeAllScenes()
 		{
@@ -81,9 +63,11 @@ namespace Quasario.Tests
 			AssertSent(lighting, "<devicecommand><command>GET_SCENE_LIST</command></devicecommand>");
 			Find<Button>(View, "m_syncAllButton").PerformClick();
 			AssertSent(lighting, "<devicecommand><command>SYNCHRONIZE_SCENES</command></devicecommand>");
+			Find<Button>(Navigation, "m_newButton").PerformClick();
+			Assert.Equal(new[] { "Scene 1" }, Find<ListView>(Navigation, "m_list").Items.Cast<ListViewItem>().Select(i => i.Text));
 		}
 
-		// Media Scenes adds a scene named in the New Scene dialog.
+		// Media Scenes adds a scene named in the New Scene dialog, and lists it back.
 		[Fact]
 		public void MediaScenesAddANewScene()
 		{
@@ -94,10 +78,11 @@ namespace Quasario.Tests
 				Find<Button>(dialog, "buttonCreate").PerformClick();
 			});
 			AssertSent(media, "<devicecommand><command>ADD_SCENE</command><params><param><name>SCENE_XML</name><value type=\"XML\"><static>&lt;scene&gt;&lt;name&gt;Party&lt;/name&gt;&lt;/scene&gt;</static></value></param></params></devicecommand>");
+			Assert.Equal(new[] { "Party" }, Find<ListView>(Navigation, "m_list").Items.Cast<ListViewItem>().Select(i => i.Text));
 			Assert.Empty(m_errors);
 		}
 
-		// Custom Buttons adds a screen with a button to All Rooms.
+		// Custom Buttons adds a screen with a button to All Rooms, which the controller lists back.
 		[Fact]
 		public void CustomButtonsAddAScreenToAllRooms()
 		{
@@ -111,6 +96,9 @@ namespace Quasario.Tests
 				Find<Button>(dialog, "m_okButton").PerformClick();
 			});
 			AssertSent(buttons, "<devicecommand><command>ADD_SCREEN</command><params><param><name>SCREEN_XML</name><value type=\"XML\"><static>&lt;screen roomid=\"0\"&gt;&lt;id&gt;1&lt;/id&gt;&lt;name&gt;Party&lt;/name&gt;&lt;buttons&gt;&lt;button&gt;&lt;id&gt;102&lt;/id&gt;&lt;name&gt;Dim&lt;/name&gt;&lt;title&gt;button1&lt;/title&gt;&lt;/button&gt;&lt;/buttons&gt;&lt;/screen&gt;</static></value></param></params></devicecommand>");
+			SortedList screens = (SortedList)buttons.Agent.GetType().GetMethod("GetAllScreens").Invoke(buttons.Agent, null);
+			object screen = ((ArrayList)screens[0])[0];
+			Assert.Equal("Party", screen.GetType().GetField("Name").GetValue(screen));
 			Assert.Empty(m_errors);
 		}
 	}

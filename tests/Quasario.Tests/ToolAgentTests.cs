@@ -60,7 +60,7 @@ namespace Quasario.Tests
 			finally { timer.Dispose(); }
 		}
 
-		// The Email Notification agent lists the driver's templates, and a template picked and saved is sent to it.
+		// The Email Notification agent adds a template, saves it and lists it back from the controller.
 		[Fact]
 		public void EmailNotificationEditsATemplate()
 		{
@@ -71,16 +71,21 @@ namespace Quasario.Tests
 			Assert.Equal("zendatro.ViewControl", view.GetType().FullName);
 			AssertSent(email, "<devicecommand><command>GET_TEMPLATE_LIST</command></devicecommand>");
 
-			// The stand-in keeps no templates: the one the driver would list is put in the list.
-			ListView templates = Find<ListView>(navigation, "lstEmailTemplates");
-			templates.Items.Add(new ListViewItem("Alarm") { Tag = 5 }).Selected = true;
+			WithDialog(Find<Button>(navigation, "btnAdd").PerformClick, dialog =>
+			{
+				Find<TextBox>(dialog, "txtName").Text = "Alarm";
+				Find<Button>(dialog, "buttonCreate").PerformClick();
+			});
 			Application.DoEvents();
-			AssertSent(email, "<devicecommand><command>GET_TEMPLATE</command><params><param><name>TEMPLATE_ID</name><value type=\"INT\"><static>5</static></value></param></params></devicecommand>");
+			AssertSent(email, "<devicecommand><command>GET_TEMPLATE</command><params><param><name>TEMPLATE_ID</name><value type=\"INT\"><static>1</static></value></param></params></devicecommand>");
 			Find<TextBox>(view, "txtTo").Text = "owner@example.com";
 			Find<TextBox>(view, "txtSubject").Text = "Alarm";
 			Find<TextBox>(view, "txtBody").Text = "The alarm went off.";
 			CloseMessageBoxes(Find<Button>(view, "btnSave").PerformClick);
-			AssertSent(email, "<devicecommand><command>MODIFY_TEMPLATE</command><params><param><name>TEMPLATE_ID</name><value type=\"INT\"><static>5</static></value></param><param><name>TEMPLATE_XML</name><value type=\"XML\"><static>&lt;template&gt;&lt;templateid&gt;5&lt;/templateid&gt;&lt;name&gt;Alarm&lt;/name&gt;&lt;email&gt;&lt;timestamp&gt;1&lt;/timestamp&gt;&lt;to&gt;owner@example.com&lt;/to&gt;&lt;subject&gt;Alarm&lt;/subject&gt;&lt;body&gt;The alarm went off.&lt;/body&gt;&lt;/email&gt;&lt;/template&gt;</static></value></param></params></devicecommand>");
+			AssertSent(email, "<devicecommand><command>MODIFY_TEMPLATE</command><params><param><name>TEMPLATE_ID</name><value type=\"INT\"><static>1</static></value></param><param><name>TEMPLATE_XML</name><value type=\"XML\"><static>&lt;template&gt;&lt;templateid&gt;1&lt;/templateid&gt;&lt;name&gt;Alarm&lt;/name&gt;&lt;email&gt;&lt;timestamp&gt;1&lt;/timestamp&gt;&lt;to&gt;owner@example.com&lt;/to&gt;&lt;subject&gt;Alarm&lt;/subject&gt;&lt;body&gt;The alarm went off.&lt;/body&gt;&lt;/email&gt;&lt;/template&gt;</static></value></param></params></devicecommand>");
+			// A new list pane lists the template the controller keeps.
+			Control again = Show(email.CreateControl(DriverControlType.Navigation));
+			Assert.Equal(new[] { "Alarm" }, Find<ListView>(again, "lstEmailTemplates").Items.Cast<ListViewItem>().Select(i => i.Text));
 			Assert.Empty(m_errors);
 		}
 
@@ -119,7 +124,7 @@ namespace Quasario.Tests
 			Assert.Equal(Tuple.Create(CodeItemType.Command, "Start diagnostics logging of Errors, Drivers", "<devicecommand><command>START_LOGGING</command><params><param><name>CATEGORIES</name><value type=\"INTEGER\"><static>5</static></value></param></params></devicecommand>"), m_items.Last());
 		}
 
-		// The Announcements agent's list asks the driver for its announcements; its view runs the one picked. It names
+		// The Announcements agent's list asks the driver for its announcements and lists one added; its view runs the one picked. It names
 		// its list pane DeviceSetup (not Navigation), so the Agents view does not list it: the panels are asked for directly.
 		[Fact]
 		public void AnnouncementsListsAndExecutesAnnouncements()
@@ -131,6 +136,12 @@ namespace Quasario.Tests
 			Control navigation = Show(announcements.CreateControl(DriverControlType.DeviceSetup));
 			Assert.Equal("prirador.NavigationControl", navigation.GetType().FullName);
 			AssertSent(announcements, "<devicecommand><command>get_announcements</command></devicecommand>");
+			WithDialog(Find<Button>(navigation, "buttonNew").PerformClick, dialog =>
+			{
+				Find<TextBox>(dialog, "textBoxScName").Text = "Dinner";
+				Find<Button>(dialog, "buttonCreate").PerformClick();
+			});
+			Assert.Equal(new[] { "Dinner" }, Find<ListView>(navigation, "m_list").Items.Cast<ListViewItem>().Select(i => i.Text));
 			Assert.Equal("prirador.ViewControl", Show(announcements.CreateControl(DriverControlType.PropertyView)).GetType().FullName);
 			Control commands = Show(announcements.CreateControl(DriverControlType.Commands));
 			Assert.Equal("prirador.CommandsControl", commands.GetType().FullName);

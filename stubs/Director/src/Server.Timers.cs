@@ -1,5 +1,6 @@
 // Stands in for the controller (the Director), which commands other machines and can't be had here.
-// The Timer agent's timers (019): kept under the agent's item, as its device commands make and change them.
+// The Timer agent's timers (019): kept under the agent's item, as its device commands make and change them;
+// the other agents' lists are kept in Server.Agents.cs.
 using System;
 using System.Xml;
 
@@ -24,6 +25,11 @@ namespace Director
 				return "";
 			}
 			XmlNode command = doc.SelectSingleNode("devicecommand/command");
+			string answer = item != null && command != null ? AgentCommand(item, doc, command.InnerText) : null;
+			if (answer != null)
+			{
+				return answer;
+			}
 			if (item == null || command == null || !command.InnerText.EndsWith("Timer") && command.InnerText != "GetTimers")
 			{
 				// No device answers here: a query gets the settings the Designer stored for the device.
