@@ -22,74 +22,34 @@ namespace bridelio
 	}
 
 	/// <summary>The contact as the Design view shows it: its name and its state (Opened/Closed).</summary>
-	public class IconControl : System.Windows.Forms.UserControl
+	public class IconControl : DriverIconControl
 	{
-		private System.Windows.Forms.Label labelName;
-		private System.Windows.Forms.Label labelState;
-
 		private readonly Driver m_driver;
 
-		public IconControl(Driver driver)
+		public IconControl(Driver driver) : base(driver, DockStyle.Right, 80)
 		{
-			InitializeComponent();
-
 			m_driver = driver;
-
-			labelName.Text = m_driver.Name;
-			labelState.Text = m_driver.CurrentState.Label;
-			m_driver.NameChanged += new NameChangedEventHandler(OnNameChanged);
+			UpdateState();
 			m_driver.StateChanged += new StateChangedEventHandler(OnStateChanged);
+		}
+
+		protected override string StateText
+		{
+			get { return m_driver.CurrentState.Label; }
 		}
 
 		protected override void Dispose(bool disposing)
 		{
 			if (disposing)
 			{
-				m_driver.NameChanged -= new NameChangedEventHandler(OnNameChanged);
 				m_driver.StateChanged -= new StateChangedEventHandler(OnStateChanged);
 			}
 			base.Dispose(disposing);
 		}
 
-		private void InitializeComponent()
-		{
-			this.labelName = new System.Windows.Forms.Label();
-			this.labelState = new System.Windows.Forms.Label();
-			this.SuspendLayout();
-			this.labelName.Dock = System.Windows.Forms.DockStyle.Fill;
-			this.labelName.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
-			this.labelName.UseMnemonic = false;
-			this.labelName.Name = "labelName";
-			this.labelState.Dock = System.Windows.Forms.DockStyle.Right;
-			this.labelState.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
-			this.labelState.Name = "labelState";
-			this.labelState.Size = new System.Drawing.Size(80, 32);
-			this.BackColor = System.Drawing.Color.White;
-			this.Controls.Add(this.labelName);
-			this.Controls.Add(this.labelState);
-			this.Name = "IconControl";
-			this.Size = new System.Drawing.Size(320, 32);
-			this.ResumeLayout(false);
-		}
-
-		private void OnNameChanged(string name)
-		{
-			if (this.InvokeRequired)
-			{
-				this.BeginInvoke(new NameChangedEventHandler(OnNameChanged), new object[] {name});
-				return;
-			}
-			labelName.Text = name;
-		}
-
 		private void OnStateChanged(DriverBase driver)
 		{
-			if (this.InvokeRequired)
-			{
-				this.BeginInvoke(new StateChangedEventHandler(OnStateChanged), new object[] {driver});
-				return;
-			}
-			labelState.Text = m_driver.CurrentState.Label;
+			UpdateState();
 		}
 	}
 }
