@@ -164,7 +164,7 @@ namespace prirador
 		/// <summary>
 		/// Called when the selected index of this control changes.
 		/// </summary>
-		private void m_list_SelectedIndexChanged(object sender, EventArgs e)
+		protected virtual void m_list_SelectedIndexChanged(object sender, EventArgs e)
 		{
 			if ( EventItemChanged != null )
 			{

@@ -1,6 +1,8 @@
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
+using System.Xml;
+using Quasario.Common.Driver;
 using Quasario.Designer.Interfaces;
 
 namespace zendatro
@@ -11,8 +13,8 @@ namespace zendatro
 	/// </summary>
 	public class EventsControl : UserControl, IEventControl
 	{
-		private ListView m_list;
-		private ColumnHeader columnHeader1;
+		protected ListView m_list;
+		protected ColumnHeader columnHeader1;
 		private readonly Agent m_agent;
 		private Container components = null;
 
@@ -79,12 +81,34 @@ namespace zendatro
 			UpdateList();
 		}
 
+		/// <summary>
+		/// Fills the list with the driver's templates (GET_TEMPLATE_LIST: "templates" holding "template"
+		/// nodes with "templateid" and "name"), each item's Tag its NavListItem, and selects the first.
+		/// </summary>
 		private void UpdateList()
 		{
-			CommandsControl.FillTemplates(m_agent, m_list);
+			m_list.Items.Clear();
+			string templist = m_agent.DataToDriverEx(new DriverCommand("GET_TEMPLATE_LIST").Data);
+			if (string.IsNullOrEmpty(templist))
+			{
+				return;
+			}
+			XmlDocument templates = new XmlDocument();
+			templates.LoadXml(templist);
+			foreach (XmlNode template in templates.SelectNodes("templates/template"))
+			{
+				NavigationControl.NavListItem li = new NavigationControl.NavListItem(template.SelectSingleNode("name").InnerText, Convert.ToInt32(template.SelectSingleNode("templateid").InnerText));
+				ListViewItem item = new ListViewItem(li.TemplateName);
+				item.Tag = li;
+				m_list.Items.Add(item);
+			}
+			if (m_list.Items.Count > 0)
+			{
+				m_list.Items[0].Selected = true;
+			}
 		}
 
-		private void m_list_SelectedIndexChanged(object sender, EventArgs e)
+		protected virtual void m_list_SelectedIndexChanged(object sender, EventArgs e)
 		{
 			foreach (ListViewItem item in m_list.SelectedItems)
 			{
