@@ -16,32 +16,8 @@ namespace Quasario.Tests
 	[Collection("C4System")]
 	public class MoreAgentTests : PluginTestBase
 	{
-		private AgentsView m_view;
 
 		// The agent, loaded on the controller stand-in and picked in the Agents view.
-		private SystemAgent ShowAgent(string assembly)
-		{
-			m_view = new AgentsView();
-			m_view.Initialize(0);
-			Form form = new Form();
-			m_forms.Add(form);
-			m_view.ClientControl.Dock = DockStyle.Fill;
-			m_view.NavControl.Dock = DockStyle.Left;
-			form.Controls.Add(m_view.ClientControl);
-			form.Controls.Add(m_view.NavControl);
-			form.Show();
-			Assert.True(m_sys.ConnectToController("127.0.0.1", m_director.Port, null, false, "pw1"));
-			SystemAgent agent = m_sys.ItemManager.Agents.Cast<SystemAgent>().Single(a => a.AssemblyName == assembly);
-			Assert.True(agent.VisibleInAgentsView);
-			m_sys.ItemManager.LoadAgent(agent);
-			Assert.True(agent.Loaded);
-			ListView agents = Find<ListView>(m_view.NavControl, "m_agentList");
-			DirectorProcess.Wait(() => agents.Items.Count > 0);
-			agents.Items.Cast<ListViewItem>().Single(i => i.Tag == agent).Selected = true;
-			Application.DoEvents();
-			Assert.Empty(m_errors);
-			return agent;
-		}
 
 		// The Video Wall agent lists the driver's scenes; a scene picked, edited and saved is kept by the driver, and the
 		// commands and events panels report it.
@@ -49,9 +25,9 @@ namespace Quasario.Tests
 		public void VideoWallEditsAScene()
 		{
 			SystemAgent wall = ShowAgent("landalia");
-			Control navigation = Find<Panel>(m_view.NavControl, "m_clientPanel").Controls[0];
+			Control navigation = Navigation;
 			Assert.Equal("landalia.NavigationControl", navigation.GetType().FullName);
-			Control view = m_view.ClientControl.Controls[0];
+			Control view = View;
 			Assert.Equal("landalia.ViewControl", view.GetType().FullName);
 			AssertSent(wall, "<devicecommand><command>GET_SCENE_LIST</command></devicecommand>");
 
@@ -85,9 +61,9 @@ namespace Quasario.Tests
 		public void IntercomAddsAGroup()
 		{
 			SystemAgent intercom = ShowAgent("calvilio");
-			Control navigation = Find<Panel>(m_view.NavControl, "m_clientPanel").Controls[0];
+			Control navigation = Navigation;
 			Assert.Equal("calvilio.NavigationControl", navigation.GetType().FullName);
-			Assert.Equal("calvilio.ViewControl", m_view.ClientControl.Controls[0].GetType().FullName);
+			Assert.Equal("calvilio.ViewControl", View.GetType().FullName);
 			AssertSent(intercom, "<devicecommand><command>getGroupList</command></devicecommand>");
 
 			Find<TextBox>(navigation, "m_groupName").Text = "Upstairs";

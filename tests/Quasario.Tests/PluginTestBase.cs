@@ -5,6 +5,7 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Xml;
 using Quasario.Client;
+using Quasario.Designer.Agents;
 using Quasario.Designer.Interfaces;
 using Xunit;
 
@@ -121,6 +122,44 @@ namespace Quasario.Tests
 			xw.WriteEndElement();
 			xw.Close();
 			return w.ToString();
+		}
+
+		protected AgentsView m_view;
+
+		// The agent, loaded on the controller stand-in and picked in the Agents view.
+		protected SystemAgent ShowAgent(string assembly)
+		{
+			m_view = new AgentsView();
+			m_view.Initialize(0);
+			Form form = new Form();
+			m_forms.Add(form);
+			m_view.ClientControl.Dock = DockStyle.Fill;
+			m_view.NavControl.Dock = DockStyle.Left;
+			form.Controls.Add(m_view.ClientControl);
+			form.Controls.Add(m_view.NavControl);
+			form.Show();
+			Assert.True(m_sys.ConnectToController("127.0.0.1", m_director.Port, null, false, "pw1"));
+			SystemAgent agent = m_sys.ItemManager.Agents.Cast<SystemAgent>().Single(a => a.AssemblyName == assembly);
+			Assert.True(agent.VisibleInAgentsView);
+			m_sys.ItemManager.LoadAgent(agent);
+			Assert.True(agent.Loaded);
+			ListView agents = Find<ListView>(m_view.NavControl, "m_agentList");
+			DirectorProcess.Wait(() => agents.Items.Count > 0);
+			agents.Items.Cast<ListViewItem>().Single(i => i.Tag == agent).Selected = true;
+			Application.DoEvents();
+			Assert.Empty(m_errors);
+			return agent;
+		}
+
+		// The agent's controls as the Agents view hosts them: its navigator under the agent list, its view in the client area.
+		protected Control Navigation
+		{
+			get { return Find<Panel>(m_view.NavControl, "m_clientPanel").Controls[0]; }
+		}
+
+		protected Control View
+		{
+			get { return m_view.ClientControl.Controls[0]; }
 		}
 	}
 }

@@ -16,50 +16,24 @@ namespace Quasario.Tests
 	[Collection("C4System")]
 	public class SceneAgentTests : PluginTestBase
 	{
-		private AgentsView m_view;
-
-		// The agent, loaded on the controller stand-in and picked in the Agents view; its navigator and view are checked.
-		private SystemAgent ShowAgent(string assembly)
+		// The agent picked in the Agents view, with its own navigator and view in place.
+		private SystemAgent ShowSceneAgent(string assembly)
 		{
-			m_view = new AgentsView();
-			m_view.Initialize(0);
-			Form form = new Form();
-			m_forms.Add(form);
-			m_view.ClientControl.Dock = DockStyle.Fill;
-			m_view.NavControl.Dock = DockStyle.Left;
-			form.Controls.Add(m_view.ClientControl);
-			form.Controls.Add(m_view.NavControl);
-			form.Show();
-			Assert.True(m_sys.ConnectToController("127.0.0.1", m_director.Port, null, false, "pw1"));
-			SystemAgent agent = m_sys.ItemManager.Agents.Cast<SystemAgent>().Single(a => a.AssemblyName == assembly);
-			Assert.True(agent.VisibleInAgentsView);
-			m_sys.ItemManager.LoadAgent(agent);
-			Assert.True(agent.Loaded);
-			ListView agents = Find<ListView>(m_view.NavControl, "m_agentList");
-			DirectorProcess.Wait(() => agents.Items.Count > 0);
-			agents.Items.Cast<ListViewItem>().Single(i => i.Tag == agent).Selected = true;
-			Application.DoEvents();
-			Assert.Empty(m_errors);
+			SystemAgent agent = ShowAgent(assembly);
 			Assert.Equal(assembly + ".NavigationControl", Navigation.GetType().FullName);
 			Assert.Equal(assembly + ".ViewControl", View.GetType().FullName);
 			return agent;
 		}
 
-		private Control Navigation
-		{
-			get { return Find<Panel>(m_view.NavControl, "m_clientPanel").Controls[0]; }
-		}
+		// The agent, loaded on the controller stand-in and picked in the Agents view; its navigator and view are checked.
 
-		private Control View
-		{
-			get { return m_view.ClientControl.Controls[0]; }
-		}
+
 
 		// Lighting Scenes asks the driver for its scenes and synchronizes them all; a new scene is listed back.
 		[Fact]
 		public void LightingScenesSynchronizeAllScenes()
 		{
-			SystemAgent lighting = ShowAgent("obvevel");
+			SystemAgent lighting = ShowSceneAgent("obvevel");
 			AssertSent(lighting, "<devicecommand><command>GET_SCENE_LIST</command></devicecommand>");
 			Find<Button>(View, "m_syncAllButton").PerformClick();
 			AssertSent(lighting, "<devicecommand><command>SYNCHRONIZE_SCENES</command></devicecommand>");
@@ -71,7 +45,7 @@ namespace Quasario.Tests
 		[Fact]
 		public void MediaScenesAddANewScene()
 		{
-			SystemAgent media = ShowAgent("fenbenex");
+			SystemAgent media = ShowSceneAgent("fenbenex");
 			WithDialog(Find<Button>(Navigation, "buttonNew").PerformClick, dialog =>
 			{
 				Find<TextBox>(dialog, "textBoxScName").Text = "Party";
@@ -86,7 +60,7 @@ namespace Quasario.Tests
 		[Fact]
 		public void CustomButtonsAddAScreenToAllRooms()
 		{
-			SystemAgent buttons = ShowAgent("selnevex_custombuttons");
+			SystemAgent buttons = ShowSceneAgent("selnevex_custombuttons");
 			Find<ListView>(Navigation, "m_list").Items[0].Selected = true;
 			Application.DoEvents();
 			WithDialog(Find<Button>(Find<Panel>(View, "m_screen1"), "m_addRemoveButton").PerformClick, dialog =>

@@ -16,7 +16,6 @@ namespace Quasario.Tests
 	[Collection("C4System")]
 	public class ToolAgentTests : PluginTestBase
 	{
-		private AgentsView m_view;
 
 		// The startup form is modal, and a test has nobody to answer it.
 		private class Designer : DesignerForm
@@ -25,29 +24,6 @@ namespace Quasario.Tests
 		}
 
 		// The agent, loaded on the controller stand-in and picked in the Agents view.
-		private SystemAgent ShowAgent(string assembly)
-		{
-			m_view = new AgentsView();
-			m_view.Initialize(0);
-			Form form = new Form();
-			m_forms.Add(form);
-			m_view.ClientControl.Dock = DockStyle.Fill;
-			m_view.NavControl.Dock = DockStyle.Left;
-			form.Controls.Add(m_view.ClientControl);
-			form.Controls.Add(m_view.NavControl);
-			form.Show();
-			Assert.True(m_sys.ConnectToController("127.0.0.1", m_director.Port, null, false, "pw1"));
-			SystemAgent agent = m_sys.ItemManager.Agents.Cast<SystemAgent>().Single(a => a.AssemblyName == assembly);
-			Assert.True(agent.VisibleInAgentsView);
-			m_sys.ItemManager.LoadAgent(agent);
-			Assert.True(agent.Loaded);
-			ListView agents = Find<ListView>(m_view.NavControl, "m_agentList");
-			DirectorProcess.Wait(() => agents.Items.Count > 0);
-			agents.Items.Cast<ListViewItem>().Single(i => i.Tag == agent).Selected = true;
-			Application.DoEvents();
-			Assert.Empty(m_errors);
-			return agent;
-		}
 
 		// Closes the message box a button shows once its job is done.
 		private static void CloseMessageBoxes(Action click)
@@ -65,9 +41,9 @@ namespace Quasario.Tests
 		public void EmailNotificationEditsATemplate()
 		{
 			SystemAgent email = ShowAgent("zendatro");
-			Control navigation = Find<Panel>(m_view.NavControl, "m_clientPanel").Controls[0];
+			Control navigation = Navigation;
 			Assert.Equal("zendatro.NavigationControl", navigation.GetType().FullName);
-			Control view = m_view.ClientControl.Controls[0];
+			Control view = View;
 			Assert.Equal("zendatro.ViewControl", view.GetType().FullName);
 			AssertSent(email, "<devicecommand><command>GET_TEMPLATE_LIST</command></devicecommand>");
 
