@@ -8,7 +8,7 @@ using System.Xml;
 
 namespace Director
 {
-	public class Project
+	public partial class Project
 	{
 		private static readonly string[] ProjectSections = { "systemitems", "bindings", "networkbindings", "events", "variables", "variablebindings", "media" };
 		private XmlDocument m_doc = new XmlDocument();
@@ -71,6 +71,7 @@ namespace Director
 			Add(root, "name", "");
 			Add(root, "type", 1);
 			Add(root, "itemdata", "");
+			AddControllerAgents();
 		}
 
 		/// <summary>
@@ -99,6 +100,7 @@ namespace Director
 			{
 				New();
 			}
+			AddControllerAgents();
 		}
 
 		public int NextID()

@@ -1,8 +1,12 @@
 // Stands in for the controller (the Director), which commands other machines and can't be had here.
 // The agents' lists (scenes 011, 016, 056; screens 012; templates 014; announcements 010; groups 015;
-// macros 046): kept under the agent's item, as its device commands add, change and remove them.
+// macros 046): kept under the agent's item, as its device commands add, change and remove them; with the
+// media scenes' status (011), the intercom devices' settings (015) and what the agents are told of them; and what
+// the controller's own agents are told: diagnostics (013), account services (017) and updates (020).
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using System.Security;
 using System.Xml;
 
 namespace Director
@@ -48,9 +52,213 @@ namespace Director
 		};
 
 		/// <summary>
-		/// Answers an agent's command from the lists kept under its item; null for a command not listed.
+		/// Answers an agent's command from the state kept under its item, and tells the agent what its controller
+		/// side tells it (OnDataToUI); null for a command not known.
 		/// </summary>
 		private string AgentCommand(XmlElement item, XmlDocument doc, string command)
+		{
+			switch (command)
+			{
+				case "GET_SCENE_STATUS":
+				case "ACTIVATE_SCENE":
+				case "DEACTIVATE_SCENE":
+				case "SET_SCENE_DISCRETE":
+				case "SET_INITIAL_VOLUME":
+				case "SET_CURRENT_VOLUME":
+					return SceneStatus(item, doc, command);
+				case "getDeviceList":
+					XmlElement devices = m_project.Element("devices");
+					foreach (XmlElement device in RoomDevices())
+					{
+						devices.AppendChild(IntercomDevice(item, Project.Int(device["id"])).CloneNode(true));
+					}
+					return devices.OuterXml;
+				case "setDeviceState":
+					XmlElement state = IntercomDevice(item, Convert.ToInt32(TimerParam(doc, "idDevice")));
+					foreach (XmlElement setting in state.SelectNodes("*"))
+					{
+						setting.InnerText = TimerParam(doc, setting.Name) ?? setting.InnerText;
+					}
+					item["intercomdevices"].AppendChild(state);
+					AgentData(item, "<DeviceStateChanged>" + state["idDevice"].OuterXml + "</DeviceStateChanged>");
+					return "<success />";
+				case "GET_SYSINFO":
+					// What the controller keeps of each device: its driver and the last data sent to it.
+					foreach (XmlElement device in RoomDevices())
+					{
+						int id = Project.Int(device["id"]);
+						XmlNode driver = device.SelectSingleNode("itemdata/config_data_file");
+						AgentData(item, string.Format("<sysinfo><deviceid>{0}</deviceid><data><sysinfo><driver>{1}</driver><last_data>{2}</last_data></sysinfo></data></sysinfo>",
+							id, driver != null ? SecurityElement.Escape(driver.InnerText) : "", m_project.LastData.ContainsKey(id) ? SecurityElement.Escape(m_project.LastData[id]) : ""));
+					}
+					return "";
+				case "START_LOGGING":
+					m_project.Syslog["diagnostics"] = "categories " + Convert.ToInt32(TimerParam(doc, "CATEGORIES"));
+					m_project.Diagnostics(2, "Diagnostics logging started, " + m_project.Syslog["diagnostics"]);
+					return "";
+				case "STOP_LOGGING":
+					m_project.Diagnostics(2, "Diagnostics logging stopped");
+					m_project.Syslog.Remove("diagnostics");
+					return "";
+				case "GetState":
+					// The controller holds no certificate: no registration service answers it.
+					AgentData(item, "<GetState><Status>Disconnected</Status><VPNEnabled>false</VPNEnabled><ClientSideCertExists>false</ClientSideCertExists><GetServiceList /></GetState>");
+					return "";
+				case "GenerateCert":
+				case "RemoveCert":
+				case "CheckIn":
+					return "<fail>No registration service answers the controller stand-in.</fail>";
+				case "GET_AGENT_STATE":
+					// No update is authorised here, so none is pending: the update agent is idle.
+					AgentData(item, "<update><status>agent_state</status><state>0</state></update>");
+					return "";
+				case "GET_AGENT_STATUS":
+					AgentData(item, "<update><status>downloaded_packages</status><total>0</total><downloaded>0</downloaded></update>");
+					AgentData(item, "<update><status>updated_packages</status><total>0</total><updated>0</updated></update>");
+					return "";
+				case "GET_DEVICES_STATUS":
+					// Each device is online and idle, at the version of its driver.
+					foreach (XmlElement device in RoomDevices())
+					{
+						XmlNode version = device.SelectSingleNode("devicedata/version");
+						AgentData(item, string.Format("<update><status>device_status</status><deviceid>{0}</deviceid><devicestate>Idle</devicestate><version>{1}</version><online>1</online></update>",
+							Project.Int(device["id"]), version != null ? SecurityElement.Escape(version.InnerText) : ""));
+					}
+					return "";
+			}
+			string answer = AgentList(item, doc, command);
+			switch (command)
+			{
+				case "addGroup":
+				case "deleteGroup":
+				case "setGroupState":
+					AgentData(item, command == "addGroup" ? "<GroupAdded />" : command == "deleteGroup" ? "<GroupRemoved />" : "<GroupChanged />");
+					break;
+				case "ADD_SCENE":
+				case "MODIFY_SCENE":
+					SceneLoads(item, command == "ADD_SCENE" ? AgentXml(answer) : null, TimerParam(doc, "SCENE_ID"));
+					break;
+				case "DELETE_SCENE":
+					XmlNode status = item.SelectSingleNode(string.Format("scenestatus/SceneStatus[SceneID='{0}']", Convert.ToInt32(TimerParam(doc, "SCENE_ID"))));
+					if (status != null)
+					{
+						status.ParentNode.RemoveChild(status);
+					}
+					break;
+			}
+			return answer;
+		}
+
+		/// <summary>
+		/// A media scene's status (active, discrete volume, initial and current volume): kept under the item, changed by
+		/// the command, and sent to the agent as the controller reports it. A scene no command changed is inactive,
+		/// with no discrete volume and volumes of 0, as the agent's defaults are.
+		/// </summary>
+		private string SceneStatus(XmlElement item, XmlDocument doc, string command)
+		{
+			int id = Convert.ToInt32(TimerParam(doc, "SCENE_ID"));
+			XmlElement list = item["scenestatus"] != null ? item["scenestatus"] : m_project.Add(item, "scenestatus", null);
+			XmlElement status = (XmlElement)list.SelectSingleNode(string.Format("SceneStatus[SceneID='{0}']", id));
+			if (status == null)
+			{
+				status = m_project.Add(list, "SceneStatus", null);
+				m_project.Add(status, "SceneID", id);
+				m_project.Add(status, "IsActive", "false");
+				m_project.Add(status, "IsDiscreteVolume", "false");
+				m_project.Add(status, "InitialSceneVolume", 0);
+				m_project.Add(status, "CurrentSceneVolume", 0);
+			}
+			switch (command)
+			{
+				case "ACTIVATE_SCENE":
+				case "DEACTIVATE_SCENE":
+					status["IsActive"].InnerText = command == "ACTIVATE_SCENE" ? "true" : "false";
+					break;
+				case "SET_SCENE_DISCRETE":
+					status["IsDiscreteVolume"].InnerText = Project.Bool(TimerParam(doc, "DISCRETE_VALUE")) ? "true" : "false";
+					break;
+				case "SET_INITIAL_VOLUME":
+					status["InitialSceneVolume"].InnerText = Convert.ToInt32(TimerParam(doc, "INITIAL_SCENE_VOLUME")).ToString();
+					break;
+				case "SET_CURRENT_VOLUME":
+					status["CurrentSceneVolume"].InnerText = Convert.ToInt32(TimerParam(doc, "CURRENT_SCENE_VOLUME")).ToString();
+					break;
+			}
+			AgentData(item, status.OuterXml);
+			return "";
+		}
+
+		/// <summary>
+		/// A light can be in no more than 32 lighting scenes: one more is left out of the scene just added or changed,
+		/// and the agent is told which.
+		/// </summary>
+		private void SceneLoads(XmlElement item, XmlElement added, string id)
+		{
+			id = added != null ? added.InnerText : id;
+			XmlNode scene = item["scenes"] != null ? item["scenes"].SelectSingleNode(string.Format("scene[sceneid='{0}']", Convert.ToInt32(id))) : null;
+			if (scene == null)
+			{
+				return;
+			}
+			foreach (XmlElement light in new List<XmlNode>(scene.SelectNodes("lights/light").Cast<XmlNode>()))
+			{
+				if (item["scenes"].SelectNodes(string.Format("scene/lights/light[deviceid='{0}']", Project.Int(light["deviceid"]))).Count > 32)
+				{
+					light.ParentNode.RemoveChild(light);
+					AgentData(item, string.Format("<scene_device_error><deviceid>{0}</deviceid></scene_device_error>", Project.Int(light["deviceid"])));
+				}
+			}
+		}
+
+		/// <summary>
+		/// An intercom device's settings, as kept under the agent's item, or the defaults (auto answer, no privacy, the
+		/// system's ring, idle, volumes at half) for a device not set yet.
+		/// </summary>
+		private XmlElement IntercomDevice(XmlElement item, int id)
+		{
+			XmlElement list = item["intercomdevices"] != null ? item["intercomdevices"] : m_project.Add(item, "intercomdevices", null);
+			XmlElement device = (XmlElement)list.SelectSingleNode(string.Format("device[idDevice='{0}']", id));
+			if (device == null)
+			{
+				device = m_project.Element("device");
+				device.InnerXml = string.Format("<idDevice>{0}</idDevice><answerSetting>0</answerSetting><privacySetting>1</privacySetting><ringSetting>1</ringSetting><currentState>0</currentState><micVol>50</micVol><speakerVol>50</speakerVol><excludeFromNav>False</excludeFromNav>", id);
+			}
+			return device;
+		}
+
+		/// <summary>
+		/// Tells each intercom agent of a device added, renamed or removed in the project, as its controller side does.
+		/// </summary>
+		private void IntercomNotify(string name, object[] args)
+		{
+			int type = Array.IndexOf(args, "itemtype") >= 0 ? (int)args[Array.IndexOf(args, "itemtype") + 1] : 0;
+			string data = name == "OnItemAdded" && (type == 6 || type == 7) ? "DeviceAdded" : name == "OnItemNameChanged" ? "DeviceChanged" : name == "OnItemRemoved" ? "DeviceRemoved" : null;
+			if (data != null)
+			{
+				foreach (XmlElement intercom in m_project["systemitems"].SelectNodes(".//item[devicedata/control='calvilio']"))
+				{
+					AgentData(intercom, string.Format("<{0}><idDevice>{1}</idDevice></{0}>", data, args[1]));
+				}
+			}
+		}
+
+		/// <summary>
+		/// The project's devices as the rooms show them: each proxy, and each driver that has none.
+		/// </summary>
+		private XmlNodeList RoomDevices()
+		{
+			return m_project.Root.SelectNodes(".//item[type='7' or type='6' and not(subitems/item)]");
+		}
+
+		private void AgentData(XmlElement item, string data)
+		{
+			Notify("OnDataToUI", "iddevice", Project.Int(item["id"]), "data", data);
+		}
+
+		/// <summary>
+		/// Answers an agent's command from the lists kept under its item; null for a command not listed.
+		/// </summary>
+		private string AgentList(XmlElement item, XmlDocument doc, string command)
 		{
 			switch (command)
 			{

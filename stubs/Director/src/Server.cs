@@ -172,6 +172,7 @@ namespace Director
 			}
 			sb.Append("</c4soap>");
 			m_notifications.Add(sb.ToString());
+			IntercomNotify(name, args);
 		}
 
 		private string Dispatch(Request r, Connection connection)
@@ -370,7 +371,9 @@ namespace Director
 		{
 			m_project.LastData[deviceID] = data;
 			XmlElement device = m_project.FindItem(deviceID);
-			Console.WriteLine("To device {0} ({1}): {2}", deviceID, device != null ? device["name"].InnerText : "?", data);
+			string line = string.Format("To device {0} ({1}): {2}", deviceID, device != null ? device["name"].InnerText : "?", data);
+			Console.WriteLine(line);
+			m_project.Diagnostics(4, line);
 		}
 	}
 }

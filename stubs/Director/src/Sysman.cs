@@ -62,6 +62,13 @@ namespace Director
 				string line;
 				while ((line = reader.ReadLine()) != null && line.Trim() != "QUIT")
 				{
+					if (line.Trim() == "tail /var/log/diagnostics")
+					{
+						Thread tail = new Thread(delegate() { Tail(stream); });
+						tail.IsBackground = true;
+						tail.Start();
+						continue;
+					}
 					string answer;
 					lock (m_project)
 					{
@@ -80,6 +87,34 @@ namespace Director
 			{
 			}
 			client.Close();
+		}
+
+		/// <summary>
+		/// tail: the diagnostics log's lines, and each one written after, until the client goes.
+		/// </summary>
+		private void Tail(Stream stream)
+		{
+			try
+			{
+				for (int sent = 0; ; Thread.Sleep(500))
+				{
+					List<string> lines;
+					lock (m_project)
+					{
+						lines = m_project.DiagnosticsLog.GetRange(sent, m_project.DiagnosticsLog.Count - sent);
+					}
+					foreach (string line in lines)
+					{
+						byte[] bytes = Encoding.UTF8.GetBytes(line + "\n");
+						stream.Write(bytes, 0, bytes.Length);
+					}
+					sent += lines.Count;
+				}
+			}
+			catch (Exception)
+			{
+				// The client closed the connection.
+			}
 		}
 
 		public string Execute(string line)
@@ -138,12 +173,10 @@ namespace Director
 						System.Security.SecurityElement.Escape(ReadProc("loadavg")), System.Security.SecurityElement.Escape(ReadProc("meminfo")), self.Id, self.WorkingSet64 / 1024);
 				case "syslog":
 					// syslog config <section> [settings]: the logging settings of a section, as last set.
-					return words.Count > 2 && value == "config" ? Setting(m_syslog, words[2], words.Count > 3 ? line.Substring(line.IndexOf(words[2]) + words[2].Length + 1) : null) : "Invalid command";
+					return words.Count > 2 && value == "config" ? Setting(m_project.Syslog, words[2], words.Count > 3 ? line.Substring(line.IndexOf(words[2]) + words[2].Length + 1) : null) : "Invalid command";
 			}
 			return "Invalid command";
 		}
-
-		private readonly Dictionary<string, string> m_syslog = new Dictionary<string, string>();
 
 		private static string ReadProc(string name)
 		{
