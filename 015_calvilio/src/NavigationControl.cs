@@ -40,18 +40,29 @@ namespace calvilio
 			Name = "NavigationControl";
 
 			m_agent = agent;
-			m_agent.OnGroupChanged += new GroupChanged(BuildList);
+			m_agent.OnGroupChanged += new GroupChanged(OnGroupChanged);
 		}
 
 		protected override void Dispose(bool disposing)
 		{
-			m_agent.OnGroupChanged -= new GroupChanged(BuildList);
+			m_agent.OnGroupChanged -= new GroupChanged(OnGroupChanged);
 			base.Dispose(disposing);
 		}
 
 		protected override void OnLoad(EventArgs e)
 		{
 			base.OnLoad(e);
+			BuildList();
+		}
+
+		// The driver's group change comes on the connection's thread: the list is filled again on the control's.
+		private void OnGroupChanged()
+		{
+			if (InvokeRequired)
+			{
+				Invoke(new GroupChanged(BuildList));
+				return;
+			}
 			BuildList();
 		}
 

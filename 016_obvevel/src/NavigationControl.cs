@@ -16,6 +16,9 @@ namespace obvevel
 		private readonly GradientPanel m_header = new GradientPanel();
 		private readonly Button m_newButton = new Button();
 		private readonly Button m_deleteButton = new Button();
+		// Set while the list is filled again: the scene kept selected is not shown anew, as the view's save that
+		// changed the list would otherwise run again and change it again.
+		private bool m_filling;
 
 		public NavigationControl( Agent agent )
 		{
@@ -58,6 +61,7 @@ namespace obvevel
 		private void OnSceneListChanged()
 		{
 			int selected = m_list.SelectedItems.Count > 0 ? ( (LightingScene)m_list.SelectedItems[0].Tag ).SceneId : 0;
+			m_filling = true;
 			m_list.BeginUpdate();
 			m_list.Items.Clear();
 			foreach ( LightingScene scene in m_agent.GetSceneList() )
@@ -67,11 +71,12 @@ namespace obvevel
 				item.Selected = scene.SceneId == selected;
 			}
 			m_list.EndUpdate();
+			m_filling = false;
 		}
 
 		private void m_list_SelectedIndexChanged( object sender, EventArgs e )
 		{
-			if ( m_list.SelectedItems.Count > 0 )
+			if ( !m_filling && m_list.SelectedItems.Count > 0 )
 			{
 				m_agent.FireSelectedSceneChanged( ( (LightingScene)m_list.SelectedItems[0].Tag ).SceneId );
 			}
@@ -126,6 +131,8 @@ namespace obvevel
 			{
 				scene.Name = e.Label;
 				m_agent.ModifyScene( scene.SceneId, scene );
+				// The view shows the scene under its new name.
+				m_agent.FireSelectedSceneChanged( scene.SceneId );
 			}
 		}
 	}
