@@ -263,6 +263,9 @@ namespace fenbenex
 			case DriverControlType.Event_Conditional:
 				retVal = new ConditionalsControl(this, Quasario.Designer.Interfaces.CodeItemType.Condition);
 				break;
+			case DriverControlType.Loops:
+				retVal = new ConditionalsControl(this, Quasario.Designer.Interfaces.CodeItemType.WHILE_Condition);
+				break;
 			default:
 				retVal = null;
 				break;

@@ -173,6 +173,9 @@ namespace calvilio
                 case DriverControlType.Condition:
                     control = new ConditionalsControl(this, CodeItemType.Condition);
                     break;
+                case DriverControlType.Loops:
+                    control = new ConditionalsControl(this, CodeItemType.While);
+                    break;
                 default:
                     control = null;
                     break;

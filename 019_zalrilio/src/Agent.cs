@@ -222,6 +222,8 @@ namespace zalrilio
                     return new CommandsControl(this);
                 case DriverControlType.Conditionals:
                     return new ConditionalsControl(this, CodeItemType.Conditional);
+                case DriverControlType.Loops:
+                    return new ConditionalsControl(this, CodeItemType.Loop);
                 case DriverControlType.Events:
                     return new EventsControl(this);
                 case DriverControlType.View:
