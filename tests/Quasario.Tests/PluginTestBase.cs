@@ -5,6 +5,7 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Xml;
 using Quasario.Client;
+using Quasario.Designer;
 using Quasario.Designer.Agents;
 using Quasario.Designer.Interfaces;
 using Xunit;
@@ -79,6 +80,23 @@ namespace Quasario.Tests
 				m_errors.Clear();
 			Assert.Empty(m_errors);
 			return control;
+		}
+
+		// The startup form is modal, and a test has nobody to answer it.
+		protected class Designer : DesignerForm
+		{
+			protected override void ShowStartupOnFirstRun() { }
+		}
+
+		// Closes the message box a button shows once its job is done.
+		protected static void CloseMessageBoxes(Action click)
+		{
+			Timer timer = new Timer();
+			timer.Interval = 200;
+			timer.Tick += delegate { foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToArray()) f.Close(); };
+			timer.Start();
+			try { click(); }
+			finally { timer.Dispose(); }
 		}
 
 		// Clicks a button that opens a dialog, which fill answers as a person would.

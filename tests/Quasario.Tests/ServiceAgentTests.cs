@@ -25,23 +25,13 @@ namespace Quasario.Tests
 			return agent;
 		}
 
-		// Closes the message box a button shows once its job is done.
-		private static void CloseMessageBoxes(Action click)
-		{
-			Timer timer = new Timer();
-			timer.Interval = 200;
-			timer.Tick += delegate { foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToArray()) f.Close(); };
-			timer.Start();
-			try { click(); }
-			finally { timer.Dispose(); }
-		}
-
 		// No update service answers and the controller authorises no version: the form says the system may not be
-		// updated, asks the devices' status, and lists the status the controller's update agent reports.
+		// updated, asks the devices' status, and lists the status the controller's update agent reports (idle, at the
+		// version of the device's driver).
 		[Fact]
 		public void UpdateManagerFindsNoAuthorisedVersionAndListsDeviceStatus()
 		{
-			Device dev = Add("blind_ir.c4i");
+			Add("blind_ir.c4i");
 			SystemAgent agent = LoadMenuAgent("garvador");
 			Assert.Equal("Update Manager...", agent.MenuText);
 			Form form = Show(agent.MenuForm);
@@ -52,16 +42,14 @@ namespace Quasario.Tests
 			Assert.Contains("Error: This system has not been registered", info);
 			Assert.Contains("Error acquiring version information from controller", info);
 
-			// The controller's reply to GET_DEVICES_STATUS, which the stand-in (no update agent) cannot give.
-			agent.Agent.OnDataFromDriver(string.Format("<update><status>device_status</status><deviceid>{0}</deviceid><devicestate>Idle</devicestate><version>1.2.0</version></update>", dev.ID));
 			DirectorProcess.Wait(() => { Application.DoEvents(); return Find<ListView>(form, "m_list").Items.Count > 0; });
 			ListViewItem row = Find<ListView>(form, "m_list").Items[0];
-			Assert.Equal(new[] { dev.Name, "1.2.0", "Idle" }, new[] { row.SubItems[0].Text, row.SubItems[2].Text, row.SubItems[4].Text });
+			Assert.Equal(new[] { m_room.Name, "1", "Idle" }, new[] { row.SubItems[1].Text, row.SubItems[2].Text, row.SubItems[4].Text });
 			Assert.Empty(m_errors);
 		}
 
 		// Registered with the account services, the agent refuses every service while the controller holds no
-		// registration; a code entered is sent to the controller, which does not register it.
+		// registration (it reports itself unregistered); a code entered is sent to the controller, which does not register it.
 		[Fact]
 		public void RemoteAccessRefusesServicesAndSendsTheRegistrationCode()
 		{
@@ -71,7 +59,8 @@ namespace Quasario.Tests
 
 			Form form = Show(agent.MenuForm);
 			AssertSent(agent, "<devicecommand><command>GetState</command></devicecommand>");
-			Assert.Equal("Unknown", Find<Label>(form, "m_serviceLevelLabel").Text);
+			DirectorProcess.Wait(() => Find<Label>(form, "m_serviceLevelLabel").Text == "Unregistered");
+			Assert.Equal("Unregistered", Find<Label>(form, "m_serviceLevelLabel").Text);
 			Find<TextBox>(form, "m_regCodeTextBox").Text = "0123456789";
 			CloseMessageBoxes(Find<Button>(form, "m_registerButton").PerformClick);
 			AssertSent(agent, "<devicecommand><command>GenerateCert</command><params><param><name>Key</name><value type=\"STRING\"><static>0123456789</static></value></param></params></devicecommand>");

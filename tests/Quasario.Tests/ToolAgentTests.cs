@@ -17,24 +17,7 @@ namespace Quasario.Tests
 	public class ToolAgentTests : PluginTestBase
 	{
 
-		// The startup form is modal, and a test has nobody to answer it.
-		private class Designer : DesignerForm
-		{
-			protected override void ShowStartupOnFirstRun() { }
-		}
-
 		// The agent, loaded on the controller stand-in and picked in the Agents view.
-
-		// Closes the message box a button shows once its job is done.
-		private static void CloseMessageBoxes(Action click)
-		{
-			Timer timer = new Timer();
-			timer.Interval = 200;
-			timer.Tick += delegate { foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToArray()) f.Close(); };
-			timer.Start();
-			try { click(); }
-			finally { timer.Dispose(); }
-		}
 
 		// The Email Notification agent adds a template, saves it and lists it back from the controller.
 		[Fact]
