@@ -14,11 +14,11 @@ namespace Quasario.Tests
 		public readonly int Port = FreePort(), SsdpPort = FreeUdpPort();
 		public readonly int SysmanPort;
 
-		public DirectorProcess(string password, int sysmanPort = 0)
+		public DirectorProcess(string password, int sysmanPort = 0, int dockPort = 0)
 		{
 			SysmanPort = sysmanPort == 0 ? FreePort() : sysmanPort;
 			string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Director.exe");
-			ProcessStartInfo info = new ProcessStartInfo("mono", string.Format("\"{0}\" {1} /SYSMAN:{2} /SSDP:{3} /PASSWORD:{4}", exe, Port, SysmanPort, SsdpPort, password));
+			ProcessStartInfo info = new ProcessStartInfo("mono", string.Format("\"{0}\" {1} /SYSMAN:{2} /SSDP:{3} /DOCK:{5} /PASSWORD:{4}", exe, Port, SysmanPort, SsdpPort, password, dockPort));
 			info.UseShellExecute = false;
 			info.RedirectStandardOutput = true;
 			m_process = Process.Start(info);

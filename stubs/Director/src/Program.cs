@@ -1,6 +1,6 @@
 // Stands in for the controller (the Director), which commands other machines and can't be had here.
 // It controls no device: it holds the project the Designer sends it and answers from that.
-//   mono Director.exe [port | /PORT:n] [/SYSMAN:n] [/SSDP:n] [/PASSWORD:system-password] [/EMULATE:hwnd]
+//   mono Director.exe [port | /PORT:n] [/SYSMAN:n] [/SSDP:n] [/DOCK:n] [/PASSWORD:system-password] [/EMULATE:hwnd]
 using System;
 using System.Net.Sockets;
 using System.Reflection;
@@ -18,7 +18,7 @@ namespace Director
 
 		public static int Main(string[] args)
 		{
-			int port = 5020, sysmanPort = 5800, ssdpPort = 1900;
+			int port = 5020, sysmanPort = 5800, ssdpPort = 1900, dockPort = 8750;
 			string password = DEFAULT_PASSWORD, emulate = null;
 			foreach (string arg in args)
 			{
@@ -35,6 +35,11 @@ namespace Director
 				{
 					emulate = value;
 				}
+				else if (key == "DOCK" && value == number.ToString())
+				{
+					// 0: no dock answers.
+					dockPort = number;
+				}
 				else if (number > 0 && (key == "PORT" || key == "SYSMAN" || key == "SSDP"))
 				{
 					port = key == "PORT" ? number : port;
@@ -43,7 +48,7 @@ namespace Director
 				}
 				else
 				{
-					Console.WriteLine("usage: Director.exe [port | /PORT:n] [/SYSMAN:n] [/SSDP:n] [/PASSWORD:system-password] [/EMULATE:hwnd]");
+					Console.WriteLine("usage: Director.exe [port | /PORT:n] [/SYSMAN:n] [/SSDP:n] [/DOCK:n] [/PASSWORD:system-password] [/EMULATE:hwnd]");
 					return 1;
 				}
 			}
@@ -77,7 +82,20 @@ namespace Director
 			}
 			try
 			{
-				new Ssdp(project, ssdpPort, port, sysmanPort).Start();
+				if (dockPort > 0)
+				{
+					new Dock(project, dockPort).Start();
+					Console.WriteLine("Dock answering on 127.0.0.1:{0} (udp)", dockPort);
+				}
+			}
+			catch (SocketException e)
+			{
+				Console.WriteLine("Dock: can't listen on 127.0.0.1:{0}: {1}", dockPort, e.Message);
+				dockPort = 0;
+			}
+			try
+			{
+				new Ssdp(project, ssdpPort, port, sysmanPort, dockPort).Start();
 				sysman.Servers["ssdp"] = "running";
 				Console.WriteLine("SSDP answering on 127.0.0.1:{0} (udp)", ssdpPort);
 			}

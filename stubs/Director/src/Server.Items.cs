@@ -21,6 +21,7 @@ namespace Director
 				{
 					item.InsertBefore(m_project.Import(node), item["subitems"]);
 				}
+				AddNetworkBindings(item);
 			}
 			return item;
 		}
@@ -38,8 +39,8 @@ namespace Director
 		}
 
 		/// <summary>
-		/// A driver and its proxies: the proxies go under the driver, and one OnItemAdded for the driver
-		/// brings the whole subtree to the client.
+		/// A driver and its proxies: the proxies go under the driver, and each item gets its OnItemAdded,
+		/// a proxy's once the client has read its driver.
 		/// </summary>
 		private string AddItems(Request r)
 		{
@@ -60,7 +61,11 @@ namespace Director
 				{
 					protocol = item;
 				}
-				if (!proxy)
+				if (proxy)
+				{
+					AnnounceAfter(protocol, item);
+				}
+				else
 				{
 					Notify("OnItemAdded", "iditem", Project.Int(item["id"]), "idparent", r.Int("idparent"), "itemtype", Project.Int(item["type"]));
 				}
@@ -289,11 +294,22 @@ namespace Director
 			return "";
 		}
 
+		/// <summary>
+		/// Replaced (notify false), the binding goes; removed by the client, it stays, with no address.
+		/// </summary>
 		private string RemoveNetworkBinding(int deviceID, int bindingID, bool notify)
 		{
-			foreach (XmlNode node in m_project["networkbindings"].SelectNodes(string.Format("networkbinding[deviceid='{0}' and networkbindingid='{1}']", deviceID, bindingID)))
+			foreach (XmlElement node in m_project["networkbindings"].SelectNodes(string.Format("networkbinding[deviceid='{0}' and networkbindingid='{1}']", deviceID, bindingID)))
 			{
 				node.ParentNode.RemoveChild(node);
+				if (notify)
+				{
+					foreach (XmlNode address in node.SelectNodes("uuid | addr"))
+					{
+						node.RemoveChild(address);
+					}
+					m_project.Add((XmlElement)m_project["networkbindings"].AppendChild(node), "addr", "");
+				}
 			}
 			if (notify)
 			{

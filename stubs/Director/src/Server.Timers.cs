@@ -12,7 +12,7 @@ namespace Director
 		/// Answers the Timer agent's commands; a timer started or stopped is told to the agent with
 		/// OnDataToUI &lt;event id offset&gt; (1 started, 2 stopped). A timer here never expires.
 		/// </summary>
-		private string DeviceCommand(int deviceID, string data)
+		private string DeviceCommand(int deviceID, string data, bool async)
 		{
 			XmlElement item = m_project.FindItem(deviceID);
 			XmlDocument doc = new XmlDocument();
@@ -32,9 +32,7 @@ namespace Director
 			}
 			if (item == null || command == null || !command.InnerText.EndsWith("Timer") && command.InnerText != "GetTimers")
 			{
-				// No device answers here: a query gets the settings the Designer stored for the device.
-				XmlNode config = item != null ? item.SelectSingleNode("devicedata/config") : null;
-				return config != null ? config.OuterXml : "";
+				return item != null && command != null ? DeviceAnswer(deviceID, item, doc, async) : "";
 			}
 			XmlElement timers = item["timers"] != null ? item["timers"] : (XmlElement)item.AppendChild(m_project.Element("timers"));
 			XmlElement timer = (XmlElement)timers.SelectSingleNode(string.Format("timer[@id='{0}']", TimerParam(doc, "id")));

@@ -248,8 +248,15 @@ namespace Director
 				case "GetItems":
 					return m_project["systemitems"].OuterXml;
 				case "GetItem":
+					// The item alone: each of its subitems comes with its own OnItemAdded.
 					XmlElement item = m_project.FindItem(r.Int("iditem"));
-					return item != null ? item.OuterXml : "";
+					Announce(r.Int("iditem"));
+					XmlNode copy = item != null ? item.CloneNode(true) : null;
+					if (copy != null && copy["subitems"] != null)
+					{
+						copy.RemoveChild(copy["subitems"]);
+					}
+					return copy != null ? copy.OuterXml : "";
 				case "AddItem":
 					return AddItem(r);
 				case "AddItems":
@@ -270,13 +277,23 @@ namespace Director
 				case "SendToDevice":
 				case "SendToDeviceAsync":
 					Sent(r.Int("iddevice"), r["data"]);
-					return DeviceCommand(r.Int("iddevice"), r["data"]);
+					return DeviceCommand(r.Int("iddevice"), r["data"], r.Async);
 				case "ExecuteCommand":
 					foreach (XmlElement code in Event(r.Int("iddevice"), r.Int("idevent")).SelectNodes(".//codeitem[type='1']"))
 					{
 						Sent(Project.Int(code["device"]), code["cmdcond"].InnerXml);
 					}
 					return "";
+				case "IdentifyDevice":
+					return Identify(r.Int("iddevice"), r.Int("idbinding"));
+				case "CancelIdentify":
+					m_identified.Clear();
+					return "";
+				case "UpdateProjectC4i":
+					return UpdateProjectC4i(r["name"], r["c4i"]);
+				case "GetDataFromVault":
+					// The stand-in's vault holds nothing (no licence or service address): an empty value.
+					return "<value></value>";
 				case "GetNetworkConnections":
 				case "GetPhysicalDevices":
 					// No device on a network is connected to or seen by the stand-in.

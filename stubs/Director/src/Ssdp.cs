@@ -1,7 +1,7 @@
 // Stands in for the controller (the Director), which commands other machines and can't be had here.
 // Answers SSDP M-SEARCH requests sent to it on UDP for its own types: "c4:director" (the c4soap
-// port) and "c4:sysman" (the management port). The USN begins with the type, as the System
-// Manager expects of a sysman uuid ("c4:sysman:<hostname>").
+// port), "c4:sysman" (the management port) and "c4:ipdktt-e-b" (the dock stand-in, when it answers).
+// The USN begins with the type, as the System Manager expects of a sysman uuid ("c4:sysman:<hostname>").
 using System;
 using System.Net;
 using System.Net.Sockets;
@@ -18,12 +18,12 @@ namespace Director
 		private string[] m_types;
 		private int[] m_typePorts;
 
-		public Ssdp(Project project, int port, int directorPort, int sysmanPort)
+		public Ssdp(Project project, int port, int directorPort, int sysmanPort, int dockPort)
 		{
 			m_project = project;
 			m_port = port;
-			m_types = new string[] { "c4:director", "c4:sysman" };
-			m_typePorts = new int[] { directorPort, sysmanPort };
+			m_types = dockPort > 0 ? new string[] { "c4:director", "c4:sysman", "c4:ipdktt-e-b" } : new string[] { "c4:director", "c4:sysman" };
+			m_typePorts = new int[] { directorPort, sysmanPort, dockPort };
 		}
 
 		public void Start()

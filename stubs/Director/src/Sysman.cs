@@ -114,6 +114,19 @@ namespace Director
 						packages.AppendFormat("\nii {0} {1} {2}", parts[0], m_project.Version, parts[1]);
 					}
 					return packages.ToString();
+				case "timezones":
+					// This machine's zone names, one a line, its own among them.
+					List<string> zones = new List<string>();
+					foreach (TimeZoneInfo zone in TimeZoneInfo.GetSystemTimeZones())
+					{
+						zones.Add(zone.Id);
+					}
+					if (!zones.Contains(TimeZoneInfo.Local.Id))
+					{
+						zones.Add(TimeZoneInfo.Local.Id);
+					}
+					zones.Sort(StringComparer.Ordinal);
+					return string.Join("\n", zones.ToArray());
 				case "timezone":
 					return Setting(m_project.Net, "timezone", value != null ? line.Substring(line.IndexOf(' ') + 1) : null);
 				case "date":

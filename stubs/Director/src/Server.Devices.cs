@@ -1,0 +1,333 @@
+// Stands in for the controller (the Director), which commands other machines and can't be had here.
+// What the devices answer: the stand-in controls no device, so a query is answered in the form the
+// driver's code reads, from the values last set for that device (the params of the commands sent to
+// it) or, before any, from the driver's defaults in the table below. Each device's values are kept
+// under its item (state/value[@name]). Also the network bindings a device offers, their identify,
+// and a driver file updated in the project.
+using System;
+using System.Collections.Generic;
+using System.Text.RegularExpressions;
+using System.Xml;
+
+namespace Director
+{
+	public partial class Server
+	{
+		private static readonly string Firmware = typeof(Server).Assembly.GetName().Version.ToString();
+		private const string Mac = "{mac_address=00:00:00:00:00:00}";
+
+		// A query ("COMMAND", or "control:COMMAND" where drivers read the same command differently) and the
+		// messages the device answers with: a sync query gets the first as its reply, an async one gets
+		// each as OnDataToUI. In a message, {a,b=default|filter} is the first of the values a, b known for
+		// the device (kept state, its capabilities or config, its driver's, the query's params), else the
+		// default; an element whose value is unknown and has no default is left out. Filters: 01 and tf
+		// write a boolean as 1/0 or True/False, hex writes a number in hex. "online" defaults to True: a
+		// device added to the project is online.
+		private static readonly Dictionary<string, string[]> DeviceAnswers = new Dictionary<string, string[]>()
+		{
+			{ "avswitch_ip_quasario:QUERY_ALL_OUTPUT_STATUS", new string[] { "<firmware_version>{firmware_version=0.0}</firmware_version>", "<aux_firmware_version>{aux_firmware_version=0.0}</aux_firmware_version>" } },
+			{ "blind:QUERY_STOP_STATUS", new string[] { "<can_stop>{can_stop=False}</can_stop>" } },
+			{ "blind_obdanex_zigbee:GET_STATUS", new string[] { "<status><last_checkin>{last_checkin}</last_checkin><online_changed>{online=True|tf}</online_changed></status>" } },
+			{ "blind_obdanex_zigbee:GET_PROPERTIES", new string[] { "<properties><checkin_interval>{checkin_interval}</checkin_interval><online_changed>{online=True|tf}</online_changed><led_enabled>{led_enabled=True|tf}</led_enabled></properties>",
+				"<network><firmware_version>{firmware_version=" + Firmware + "}</firmware_version><mac_address>" + Mac + "</mac_address></network>" } },
+			{ "bridelio:GET_SENSOR_TYPE", new string[] { "<sensor><type>{sensor_type,invert_sensor=false}</type></sensor>" } },
+			{ "bridelio:GET_DEBOUNCETIME", new string[] { "<debounce><debouncetime>{time=100}</debouncetime><debouncestate>{setdebounce=False|01}</debouncestate></debounce>" } },
+			{ "garrinia:GET_PROPERTIES", new string[] { "<properties><mac_address>" + Mac + "</mac_address><firmware_version>{firmware_version=" + Firmware + "}</firmware_version></properties>" } },
+			{ "talvonor:QUERY_ALL", new string[] { "<relay><relay_inverted>{relay_type,invert_relay=False}</relay_inverted><pulse_type>{pulse_type=0}</pulse_type><pulse_length>{pulse_length=500}</pulse_length>"
+				+ "<sensor_debounce>{debounce_sensor=False}</sensor_debounce><sensor_debounce_length>{debounce_time=100}</sensor_debounce_length></relay>" } },
+			{ "talvonor:GET_RELAY_STATE", new string[] { "<relay><state>{relay=False}</state></relay>" } },
+			{ "quasario_remote_gen:GET_PROPERTIES", new string[] { "<backlightlevel>{backlightlevel,backlight_level}</backlightlevel>", "<listtimeout>{listtimeout,list_timeout}</listtimeout>",
+				"<batterylevel>{batterylevel}</batterylevel>", "<firmware_version>{firmware_version=" + Firmware + "}</firmware_version>", "<mac_address>" + Mac + "</mac_address>",
+				"<keybacklightlevel>{keybacklightlevel}</keybacklightlevel>", "<wake_on_motion>{wake_on_motion}</wake_on_motion>", "<button_behavior>{button_behavior}</button_behavior>" } },
+			{ "quasario_touchscreen:GET_PROPERTIES", new string[] { "<properties><backlight_changed>{backlight|hex}</backlight_changed><backlight_preset_changed>{backlight_preset|hex}</backlight_preset_changed>"
+				+ "<click_state_changed>{click_state}</click_state_changed><button_animation>{button_animation}</button_animation><version>{version=" + Firmware + "}</version></properties>" } },
+			{ "telsavik:GET_PROPERTIES", new string[] { "<properties><backlight_changed>{backlight|hex}</backlight_changed><backlight_preset_changed>{backlight_preset|hex}</backlight_preset_changed>"
+				+ "<click_state_changed>{click_state}</click_state_changed><button_animation>{button_animation}</button_animation><ambient_light_status>{ambient_light_enabled}</ambient_light_status>"
+				+ "<ambient_light_threshold>{ambient_light_threshold}</ambient_light_threshold><wakeup_status>{wakeup_enabled}</wakeup_status><volume_follow_room>{volume_follow_room}</volume_follow_room></properties>" } },
+			{ "telsavik:GET_VOLUME_LEVELS", new string[] { "<VolumeLevels><Volume1>{level_6200}</Volume1><Volume2>{level_6201}</Volume2></VolumeLevels>" } },
+			{ "tunerXM:GET_PROPERTIES", new string[] { "<current_state><powerstate>{power=0|01}</powerstate><power_state>{power=0|tf}</power_state><last_channel>{channel}</last_channel></current_state>" } },
+			{ "light:GET_CONNECTED_STATE", new string[] { "<state><online>{online=True|tf}</online></state>" } },
+			{ "light:GET_LIGHT_LEVEL", new string[] { "<state><light_level>{light_level,level=0}</light_level></state>" } },
+			{ "light:GET_PROPERTIES", new string[] { "<properties><click_ramp_rate_up>{click_ramp_rate_up}</click_ramp_rate_up><click_ramp_rate_down>{click_ramp_rate_down}</click_ramp_rate_down>"
+				+ "<preset_level>{preset_level}</preset_level><light_level>{light_level,level=0}</light_level><online>{online=True|tf}</online></properties>" } },
+			{ "light_ip_quasario:GET_PROPERTIES", new string[] { "<properties><top_led_on>{top_led_on}</top_led_on><top_led_off>{top_led_off}</top_led_off><bottom_led_on>{bottom_led_on}</bottom_led_on>"
+				+ "<bottom_led_off>{bottom_led_off}</bottom_led_off><top_led_link>{top_led_link|01}</top_led_link><bottom_led_link>{bottom_led_link|01}</bottom_led_link>"
+				+ "<buttons_attached>{button_attached|01}</buttons_attached><led_attached>{led_attached|01}</led_attached><hold_ramp_rate_up>{hold_ramp_rate_up}</hold_ramp_rate_up>"
+				+ "<hold_ramp_rate_down>{hold_ramp_rate_down}</hold_ramp_rate_down><max_on_level>{max_on_level}</max_on_level><min_on_level>{min_on_level}</min_on_level>"
+				+ "<start_on_level>{start_on_level,cold_start_level}</start_on_level><start_on_rate>{start_on_rate,cold_start_time}</start_on_rate><online_changed>{online=True|tf}</online_changed>"
+				+ "<mac_address>" + Mac + "</mac_address><firmware_version>{firmware_version=" + Firmware + "}</firmware_version></properties>" } },
+			{ "tv:GET_PROPERTIES", new string[] { "<properties><powerstate>{power=0|01}</powerstate><channelstate>{channel=-1}</channelstate><inputstate>{input=-1}</inputstate></properties>" } },
+			{ "tv:GET_DEFAULT_INPUT", new string[] { "<defaultinput idbinding=\"{default_input=-1}\"/>" } },
+		};
+
+		// What a command without params sets (key=value, or key=! to toggle a boolean).
+		private static readonly Dictionary<string, string> DeviceSets = new Dictionary<string, string>()
+		{
+			{ "ON", "power=1" }, { "OFF", "power=0" }, { "OPEN", "relay=False" }, { "CLOSE", "relay=True" }, { "TOGGLE", "relay=!" },
+		};
+
+		// A param naming which output, button or port the other params are for: they are kept also as name_<index>.
+		private static readonly string[] IndexParams = { "OUTPUT", "BUTTON_ID", "PORT" };
+
+		private readonly HashSet<string> m_identified = new HashSet<string>();
+		private readonly Dictionary<int, List<string>> m_announce = new Dictionary<int, List<string>>();
+
+		/// <summary>
+		/// A proxy's OnItemAdded waits until the client has read its driver (GetItem), so that the client
+		/// maps the driver first and puts the proxy under it.
+		/// </summary>
+		private void AnnounceAfter(XmlElement driver, XmlElement proxy)
+		{
+			int id = Project.Int(driver["id"]);
+			if (!m_announce.ContainsKey(id))
+			{
+				m_announce[id] = new List<string>();
+			}
+			m_announce[id].Add(proxy["id"].InnerText + " " + proxy["type"].InnerText);
+		}
+
+		private void Announce(int driverID)
+		{
+			List<string> proxies;
+			if (m_announce.TryGetValue(driverID, out proxies))
+			{
+				m_announce.Remove(driverID);
+				foreach (string proxy in proxies)
+				{
+					Notify("OnItemAdded", "iditem", int.Parse(proxy.Split(' ')[0]), "idparent", driverID, "itemtype", int.Parse(proxy.Split(' ')[1]));
+				}
+			}
+		}
+
+		/// <summary>
+		/// A command to a device: a query in the table is answered; any other command's values are kept, and
+		/// it gets the settings the Designer stored for the device.
+		/// </summary>
+		private string DeviceAnswer(int deviceID, XmlElement item, XmlDocument doc, bool async)
+		{
+			string command = doc.SelectSingleNode("devicecommand/command").InnerText.Trim();
+			XmlElement data = item["devicedata"];
+			string[] answer;
+			if (!DeviceAnswers.TryGetValue((data != null && data["control"] != null ? data["control"].InnerText.Trim() : "") + ":" + command, out answer))
+			{
+				Keep(item, doc, command);
+				XmlNode config = item.SelectSingleNode("devicedata/config");
+				return config != null && !async ? config.OuterXml : "";
+			}
+			List<string> messages = new List<string>();
+			foreach (string message in answer)
+			{
+				string text = Fill(item, doc, message);
+				if (text != null)
+				{
+					messages.Add(text);
+				}
+			}
+			for (int ix = 0; ix < messages.Count; ix++)
+			{
+				Console.WriteLine("From device {0} ({1}): {2}", deviceID, item["name"].InnerText, messages[ix]);
+				if (async || ix > 0)
+				{
+					Notify("OnDataToUI", "iddevice", deviceID, "data", messages[ix]);
+				}
+			}
+			return !async && messages.Count > 0 ? messages[0] : "";
+		}
+
+		private void Keep(XmlElement item, XmlDocument doc, string command)
+		{
+			XmlNodeList parameters = doc.SelectNodes("devicecommand/params/param");
+			string set;
+			if (parameters.Count == 0 && DeviceSets.TryGetValue(command, out set))
+			{
+				string[] pair = set.Split('=');
+				KeepValue(item, pair[0], pair[1] == "!" ? (!Project.Bool(State(item, pair[0]))).ToString() : pair[1]);
+			}
+			string index = null;
+			foreach (string name in IndexParams)
+			{
+				index = index ?? Param(doc, name);
+			}
+			foreach (XmlElement param in parameters)
+			{
+				string name = param["name"].InnerText.Trim().ToLowerInvariant();
+				string value = param.SelectSingleNode("value/static") != null ? param.SelectSingleNode("value/static").InnerText : "";
+				if (parameters.Count == 1)
+				{
+					// The single value of SET_X is X.
+					KeepValue(item, Regex.Replace(command, "^SET_", "").ToLowerInvariant(), value);
+				}
+				KeepValue(item, name, value);
+				if (index != null && Array.IndexOf(IndexParams, name.ToUpperInvariant()) < 0)
+				{
+					KeepValue(item, name + "_" + index, value);
+				}
+				// A param that holds XML (SET_PROPERTIES' DATA) sets each of its values.
+				XmlElement xml = value.StartsWith("<") ? AgentXml(value) : null;
+				if (xml != null)
+				{
+					foreach (XmlElement leaf in xml.SelectNodes("descendant-or-self::*[not(*)]"))
+					{
+						KeepValue(item, leaf.Name, leaf.InnerText);
+					}
+				}
+			}
+		}
+
+		private static string Param(XmlDocument doc, string name)
+		{
+			XmlNode value = doc.SelectSingleNode(string.Format("devicecommand/params/param[translate(name, 'abcdefghijklmnopqrstuvwxyz', 'ABCDEFGHIJKLMNOPQRSTUVWXYZ')='{0}']/value/static", name));
+			return value != null ? value.InnerText : null;
+		}
+
+		private void KeepValue(XmlElement item, string name, string value)
+		{
+			XmlElement state = item["state"] != null ? item["state"] : m_project.Add(item, "state", null);
+			XmlElement kept = (XmlElement)state.SelectSingleNode(string.Format("value[@name='{0}']", name.Replace("'", "")));
+			if (kept == null)
+			{
+				kept = m_project.Add(state, "value", null);
+				kept.SetAttribute("name", name);
+			}
+			kept.InnerText = value;
+		}
+
+		private static string State(XmlElement item, string name)
+		{
+			XmlNode kept = item.SelectSingleNode(string.Format("state/value[@name='{0}']", name.Replace("'", "")));
+			return kept != null ? kept.InnerText : null;
+		}
+
+		/// <summary>
+		/// A value known for the device: kept from its commands, its (or its driver's) capability or config
+		/// setting, its network address for a MAC, or a param of the query itself; null if none.
+		/// </summary>
+		private string Known(XmlElement item, XmlDocument query, string name)
+		{
+			// A proxy's values may stand with its driver (the item it is under).
+			XmlElement driver = item.ParentNode.ParentNode as XmlElement;
+			foreach (XmlElement e in new XmlElement[] { item, driver != null && Project.Int(driver["type"]) == 6 ? driver : null })
+			{
+				foreach (string path in new string[] { "state/value[@name='{0}']", "devicedata/config/capabilities/{0}", "devicedata/config/{0}" })
+				{
+					XmlNode value = e != null ? e.SelectSingleNode(string.Format(path, name)) : null;
+					if (value != null)
+					{
+						return value.InnerText.Trim();
+					}
+				}
+				XmlNode address = e != null && name == "mac_address" ? m_project["networkbindings"].SelectSingleNode(string.Format("networkbinding[deviceid='{0}' and addr!='']/addr", e["id"].InnerText)) : null;
+				if (address != null)
+				{
+					return address.InnerText;
+				}
+			}
+			return Param(query, name.ToUpperInvariant());
+		}
+
+		/// <summary>
+		/// A message of the table filled in for the device; null when nothing of it is known.
+		/// </summary>
+		private string Fill(XmlElement item, XmlDocument query, string message)
+		{
+			XmlDocument doc = new XmlDocument();
+			doc.LoadXml(message);
+			List<XmlNode> unknown = new List<XmlNode>();
+			foreach (XmlNode node in doc.SelectNodes("//text() | //@*"))
+			{
+				bool known = true;
+				node.Value = Regex.Replace(node.Value, @"\{([\w,]+)(?:=([^}|]*))?(?:\|(\w+))?\}", delegate(Match m)
+				{
+					string value = null;
+					foreach (string name in m.Groups[1].Value.Split(','))
+					{
+						value = value ?? Known(item, query, name);
+					}
+					value = value ?? (m.Groups[2].Success ? m.Groups[2].Value : null);
+					known &= value != null;
+					switch (value != null ? m.Groups[3].Value : "")
+					{
+						case "01":
+							return Project.Bool(value) || value == "on" ? "1" : "0";
+						case "tf":
+							return Project.Bool(value) || value == "on" ? "True" : "False";
+						case "hex":
+							int number;
+							return int.TryParse(value, out number) ? number.ToString("X2") : value;
+					}
+					return value ?? "";
+				});
+				if (!known)
+				{
+					unknown.Add(node is XmlAttribute ? ((XmlAttribute)node).OwnerElement : node.ParentNode);
+				}
+			}
+			foreach (XmlNode node in unknown)
+			{
+				if (node.ParentNode != null && node != doc.DocumentElement)
+				{
+					node.ParentNode.RemoveChild(node);
+				}
+				else if (node == doc.DocumentElement)
+				{
+					return null;
+				}
+			}
+			return doc.DocumentElement.HasChildNodes || doc.DocumentElement.HasAttributes ? doc.DocumentElement.OuterXml : null;
+		}
+
+		/// <summary>
+		/// A device with a network connection (type 4) offers a network binding for it, with no address yet:
+		/// ZigBee for a ZIGBEE connection, IP for any other.
+		/// </summary>
+		private void AddNetworkBindings(XmlElement item)
+		{
+			foreach (XmlElement connection in item.SelectNodes("devicedata/connections/connection[type='4']"))
+			{
+				XmlElement binding = m_project.Add(m_project["networkbindings"], "networkbinding", null);
+				m_project.Add(binding, "deviceid", item["id"].InnerText);
+				m_project.Add(binding, "networkbindingid", Project.Int(connection["id"]));
+				m_project.Add(binding, "addresstype", connection.SelectSingleNode("classes/class[contains(., 'ZIGBEE')]") != null ? 3 : 2);
+				m_project.Add(binding, "class", item.SelectSingleNode("devicedata/control") != null ? item.SelectSingleNode("devicedata/control").InnerText.Trim() : "");
+				m_project.Add(binding, "addr", "");
+			}
+		}
+
+		/// <summary>
+		/// Identify: the stand-in plays the device pressing its identify button, for a binding with no
+		/// address, once a session (until CancelIdentify). An IP device answers from this machine, a ZigBee
+		/// one with an address made from its id. The binding gets the address and OnDeviceIdentified follows.
+		/// </summary>
+		private string Identify(int deviceID, int bindingID)
+		{
+			XmlElement binding = (XmlElement)m_project["networkbindings"].SelectSingleNode(string.Format("networkbinding[deviceid='{0}' and networkbindingid='{1}']", deviceID, bindingID));
+			if (binding == null || binding.SelectSingleNode("addr[.!=''] | uuid[.!='']") != null || !m_identified.Add(deviceID + "/" + bindingID))
+			{
+				return "";
+			}
+			string address = Project.Int(binding["addresstype"]) == 3 ? string.Format("000fff{0:x10}", deviceID) : "127.0.0.1";
+			m_project.Set(binding, Project.Int(binding["addresstype"]) == 1 ? "uuid" : "addr", address);
+			Notify("OnNetworkBindingAdded", "iddevice", deviceID, "idbinding", bindingID);
+			Notify("OnDeviceIdentified", "iddevice", deviceID, "idbinding", bindingID);
+			return "";
+		}
+
+		/// <summary>
+		/// A driver file added to the project: the devices made from it take its new devicedata.
+		/// </summary>
+		private string UpdateProjectC4i(string name, string c4i)
+		{
+			XmlElement devicedata = AgentXml(c4i);
+			if (devicedata == null || devicedata.Name != "devicedata")
+			{
+				return "";
+			}
+			foreach (XmlElement item in m_project["systemitems"].SelectNodes(string.Format(".//item[itemdata/config_data_file='{0}']", name.Replace("'", ""))))
+			{
+				m_project.Replace(item, devicedata);
+				Notify("OnItemDataChanged", "iditem", Project.Int(item["id"]));
+			}
+			return "";
+		}
+	}
+}

@@ -1,0 +1,144 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Quasario.Client;
+using Quasario.Sysman;
+using Xunit;
+
+namespace Quasario.Tests
+{
+	/// <summary>
+	/// What the client waits for from a controller with its devices, as the controller stand-in answers it: each item
+	/// added, the devices' answers, identify, a driver file updated, sysman's time zones and a dock's network settings.
+	/// </summary>
+	[Collection("C4System")]
+	public class StandInTests : PluginTestBase
+	{
+		// A driver with a proxy: the proxy is announced too, so the trees show it at once, and it stands in its room once.
+		[Fact]
+		public void ProxyOfANewDriverIsAnnounced()
+		{
+			List<SystemItem> added = new List<SystemItem>();
+			ItemAddedEventHandler onAdded = delegate(SystemItem item) { lock (added) added.Add(item); };
+			m_sys.ItemAdded += onAdded;
+			try
+			{
+				Device driver = Add("avswitch_ip_quasario.c4i");
+				ProxyDevice proxy = driver.Children.OfType<ProxyDevice>().Single();
+				DirectorProcess.Wait(() => { lock (added) return added.Contains(proxy); });
+				lock (added)
+					Assert.Contains(proxy, added);
+				Assert.Single(m_room.Children.OfType<ProxyDevice>());
+			}
+			finally
+			{
+				m_sys.ItemAdded -= onAdded;
+			}
+		}
+
+		// The contact sensor's properties show the debounce the device answers: the driver's default, then the one set.
+		[Fact]
+		public void SensorAnswersItsDebounceAsLastSet()
+		{
+			Device dev = Add("bridelio.c4i");
+			Control props = Show(dev.PropertiesControl);
+			Assert.Equal(100, Find<NumericUpDown>(props, "numericDeBounce").Value);
+			Assert.False(Find<CheckBox>(props, "chkbxDebouneTimer").Checked);
+			Find<CheckBox>(props, "chkbxDebouneTimer").Checked = true;
+			Find<NumericUpDown>(props, "numericDeBounce").Value = 250;
+			Find<Button>(props, "buttonSet").PerformClick();
+			AssertSent(dev, "<devicecommand><command>SET_DEBOUNCETIME</command><params><param><name>TIME</name><value type=\"INT\"><static>250</static></value></param><param><name>SETDEBOUNCE</name><value type=\"BOOL\"><static>True</static></value></param></params></devicecommand>");
+			props = Show(dev.PropertiesControl);
+			Assert.Equal(250, Find<NumericUpDown>(props, "numericDeBounce").Value);
+			Assert.True(Find<CheckBox>(props, "chkbxDebouneTimer").Checked);
+		}
+
+		// A light in the project is reported online when asked, which enables its control panel.
+		[Fact]
+		public void LightIsReportedOnline()
+		{
+			Device dev = Add("light.c4i");
+			Control controls = Show(dev.ControlsControl);
+			DirectorProcess.Wait(() => controls.Enabled);
+			Assert.True(controls.Enabled);
+		}
+
+		// Identify fills the device's network binding with the address it answers from; a driver file updated in the
+		// project changes the devices made from it.
+		[Fact]
+		public void IdentifyBindsTheDeviceAndAnUpdatedDriverFileChangesItsDevices()
+		{
+			Device dev = Add("avswitch_ip_quasario.c4i");
+			NetworkBinding binding = m_sys.BindingManager.GetNetworkBindingsByDevice(dev).Cast<NetworkBinding>().Single();
+			Assert.Equal("", binding.Address);
+			List<NetworkBinding> changed = new List<NetworkBinding>();
+			NetworkBindingChangedEventHandler onChanged = delegate(NetworkBinding b) { lock (changed) changed.Add(b); };
+			m_sys.NetworkBindingChanged += onChanged;
+			try
+			{
+				m_sys.BindingManager.IdentifyDevice(dev, binding.BindingId);
+				DirectorProcess.Wait(() => { lock (changed) return changed.Count > 0; });
+				lock (changed)
+					Assert.Equal("127.0.0.1", changed.Single().Address);
+			}
+			finally
+			{
+				m_sys.NetworkBindingChanged -= onChanged;
+				m_sys.BindingManager.CancelIdentify();
+			}
+
+			// The file stays out of the watched driver folders until the update copies it there once.
+			ConfigInfo info = new ConfigInfo();
+			info.Name = "Porch Relay";
+			info.Path = Path.GetTempFileName();
+			File.WriteAllText(info.Path, "<devicedata><name>Porch Relay</name><version>1</version><manufacturer>Acme</manufacturer><model>R1</model><control></control></devicedata>");
+			try
+			{
+				Device relay = m_sys.ItemManager.AddDevice(m_room, info);
+				File.WriteAllText(info.Path, "<devicedata><name>Porch Relay</name><version>2</version><manufacturer>Acme</manufacturer><model>R2</model><control></control></devicedata>");
+				Assert.True(m_sys.ConfigDataManager.UpdateConfigInfo(info.Path, true));
+				Assert.Equal("R2", ((Device)m_sys.ItemManager.ItemFromID(relay.ID)).Model);
+			}
+			finally
+			{
+				File.Delete(info.Path);
+				File.Delete(Path.Combine(FileManager.UserConfigDataLocation, Path.GetFileName(info.Path)));
+			}
+		}
+
+		// Project > Change Time Zone lists this machine's zones, the controller's own among them.
+		[Fact]
+		public void SysmanListsThisMachinesTimeZones()
+		{
+			SysManager sysman = new SysManager();
+			Assert.True(sysman.Connect("127.0.0.1", m_director.SysmanPort));
+			System.Collections.Specialized.StringCollection zones = sysman.Timezones;
+			Assert.Contains(sysman.Timezone.Trim(), zones.Cast<string>());
+			Assert.DoesNotContain("Invalid command", zones.Cast<string>());
+			sysman.Close();
+		}
+
+		// A dock's network settings are read, set to static, and read back as set.
+		[Fact]
+		public void DockNetworkSettingsAreReadAndSet()
+		{
+			using (DirectorProcess director = new DirectorProcess("pw1", 0, 8750))
+			{
+				MibHardwareDevice dock = new MibHardwareDevice("c4:ipdktt-e-b:den", "127.0.0.1");
+				Assert.True(dock.Connect());
+				bool dhcp;
+				string ip, mask, gateway;
+				dock.GetNetworkSettings(out dhcp, out ip, out mask, out gateway);
+				Assert.True(dhcp);
+				Assert.Equal("127.0.0.1", ip);
+				dock.SetNetworkSettings(false, "10.1.2.3", "255.255.255.0", "10.1.2.1");
+				Assert.True(dock.Connect());
+				dock.GetNetworkSettings(out dhcp, out ip, out mask, out gateway);
+				Assert.False(dhcp);
+				Assert.Equal(new[] { "10.1.2.3", "255.255.255.0", "10.1.2.1" }, new[] { ip, mask, gateway });
+			}
+		}
+	}
+}
