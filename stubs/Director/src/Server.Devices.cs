@@ -7,6 +7,7 @@
 using System;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
+using System.Threading;
 using System.Xml;
 
 namespace Director
@@ -15,6 +16,13 @@ namespace Director
 	{
 		private static readonly string Firmware = typeof(Server).Assembly.GetName().Version.ToString();
 		private const string Mac = "{mac_address=00:00:00:00:00:00}";
+		private const int DeviceDelay = 250;
+		private const string Relay = "<relay><relay_inverted>{relay_type=False}</relay_inverted><pulse_type>{pulse_type=0}</pulse_type><pulse_length>{pulse_length=500}</pulse_length>"
+			+ "<sensor_debounce>{enable_sensor_debounce=False}</sensor_debounce><sensor_debounce_length>{sensor_debounce_time=100}</sensor_debounce_length></relay>";
+		private static readonly string Touchscreen = "<properties><backlight_changed>{backlight|hex}</backlight_changed><backlight_preset_changed>{backlight_preset|hex}</backlight_preset_changed>"
+			+ "<click_state_changed>{click_state}</click_state_changed><button_animation>{button_animation}</button_animation><version>{version=" + Firmware + "}</version>"
+			+ "<ambient_light_status>{ambient_light_enabled}</ambient_light_status><ambient_light_threshold>{ambient_light_threshold}</ambient_light_threshold>"
+			+ "<wakeup_status>{wakeup_enabled}</wakeup_status><volume_follow_room>{volume_follow_room}</volume_follow_room></properties>";
 
 		// A query ("COMMAND", or "control:COMMAND" where drivers read the same command differently) and the
 		// messages the device answers with: a sync query gets the first as its reply, an async one gets
@@ -30,20 +38,18 @@ namespace Director
 			{ "blind_obdanex_zigbee:GET_STATUS", new string[] { "<status><last_checkin>{last_checkin}</last_checkin><online_changed>{online=True|tf}</online_changed></status>" } },
 			{ "blind_obdanex_zigbee:GET_PROPERTIES", new string[] { "<properties><checkin_interval>{checkin_interval}</checkin_interval><online_changed>{online=True|tf}</online_changed><led_enabled>{led_enabled=True|tf}</led_enabled></properties>",
 				"<network><firmware_version>{firmware_version=" + Firmware + "}</firmware_version><mac_address>" + Mac + "</mac_address></network>" } },
-			{ "bridelio:GET_SENSOR_TYPE", new string[] { "<sensor><type>{sensor_type,invert_sensor=false}</type></sensor>" } },
+			{ "bridelio:GET_SENSOR_TYPE", new string[] { "<sensor><type>{sensor_type=false}</type></sensor>" } },
 			{ "bridelio:GET_DEBOUNCETIME", new string[] { "<debounce><debouncetime>{time=100}</debouncetime><debouncestate>{setdebounce=False|01}</debouncestate></debounce>" } },
 			{ "garrinia:GET_PROPERTIES", new string[] { "<properties><mac_address>" + Mac + "</mac_address><firmware_version>{firmware_version=" + Firmware + "}</firmware_version></properties>" } },
-			{ "talvonor:QUERY_ALL", new string[] { "<relay><relay_inverted>{relay_type,invert_relay=False}</relay_inverted><pulse_type>{pulse_type=0}</pulse_type><pulse_length>{pulse_length=500}</pulse_length>"
-				+ "<sensor_debounce>{debounce_sensor=False}</sensor_debounce><sensor_debounce_length>{debounce_time=100}</sensor_debounce_length></relay>" } },
+			{ "talvonor:QUERY_ALL", new string[] { Relay } },
+			{ "talvonor:GET_PROPERTIES", new string[] { Relay } },
 			{ "talvonor:GET_RELAY_STATE", new string[] { "<relay><state>{relay=False}</state></relay>" } },
 			{ "quasario_remote_gen:GET_PROPERTIES", new string[] { "<backlightlevel>{backlightlevel,backlight_level}</backlightlevel>", "<listtimeout>{listtimeout,list_timeout}</listtimeout>",
 				"<batterylevel>{batterylevel}</batterylevel>", "<firmware_version>{firmware_version=" + Firmware + "}</firmware_version>", "<mac_address>" + Mac + "</mac_address>",
 				"<keybacklightlevel>{keybacklightlevel}</keybacklightlevel>", "<wake_on_motion>{wake_on_motion}</wake_on_motion>", "<button_behavior>{button_behavior}</button_behavior>" } },
-			{ "quasario_touchscreen:GET_PROPERTIES", new string[] { "<properties><backlight_changed>{backlight|hex}</backlight_changed><backlight_preset_changed>{backlight_preset|hex}</backlight_preset_changed>"
-				+ "<click_state_changed>{click_state}</click_state_changed><button_animation>{button_animation}</button_animation><version>{version=" + Firmware + "}</version></properties>" } },
-			{ "telsavik:GET_PROPERTIES", new string[] { "<properties><backlight_changed>{backlight|hex}</backlight_changed><backlight_preset_changed>{backlight_preset|hex}</backlight_preset_changed>"
-				+ "<click_state_changed>{click_state}</click_state_changed><button_animation>{button_animation}</button_animation><ambient_light_status>{ambient_light_enabled}</ambient_light_status>"
-				+ "<ambient_light_threshold>{ambient_light_threshold}</ambient_light_threshold><wakeup_status>{wakeup_enabled}</wakeup_status><volume_follow_room>{volume_follow_room}</volume_follow_room></properties>" } },
+			{ "quasario_touchscreen:GET_PROPERTIES", new string[] { Touchscreen } },
+			{ "quasario_touchscreen_c57:GET_PROPERTIES", new string[] { Touchscreen } },
+			{ "telsavik:GET_PROPERTIES", new string[] { Touchscreen } },
 			{ "telsavik:GET_VOLUME_LEVELS", new string[] { "<VolumeLevels><Volume1>{level_6200}</Volume1><Volume2>{level_6201}</Volume2></VolumeLevels>" } },
 			{ "tunerXM:GET_PROPERTIES", new string[] { "<current_state><powerstate>{power=0|01}</powerstate><power_state>{power=0|tf}</power_state><last_channel>{channel}</last_channel></current_state>" } },
 			{ "light:GET_CONNECTED_STATE", new string[] { "<state><online>{online=True|tf}</online></state>" } },
@@ -123,6 +129,7 @@ namespace Director
 					messages.Add(text);
 				}
 			}
+			int first = m_notifications.Count;
 			for (int ix = 0; ix < messages.Count; ix++)
 			{
 				Console.WriteLine("From device {0} ({1}): {2}", deviceID, item["name"].InnerText, messages[ix]);
@@ -131,6 +138,17 @@ namespace Director
 					Notify("OnDataToUI", "iddevice", deviceID, "data", messages[ix]);
 				}
 			}
+			// Data from a device comes a moment after the request, as over a network.
+			List<string> later = m_notifications.GetRange(first, m_notifications.Count - first);
+			m_notifications.RemoveRange(first, later.Count);
+			ThreadPool.QueueUserWorkItem(delegate(object state)
+			{
+				Thread.Sleep(DeviceDelay);
+				foreach (string notification in later)
+				{
+					Broadcast(notification);
+				}
+			});
 			return !async && messages.Count > 0 ? messages[0] : "";
 		}
 
@@ -152,12 +170,8 @@ namespace Director
 			{
 				string name = param["name"].InnerText.Trim().ToLowerInvariant();
 				string value = param.SelectSingleNode("value/static") != null ? param.SelectSingleNode("value/static").InnerText : "";
-				if (parameters.Count == 1)
-				{
-					// The single value of SET_X is X.
-					KeepValue(item, Regex.Replace(command, "^SET_", "").ToLowerInvariant(), value);
-				}
-				KeepValue(item, name, value);
+				// The single value of SET_X (or of a command X) is x; several values go by their names.
+				KeepValue(item, parameters.Count == 1 ? Regex.Replace(command, "^SET_", "").ToLowerInvariant() : name, value);
 				if (index != null && Array.IndexOf(IndexParams, name.ToUpperInvariant()) < 0)
 				{
 					KeepValue(item, name + "_" + index, value);
