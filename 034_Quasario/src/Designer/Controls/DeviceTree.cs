@@ -940,20 +940,18 @@ namespace Quasario.Designer.Controls
                     TreeNode node = GetNodeAt(e.X, e.Y);
                     if (node != null)
                     {
-                        // The device comes from the current selection rather than the node under
-                        // the mouse. At the second click, the first click has already selected
-                        // that node.
-                        ProxyDevice device = this.SelectedItem as ProxyDevice;
-                        if (device != null)
-                        {
-                            m_cancelExpandCollapse = true;
-                            ShowControlControlInvoker invoker = new ShowControlControlInvoker(ShowControlControl);
-                            BeginInvoke(invoker, new object[] { device });
-                        }
+                        // The device is the node under the mouse; its window opens when the button
+                        // is released. A modal window opened while the button is down keeps that
+                        // release from the tree, which then takes its next single click for a
+                        // second double-click on the node still selected.
+                        m_doubleClickedDevice = node.Tag as ProxyDevice;
+                        m_cancelExpandCollapse = m_doubleClickedDevice != null;
                     }
                 }
             }
         }
+
+        private ProxyDevice m_doubleClickedDevice;
 
         /// <summary>
         /// The context menu appears only for devices and location items. The node is selected first
@@ -961,6 +959,11 @@ namespace Quasario.Designer.Controls
         /// </summary>
         private void OnMouseUp(object sender, System.Windows.Forms.MouseEventArgs e)
         {
+            if (m_doubleClickedDevice != null)
+            {
+                BeginInvoke(new ShowControlControlInvoker(ShowControlControl), new object[] { m_doubleClickedDevice });
+                m_doubleClickedDevice = null;
+            }
             if (e.Button == MouseButtons.Right && m_contextMenu != null)
             {
                 Point point = new Point(e.X, e.Y);
