@@ -285,12 +285,11 @@ namespace tunerXM
 					}
 					if(channels != null)
 					{
+						// Every channels group of the report makes up the list, which is
+						// announced once.
+						m_channelData.Clear();
 						foreach(XmlNode n in channels.ChildNodes)
 						{
-							// The list is cleared for each child of xmchannels, so it ends up
-							// holding only the last child's channels. A child not named channels
-							// still raises the event, with an empty list.
-							m_channelData.Clear();
 							if(n.Name == "channels")
 							{
 								foreach(XmlNode channelNode in n.ChildNodes)
@@ -302,10 +301,10 @@ namespace tunerXM
 									}
 								}
 							}
-							if(AvailableStationsChanged != null)
-							{
-								AvailableStationsChanged(m_channelData);
-							}
+						}
+						if(AvailableStationsChanged != null)
+						{
+							AvailableStationsChanged(m_channelData);
 						}
 					}
 					
