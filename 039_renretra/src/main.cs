@@ -47,6 +47,20 @@ namespace renretra
 			return wizVirtual;
 		}
 
+		private XmlDocument m_lastData;
+
+		/// <summary>The device's last report, null until the first one.</summary>
+		public XmlDocument LastData
+		{
+			get { return m_lastData; }
+		}
+
+		/// <summary>Design > Properties: what the device last reported.</summary>
+		public override Control PropertiesControl
+		{
+			get { return new PropertiesControl(this); }
+		}
+
 		public event EventHandlerDisplayUpdate UpdateDisplay
 		{
 			add
@@ -72,6 +86,7 @@ namespace renretra
 			// LoadXml throws XmlException on malformed input, so listeners are then not notified.
 			XmlDocument xDom = new XmlDocument();
 			xDom.LoadXml(xml);
+			m_lastData = xDom;
 
 			// With no subscribers the delegate is null, and invoking it would throw
 			// NullReferenceException.
