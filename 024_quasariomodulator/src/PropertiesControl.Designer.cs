@@ -65,7 +65,6 @@ namespace quasario_modulator
             0,
             0,
             0});
-            this.numericChannelNumber.ValueChanged += new System.EventHandler(this.numericChannelNumber_ValueChanged);
             // 
             // label7
             // 

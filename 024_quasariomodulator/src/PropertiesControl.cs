@@ -44,9 +44,8 @@ namespace quasario_modulator
                 m_driver.ChannelNumber = Convert.ToInt32(ChannelInfo.InnerXml);
             }
 
-            // NumericUpDown accepts only 0 to 500 and throws outside that range. The designer
-            // starts it at 500, so any other channel raises ValueChanged here, which sends
-            // SET_CHANNEL back to the device.
+            // NumericUpDown accepts only 0 to 500 and throws outside that range. Showing the
+            // channel sends nothing: SET_CHANNEL goes out only from the Set button.
             numericChannelNumber.Value = Convert.ToDecimal(m_driver.ChannelNumber);
 
             // Subscribed only after the initial value is shown; Dispose removes this handler so
@@ -70,24 +69,11 @@ namespace quasario_modulator
 
         private void OnChannelChanged(int channel)
         {
-            // The same 0 to 500 limit applies, and a changed value also sends SET_CHANNEL.
+            // The same 0 to 500 limit applies.
             numericChannelNumber.Value = channel;
         }
 
         private void button_Set_Click(object sender, EventArgs e)
-        {
-            DriverCommand c;
-
-            m_driver.ChannelNumber = Convert.ToInt32(numericChannelNumber.Value);
-
-            c = new DriverCommand(0, "SET_CHANNEL", "", true);
-
-            c.AddStaticParameter("CHANNEL_NUMBER", "INTEGER", m_driver.ChannelNumber.ToString());
-
-            m_driver.DataToDriver(c.Data);
-        }
-
-        private void numericChannelNumber_ValueChanged(object sender, EventArgs e)
         {
             DriverCommand c;
 
