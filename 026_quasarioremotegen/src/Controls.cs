@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using Quasario.Client;
 using System.Windows.Forms;
 using Quasario.Common.Driver;
 using Quasario.Designer.Interfaces;
@@ -78,11 +79,13 @@ namespace quasario_remote_gen
 	}
 
 	/// <summary>
-	/// The remote's settings and status: the Watch/Listen button behaviour and wake on motion (where the
-	/// model has them), and the levels, battery, firmware and MAC address the remote reports when asked.
+	/// The remote's settings and status: its default room (one of the project's rooms), the Watch/Listen button
+	/// behaviour and wake on motion (where the model has them), and the levels, battery, firmware and MAC address
+	/// the remote reports when asked.
 	/// </summary>
 	public class PropertiesControl : UserControl
 	{
+		private ComboBox comboRoom = new ComboBox();
 		private ComboBox comboBehavior = new ComboBox();
 		private CheckBox checkWakeOnMotion = new CheckBox();
 		private Label labelStatus = new Label();
@@ -108,6 +111,22 @@ namespace quasario_remote_gen
 				Controls.Add(m_values[(int)property]);
 				top += 22;
 			}
+			Label roomLabel = new Label();
+			roomLabel.Text = "Default room:";
+			roomLabel.SetBounds(8, top, 120, 20);
+			comboRoom.Name = "comboRoom";
+			comboRoom.DropDownStyle = ComboBoxStyle.DropDownList;
+			comboRoom.SetBounds(128, top, 200, 21);
+			foreach (Room room in C4System.Instance.ItemManager.GetRoomsInItem(C4System.Instance.SystemRoot))
+			{
+				comboRoom.Items.Add(room);
+				if (room.ID == m_driver.RoomId)
+					comboRoom.SelectedItem = room;
+			}
+			comboRoom.SelectedIndexChanged += new EventHandler(comboRoom_SelectedIndexChanged);
+			Controls.Add(roomLabel);
+			Controls.Add(comboRoom);
+			top += 26;
 			comboBehavior.Name = "comboBehavior";
 			comboBehavior.DropDownStyle = ComboBoxStyle.DropDownList;
 			comboBehavior.Items.AddRange(new object[] { ButtonBehavior.SelectMRU, ButtonBehavior.ShowList });
@@ -139,6 +158,13 @@ namespace quasario_remote_gen
 		private void PropertiesControl_Load(object sender, EventArgs e)
 		{
 			m_driver.GetPropertiesFromDriver();
+		}
+
+		private void comboRoom_SelectedIndexChanged(object sender, EventArgs e)
+		{
+			Room room = (Room)comboRoom.SelectedItem;
+			m_driver.Room = room.Name;
+			m_driver.RoomId = room.ID;
 		}
 
 		private void comboBehavior_SelectedIndexChanged(object sender, EventArgs e)
