@@ -13,4 +13,15 @@ namespace quasario_touchscreen_c57
 			set { Checked = value; }
 		}
 	}
+
+	/// <summary>
+	/// The commands page's delay boxes: the page fills in their text and sends their Value, which is that text.
+	/// </summary>
+	public class TextEdit : TextBox
+	{
+		public string Value
+		{
+			get { return Text; }
+		}
+	}
 }

@@ -34,14 +34,14 @@ namespace quasario_touchscreen_c57
 		private System.Windows.Forms.ComboBox cbLEDState;
 		private System.Windows.Forms.Button bttnSetLED;
 		private System.Windows.Forms.TextBox teMessage;
-		private System.Windows.Forms.NumericUpDown teMessageDelay;
+		private TextEdit teMessageDelay;
 		private CheckEdit cbOKButton;
 		private System.Windows.Forms.TextBox teImageFilename;
 		private System.Windows.Forms.ComboBox cbImageSize;
 		private System.Windows.Forms.Button bttnShowMessage;
 		private System.Windows.Forms.Button bttnHideMessage;
 		private System.Windows.Forms.TextBox teStatusMessage;
-		private System.Windows.Forms.NumericUpDown teStatusDelay;
+		private TextEdit teStatusDelay;
 		private System.Windows.Forms.Button bttnSetMessage;
 		private System.Windows.Forms.Button bttnClearMessage;
 		private System.Windows.Forms.ListView lvButtonColumn;
@@ -93,14 +93,14 @@ namespace quasario_touchscreen_c57
 			this.cbLEDState = new System.Windows.Forms.ComboBox();
 			this.bttnSetLED = new System.Windows.Forms.Button();
 			this.teMessage = new System.Windows.Forms.TextBox();
-			this.teMessageDelay = new System.Windows.Forms.NumericUpDown();
+			this.teMessageDelay = new TextEdit();
 			this.cbOKButton = new CheckEdit();
 			this.teImageFilename = new System.Windows.Forms.TextBox();
 			this.cbImageSize = new System.Windows.Forms.ComboBox();
 			this.bttnShowMessage = new System.Windows.Forms.Button();
 			this.bttnHideMessage = new System.Windows.Forms.Button();
 			this.teStatusMessage = new System.Windows.Forms.TextBox();
-			this.teStatusDelay = new System.Windows.Forms.NumericUpDown();
+			this.teStatusDelay = new TextEdit();
 			this.bttnSetMessage = new System.Windows.Forms.Button();
 			this.bttnClearMessage = new System.Windows.Forms.Button();
 			this.lvButtonColumn = new System.Windows.Forms.ListView();
@@ -251,6 +251,7 @@ namespace quasario_touchscreen_c57
 			this.cbLEDState.Size = new System.Drawing.Size(60, 23);
 			this.cbLEDState.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
 			this.cbLEDState.Items.AddRange(new object[] { "on", "off" });
+			this.cbLEDState.SelectedIndex = 0;
 			this.bttnSetLED.Location = new System.Drawing.Point(164, 250);
 			this.bttnSetLED.Name = "bttnSetLED";
 			this.bttnSetLED.Size = new System.Drawing.Size(90, 23);
@@ -262,7 +263,6 @@ namespace quasario_touchscreen_c57
 			this.teMessageDelay.Location = new System.Drawing.Point(216, 284);
 			this.teMessageDelay.Name = "teMessageDelay";
 			this.teMessageDelay.Size = new System.Drawing.Size(50, 23);
-			this.teMessageDelay.Maximum = new decimal(new int[] { 3600, 0, 0, 0 });
 			this.cbOKButton.Location = new System.Drawing.Point(274, 284);
 			this.cbOKButton.Name = "cbOKButton";
 			this.cbOKButton.Size = new System.Drawing.Size(50, 23);
@@ -292,7 +292,6 @@ namespace quasario_touchscreen_c57
 			this.teStatusDelay.Location = new System.Drawing.Point(216, 344);
 			this.teStatusDelay.Name = "teStatusDelay";
 			this.teStatusDelay.Size = new System.Drawing.Size(50, 23);
-			this.teStatusDelay.Maximum = new decimal(new int[] { 3600, 0, 0, 0 });
 			this.bttnSetMessage.Location = new System.Drawing.Point(274, 342);
 			this.bttnSetMessage.Name = "bttnSetMessage";
 			this.bttnSetMessage.Size = new System.Drawing.Size(90, 23);
