@@ -38,14 +38,11 @@ namespace Quasario.Tests
 			Assert.Contains("<capabilities><can_stop>True</can_stop></capabilities>", saved);
 		}
 
-		// The channel set in the properties goes to the device; the signal type the driver was added with is saved once.
+		// The signal type the driver was added with is saved once (the channel: DriverPanelTests).
 		[Fact]
-		public void ModulatorSetsTheChannelAndKeepsItsSignalType()
+		public void ModulatorKeepsItsSignalType()
 		{
 			Device dev = Add("quasario_modulator.c4i");
-			Control properties = Show(dev.PropertiesControl);
-			Find<NumericUpDown>(properties, "numericChannelNumber").Value = 42;
-			AssertSent(dev, "<devicecommand><command>SET_CHANNEL</command><params><param><name>CHANNEL_NUMBER</name><value type=\"INTEGER\"><static>42</static></value></param></params></devicecommand>");
 			string saved = Saved(dev.Driver);
 			Assert.Equal(new[] { "<signal_type>STEREO</signal_type>" }, Regex.Matches(saved, "<signal_type>.*?</signal_type>").Cast<Match>().Select(m => m.Value));
 		}
