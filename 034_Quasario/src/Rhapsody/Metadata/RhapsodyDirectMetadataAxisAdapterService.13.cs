@@ -34,13 +34,13 @@ namespace Quasario.Rhapsody.Metadata {
         private void OngetImagesForArtistOperationCompleted(object arg) {
             // With no handler attached, the result and any error of this call are dropped without
             // notice.
-            if ((this.el != null)) {
+            if ((this.getImagesForArtistCompleted != null)) {
                 // The cast holds because this method is only ever registered as the callback
                 // passed to InvokeAsync, which supplies an InvokeCompletedEventArgs.
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // Results is passed unread. The typed event args read it only when their result is
                 // requested, which throws if Error is set or the call was cancelled.
-                this.el(this, new getImagesForArtistCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.getImagesForArtistCompleted(this, new getImagesForArtistCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -105,9 +105,9 @@ namespace Quasario.Rhapsody.Metadata {
         }
         
         private void OngetImagesForAlbumOperationCompleted(object arg) {
-            if ((this.em != null)) {
+            if ((this.getImagesForAlbumCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.em(this, new getImagesForAlbumCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.getImagesForAlbumCompleted(this, new getImagesForAlbumCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -157,9 +157,9 @@ namespace Quasario.Rhapsody.Metadata {
         }
         
         private void OngetAllDynamicPlaylistsOperationCompleted(object arg) {
-            if ((this.en != null)) {
+            if ((this.getAllDynamicPlaylistsCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.en(this, new getAllDynamicPlaylistsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.getAllDynamicPlaylistsCompleted(this, new getAllDynamicPlaylistsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -209,9 +209,9 @@ namespace Quasario.Rhapsody.Metadata {
         }
         
         private void OngetDynamicPlaylistsOperationCompleted(object arg) {
-            if ((this.eo != null)) {
+            if ((this.getDynamicPlaylistsCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.eo(this, new getDynamicPlaylistsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.getDynamicPlaylistsCompleted(this, new getDynamicPlaylistsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -252,9 +252,9 @@ namespace Quasario.Rhapsody.Metadata {
         }
         
         private void OngetIndexOfAllDynamicPlaylistsOperationCompleted(object arg) {
-            if ((this.ep != null)) {
+            if ((this.getIndexOfAllDynamicPlaylistsCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.ep(this, new getIndexOfAllDynamicPlaylistsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.getIndexOfAllDynamicPlaylistsCompleted(this, new getIndexOfAllDynamicPlaylistsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -298,9 +298,9 @@ namespace Quasario.Rhapsody.Metadata {
         }
         
         private void OngetAllSimilarAlbumsForAlbumOperationCompleted(object arg) {
-            if ((this.eq != null)) {
+            if ((this.getAllSimilarAlbumsForAlbumCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.eq(this, new getAllSimilarAlbumsForAlbumCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.getAllSimilarAlbumsForAlbumCompleted(this, new getAllSimilarAlbumsForAlbumCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -350,9 +350,9 @@ namespace Quasario.Rhapsody.Metadata {
         }
         
         private void OngetSimilarAlbumsForAlbumOperationCompleted(object arg) {
-            if ((this.er != null)) {
+            if ((this.getSimilarAlbumsForAlbumCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.er(this, new getSimilarAlbumsForAlbumCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.getSimilarAlbumsForAlbumCompleted(this, new getSimilarAlbumsForAlbumCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -396,9 +396,9 @@ namespace Quasario.Rhapsody.Metadata {
         }
         
         private void OngetImageForArtistOperationCompleted(object arg) {
-            if ((this.es != null)) {
+            if ((this.getImageForArtistCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.es(this, new getImageForArtistCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.getImageForArtistCompleted(this, new getImageForArtistCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -465,9 +465,9 @@ namespace Quasario.Rhapsody.Metadata {
         }
         
         private void OngetImageForArtist1OperationCompleted(object arg) {
-            if ((this.et != null)) {
+            if ((this.getImageForArtist1Completed != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.et(this, new getImageForArtist1CompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.getImageForArtist1Completed(this, new getImageForArtist1CompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -511,9 +511,9 @@ namespace Quasario.Rhapsody.Metadata {
         }
         
         private void OngetImageForAlbumOperationCompleted(object arg) {
-            if ((this.eu != null)) {
+            if ((this.getImageForAlbumCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.eu(this, new getImageForAlbumCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.getImageForAlbumCompleted(this, new getImageForAlbumCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -571,9 +571,9 @@ namespace Quasario.Rhapsody.Metadata {
         }
         
         private void OngetImageForAlbum1OperationCompleted(object arg) {
-            if ((this.ev != null)) {
+            if ((this.getImageForAlbum1Completed != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.ev(this, new getImageForAlbum1CompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.getImageForAlbum1Completed(this, new getImageForAlbum1CompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -614,9 +614,9 @@ namespace Quasario.Rhapsody.Metadata {
         }
         
         private void OngetHotArtistsOperationCompleted(object arg) {
-            if ((this.ew != null)) {
+            if ((this.getHotArtistsCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.ew(this, new getHotArtistsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.getHotArtistsCompleted(this, new getHotArtistsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -648,6 +648,23 @@ namespace Quasario.Rhapsody.Metadata {
         /// </summary>
         public void getHotGenresAsync(string cobrandId, long filterRightsKey, string developerKey) {
             this.getHotGenresAsync(cobrandId, filterRightsKey, developerKey, null);
+        }
+        
+        public void getHotGenresAsync(string cobrandId, long filterRightsKey, string developerKey, object userState) {
+            if ((this.getHotGenresOperationCompleted == null)) {
+                this.getHotGenresOperationCompleted = new System.Threading.SendOrPostCallback(this.OngetHotGenresOperationCompleted);
+            }
+            this.InvokeAsync("getHotGenres", new object[] {
+                        cobrandId,
+                        filterRightsKey,
+                        developerKey}, this.getHotGenresOperationCompleted, userState);
+        }
+        
+        private void OngetHotGenresOperationCompleted(object arg) {
+            if ((this.getHotGenresCompleted != null)) {
+                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
+                this.getHotGenresCompleted(this, new getHotGenresCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+            }
         }
     }
 }

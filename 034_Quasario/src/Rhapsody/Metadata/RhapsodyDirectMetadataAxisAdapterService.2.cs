@@ -158,12 +158,12 @@ namespace Quasario.Rhapsody.Metadata {
         /// and any error are dropped without notice.
         /// </summary>
         private void OngetAlbumsOperationCompleted(object arg) {
-            if ((this.getAlbumsCompleted != null)) {
+            if ((this.getAlbumsCompletedEventHandlerDelegate != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // Error, Cancelled and UserState are copied unchanged, so a handler must check
                 // Error and Cancelled before reading the result, and can use UserState to tell
                 // overlapping calls apart.
-                this.getAlbumsCompleted(this, new getAlbumsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.getAlbumsCompletedEventHandlerDelegate(this, new getAlbumsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -213,9 +213,9 @@ namespace Quasario.Rhapsody.Metadata {
         /// outcome is discarded.
         /// </summary>
         private void OngetArtistsOperationCompleted(object arg) {
-            if ((this.getArtistsCompleted != null)) {
+            if ((this.getArtistsCompletedEventHandlerDelegate != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.getArtistsCompleted(this, new getArtistsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.getArtistsCompletedEventHandlerDelegate(this, new getArtistsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -264,9 +264,9 @@ namespace Quasario.Rhapsody.Metadata {
         /// call are lost.
         /// </summary>
         private void OngetPlaylistsOperationCompleted(object arg) {
-            if ((this.getPlaylistsCompleted != null)) {
+            if ((this.getPlaylistsCompletedEventHandlerDelegate != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.getPlaylistsCompleted(this, new getPlaylistsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.getPlaylistsCompletedEventHandlerDelegate(this, new getPlaylistsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -315,9 +315,9 @@ namespace Quasario.Rhapsody.Metadata {
         /// are lost.
         /// </summary>
         private void OngetStationsOperationCompleted(object arg) {
-            if ((this.getStationsCompleted != null)) {
+            if ((this.getStationsCompletedEventHandlerDelegate != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.getStationsCompleted(this, new getStationsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.getStationsCompletedEventHandlerDelegate(this, new getStationsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         

@@ -34,16 +34,16 @@ public partial class RhapsodyDirectMetadataAxisAdapterService : System.Web.Servi
     /// <summary>
     /// Runs when an asynchronous getTracks finishes. InvokeAsync posts it through the
     /// AsyncOperation captured at call time, so in a Windows Forms program started from the UI
-    /// thread it runs on that thread. If no handler is attached to s, the result is dropped without
+    /// thread it runs on that thread. If no handler is attached to getTracksCompletedEventHandlerDelegate, the result is dropped without
     /// notice.
     /// </summary>
     private void OngetTracksOperationCompleted(object arg) {
-        if ((this.s != null)) {
+        if ((this.getTracksCompletedEventHandlerDelegate != null)) {
             // The cast is sound because InvokeAsync always completes with
             // InvokeCompletedEventArgs. Results is passed on raw and unpacked by the event-args
             // type. Error and Cancelled must be checked by the handler before it reads the result.
             System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-            this.s(this, new getTracksCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+            this.getTracksCompletedEventHandlerDelegate(this, new getTracksCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
         }
     }
 
@@ -116,13 +116,13 @@ public partial class RhapsodyDirectMetadataAxisAdapterService : System.Web.Servi
     }
     
     /// <summary>
-    /// The completed event is raised through t. With no subscriber, the result and any error are
+    /// The completed event is raised through getAlbumCompletedEventHandlerDelegate. With no subscriber, the result and any error are
     /// discarded.
     /// </summary>
     private void OngetAlbumOperationCompleted(object arg) {
-        if ((this.t != null)) {
+        if ((this.getAlbumCompletedEventHandlerDelegate != null)) {
             System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-            this.t(this, new getAlbumCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+            this.getAlbumCompletedEventHandlerDelegate(this, new getAlbumCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
         }
     }
 
@@ -181,12 +181,12 @@ public partial class RhapsodyDirectMetadataAxisAdapterService : System.Web.Servi
     }
     
     /// <summary>
-    /// Raises the event held in u. The event is dropped silently if nothing is attached.
+    /// Raises the event held in getArtistCompletedEventHandlerDelegate. The event is dropped silently if nothing is attached.
     /// </summary>
     private void OngetArtistOperationCompleted(object arg) {
-        if ((this.u != null)) {
+        if ((this.getArtistCompletedEventHandlerDelegate != null)) {
             System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-            this.u(this, new getArtistCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+            this.getArtistCompletedEventHandlerDelegate(this, new getArtistCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
         }
     }
 
@@ -245,12 +245,12 @@ public partial class RhapsodyDirectMetadataAxisAdapterService : System.Web.Servi
     }
     
     /// <summary>
-    /// Completion is reported through v, and only when a handler is attached.
+    /// Completion is reported through getPlaylistCompletedEventHandlerDelegate, and only when a handler is attached.
     /// </summary>
     private void OngetPlaylistOperationCompleted(object arg) {
-        if ((this.v != null)) {
+        if ((this.getPlaylistCompletedEventHandlerDelegate != null)) {
             System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-            this.v(this, new getPlaylistCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+            this.getPlaylistCompletedEventHandlerDelegate(this, new getPlaylistCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
         }
     }
 
@@ -305,12 +305,12 @@ public partial class RhapsodyDirectMetadataAxisAdapterService : System.Web.Servi
     }
     
     /// <summary>
-    /// Raises w only when a handler is attached.
+    /// Raises getTrackCompletedEventHandlerDelegate only when a handler is attached.
     /// </summary>
     private void OngetTrackOperationCompleted(object arg) {
-        if ((this.w != null)) {
+        if ((this.getTrackCompletedEventHandlerDelegate != null)) {
             System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-            this.w(this, new getTrackCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+            this.getTrackCompletedEventHandlerDelegate(this, new getTrackCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
         }
     }
 
@@ -362,12 +362,12 @@ public partial class RhapsodyDirectMetadataAxisAdapterService : System.Web.Servi
     }
     
     /// <summary>
-    /// Completion is reported through z, and only when a handler is attached.
+    /// Completion is reported through getAlbumReviewCompletedEventHandlerDelegate, and only when a handler is attached.
     /// </summary>
     private void OngetAlbumReviewOperationCompleted(object arg) {
-        if ((this.z != null)) {
+        if ((this.getAlbumReviewCompletedEventHandlerDelegate != null)) {
             System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-            this.z(this, new getAlbumReviewCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+            this.getAlbumReviewCompletedEventHandlerDelegate(this, new getAlbumReviewCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
         }
     }
 
@@ -426,12 +426,12 @@ public partial class RhapsodyDirectMetadataAxisAdapterService : System.Web.Servi
     }
     
     /// <summary>
-    /// Raises aa only when a handler is attached.
+    /// Raises getNewReleasesCompletedEventHandlerDelegate only when a handler is attached.
     /// </summary>
     private void OngetNewReleasesOperationCompleted(object arg) {
-        if ((this.aa != null)) {
+        if ((this.getNewReleasesCompletedEventHandlerDelegate != null)) {
             System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-            this.aa(this, new getNewReleasesCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+            this.getNewReleasesCompletedEventHandlerDelegate(this, new getNewReleasesCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
         }
     }
 
@@ -490,12 +490,12 @@ public partial class RhapsodyDirectMetadataAxisAdapterService : System.Web.Servi
     }
     
     /// <summary>
-    /// Completion is reported through ab, and only when a handler is attached.
+    /// Completion is reported through getNewReleasesForArtistCompletedEventHandlerDelegate, and only when a handler is attached.
     /// </summary>
     private void OngetNewReleasesForArtistOperationCompleted(object arg) {
-        if ((this.ab != null)) {
+        if ((this.getNewReleasesForArtistCompletedEventHandlerDelegate != null)) {
             System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-            this.ab(this, new getNewReleasesForArtistCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+            this.getNewReleasesForArtistCompletedEventHandlerDelegate(this, new getNewReleasesForArtistCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
         }
     }
 
@@ -556,12 +556,12 @@ public partial class RhapsodyDirectMetadataAxisAdapterService : System.Web.Servi
     }
     
     /// <summary>
-    /// Raises ac only when a handler is attached.
+    /// Raises getStaffPicksForArtistCompletedEventHandlerDelegate only when a handler is attached.
     /// </summary>
     private void OngetStaffPicksForArtistOperationCompleted(object arg) {
-        if ((this.ac != null)) {
+        if ((this.getStaffPicksForArtistCompletedEventHandlerDelegate != null)) {
             System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-            this.ac(this, new getStaffPicksForArtistCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+            this.getStaffPicksForArtistCompletedEventHandlerDelegate(this, new getStaffPicksForArtistCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
         }
     }
 
@@ -617,12 +617,12 @@ public partial class RhapsodyDirectMetadataAxisAdapterService : System.Web.Servi
     }
     
     /// <summary>
-    /// Completion is reported through ad, and only when a handler is attached.
+    /// Completion is reported through getProgrammedStationsCompletedEventHandlerDelegate, and only when a handler is attached.
     /// </summary>
     private void OngetProgrammedStationsOperationCompleted(object arg) {
-        if ((this.ad != null)) {
+        if ((this.getProgrammedStationsCompletedEventHandlerDelegate != null)) {
             System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-            this.ad(this, new getProgrammedStationsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+            this.getProgrammedStationsCompletedEventHandlerDelegate(this, new getProgrammedStationsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
         }
     }
 
@@ -677,12 +677,12 @@ public partial class RhapsodyDirectMetadataAxisAdapterService : System.Web.Servi
     }
     
     /// <summary>
-    /// Raises ae only when a handler is attached.
+    /// Raises getLiteTracksCompletedEventHandlerDelegate only when a handler is attached.
     /// </summary>
     private void OngetLiteTracksOperationCompleted(object arg) {
-        if ((this.ae != null)) {
+        if ((this.getLiteTracksCompletedEventHandlerDelegate != null)) {
             System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-            this.ae(this, new getLiteTracksCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+            this.getLiteTracksCompletedEventHandlerDelegate(this, new getLiteTracksCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
         }
     }
 
@@ -732,12 +732,12 @@ public partial class RhapsodyDirectMetadataAxisAdapterService : System.Web.Servi
     }
     
     /// <summary>
-    /// Completion is reported through af, and only when a handler is attached.
+    /// Completion is reported through getGalleryForArtistCompletedEventHandlerDelegate, and only when a handler is attached.
     /// </summary>
     private void OngetGalleryForArtistOperationCompleted(object arg) {
-        if ((this.af != null)) {
+        if ((this.getGalleryForArtistCompletedEventHandlerDelegate != null)) {
             System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-            this.af(this, new getGalleryForArtistCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+            this.getGalleryForArtistCompletedEventHandlerDelegate(this, new getGalleryForArtistCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
         }
     }
 
@@ -787,12 +787,12 @@ public partial class RhapsodyDirectMetadataAxisAdapterService : System.Web.Servi
     }
 
     /// <summary>
-    /// Raises ag only when a handler is attached.
+    /// Raises getImagesForStationCompletedEventHandlerDelegate only when a handler is attached.
     /// </summary>
     private void OngetImagesForStationOperationCompleted(object arg) {
-        if ((this.ag != null)) {
+        if ((this.getImagesForStationCompletedEventHandlerDelegate != null)) {
             System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-            this.ag(this, new getImagesForStationCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+            this.getImagesForStationCompletedEventHandlerDelegate(this, new getImagesForStationCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
         }
     }
     

@@ -7,16 +7,7 @@ namespace Quasario.Rhapsody.Metadata {
     using System.ComponentModel;
     
     
-    /// <remarks/>
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "2.0.50727.42")]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Web.Services.WebServiceBindingAttribute(Name="RhapsodyDirectMetadataSoapBinding", Namespace="urn:rhapsodydirectmetadata")]
-    [System.Xml.Serialization.SoapIncludeAttribute(typeof(LitePlaylistMetadata))]
-    [System.Xml.Serialization.SoapIncludeAttribute(typeof(AlbumReviewMetadata))]
-    [System.Xml.Serialization.SoapIncludeAttribute(typeof(ImageSetMetadata))]
-    [System.Xml.Serialization.SoapIncludeAttribute(typeof(AlphaIndexPosition))]
-    [System.Xml.Serialization.SoapIncludeAttribute(typeof(Sublist))]
+    // The class attributes stand once, on the piece in the .Designer.cs file.
     public partial class RhapsodyDirectMetadataAxisAdapterService : System.Web.Services.Protocols.SoapHttpClientProtocol {
         
         public System.IAsyncResult BegingetLiteTrack(string trackId, string developerKey, string cobrandId, long filterRightsKey, System.AsyncCallback callback, object asyncState) {
@@ -48,9 +39,9 @@ namespace Quasario.Rhapsody.Metadata {
         }
 
         private void OngetLiteTrackOperationCompleted(object arg) {
-            if ((this.getLiteTrackCompleted != null)) {
+            if ((this.getLiteTrackCompletedEventHandlerDelegate != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.getLiteTrackCompleted(this, new getLiteTrackCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.getLiteTrackCompletedEventHandlerDelegate(this, new getLiteTrackCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -93,9 +84,9 @@ namespace Quasario.Rhapsody.Metadata {
         }
         
         private void OngetRightsDescriptionOperationCompleted(object arg) {
-            if ((this.getRightsDescriptionCompleted != null)) {
+            if ((this.getRightsDescriptionCompletedEventHandlerDelegate != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.getRightsDescriptionCompleted(this, new getRightsDescriptionCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.getRightsDescriptionCompletedEventHandlerDelegate(this, new getRightsDescriptionCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -135,9 +126,9 @@ namespace Quasario.Rhapsody.Metadata {
         }
         
         private void OngetRightsFlagsKeyOperationCompleted(object arg) {
-            if ((this.getRightsFlagsKeyCompleted != null)) {
+            if ((this.getRightsFlagsKeyCompletedEventHandlerDelegate != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.getRightsFlagsKeyCompleted(this, new getRightsFlagsKeyCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.getRightsFlagsKeyCompletedEventHandlerDelegate(this, new getRightsFlagsKeyCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -177,9 +168,9 @@ namespace Quasario.Rhapsody.Metadata {
         }
         
         private void OngetImageCategoriesOperationCompleted(object arg) {
-            if ((this.getImageCategoriesCompleted != null)) {
+            if ((this.getImageCategoriesCompletedEventHandlerDelegate != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.getImageCategoriesCompleted(this, new getImageCategoriesCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.getImageCategoriesCompletedEventHandlerDelegate(this, new getImageCategoriesCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -219,9 +210,9 @@ namespace Quasario.Rhapsody.Metadata {
         }
         
         private void OngetVersionStringOperationCompleted(object arg) {
-            if ((this.getVersionStringCompleted != null)) {
+            if ((this.getVersionStringCompletedEventHandlerDelegate != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.getVersionStringCompleted(this, new getVersionStringCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.getVersionStringCompletedEventHandlerDelegate(this, new getVersionStringCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -270,9 +261,9 @@ namespace Quasario.Rhapsody.Metadata {
         }
         
         private void OngetGenreOperationCompleted(object arg) {
-            if ((this.getGenreCompleted != null)) {
+            if ((this.getGenreCompletedEventHandlerDelegate != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.getGenreCompleted(this, new getGenreCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.getGenreCompletedEventHandlerDelegate(this, new getGenreCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         

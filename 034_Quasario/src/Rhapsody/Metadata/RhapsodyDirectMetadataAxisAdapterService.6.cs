@@ -90,14 +90,14 @@ namespace Quasario.Rhapsody.Metadata {
         /// subscriber to inspect.
         /// </summary>
         private void OngetAllProgrammedStationsOperationCompleted(object arg) {
-            // When bg is null the completion, including any error, is discarded silently. The
+            // When getAllProgrammedStationsCompleted is null the completion, including any error, is discarded silently. The
             // request itself still ran.
-            if ((this.bg != null)) {
+            if ((this.getAllProgrammedStationsCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // Results, Error, Cancelled and UserState are passed through unchanged. Results
                 // can hold no usable return value when Error is set or Cancelled is true, so a
                 // subscriber should check those flags before reading the result.
-                this.bg(this, new getAllProgrammedStationsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.getAllProgrammedStationsCompleted(this, new getAllProgrammedStationsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -153,10 +153,10 @@ namespace Quasario.Rhapsody.Metadata {
         }
         
         private void OngetIndexOfAllProgrammedStationsOperationCompleted(object arg) {
-            // When bh is null the completion result is dropped.
-            if ((this.bh != null)) {
+            // When getIndexOfAllProgrammedStationsCompleted is null the completion result is dropped.
+            if ((this.getIndexOfAllProgrammedStationsCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.bh(this, new getIndexOfAllProgrammedStationsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.getIndexOfAllProgrammedStationsCompleted(this, new getIndexOfAllProgrammedStationsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -202,10 +202,10 @@ namespace Quasario.Rhapsody.Metadata {
         }
         
         private void OngetAllProgrammedStationsForGenreOperationCompleted(object arg) {
-            // When bi is null the completion result is dropped.
-            if ((this.bi != null)) {
+            // When getAllProgrammedStationsForGenreCompleted is null the completion result is dropped.
+            if ((this.getAllProgrammedStationsForGenreCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.bi(this, new getAllProgrammedStationsForGenreCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.getAllProgrammedStationsForGenreCompleted(this, new getAllProgrammedStationsForGenreCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -261,10 +261,10 @@ namespace Quasario.Rhapsody.Metadata {
         }
         
         private void OngetProgrammedStationsForGenreOperationCompleted(object arg) {
-            // When bj is null the completion result is dropped.
-            if ((this.bj != null)) {
+            // When getProgrammedStationsForGenreCompleted is null the completion result is dropped.
+            if ((this.getProgrammedStationsForGenreCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.bj(this, new getProgrammedStationsForGenreCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.getProgrammedStationsForGenreCompleted(this, new getProgrammedStationsForGenreCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -310,10 +310,10 @@ namespace Quasario.Rhapsody.Metadata {
         }
         
         private void OngetIndexOfAllProgrammedStationsForGenreOperationCompleted(object arg) {
-            // When bk is null the completion result is dropped.
-            if ((this.bk != null)) {
+            // When getIndexOfAllProgrammedStationsForGenreCompleted is null the completion result is dropped.
+            if ((this.getIndexOfAllProgrammedStationsForGenreCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.bk(this, new getIndexOfAllProgrammedStationsForGenreCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.getIndexOfAllProgrammedStationsForGenreCompleted(this, new getIndexOfAllProgrammedStationsForGenreCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -360,10 +360,10 @@ namespace Quasario.Rhapsody.Metadata {
         }
         
         private void OngetAllProgrammedStationsForGenresOperationCompleted(object arg) {
-            // When bl is null the completion result is dropped.
-            if ((this.bl != null)) {
+            // When getAllProgrammedStationsForGenresCompleted is null the completion result is dropped.
+            if ((this.getAllProgrammedStationsForGenresCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.bl(this, new getAllProgrammedStationsForGenresCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.getAllProgrammedStationsForGenresCompleted(this, new getAllProgrammedStationsForGenresCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -415,10 +415,10 @@ namespace Quasario.Rhapsody.Metadata {
         }
         
         private void OngetProgrammedStationsForGenresOperationCompleted(object arg) {
-            // When bm is null the completion result is dropped.
-            if ((this.bm != null)) {
+            // When getProgrammedStationsForGenresCompleted is null the completion result is dropped.
+            if ((this.getProgrammedStationsForGenresCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.bm(this, new getProgrammedStationsForGenresCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.getProgrammedStationsForGenresCompleted(this, new getProgrammedStationsForGenresCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -464,10 +464,10 @@ namespace Quasario.Rhapsody.Metadata {
         }
         
         private void OngetIndexOfAllProgrammedStationsForGenresOperationCompleted(object arg) {
-            // When bn is null the completion result is dropped.
-            if ((this.bn != null)) {
+            // When getIndexOfAllProgrammedStationsForGenresCompleted is null the completion result is dropped.
+            if ((this.getIndexOfAllProgrammedStationsForGenresCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.bn(this, new getIndexOfAllProgrammedStationsForGenresCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.getIndexOfAllProgrammedStationsForGenresCompleted(this, new getIndexOfAllProgrammedStationsForGenresCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -521,10 +521,10 @@ namespace Quasario.Rhapsody.Metadata {
         }
         
         private void OngetTracksForPlaylistOperationCompleted(object arg) {
-            // When bo is null the completion result is dropped.
-            if ((this.bo != null)) {
+            // When getTracksForPlaylistCompleted is null the completion result is dropped.
+            if ((this.getTracksForPlaylistCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.bo(this, new getTracksForPlaylistCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.getTracksForPlaylistCompleted(this, new getTracksForPlaylistCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -570,10 +570,10 @@ namespace Quasario.Rhapsody.Metadata {
         }
         
         private void OngetAllTracksForPlaylistOperationCompleted(object arg) {
-            // When bp is null the completion result is dropped.
-            if ((this.bp != null)) {
+            // When getAllTracksForPlaylistCompleted is null the completion result is dropped.
+            if ((this.getAllTracksForPlaylistCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.bp(this, new getAllTracksForPlaylistCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.getAllTracksForPlaylistCompleted(this, new getAllTracksForPlaylistCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -625,10 +625,10 @@ namespace Quasario.Rhapsody.Metadata {
         }
         
         private void OngetTopAlbumsForArtistOperationCompleted(object arg) {
-            // When bq is null the completion result is dropped.
-            if ((this.bq != null)) {
+            // When getTopAlbumsForArtistCompleted is null the completion result is dropped.
+            if ((this.getTopAlbumsForArtistCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.bq(this, new getTopAlbumsForArtistCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.getTopAlbumsForArtistCompleted(this, new getTopAlbumsForArtistCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
     }

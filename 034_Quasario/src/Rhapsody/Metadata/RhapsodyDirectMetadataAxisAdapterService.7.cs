@@ -94,12 +94,12 @@ namespace Quasario.Rhapsody.Metadata {
         /// handler is attached, the result is silently dropped.
         /// </summary>
         private void OngetTopAlbumsForGenreOperationCompleted(object arg) {
-            if ((this.br != null)) {
+            if ((this.getTopAlbumsForGenreCompleted != null)) {
                 // The cast is safe only because InvokeAsync always posts an
                 // InvokeCompletedEventArgs to this callback. Any error or cancellation travels in
                 // that object instead of being thrown here.
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.br(this, new getTopAlbumsForGenreCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.getTopAlbumsForGenreCompleted(this, new getTopAlbumsForGenreCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
 
@@ -166,9 +166,9 @@ namespace Quasario.Rhapsody.Metadata {
         /// Raises the handler only when one is attached. Errors arrive inside the event arguments.
         /// </summary>
         private void OngetTopAlbumsOperationCompleted(object arg) {
-            if ((this.bs != null)) {
+            if ((this.getTopAlbumsCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.bs(this, new getTopAlbumsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.getTopAlbumsCompleted(this, new getTopAlbumsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
 
@@ -238,9 +238,9 @@ namespace Quasario.Rhapsody.Metadata {
         /// Does nothing when no handler is attached.
         /// </summary>
         private void OngetTopArtistsForGenreOperationCompleted(object arg) {
-            if ((this.bt != null)) {
+            if ((this.getTopArtistsForGenreCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.bt(this, new getTopArtistsForGenreCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.getTopArtistsForGenreCompleted(this, new getTopArtistsForGenreCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
 
@@ -302,9 +302,9 @@ namespace Quasario.Rhapsody.Metadata {
         /// The handler is raised only if non-null, and errors stay inside the arguments.
         /// </summary>
         private void OngetTopArtistsOperationCompleted(object arg) {
-            if ((this.bu != null)) {
+            if ((this.getTopArtistsCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.bu(this, new getTopArtistsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.getTopArtistsCompleted(this, new getTopArtistsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
 
@@ -370,9 +370,9 @@ namespace Quasario.Rhapsody.Metadata {
         /// The result is dropped when no handler is attached.
         /// </summary>
         private void OngetTopRadioStationsForGenreOperationCompleted(object arg) {
-            if ((this.bv != null)) {
+            if ((this.getTopRadioStationsForGenreCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.bv(this, new getTopRadioStationsForGenreCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.getTopRadioStationsForGenreCompleted(this, new getTopRadioStationsForGenreCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
 
@@ -432,9 +432,9 @@ namespace Quasario.Rhapsody.Metadata {
         /// The handler is raised only when attached.
         /// </summary>
         private void OngetTopRadioStationsOperationCompleted(object arg) {
-            if ((this.bw != null)) {
+            if ((this.getTopRadioStationsCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.bw(this, new getTopRadioStationsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.getTopRadioStationsCompleted(this, new getTopRadioStationsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
 
@@ -499,9 +499,9 @@ namespace Quasario.Rhapsody.Metadata {
         /// The result is dropped when no handler is attached.
         /// </summary>
         private void OngetTopTracksForArtistOperationCompleted(object arg) {
-            if ((this.bx != null)) {
+            if ((this.getTopTracksForArtistCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.bx(this, new getTopTracksForArtistCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.getTopTracksForArtistCompleted(this, new getTopTracksForArtistCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
 
@@ -564,9 +564,9 @@ namespace Quasario.Rhapsody.Metadata {
         /// The handler is raised only when attached.
         /// </summary>
         private void OngetTopTracksForGenreOperationCompleted(object arg) {
-            if ((this.bz != null)) {
+            if ((this.getTopTracksForGenreCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.bz(this, new getTopTracksForGenreCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.getTopTracksForGenreCompleted(this, new getTopTracksForGenreCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
 
@@ -627,9 +627,9 @@ namespace Quasario.Rhapsody.Metadata {
         /// The result is dropped when no handler is attached.
         /// </summary>
         private void OngetTopTracksOperationCompleted(object arg) {
-            if ((this.ca != null)) {
+            if ((this.getTopTracksCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.ca(this, new getTopTracksCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.getTopTracksCompleted(this, new getTopTracksCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
 
@@ -687,9 +687,9 @@ namespace Quasario.Rhapsody.Metadata {
         /// The handler is raised only when attached.
         /// </summary>
         private void OngetAllTopAlbumsForArtistOperationCompleted(object arg) {
-            if ((this.cb != null)) {
+            if ((this.getAllTopAlbumsForArtistCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.cb(this, new getAllTopAlbumsForArtistCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.getAllTopAlbumsForArtistCompleted(this, new getAllTopAlbumsForArtistCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
 
@@ -747,9 +747,9 @@ namespace Quasario.Rhapsody.Metadata {
         /// The result is dropped when no handler is attached.
         /// </summary>
         private void OngetAllTopAlbumsForGenreOperationCompleted(object arg) {
-            if ((this.cc != null)) {
+            if ((this.getAllTopAlbumsForGenreCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.cc(this, new getAllTopAlbumsForGenreCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.getAllTopAlbumsForGenreCompleted(this, new getAllTopAlbumsForGenreCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
 

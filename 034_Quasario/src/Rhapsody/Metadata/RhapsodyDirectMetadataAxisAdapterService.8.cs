@@ -42,13 +42,13 @@ namespace Quasario.Rhapsody.Metadata {
         private void OngetAllTopAlbumsOperationCompleted(object arg) {
             // When the checked field is null, the result, any error and any cancellation of this
             // call are dropped without a trace.
-            if ((this.cd != null)) {
+            if ((this.getAllTopAlbumsCompleted != null)) {
                 // The argument always arrives as InvokeCompletedEventArgs from InvokeAsync, so the
                 // cast holds for calls started by getAllTopAlbumsAsync.
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // Results, Error, Cancelled and UserState are passed on unchanged. A failed call
                 // shows up here through Error, not as a thrown exception.
-                this.cd(this, new getAllTopAlbumsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.getAllTopAlbumsCompleted(this, new getAllTopAlbumsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -123,9 +123,9 @@ namespace Quasario.Rhapsody.Metadata {
         /// unnoticed.
         /// </summary>
         private void OngetAllTopArtistsForGenreOperationCompleted(object arg) {
-            if ((this.ce != null)) {
+            if ((this.getAllTopArtistsForGenreCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.ce(this, new getAllTopArtistsForGenreCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.getAllTopArtistsForGenreCompleted(this, new getAllTopArtistsForGenreCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -184,9 +184,9 @@ namespace Quasario.Rhapsody.Metadata {
         /// ones.
         /// </summary>
         private void OngetAllTopArtistsOperationCompleted(object arg) {
-            if ((this.cf != null)) {
+            if ((this.getAllTopArtistsCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.cf(this, new getAllTopArtistsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.getAllTopArtistsCompleted(this, new getAllTopArtistsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -250,9 +250,9 @@ namespace Quasario.Rhapsody.Metadata {
         /// checking Error is the handler's responsibility.
         /// </summary>
         private void OngetAllTopRadioStationsForGenreOperationCompleted(object arg) {
-            if ((this.cg != null)) {
+            if ((this.getAllTopRadioStationsForGenreCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.cg(this, new getAllTopRadioStationsForGenreCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.getAllTopRadioStationsForGenreCompleted(this, new getAllTopRadioStationsForGenreCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -311,9 +311,9 @@ namespace Quasario.Rhapsody.Metadata {
         /// discarded.
         /// </summary>
         private void OngetAllTopRadioStationsOperationCompleted(object arg) {
-            if ((this.ch != null)) {
+            if ((this.getAllTopRadioStationsCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.ch(this, new getAllTopRadioStationsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.getAllTopRadioStationsCompleted(this, new getAllTopRadioStationsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -378,9 +378,9 @@ namespace Quasario.Rhapsody.Metadata {
         /// LiteTrackMetadataList.
         /// </summary>
         private void OngetAllTopTracksForArtistOperationCompleted(object arg) {
-            if ((this.ci != null)) {
+            if ((this.getAllTopTracksForArtistCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.ci(this, new getAllTopTracksForArtistCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.getAllTopTracksForArtistCompleted(this, new getAllTopTracksForArtistCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -442,9 +442,9 @@ namespace Quasario.Rhapsody.Metadata {
         /// thread.
         /// </summary>
         private void OngetAllTopTracksForGenreOperationCompleted(object arg) {
-            if ((this.cj != null)) {
+            if ((this.getAllTopTracksForGenreCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.cj(this, new getAllTopTracksForGenreCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.getAllTopTracksForGenreCompleted(this, new getAllTopTracksForGenreCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -498,9 +498,9 @@ namespace Quasario.Rhapsody.Metadata {
         /// Completion is forwarded only when the checked field is set.
         /// </summary>
         private void OngetAllTopTracksOperationCompleted(object arg) {
-            if ((this.ck != null)) {
+            if ((this.getAllTopTracksCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.ck(this, new getAllTopTracksCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.getAllTopTracksCompleted(this, new getAllTopTracksCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -548,9 +548,9 @@ namespace Quasario.Rhapsody.Metadata {
         /// The event args wrap a string array, not a metadata list.
         /// </summary>
         private void OngetPlaylistCategoriesOperationCompleted(object arg) {
-            if ((this.cl != null)) {
+            if ((this.getPlaylistCategoriesCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.cl(this, new getPlaylistCategoriesCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.getPlaylistCategoriesCompleted(this, new getPlaylistCategoriesCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -621,9 +621,9 @@ namespace Quasario.Rhapsody.Metadata {
         /// Completion for the paged category query goes only to its own event args type.
         /// </summary>
         private void OngetTopPlaylistsForPlaylistCategoryOperationCompleted(object arg) {
-            if ((this.cm != null)) {
+            if ((this.getTopPlaylistsForPlaylistCategoryCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.cm(this, new getTopPlaylistsForPlaylistCategoryCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.getTopPlaylistsForPlaylistCategoryCompleted(this, new getTopPlaylistsForPlaylistCategoryCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -680,9 +680,9 @@ namespace Quasario.Rhapsody.Metadata {
         /// dropped.
         /// </summary>
         private void OngetAllTopPlaylistsForPlaylistCategoryOperationCompleted(object arg) {
-            if ((this.cn != null)) {
+            if ((this.getAllTopPlaylistsForPlaylistCategoryCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.cn(this, new getAllTopPlaylistsForPlaylistCategoryCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.getAllTopPlaylistsForPlaylistCategoryCompleted(this, new getAllTopPlaylistsForPlaylistCategoryCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -745,9 +745,9 @@ namespace Quasario.Rhapsody.Metadata {
         /// This raises the genre playlist completion only when the checked field is set.
         /// </summary>
         private void OngetTopPlaylistsForGenreOperationCompleted(object arg) {
-            if ((this.co != null)) {
+            if ((this.getTopPlaylistsForGenreCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.co(this, new getTopPlaylistsForGenreCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.getTopPlaylistsForGenreCompleted(this, new getTopPlaylistsForGenreCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         

@@ -67,14 +67,14 @@ namespace Quasario.Rhapsody.Metadata {
         /// Cancelled and UserState are copied into the typed args unchanged.
         /// </summary>
         private void OngetAllTopPlaylistsForGenreOperationCompleted(object arg) {
-            // When cp is null the completion is dropped, so a result or error from this call is
+            // When getAllTopPlaylistsForGenreCompleted is null the completion is dropped, so a result or error from this call is
             // silently lost.
-            if ((this.cp != null)) {
+            if ((this.getAllTopPlaylistsForGenreCompleted != null)) {
                 // The cast relies on this method being reached only through InvokeAsync.
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // invokeArgs.Error is passed on rather than thrown, so a failed call still reaches
-                // cp.
-                this.cp(this, new getAllTopPlaylistsForGenreCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                // getAllTopPlaylistsForGenreCompleted.
+                this.getAllTopPlaylistsForGenreCompleted(this, new getAllTopPlaylistsForGenreCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -127,8 +127,8 @@ namespace Quasario.Rhapsody.Metadata {
         }
         
         /// <summary>
-        /// The completion goes through OngetTopPlaylistsForUserOperationCompleted to cq, and is
-        /// dropped when cq is null.
+        /// The completion goes through OngetTopPlaylistsForUserOperationCompleted to getTopPlaylistsForUserCompleted, and is
+        /// dropped when getTopPlaylistsForUserCompleted is null.
         /// </summary>
         public void getTopPlaylistsForUserAsync(string userName, int start, int end, string developerKey, string cobrandId, long filterRightsKey, object userState) {
             // Created once on first use and reused afterwards.
@@ -145,13 +145,13 @@ namespace Quasario.Rhapsody.Metadata {
         }
         
         /// <summary>
-        /// arg comes from InvokeAsync. Error and Cancelled are forwarded to cq, not thrown.
+        /// arg comes from InvokeAsync. Error and Cancelled are forwarded to getTopPlaylistsForUserCompleted, not thrown.
         /// </summary>
         private void OngetTopPlaylistsForUserOperationCompleted(object arg) {
-            // When cq is null nothing is raised.
-            if ((this.cq != null)) {
+            // When getTopPlaylistsForUserCompleted is null nothing is raised.
+            if ((this.getTopPlaylistsForUserCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.cq(this, new getTopPlaylistsForUserCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.getTopPlaylistsForUserCompleted(this, new getTopPlaylistsForUserCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -197,7 +197,7 @@ namespace Quasario.Rhapsody.Metadata {
         }
         
         /// <summary>
-        /// The completion is routed to cr and is dropped when cr is null.
+        /// The completion is routed to getAllTopPlaylistsForUserCompleted and is dropped when getAllTopPlaylistsForUserCompleted is null.
         /// </summary>
         public void getAllTopPlaylistsForUserAsync(string userName, string developerKey, string cobrandId, long filterRightsKey, object userState) {
             if ((this.getAllTopPlaylistsForUserOperationCompleted == null)) {
@@ -214,9 +214,9 @@ namespace Quasario.Rhapsody.Metadata {
         /// Forwards Results, Error, Cancelled and UserState unchanged.
         /// </summary>
         private void OngetAllTopPlaylistsForUserOperationCompleted(object arg) {
-            if ((this.cr != null)) {
+            if ((this.getAllTopPlaylistsForUserCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.cr(this, new getAllTopPlaylistsForUserCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.getAllTopPlaylistsForUserCompleted(this, new getAllTopPlaylistsForUserCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -264,7 +264,7 @@ namespace Quasario.Rhapsody.Metadata {
         }
         
         /// <summary>
-        /// The completion is routed to cs and is dropped when cs is null.
+        /// The completion is routed to getTopPlaylistsCompleted and is dropped when getTopPlaylistsCompleted is null.
         /// </summary>
         public void getTopPlaylistsAsync(int start, int end, string cobrandId, long filterRightsKey, string developerKey, object userState) {
             if ((this.getTopPlaylistsOperationCompleted == null)) {
@@ -282,9 +282,9 @@ namespace Quasario.Rhapsody.Metadata {
         /// arg is the InvokeCompletedEventArgs from InvokeAsync.
         /// </summary>
         private void OngetTopPlaylistsOperationCompleted(object arg) {
-            if ((this.cs != null)) {
+            if ((this.getTopPlaylistsCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.cs(this, new getTopPlaylistsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.getTopPlaylistsCompleted(this, new getTopPlaylistsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -325,7 +325,7 @@ namespace Quasario.Rhapsody.Metadata {
         }
         
         /// <summary>
-        /// The completion is routed to ct and is dropped when ct is null.
+        /// The completion is routed to getAllTopPlaylistsCompleted and is dropped when getAllTopPlaylistsCompleted is null.
         /// </summary>
         public void getAllTopPlaylistsAsync(string cobrandId, long filterRightsKey, string developerKey, object userState) {
             if ((this.getAllTopPlaylistsOperationCompleted == null)) {
@@ -342,9 +342,9 @@ namespace Quasario.Rhapsody.Metadata {
         /// result.
         /// </summary>
         private void OngetAllTopPlaylistsOperationCompleted(object arg) {
-            if ((this.ct != null)) {
+            if ((this.getAllTopPlaylistsCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.ct(this, new getAllTopPlaylistsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.getAllTopPlaylistsCompleted(this, new getAllTopPlaylistsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -393,7 +393,7 @@ namespace Quasario.Rhapsody.Metadata {
         }
         
         /// <summary>
-        /// The completion is routed to cu and is dropped when cu is null.
+        /// The completion is routed to getPlaylistsJustAddedForUserCompleted and is dropped when getPlaylistsJustAddedForUserCompleted is null.
         /// </summary>
         public void getPlaylistsJustAddedForUserAsync(string userName, int start, int end, string developerKey, string cobrandId, long filterRightsKey, object userState) {
             if ((this.getPlaylistsJustAddedForUserOperationCompleted == null)) {
@@ -412,9 +412,9 @@ namespace Quasario.Rhapsody.Metadata {
         /// Forwards the InvokeAsync outcome unchanged.
         /// </summary>
         private void OngetPlaylistsJustAddedForUserOperationCompleted(object arg) {
-            if ((this.cu != null)) {
+            if ((this.getPlaylistsJustAddedForUserCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.cu(this, new getPlaylistsJustAddedForUserCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.getPlaylistsJustAddedForUserCompleted(this, new getPlaylistsJustAddedForUserCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -458,7 +458,7 @@ namespace Quasario.Rhapsody.Metadata {
         }
         
         /// <summary>
-        /// The completion is routed to cv and is dropped when cv is null.
+        /// The completion is routed to getAllPlaylistsJustAddedForUserCompleted and is dropped when getAllPlaylistsJustAddedForUserCompleted is null.
         /// </summary>
         public void getAllPlaylistsJustAddedForUserAsync(string userName, string developerKey, string cobrandId, long filterRightsKey, object userState) {
             if ((this.getAllPlaylistsJustAddedForUserOperationCompleted == null)) {
@@ -475,9 +475,9 @@ namespace Quasario.Rhapsody.Metadata {
         /// Forwards the InvokeAsync outcome unchanged.
         /// </summary>
         private void OngetAllPlaylistsJustAddedForUserOperationCompleted(object arg) {
-            if ((this.cv != null)) {
+            if ((this.getAllPlaylistsJustAddedForUserCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.cv(this, new getAllPlaylistsJustAddedForUserCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.getAllPlaylistsJustAddedForUserCompleted(this, new getAllPlaylistsJustAddedForUserCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -525,7 +525,7 @@ namespace Quasario.Rhapsody.Metadata {
         }
         
         /// <summary>
-        /// The completion is routed to cw and is dropped when cw is null.
+        /// The completion is routed to getPlaylistsJustAddedForGenreCompleted and is dropped when getPlaylistsJustAddedForGenreCompleted is null.
         /// </summary>
         public void getPlaylistsJustAddedForGenreAsync(string genreId, int start, int end, string cobrandId, long filterRightsKey, string developerKey, object userState) {
             if ((this.getPlaylistsJustAddedForGenreOperationCompleted == null)) {
@@ -544,9 +544,9 @@ namespace Quasario.Rhapsody.Metadata {
         /// Forwards the InvokeAsync outcome unchanged.
         /// </summary>
         private void OngetPlaylistsJustAddedForGenreOperationCompleted(object arg) {
-            if ((this.cw != null)) {
+            if ((this.getPlaylistsJustAddedForGenreCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.cw(this, new getPlaylistsJustAddedForGenreCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.getPlaylistsJustAddedForGenreCompleted(this, new getPlaylistsJustAddedForGenreCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -589,7 +589,7 @@ namespace Quasario.Rhapsody.Metadata {
         }
         
         /// <summary>
-        /// The completion is routed to cz and is dropped when cz is null.
+        /// The completion is routed to getAllPlaylistsJustAddedForGenreCompleted and is dropped when getAllPlaylistsJustAddedForGenreCompleted is null.
         /// </summary>
         public void getAllPlaylistsJustAddedForGenreAsync(string genreId, string cobrandId, long filterRightsKey, string developerKey, object userState) {
             if ((this.getAllPlaylistsJustAddedForGenreOperationCompleted == null)) {
@@ -606,9 +606,9 @@ namespace Quasario.Rhapsody.Metadata {
         /// Forwards the InvokeAsync outcome unchanged.
         /// </summary>
         private void OngetAllPlaylistsJustAddedForGenreOperationCompleted(object arg) {
-            if ((this.cz != null)) {
+            if ((this.getAllPlaylistsJustAddedForGenreCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.cz(this, new getAllPlaylistsJustAddedForGenreCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.getAllPlaylistsJustAddedForGenreCompleted(this, new getAllPlaylistsJustAddedForGenreCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -656,7 +656,7 @@ namespace Quasario.Rhapsody.Metadata {
         }
         
         /// <summary>
-        /// The completion is routed to da and is dropped when da is null.
+        /// The completion is routed to getPlaylistsJustAddedForPlaylistCategoryCompleted and is dropped when getPlaylistsJustAddedForPlaylistCategoryCompleted is null.
         /// </summary>
         public void getPlaylistsJustAddedForPlaylistCategoryAsync(string category, int start, int end, string cobrandId, long filterRightsKey, string developerKey, object userState) {
             if ((this.getPlaylistsJustAddedForPlaylistCategoryOperationCompleted == null)) {
@@ -675,9 +675,9 @@ namespace Quasario.Rhapsody.Metadata {
         /// Forwards the InvokeAsync outcome unchanged.
         /// </summary>
         private void OngetPlaylistsJustAddedForPlaylistCategoryOperationCompleted(object arg) {
-            if ((this.da != null)) {
+            if ((this.getPlaylistsJustAddedForPlaylistCategoryCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.da(this, new getPlaylistsJustAddedForPlaylistCategoryCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.getPlaylistsJustAddedForPlaylistCategoryCompleted(this, new getPlaylistsJustAddedForPlaylistCategoryCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -721,7 +721,7 @@ namespace Quasario.Rhapsody.Metadata {
         }
         
         /// <summary>
-        /// The completion is routed to db and is dropped when db is null.
+        /// The completion is routed to getAllPlaylistsJustAddedForPlaylistCategoryCompleted and is dropped when getAllPlaylistsJustAddedForPlaylistCategoryCompleted is null.
         /// </summary>
         public void getAllPlaylistsJustAddedForPlaylistCategoryAsync(string category, string cobrandId, long filterRightsKey, string developerKey, object userState) {
             if ((this.getAllPlaylistsJustAddedForPlaylistCategoryOperationCompleted == null)) {
@@ -738,9 +738,9 @@ namespace Quasario.Rhapsody.Metadata {
         /// Forwards the InvokeAsync outcome unchanged.
         /// </summary>
         private void OngetAllPlaylistsJustAddedForPlaylistCategoryOperationCompleted(object arg) {
-            if ((this.db != null)) {
+            if ((this.getAllPlaylistsJustAddedForPlaylistCategoryCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.db(this, new getAllPlaylistsJustAddedForPlaylistCategoryCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.getAllPlaylistsJustAddedForPlaylistCategoryCompleted(this, new getAllPlaylistsJustAddedForPlaylistCategoryCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
     }
