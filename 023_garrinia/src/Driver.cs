@@ -102,6 +102,43 @@ namespace garrinia
                 Buttons[i].FollowBoundColor     = c_DefaultFollowColorFlag;
                 Buttons[i].IsControlBound       = c_DefaultControlBound;
             }
+
+            Commands.Add( new DriverCommand( (Int32)Command.SET_LED_COLOR, Command.SET_LED_COLOR.ToString(), "Set the LED of button INTEGER on NAME to STRING" ) );
+            Commands.Add( new DriverCommand( (Int32)Command.SET_LED_STATE, Command.SET_LED_STATE.ToString(), "Set the LED state of button INTEGER on NAME to STRING" ) );
+            Commands.Add( new DriverCommand( (Int32)Command.DO_PUSH, Command.DO_PUSH.ToString(), "Push button INTEGER on NAME" ) );
+            Commands.Add( new DriverCommand( (Int32)Command.DO_RELEASE, Command.DO_RELEASE.ToString(), "Release button INTEGER on NAME" ) );
+            Commands.Add( new DriverCommand( (Int32)Command.DO_CLICK, Command.DO_CLICK.ToString(), "Click button INTEGER on NAME" ) );
+            Commands.Add( new DriverCommand( (Int32)Command.SET_ALL_LED_COLOR, Command.SET_ALL_LED_COLOR.ToString(), "Set all LEDs on NAME to STRING" ) );
+            Commands.Add( new DriverCommand( (Int32)Command.SET_ALL_LED_OFF_COLOR, Command.SET_ALL_LED_OFF_COLOR.ToString(), "Set the off color of all LEDs on NAME to STRING" ) );
+            Commands.Add( new DriverCommand( (Int32)Command.SET_ALL_LED_ON_COLOR, Command.SET_ALL_LED_ON_COLOR.ToString(), "Set the on color of all LEDs on NAME to STRING" ) );
+            Commands.Add( new DriverCommand( (Int32)Command.SET_LED_ON, Command.SET_LED_ON.ToString(), "Set the on color of the LED of button INTEGER on NAME to STRING" ) );
+            Commands.Add( new DriverCommand( (Int32)Command.SET_LED_OFF, Command.SET_LED_OFF.ToString(), "Set the off color of the LED of button INTEGER on NAME to STRING" ) );
+
+            Conditionals.Add( new DriverConditional( (Int32)Conditional.LED_STATE_ON, Conditional.LED_STATE_ON.ToString(), "the LED of button INTEGER on NAME is on" ) );
+            Conditionals.Add( new DriverConditional( (Int32)Conditional.LED_STATE_OFF, Conditional.LED_STATE_OFF.ToString(), "the LED of button INTEGER on NAME is off" ) );
+            Conditionals.Add( new DriverConditional( (Int32)Conditional.LED_COLOR_EQ, Conditional.LED_COLOR_EQ.ToString(), "the LED of button INTEGER on NAME is STRING" ) );
+            Conditionals.Add( new DriverConditional( (Int32)Conditional.LED_COLOR_NEQ, Conditional.LED_COLOR_NEQ.ToString(), "the LED of button INTEGER on NAME is not STRING" ) );
+        }
+
+        /// <summary>
+        /// The press and release events of the keypad's buttons, numbered for the user from the top.
+        /// </summary>
+        private void AddButtonEvents()
+        {
+            Int32 number = 0;
+            for (Int32 i = 0; i < c_ButtonCountMax; i++)
+            {
+                Boolean present = (m_count == c_TwoButtonSpecialCase) ? (i == 0 || i == c_TwoButtonSpecialCase) : (i <= m_MaxButtonIndex);
+                if (present)
+                    number++;
+                for (Int32 id = 2 * i + 1; id <= 2 * i + 2; id++)
+                {
+                    if (Events.Contains(id))
+                        Events.Remove(Events[id]);
+                    if (present)
+                        Events.Add(new DriverEvent(id, ((Event)id).ToString(), String.Format("When NAME button {0} is {1}", number, (id % 2 == 1) ? "pressed" : "released")));
+                }
+            }
         }
 
         /// <summary>
@@ -508,6 +545,7 @@ namespace garrinia
                     // buttons.
                     m_MaxButtonIndex = m_count - 1;
                 }
+                AddButtonEvents();
             }
         }
         public Int32 MaxButtonIndex
