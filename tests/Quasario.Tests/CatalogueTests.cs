@@ -1,0 +1,69 @@
+using System.Collections;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Quasario.Client;
+using Xunit;
+
+namespace Quasario.Tests
+{
+	/// <summary>
+	/// The driver catalogue (bin/drivers/virtual) as Items > Search reads it: the device types, the drivers listed
+	/// under each, the others (drivers that are their own proxy), and a driver added to a room from that list.
+	/// </summary>
+	[Collection("C4System")]
+	public class CatalogueTests : PluginTestBase
+	{
+		// What Search lists under a device type, or under "others" for a null type.
+		private ArrayList Listed(ProxyConfigInfo type)
+		{
+			return (type == null ? m_sys.ConfigDataManager.Combos : m_sys.ConfigDataManager.GetProtocolsByProxy(type.ProxyType)) ?? new ArrayList();
+		}
+
+		// Every entry is listed under a device type or the others, the device types it names exist, and each device
+		// type lists a driver that stands for it.
+		[Fact]
+		public void SearchListsEveryDriver()
+		{
+			ConfigDataManager catalogue = m_sys.ConfigDataManager;
+			var listed = catalogue.Proxies.Cast<ProxyConfigInfo>().SelectMany(p => Listed(p).Cast<ConfigInfo>()).Concat(Listed(null).Cast<ConfigInfo>()).ToList();
+			var missing = Directory.GetFiles(Path.Combine(Application.StartupPath, "drivers/virtual"), "*.c4i").Select(f => catalogue.GetConfigInfoByName(f))
+				.Where(info => info.AssemblyName != "roomdevice" && !(info is ProxyConfigInfo) && !listed.Contains(info)).Select(info => Path.GetFileName(info.Path));
+			Assert.Empty(missing);
+			var unknown = catalogue.Protocols.Cast<ProtocolConfigInfo>().SelectMany(p => p.Proxies.Cast<ProxyRef>()).Where(r => catalogue.GetProxy(r.ProxyName) == null).Select(r => r.ProxyName);
+			Assert.Empty(unknown);
+			Assert.Empty(catalogue.Proxies.Cast<ProxyConfigInfo>().Where(p => Listed(p).Count == 0).Select(p => p.ProxyType));
+		}
+
+		private ItemManager Connect()
+		{
+			Assert.True(m_sys.ConnectToController("127.0.0.1", m_director.Port, null, false, "pw1"));
+			ItemManager items = m_sys.ItemManager;
+			m_room = items.AddRoom(items.AddFloor(items.AddBuilding(items.AddSite())));
+			return items;
+		}
+
+		// IR blinds, picked under the Blinds device type, are added to a room with the blinds the IR driver stands for.
+		[Fact]
+		public void DriverPickedUnderADeviceTypeIsAddedWithItsProxy()
+		{
+			ItemManager items = Connect();
+			ProxyConfigInfo blinds = m_sys.ConfigDataManager.Proxies.Cast<ProxyConfigInfo>().Single(p => p.Name == "Blinds");
+			ConfigInfo ir = Listed(blinds).Cast<ConfigInfo>().Single(info => info.Model == "IR Blinds");
+			Device dev = items.AddDevice(m_room, ir);
+			Assert.Equal("blind_ir", dev.Driver.GetType().Namespace);
+			Device proxy = ((ProtocolDevice)dev).Proxies.Cast<Device>().Single();
+			Assert.Equal("blind", proxy.Driver.GetType().Namespace);
+			Assert.Same(m_room, proxy.Room);
+		}
+
+		// The keypad, picked from the others, has one press and one release event for each of its three buttons.
+		[Fact]
+		public void KeypadHasTheEventsOfItsButtons()
+		{
+			ItemManager items = Connect();
+			Device dev = items.AddDevice(m_room, Listed(null).Cast<ConfigInfo>().Single(info => info.Model == "3-Button Keypad"));
+			Assert.Equal(6, Show(dev.EventsControl).Controls.OfType<ListBox>().Single().Items.Count);
+		}
+	}
+}
