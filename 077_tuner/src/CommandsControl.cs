@@ -1047,10 +1047,9 @@ namespace tuner
         private void SetChannel_click(object sender, EventArgs e)
         {
             this.UncheckForm();
-            // The label reads as the description plus the value, for example "<description> 7".
+            // The value takes the place of the description's INTEGER, for example "Set channel to 7 on the NAME".
             string text = this.m_driver.Commands[Command.SET_CHANNEL.ToString()].RawDescription;
-            text = text + " ";
-            text = text + this.numericSetChannel.Value.ToString();
+            text = text.Replace("INTEGER", this.numericSetChannel.Value.ToString());
             DriverCommand command = this.m_driver.Commands[Command.SET_CHANNEL.ToString()];
             command.AddStaticParameter("CHANNEL", "INT", this.numericSetChannel.Value.ToString());
             this.Send(command, text);
@@ -1094,10 +1093,9 @@ namespace tuner
         private void ShowSetInput()
         {
             string rawDescription = this.m_driver.Commands[Command.SET_INPUT.ToString()].RawDescription;
-            rawDescription = rawDescription + " ";
-            // The combo's display text goes into the label, while the parameter below carries the
-            // input's ID.
-            rawDescription = rawDescription + this.SetInputCombo.SelectedItem.ToString();
+            // The combo's display text takes the place of the description's INTEGER, while the
+            // parameter below carries the input's ID.
+            rawDescription = rawDescription.Replace("INTEGER", this.SetInputCombo.SelectedItem.ToString());
             DriverConnectionInfo selectedItem = this.SetInputCombo.SelectedItem as DriverConnectionInfo;
             DriverCommand command = this.m_driver.Commands[Command.SET_INPUT.ToString()];
             command.AddStaticParameter("INPUT", "INT", selectedItem.ID.ToString());

@@ -57,6 +57,9 @@ namespace Quasario.Tests
 			Assert.Equal(Tuple.Create(CodeItemType.Command, "Enter '1' on the NAME", "<devicecommand><command>NUMBER_1</command></devicecommand>"), m_items.Last());
 			Find<NumericUpDown>(commands, "numericPreset").Value = 3;
 			Assert.Equal(Tuple.Create(CodeItemType.Command, "Set preset to 3 on the NAME", "<devicecommand><command>SET_PRESET</command><params><param><name>PRESET</name><value type=\"INT\"><static>2</static></value></param></params></devicecommand>"), m_items.Last());
+			NumericUpDown channel = Find<NumericUpDown>(commands, "numericSetChannel");
+			channel.Value = channel.Maximum;
+			Assert.Equal("Set channel to " + channel.Value + " on the NAME", ((Tuple<CodeItemType, string, string>)m_items.Last()).Item2);
 
 			Control controls = Show(dev.ControlsControl);
 			Find<Button>(controls, "buttonPresetUp").PerformClick();
