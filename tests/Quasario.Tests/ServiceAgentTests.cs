@@ -27,7 +27,7 @@ namespace Quasario.Tests
 
 		// No update service answers and the controller authorises no version: the form says the system may not be
 		// updated, asks the devices' status, and lists the status the controller's update agent reports (idle, at the
-		// version of the device's driver).
+		// firmware the stand-in's devices report: its own version).
 		[Fact]
 		public void UpdateManagerFindsNoAuthorisedVersionAndListsDeviceStatus()
 		{
@@ -44,7 +44,7 @@ namespace Quasario.Tests
 
 			DirectorProcess.Wait(() => { Application.DoEvents(); return Find<ListView>(form, "m_list").Items.Count > 0; });
 			ListViewItem row = Find<ListView>(form, "m_list").Items[0];
-			Assert.Equal(new[] { m_room.Name, "1", "Idle" }, new[] { row.SubItems[1].Text, row.SubItems[2].Text, row.SubItems[4].Text });
+			Assert.Equal(new[] { m_room.Name, m_sys.ControllerVersion.Version, "Idle" }, new[] { row.SubItems[1].Text, row.SubItems[2].Text, row.SubItems[4].Text });
 			Assert.Empty(m_errors);
 		}
 

@@ -117,12 +117,11 @@ namespace Director
 					AgentData(item, "<update><status>updated_packages</status><total>0</total><updated>0</updated></update>");
 					return "";
 				case "GET_DEVICES_STATUS":
-					// Each device is online and idle, at the version of its driver.
+					// Each device is online and idle, at its firmware as the devices' answers give it.
 					foreach (XmlElement device in RoomDevices())
 					{
-						XmlNode version = device.SelectSingleNode("devicedata/version");
 						AgentData(item, string.Format("<update><status>device_status</status><deviceid>{0}</deviceid><devicestate>Idle</devicestate><version>{1}</version><online>1</online></update>",
-							Project.Int(device["id"]), version != null ? SecurityElement.Escape(version.InnerText) : ""));
+							Project.Int(device["id"]), SecurityElement.Escape(Known(device, doc, "firmware_version") ?? Firmware)));
 					}
 					return "";
 			}
