@@ -63,9 +63,9 @@ namespace Director
 					return item["timeout"] != null ? item["timeout"].OuterXml : "";
 			}
 			string row;
-			if (!AgentCommands.TryGetValue(command, out row))
+			if (!AgentCommands.TryGetValue(command, out row) && !WakeupCommands.TryGetValue(command, out row))
 			{
-				return null;
+				return ScreensaverCommand(item, doc, command);
 			}
 			string[] c = row.Split(' ');
 			string[] lists = c[1].Split('/');
