@@ -432,7 +432,8 @@ namespace Quasario.Client
 
         // Unlike most controller methods, this one does not check Emulated and always targets the
         // controller's share by IP address.
-        destFiles[0] = Path.Combine(string.Format("\\\\{0}", C4System.Instance.Controller.IPAddress), relativePath);
+        // Joined with a backslash: Mono takes \\server/share (the separator Path.Combine puts there) for no UNC path.
+        destFiles[0] = string.Format("\\\\{0}\\{1}", C4System.Instance.Controller.IPAddress, relativePath);
 
         if (! Directory.Exists(destFiles[0]))
         {
@@ -596,6 +597,8 @@ namespace Quasario.Client
               imageHeight = destHeight;
             }
 
+            // Saved through a stream, as below: under Mono only managed file access maps the path's backslashes.
+            using(FileStream file = File.Create(Path.Combine(path, filename)))
             using(System.Drawing.Image scaledImage = new Bitmap(imageWidth, imageHeight))
             using(Graphics graphics = Graphics.FromImage(scaledImage))
             {
@@ -611,12 +614,13 @@ namespace Quasario.Client
               Rectangle rect = new Rectangle(destLeft, destTop, destWidth, destHeight);
               graphics.DrawImage(image, rect, 0, 0, image.Width, image.Height, GraphicsUnit.Pixel);
 
-              scaledImage.Save(Path.Combine(path, filename), System.Drawing.Imaging.ImageFormat.Jpeg);
+              scaledImage.Save(file, System.Drawing.Imaging.ImageFormat.Jpeg);
             }
           }
           else
           {
-            image.Save(Path.Combine(path, filename), System.Drawing.Imaging.ImageFormat.Jpeg);
+            using (FileStream file = File.Create(Path.Combine(path, filename)))
+              image.Save(file, System.Drawing.Imaging.ImageFormat.Jpeg);
           }
         }
       }

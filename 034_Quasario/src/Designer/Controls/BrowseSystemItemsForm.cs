@@ -25,6 +25,8 @@ namespace Quasario.Designer.Controls {
     /// </summary>
     private ItemFilter m_itemFilter = ItemFilter.Devices;//default it to only devices
     private AddItemCallback m_addItemCallback = null;
+    // Mono drops a tree's selection when the closed dialog's handle goes: the node last selected is kept here.
+    private TreeNode m_selectedNode;
 
     /// <summary>
     /// Creates a new BrowseSystemItemsForm
@@ -112,6 +114,7 @@ namespace Quasario.Designer.Controls {
       this.m_deviceTree.TabIndex = 3;
       this.m_deviceTree.AfterCheck += new System.Windows.Forms.TreeViewEventHandler(this.OnAfterCheck);
       this.m_deviceTree.BeforeSelect += new System.Windows.Forms.TreeViewCancelEventHandler(this.OnBeforeSelect);
+      this.m_deviceTree.AfterSelect += delegate(object sender, TreeViewEventArgs e) { m_selectedNode = e.Node; };
       // 
       // BrowseSystemItemsForm
       // 
@@ -296,8 +299,8 @@ namespace Quasario.Designer.Controls {
 			    AddCheckedChildren(node.Nodes, items);
 		    }
       } else {
-        if(m_deviceTree.SelectedNode != null && IsItemAllowed(m_deviceTree.SelectedNode)) {
-          items.Add(m_deviceTree.SelectedNode.Tag);
+        if(m_selectedNode != null && IsItemAllowed(m_selectedNode)) {
+          items.Add(m_selectedNode.Tag);
         }
       }
     }
