@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using System.Collections;
 using Quasario.Client;
 using Quasario.Designer.Controls;
+using Quasario.Designer.Interfaces.IDE;
 using log4net;
 
 namespace talvavio

@@ -133,6 +133,7 @@ namespace Quasario.Designer.Interfaces.IDE
 		CaseInsensitiveString = Alpha,
 		Numeric,
 		Percent = Numeric,
+		Size = Numeric,
 		Date,
 		DATE = Date,
 		DateTimeString = Date
