@@ -39,7 +39,7 @@ namespace Quasario.Designer.Interfaces
 		Conditionals = 5,
 		ConditionalsControl = Conditionals,
 		Condition = Conditionals,
-		State_Conditional = Conditionals,
+		Event_Conditional = Conditionals,
 
 		Loops = 6,
 		LoopsControl = Loops,
@@ -59,7 +59,7 @@ namespace Quasario.Designer.Interfaces
 		Applet = 12,
 		Info = 13,
 		Configurator = 14,
-		Event_Conditional = 15
+		State_Conditional = 15
 	}
 
 	/// <summary>The forms a driver offers: a new configuration, or editing the current one.</summary>

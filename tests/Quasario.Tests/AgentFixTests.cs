@@ -130,7 +130,8 @@ namespace Quasario.Tests
 			Assert.Empty(m_errors);
 		}
 
-		// The media scenes and timer agents answer the Programming view's Loops with their While conditions.
+		// The media scenes and timer agents answer the Programming view's Loops with their While conditions, and the
+		// media scenes its Conditionals with If conditions.
 		[Fact]
 		public void MediaScenesAndTimersOfferWhileLoops()
 		{
@@ -138,6 +139,8 @@ namespace Quasario.Tests
 			NewMediaScene("Party");
 			Show(media.CreateControl(DriverControlType.Loops));
 			Assert.Equal(Tuple.Create(CodeItemType.Loop, "While Party is Activated."), LastItem());
+			Show(media.CreateControl(DriverControlType.Conditionals));
+			Assert.Equal(Tuple.Create(CodeItemType.Conditional, "If Party is Activated."), LastItem());
 
 			object timers = LoadAgent("zalrilio").Agent;
 			timers.GetType().GetMethod("AddTimer", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(timers, new object[] { "Porch", 5000, false });
