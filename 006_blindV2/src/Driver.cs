@@ -27,6 +27,11 @@ namespace blindV2
             this.Commands.Add(new DriverCommand(9, Command.LOUVERS_TOGGLE.ToString(), "Toggle NAME Louvers"));
             this.Commands.Add(new DriverCommand(10, Command.LOUVERS_GOTO_PRESET.ToString(), "NAME Louvers Go To Preset INTEGER"));
             this.Commands.Add(new DriverCommand(11, Command.LOUVERS_GOTO_LEVEL.ToString(), "Set NAME Louver Level to INTEGER"));
+            // The parameters the level and preset commands take (presets count from 1, as the controls send them).
+            this.Commands[Command.BLINDS_GOTO_PRESET.ToString()].DeclareParameter("PRESET", 1, int.MaxValue);
+            this.Commands[Command.BLINDS_GOTO_LEVEL.ToString()].DeclareParameter("LEVEL", 0, 100);
+            this.Commands[Command.LOUVERS_GOTO_PRESET.ToString()].DeclareParameter("PRESET", 1, int.MaxValue);
+            this.Commands[Command.LOUVERS_GOTO_LEVEL.ToString()].DeclareParameter("LEVEL", 0, 100);
             // Create conditionals used by the driver
             this.Conditionals.Add(new DriverConditional(0, Conditional.BLINDS_OPEN.ToString(), "NAME blinds are open"));
             this.Conditionals.Add(new DriverConditional(1, Conditional.BLINDS_CLOSED.ToString(), "NAME blinds are closed"));

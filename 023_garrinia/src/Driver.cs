@@ -118,6 +118,21 @@ namespace garrinia
             Conditionals.Add( new DriverConditional( (Int32)Conditional.LED_STATE_OFF, Conditional.LED_STATE_OFF.ToString(), "the LED of button INTEGER on NAME is off" ) );
             Conditionals.Add( new DriverConditional( (Int32)Conditional.LED_COLOR_EQ, Conditional.LED_COLOR_EQ.ToString(), "the LED of button INTEGER on NAME is STRING" ) );
             Conditionals.Add( new DriverConditional( (Int32)Conditional.LED_COLOR_NEQ, Conditional.LED_COLOR_NEQ.ToString(), "the LED of button INTEGER on NAME is not STRING" ) );
+
+            // Their parameters: the button, counted from 0 as the keypad's controls send it, then the LED state or
+            // the colour (rrggbb, as the LED colours are kept).
+            foreach ( System.Collections.IEnumerable items in new System.Collections.IEnumerable[] { Commands, Conditionals } )
+            {
+                foreach ( DriverCodeItem item in items )
+                {
+                    if ( item.RawDescription.Contains( "button INTEGER" ) )
+                        item.DeclareParameter( c_ParamButtonIDStr, 0, c_ButtonCountMax - 1 );
+                    if ( item.Name == Command.SET_LED_STATE.ToString() )
+                        item.DeclareParameter( c_ParamStateStr, "BOOL", "True", "False" );
+                    else if ( item.RawDescription.Contains( "STRING" ) )
+                        item.DeclareParameter( c_ParamColorStr, "STRING" );
+                }
+            }
         }
 
         /// <summary>

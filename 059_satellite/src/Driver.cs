@@ -90,6 +90,8 @@ namespace satellite
 			this.Conditionals.Add(new DriverConditional(1, Conditional.IS_OFF.ToString(), "NAME is off"));            
 			// This conditional compares the stored LastChannel value using LOGIC against INTEGER.
 			this.Conditionals.Add(new DriverConditional(2, Conditional.LAST_CHANNEL.ToString(), "last channel is LOGIC INTEGER on the NAME"));
+			this.Commands[Command.SET_CHANNEL.ToString()].DeclareParameter("CHANNEL", 0, 9999);
+			this.Conditionals[Conditional.LAST_CHANNEL.ToString()].DeclareParameter("CHANNEL", 0, 9999);
 	        
 			//
 			// Events raised by this proxy

@@ -194,6 +194,16 @@ namespace tv
 			Conditionals.Add( new DriverConditional( 10, Conditional.IS_MUTE_OFF.ToString( ), 
 				"the current mute is INTEGERon the NAME" ) );
 
+			// The value each item's INTEGER stands for: the input's connection ID, the channel or the level.
+			foreach (IEnumerable items in new IEnumerable[] { Commands, Conditionals })
+			{
+				foreach (DriverCodeItem item in items)
+				{
+					if (item.RawDescription.Contains("INTEGER"))
+						item.DeclareParameter(item.Name.Contains("INPUT") ? "INPUT" : item.Name.Contains("CHANNEL") ? "CHANNEL" : "LEVEL", "INTEGER");
+				}
+			}
+
 			Events.Add( new DriverEvent( 1, "On", "When NAME turns on" ) );
 			Events.Add( new DriverEvent( 2, "Off", "When NAME turns off" ) );
 			Events.Add( new DriverEvent( 7, "Channel Changed", "When NAME channel changes" ) );

@@ -186,6 +186,16 @@ namespace vcr
 			Conditionals.Add(new DriverConditional((int) Conditional.LAST_CHANNEL, Conditional.LAST_CHANNEL.ToString(), "Current channel is LOGIC the channel INTEGER on the NAME"));
 			Conditionals.Add(new DriverConditional((int) Conditional.CURRENT_INPUT, Conditional.CURRENT_INPUT.ToString(), "Current input is INTEGER on the NAME"));
 
+			// The value each item's INTEGER stands for: the input's connection ID, the channel or the level.
+			foreach (IEnumerable items in new IEnumerable[] { Commands, Conditionals })
+			{
+				foreach (DriverCodeItem item in items)
+				{
+					if (item.RawDescription.Contains("INTEGER"))
+						item.DeclareParameter(item.Name.Contains("INPUT") ? "INPUT" : item.Name.Contains("CHANNEL") ? "CHANNEL" : "LEVEL", "INTEGER");
+				}
+			}
+
 			#endregion
 
 			#region Events

@@ -331,8 +331,8 @@ namespace Quasario.Common.Driver
 			{
 				m_proxies.Add(proxy.InnerText);
 			}
-			LoadItems(m_commands, Config["commands"], delegate(XmlNode item) { return new DriverCommand(ItemId(item), Text(item["name"]), Text(item["description"])); });
-			LoadItems(m_conditionals, Config["conditionals"], delegate(XmlNode item) { return new DriverConditional(ItemId(item), Text(item["name"]), Text(item["description"])); });
+			LoadItems(m_commands, Config["commands"], delegate(XmlNode item) { return Declared(new DriverCommand(ItemId(item), Text(item["name"]), Text(item["description"])), item); });
+			LoadItems(m_conditionals, Config["conditionals"], delegate(XmlNode item) { return Declared(new DriverConditional(ItemId(item), Text(item["name"]), Text(item["description"])), item); });
 			LoadItems(m_events, Config["events"], delegate(XmlNode item) { return new DriverEvent(ItemId(item), Text(item["name"]), Text(item["description"])); });
 			LoadItems(m_states, Config["states"], delegate(XmlNode item) { return new DriverState(ItemId(item), Text(item["name"])); });
 			LoadItems(m_connections, m_deviceData.DocumentElement["connections"], DriverConnection.FromXml);
@@ -358,6 +358,16 @@ namespace Quasario.Common.Driver
 					}
 				}
 			}
+		}
+
+		/// <summary>The parameters a .c4i command or conditional declares (params/param).</summary>
+		private static T Declared<T>(T codeItem, XmlNode item) where T : DriverCodeItem
+		{
+			foreach (XmlNode param in item.SelectNodes("params/param"))
+			{
+				codeItem.DeclaredParameters.Add(DriverParameter.Declared(param));
+			}
+			return codeItem;
 		}
 
 		private static int ItemId(XmlNode item)
@@ -417,6 +427,16 @@ namespace Quasario.Common.Driver
 				writer.WriteElementString("id", item.ID.ToString());
 				writer.WriteElementString("name", item.Name);
 				writer.WriteElementString("description", item.RawDescription);
+				DriverCodeItem codeItem = item as DriverCodeItem;
+				if (codeItem != null && codeItem.DeclaredParameters.Count > 0)
+				{
+					writer.WriteStartElement("params");
+					foreach (DriverParameter parameter in codeItem.DeclaredParameters)
+					{
+						parameter.WriteDeclaration(writer);
+					}
+					writer.WriteEndElement();
+				}
 				writer.WriteEndElement();
 			}
 			writer.WriteEndElement();

@@ -103,7 +103,10 @@ namespace Quasario.Common.Driver
 		}
 	}
 
-	/// <summary>One parameter of a command or conditional: static (a value) or variable (a device's variable).</summary>
+	/// <summary>
+	/// One parameter of a command or conditional: static (a value) or variable (a device's variable). As an item's
+	/// declared parameter it also gives the range an INTEGER takes, or the list of values to pick from.
+	/// </summary>
 	public class DriverParameter
 	{
 		public string Name;
@@ -111,6 +114,52 @@ namespace Quasario.Common.Driver
 		public string Value;
 		public string DeviceID;
 		public string VariableID;
+		public int Minimum;
+		public int Maximum = int.MaxValue;
+		public List<string> Items = new List<string>();
+
+		/// <summary>A declaration as the .c4i gives it: param with name, type, and minimum, maximum or items/item.</summary>
+		internal static DriverParameter Declared(XmlNode param)
+		{
+			DriverParameter parameter = new DriverParameter();
+			parameter.Name = param["name"] != null ? param["name"].InnerText : "";
+			parameter.Type = param["type"] != null ? param["type"].InnerText : "STRING";
+			if (param["minimum"] != null)
+			{
+				parameter.Minimum = int.Parse(param["minimum"].InnerText);
+			}
+			if (param["maximum"] != null)
+			{
+				parameter.Maximum = int.Parse(param["maximum"].InnerText);
+			}
+			foreach (XmlNode item in param.SelectNodes("items/item"))
+			{
+				parameter.Items.Add(item.InnerText);
+			}
+			return parameter;
+		}
+
+		internal void WriteDeclaration(XmlWriter writer)
+		{
+			writer.WriteStartElement("param");
+			writer.WriteElementString("name", Name);
+			writer.WriteElementString("type", Type);
+			if (Type == "INTEGER")
+			{
+				writer.WriteElementString("minimum", Minimum.ToString());
+				writer.WriteElementString("maximum", Maximum.ToString());
+			}
+			if (Items.Count > 0)
+			{
+				writer.WriteStartElement("items");
+				foreach (string item in Items)
+				{
+					writer.WriteElementString("item", item);
+				}
+				writer.WriteEndElement();
+			}
+			writer.WriteEndElement();
+		}
 
 		internal void Write(XmlWriter writer)
 		{
@@ -140,8 +189,37 @@ namespace Quasario.Common.Driver
 	public abstract class DriverCodeItem : DriverItem
 	{
 		private List<DriverParameter> m_parameters = new List<DriverParameter>();
+		private List<DriverParameter> m_declared = new List<DriverParameter>();
 		public int OwnerId;
 		public string OwnerType;
+
+		/// <summary>
+		/// The parameters the item takes, in the order of the description's INTEGER and STRING places, as the .c4i
+		/// (params/param) or the driver declares them: the default item panel edits each.
+		/// </summary>
+		public List<DriverParameter> DeclaredParameters
+		{
+			get { return m_declared; }
+		}
+
+		/// <summary>Declares an INTEGER parameter from minimum to maximum.</summary>
+		public void DeclareParameter(string name, int minimum, int maximum)
+		{
+			DriverParameter parameter = DeclareParameter(name, "INTEGER");
+			parameter.Minimum = minimum;
+			parameter.Maximum = maximum;
+		}
+
+		/// <summary>Declares a parameter of the type, with the values to pick from when there are any.</summary>
+		public DriverParameter DeclareParameter(string name, string type, params string[] items)
+		{
+			DriverParameter parameter = new DriverParameter();
+			parameter.Name = name;
+			parameter.Type = type;
+			parameter.Items.AddRange(items);
+			m_declared.Add(parameter);
+			return parameter;
+		}
 
 		/// <summary>A parameter of the same name is replaced: panels set a command's value again as the user changes it.</summary>
 		public void AddStaticParameter(string name, string type, string value)

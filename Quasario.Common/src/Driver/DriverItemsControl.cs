@@ -8,7 +8,9 @@ namespace Quasario.Common.Driver
 {
 	/// <summary>
 	/// The default commands, conditionals, loops or events panel: a list of the driver's items.
-	/// Choosing one reports it as a code item (commands and conditionals) or an event.
+	/// Choosing one reports it as a code item (commands and conditionals) or an event. Under the list
+	/// stands an editor for each parameter the chosen item declares; its value takes the place of the
+	/// description's INTEGER (or STRING) and goes into the item's XML, reported again as it changes.
 	/// </summary>
 	public class DriverItemsControl : UserControl, ICodeItemControl, IEventControl
 	{
@@ -16,6 +18,7 @@ namespace Quasario.Common.Driver
 		private readonly CodeItemType m_type;
 		private readonly bool m_events;
 		private ListBox m_list = new ListBox();
+		private FlowLayoutPanel m_parameters = new FlowLayoutPanel();
 
 		public event CodeItemChangedEventHandler CodeItemChanged;
 		public event EventItemChangedEventHandler EventItemChanged;
@@ -29,7 +32,10 @@ namespace Quasario.Common.Driver
 			m_list.FormattingEnabled = true;
 			m_list.Format += new ListControlConvertEventHandler(OnFormat);
 			m_list.SelectedIndexChanged += new EventHandler(OnSelectedIndexChanged);
+			m_parameters.Dock = DockStyle.Bottom;
+			m_parameters.AutoSize = true;
 			Controls.Add(m_list);
+			Controls.Add(m_parameters);
 			Size = new Size(300, 200);
 			Fill(type == CodeItemType.Command ? (IEnumerable)driver.Commands : driver.Conditionals);
 		}
@@ -88,9 +94,87 @@ namespace Quasario.Common.Driver
 					EventItemChanged(((DriverEvent)item).ID, Description(item));
 				}
 			}
-			else if (CodeItemChanged != null)
+			else
 			{
-				CodeItemChanged(m_type, Description(item), ((DriverCodeItem)item).Data);
+				ShowParameters((DriverCodeItem)item);
+				Report();
+			}
+		}
+
+		/// <summary>A label and a value editor for each declared parameter: a list to pick from, a number in its range, or text.</summary>
+		private void ShowParameters(DriverCodeItem item)
+		{
+			m_parameters.Controls.Clear();
+			foreach (DriverParameter parameter in item.DeclaredParameters)
+			{
+				DriverParameter set = item.GetParameter(parameter.Name);
+				string value = set != null ? set.Value : null;
+				Label label = new Label();
+				label.AutoSize = true;
+				label.Text = parameter.Name;
+				label.Anchor = AnchorStyles.Left;
+				Control editor;
+				if (parameter.Items.Count > 0)
+				{
+					ComboBox combo = new ComboBox();
+					combo.DropDownStyle = ComboBoxStyle.DropDownList;
+					combo.Items.AddRange(parameter.Items.ToArray());
+					combo.SelectedIndex = Math.Max(0, parameter.Items.IndexOf(value));
+					combo.SelectedIndexChanged += delegate { Report(); };
+					editor = combo;
+				}
+				else if (parameter.Type == "INTEGER")
+				{
+					NumericUpDown numeric = new NumericUpDown();
+					numeric.Minimum = parameter.Minimum;
+					numeric.Maximum = parameter.Maximum;
+					int number;
+					numeric.Value = int.TryParse(value, out number) ? Math.Min(Math.Max(number, parameter.Minimum), parameter.Maximum) : parameter.Minimum;
+					numeric.ValueChanged += delegate { Report(); };
+					editor = numeric;
+				}
+				else
+				{
+					editor = new TextBox();
+					editor.Text = value ?? "";
+					editor.TextChanged += delegate { Report(); };
+				}
+				editor.Name = parameter.Name;
+				editor.Tag = parameter;
+				m_parameters.Controls.Add(label);
+				m_parameters.Controls.Add(editor);
+			}
+		}
+
+		/// <summary>The chosen item with its parameters' values, each in the place of the first INTEGER or STRING left.</summary>
+		private void Report()
+		{
+			DriverCodeItem item = m_list.SelectedItem as DriverCodeItem;
+			if (item == null)
+			{
+				return;
+			}
+			string description = Description(item);
+			foreach (Control editor in m_parameters.Controls)
+			{
+				DriverParameter parameter = editor.Tag as DriverParameter;
+				if (parameter == null)
+				{
+					continue;
+				}
+				// A number's text follows its value only after ValueChanged.
+				string value = editor is NumericUpDown ? ((NumericUpDown)editor).Value.ToString() : editor.Text;
+				item.AddStaticParameter(parameter.Name, parameter.Type, value);
+				string place = parameter.Type == "INTEGER" ? "INTEGER" : "STRING";
+				int at = description.IndexOf(place);
+				if (at >= 0)
+				{
+					description = description.Substring(0, at) + value + description.Substring(at + place.Length);
+				}
+			}
+			if (CodeItemChanged != null)
+			{
+				CodeItemChanged(m_type, description, item.Data);
 			}
 		}
 	}
