@@ -374,6 +374,7 @@ namespace Director
 			m_project.Add(code, "display", r["displayname"]);
 			m_project.Add(code, "cmdcond", null).InnerXml = r.Param("cmdcond") != null ? r.Param("cmdcond").InnerXml : "";
 			Place(e, code, parent, r.Int("idbeforecodeitem"));
+			Console.WriteLine("AddCodeItem {0} ({1}): {2}", id, r["displayname"], code["cmdcond"].InnerXml);
 			Notify("OnCodeItemAdded", "iddevice", r.Int("iddevice"), "idevent", r.Int("idevent"), "idparent", r.Int("idparentcodeitem"), "idbefore", r.Int("idbeforecodeitem"),
 				"idcodeitem", id, "type", r.Int("type"), "iddevcmdcond", r.Int("idcmdconddevice"), "displayname", r["displayname"], "commandconditional", code["cmdcond"].InnerXml);
 			return id.ToString();
