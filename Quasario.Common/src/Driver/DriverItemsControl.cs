@@ -10,15 +10,20 @@ namespace Quasario.Common.Driver
 	/// The default commands, conditionals, loops or events panel: a list of the driver's items.
 	/// Choosing one reports it as a code item (commands and conditionals) or an event. Under the list
 	/// stands an editor for each parameter the chosen item declares; its value takes the place of the
-	/// description's INTEGER (or STRING) and goes into the item's XML, reported again as it changes.
+	/// description's INTEGER (or STRING) and goes into the item's XML, reported again as it changes. A conditional
+	/// that compares (LOGIC in its description) gets a comparison first, which fills LOGIC and the XML's logic.
 	/// </summary>
 	public class DriverItemsControl : UserControl, ICodeItemControl, IEventControl
 	{
+		private static readonly string[] s_logicText = { "equal to", "not equal to", "less than", "greater than", "less than or equal to", "greater than or equal to" };
+		private static readonly string[] s_logic = { "EQUAL", "NOT_EQUAL", "LESS_THAN", "GREATER_THAN", "LESS_THAN_OR_EQUAL", "GREATER_THAN_OR_EQUAL" };
+
 		private readonly DriverBase m_driver;
 		private readonly CodeItemType m_type;
 		private readonly bool m_events;
 		private ListBox m_list = new ListBox();
 		private FlowLayoutPanel m_parameters = new FlowLayoutPanel();
+		private ComboBox m_logic;
 
 		public event CodeItemChangedEventHandler CodeItemChanged;
 		public event EventItemChangedEventHandler EventItemChanged;
@@ -105,6 +110,24 @@ namespace Quasario.Common.Driver
 		private void ShowParameters(DriverCodeItem item)
 		{
 			m_parameters.Controls.Clear();
+			m_logic = null;
+			DriverConditional conditional = item as DriverConditional;
+			if (conditional != null && item.RawDescription.Contains("LOGIC"))
+			{
+				Label label = new Label();
+				label.AutoSize = true;
+				label.Text = "LOGIC";
+				label.Anchor = AnchorStyles.Left;
+				m_logic = new ComboBox();
+				m_logic.Name = "LOGIC";
+				m_logic.DropDownStyle = ComboBoxStyle.DropDownList;
+				m_logic.Width = 150;
+				m_logic.Items.AddRange(s_logicText);
+				m_logic.SelectedIndex = conditional.Condition != null ? Math.Max(0, Array.IndexOf(s_logic, conditional.Condition.ToString())) : 0;
+				m_logic.SelectedIndexChanged += delegate { Report(); };
+				m_parameters.Controls.Add(label);
+				m_parameters.Controls.Add(m_logic);
+			}
 			foreach (DriverParameter parameter in item.DeclaredParameters)
 			{
 				DriverParameter set = item.GetParameter(parameter.Name);
@@ -155,6 +178,11 @@ namespace Quasario.Common.Driver
 				return;
 			}
 			string description = Description(item);
+			if (m_logic != null)
+			{
+				((DriverConditional)item).Condition = new ConditionLogic(s_logic[m_logic.SelectedIndex]);
+				description = description.Replace("LOGIC", s_logicText[m_logic.SelectedIndex]);
+			}
 			foreach (Control editor in m_parameters.Controls)
 			{
 				DriverParameter parameter = editor.Tag as DriverParameter;
