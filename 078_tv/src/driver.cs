@@ -53,13 +53,13 @@ namespace tv
 			Commands.Add( new DriverCommand( 9, Command.START_VOL_UP.ToString( ), 
 				"Start the volume up on the NAME" ) );
 			Commands.Add( new DriverCommand( 10, Command.STOP_VOL_UP.ToString( ), 
-				"Stop the volume up on theNAME" ) );
+				"Stop the volume up on the NAME" ) );
 			Commands.Add( new DriverCommand( 11, Command.START_VOL_DOWN.ToString( ), 
 				"Start the volume down on the NAME" ) );
 			Commands.Add( new DriverCommand( 12, Command.STOP_VOL_DOWN.ToString( ), 
-				"Stop the volume down on theNAME" ) );
+				"Stop the volume down on the NAME" ) );
 			Commands.Add( new DriverCommand( 13, Command.PULSE_VOL_UP.ToString( ), 
-				"Pulse the volume up on theNAME" ) );
+				"Pulse the volume up on the NAME" ) );
 			Commands.Add( new DriverCommand( 14, Command.PULSE_VOL_DOWN.ToString( ), 
 				"Pulse the volume down on the NAME" ) );
 			Commands.Add( new DriverCommand( 15, Command.SET_INPUT.ToString( ), 
@@ -83,9 +83,9 @@ namespace tv
 			Commands.Add( new DriverCommand( 24, Command.STOP_CH_DOWN.ToString( ), 
 				"Stop the channel down on the NAME" ) );
 			Commands.Add( new DriverCommand( 25, Command.PULSE_CH_UP.ToString( ), 
-				"Pulse the channel up on theNAME" ) );
+				"Pulse the channel up on the NAME" ) );
 			Commands.Add( new DriverCommand( 26, Command.PULSE_CH_DOWN.ToString( ), 
-				"Pulse the channel down on theNAME" ) );
+				"Pulse the channel down on the NAME" ) );
 			Commands.Add( new DriverCommand( 27, Command.TV_VIDEO.ToString( ), 
 				"Push the video on the NAME" ) );
 			Commands.Add( new DriverCommand( 28, Command.INFO.ToString( ), 
@@ -93,7 +93,7 @@ namespace tv
 			Commands.Add( new DriverCommand( 29, Command.CANCEL.ToString( ), 
 				"Push the cancel on the NAME" ) ); 
 			Commands.Add( new DriverCommand( 30, Command.RECALL.ToString( ), 
-				"Push the recall on theNAME" ) );
+				"Push the recall on the NAME" ) );
 			Commands.Add( new DriverCommand( 31, Command.NUMBER_0.ToString( ), 
 				"Enter '0' on the NAME" ) );
 			Commands.Add( new DriverCommand( 32, Command.NUMBER_1.ToString( ), 
@@ -119,15 +119,15 @@ namespace tv
 			Commands.Add( new DriverCommand( 42, Command.START_BASS_UP.ToString( ), 
 				"Start the bass up on the NAME" ) );
 			Commands.Add( new DriverCommand( 43, Command.STOP_BASS_UP.ToString( ), 
-				"Stop the bass up on theNAME" ) );
+				"Stop the bass up on the NAME" ) );
 			// IDs are not in add order here (45, 46, 44, 47). Each ID from 0 to 67 is used once,
 			// so any new command needs an unused ID.
 			Commands.Add( new DriverCommand( 45, Command.START_BASS_DOWN.ToString( ), 
 				"Start the bass down on the NAME" ) );
 			Commands.Add( new DriverCommand( 46, Command.STOP_BASS_DOWN.ToString( ), 
-				"Stop the bass down on theNAME" ) );
+				"Stop the bass down on the NAME" ) );
 			Commands.Add( new DriverCommand( 44, Command.PULSE_BASS_UP.ToString( ), 
-				"Pulse the bass up on theNAME" ) );
+				"Pulse the bass up on the NAME" ) );
 			Commands.Add( new DriverCommand( 47, Command.PULSE_BASS_DOWN.ToString( ), 
 				"Pulse the bass down on the NAME" ) );
 			Commands.Add( new DriverCommand( 48, Command.SET_TREBLE_LEVEL.ToString( ), 
@@ -135,13 +135,13 @@ namespace tv
 			Commands.Add( new DriverCommand( 49, Command.START_TREBLE_UP.ToString( ), 
 				"Start the treble up on the NAME" ) );
 			Commands.Add( new DriverCommand( 50, Command.STOP_TREBLE_UP.ToString( ), 
-				"Stop the treble up on theNAME" ) );
+				"Stop the treble up on the NAME" ) );
 			Commands.Add( new DriverCommand( 52, Command.START_TREBLE_DOWN.ToString( ), 
 				"Start the treble down on the NAME" ) );
 			Commands.Add( new DriverCommand( 53, Command.STOP_TREBLE_DOWN.ToString( ), 
-				"Stop the treble down on theNAME" ) );
+				"Stop the treble down on the NAME" ) );
 			Commands.Add( new DriverCommand( 51, Command.PULSE_TREBLE_UP.ToString( ), 
-				"Pulse the treble up on theNAME" ) );
+				"Pulse the treble up on the NAME" ) );
 			Commands.Add( new DriverCommand( 54, Command.PULSE_TREBLE_DOWN.ToString( ), 
 				"Pulse the treble down on the NAME" ) );
 			Commands.Add( new DriverCommand( 55, Command.SET_BALANCE.ToString( ), 
@@ -149,13 +149,13 @@ namespace tv
 			Commands.Add( new DriverCommand( 56, Command.START_BALANCE_UP.ToString( ), 
 				"Start the balance up on the NAME" ) );
 			Commands.Add( new DriverCommand( 57, Command.STOP_BALANCE_UP.ToString( ), 
-				"Stop the balance up on theNAME" ) );
+				"Stop the balance up on the NAME" ) );
 			Commands.Add( new DriverCommand( 59, Command.START_BALANCE_DOWN.ToString( ), 
 				"Start the balance down on the NAME" ) );
 			Commands.Add( new DriverCommand( 60, Command.STOP_BALANCE_DOWN.ToString( ), 
-				"Stop the balance down on theNAME" ) );
+				"Stop the balance down on the NAME" ) );
 			Commands.Add( new DriverCommand( 58, Command.PULSE_BALANCE_UP.ToString( ), 
-				"Pulse the balance up on theNAME" ) );
+				"Pulse the balance up on the NAME" ) );
 			Commands.Add( new DriverCommand( 61, Command.PULSE_BALANCE_DOWN.ToString( ), 
 				"Pulse the balance down on the NAME" ) );
 			Commands.Add( new DriverCommand( 62, Command.LOUDNESS_ON.ToString( ), 
@@ -178,21 +178,21 @@ namespace tv
 			Conditionals.Add( new DriverConditional( 2, Conditional.LAST_CHANNEL.ToString( ), 
 				"the last channel is LOGIC INTEGER on the NAME" ) );
 			Conditionals.Add( new DriverConditional( 3, Conditional.CURRENT_VOLUME_LEVEL.ToString( ), 
-				"the current volume level is LOGIC INTEGERon the NAME" ) );
+				"the current volume level is LOGIC INTEGER on the NAME" ) );
 			Conditionals.Add( new DriverConditional( 4, Conditional.CURRENT_INPUT.ToString( ), 
-				"the current input is INTEGERon theNAME" ) );
+				"the current input is INTEGER on the NAME" ) );
 			Conditionals.Add( new DriverConditional( 5, Conditional.CURRENT_BASS_LEVEL.ToString( ), 
-				"the current bass level is LOGIC INTEGERon the NAME" ) );
+				"the current bass level is LOGIC INTEGER on the NAME" ) );
 			Conditionals.Add( new DriverConditional( 6, Conditional.CURRENT_TREBLE_LEVEL.ToString( ), 
-				"the current treble level is LOGIC INTEGERon the NAME" ) );
+				"the current treble level is LOGIC INTEGER on the NAME" ) );
 			Conditionals.Add( new DriverConditional( 7, Conditional.CURRENT_BALANCE.ToString( ), 
-				"the current balance is LOGIC INTEGERon the NAME" ) );
+				"the current balance is LOGIC INTEGER on the NAME" ) );
 			Conditionals.Add( new DriverConditional( 8, Conditional.IS_LOUDNESS.ToString( ), 
-				"the current loudness is INTEGERon the NAME" ) );
+				"the current loudness is INTEGER on the NAME" ) );
 			Conditionals.Add( new DriverConditional( 9, Conditional.IS_MUTE.ToString( ), 
-				"the current mute is INTEGERon the NAME" ) );
+				"the current mute is INTEGER on the NAME" ) );
 			Conditionals.Add( new DriverConditional( 10, Conditional.IS_MUTE_OFF.ToString( ), 
-				"the current mute is INTEGERon the NAME" ) );
+				"the current mute is INTEGER on the NAME" ) );
 
 			// The value each item's INTEGER stands for: the input's connection ID, the channel or the level.
 			foreach (IEnumerable items in new IEnumerable[] { Commands, Conditionals })

@@ -170,7 +170,7 @@ namespace vcr
 			Commands.Add(new DriverCommand((int) Command.PULSE_CH_UP, Command.PULSE_CH_UP.ToString(), "Pulse channel up on the NAME"));
 			Commands.Add(new DriverCommand((int) Command.PULSE_CH_DOWN, Command.PULSE_CH_DOWN.ToString(), "Pulse channel down on the NAME"));
 
-			Commands.Add(new DriverCommand((int) Command.SET_CHANNEL, Command.SET_CHANNEL.ToString(), "Set channel to INTEGERon the NAME"));
+			Commands.Add(new DriverCommand((int) Command.SET_CHANNEL, Command.SET_CHANNEL.ToString(), "Set channel to INTEGER on the NAME"));
 			Commands.Add(new DriverCommand((int) Command.SET_INPUT, Command.SET_INPUT.ToString(), "Set the input to INTEGER on the NAME"));
 
 			Commands.Add(new DriverCommand((int) Command.RECALL, Command.RECALL.ToString(), "Recall the settings on the NAME"));
