@@ -23,10 +23,16 @@ namespace Director
 			+ "<click_state_changed>{click_state}</click_state_changed><button_animation>{button_animation}</button_animation><version>{version=" + Firmware + "}</version>"
 			+ "<ambient_light_status>{ambient_light_enabled}</ambient_light_status><ambient_light_threshold>{ambient_light_threshold}</ambient_light_threshold>"
 			+ "<wakeup_status>{wakeup_enabled}</wakeup_status><volume_follow_room>{volume_follow_room}</volume_follow_room></properties>";
+		// A keypad button's status (# is the button the command names), sent when asked and after each change.
+		private const string ButtonStatus = "<ButtonStatus><ButtonNumber>#</ButtonNumber><LEDOnColor>{led_on_#=0000b0}</LEDOnColor><LEDOffColor>{led_off_#=b00000}</LEDOffColor>"
+			+ "<LEDCurColor>{led_color_#,led_off_#=b00000}</LEDCurColor><CurState>{led_state_#=False|tf}</CurState><IsManaged>{managed_state_#=True|tf}</IsManaged>"
+			+ "<FollowBoundColor>{follow_bound_color_#=True|tf}</FollowBoundColor></ButtonStatus>";
 
 		// A query ("COMMAND", or "control:COMMAND" where drivers read the same command differently) and the
 		// messages the device answers with: a sync query gets the first as its reply, an async one gets
-		// each as OnDataToUI. In a message, {a,b=default|filter} is the first of the values a, b known for
+		// each as OnDataToUI; a SET_ command in the table keeps its values first, so the device reports
+		// what it now holds. In a message, # is the index the command names (IndexParams), and
+		// {a,b=default|filter} is the first of the values a, b known for
 		// the device (kept state, its capabilities or config, its driver's, the query's params), else the
 		// default; an element whose value is unknown and has no default is left out. Filters: 01 and tf
 		// write a boolean as 1/0 or True/False, hex writes a number in hex. "online" defaults to True: a
@@ -41,6 +47,13 @@ namespace Director
 			{ "bridelio:GET_SENSOR_TYPE", new string[] { "<sensor><type>{sensor_type=false}</type></sensor>" } },
 			{ "bridelio:GET_DEBOUNCETIME", new string[] { "<debounce><debouncetime>{time=100}</debouncetime><debouncestate>{setdebounce=False|01}</debouncestate></debounce>" } },
 			{ "garrinia:GET_PROPERTIES", new string[] { "<properties><mac_address>" + Mac + "</mac_address><firmware_version>{firmware_version=" + Firmware + "}</firmware_version></properties>" } },
+			{ "garrinia:QUERY_BUTTON_STATUS", new string[] { ButtonStatus } },
+			{ "garrinia:SET_MANAGED_STATE", new string[] { ButtonStatus } },
+			{ "garrinia:SET_FOLLOW_BOUND_COLOR", new string[] { ButtonStatus } },
+			{ "garrinia:SET_LED_STATE", new string[] { ButtonStatus } },
+			{ "garrinia:SET_LED_COLOR", new string[] { ButtonStatus } },
+			{ "garrinia:SET_LED_ON", new string[] { ButtonStatus } },
+			{ "garrinia:SET_LED_OFF", new string[] { ButtonStatus } },
 			{ "talvonor:QUERY_ALL", new string[] { Relay } },
 			{ "talvonor:GET_PROPERTIES", new string[] { Relay } },
 			{ "talvonor:GET_RELAY_STATE", new string[] { "<relay><state>{relay=False}</state></relay>" } },
@@ -114,9 +127,12 @@ namespace Director
 			string command = doc.SelectSingleNode("devicecommand/command").InnerText.Trim();
 			XmlElement data = item["devicedata"];
 			string[] answer;
-			if (!DeviceAnswers.TryGetValue((data != null && data["control"] != null ? data["control"].InnerText.Trim() : "") + ":" + command, out answer))
+			if (!DeviceAnswers.TryGetValue((data != null && data["control"] != null ? data["control"].InnerText.Trim() : "") + ":" + command, out answer) || command.StartsWith("SET_"))
 			{
 				Keep(item, doc, command);
+			}
+			if (answer == null)
+			{
 				XmlNode config = item.SelectSingleNode("devicedata/config");
 				return config != null && !async ? config.OuterXml : "";
 			}
@@ -161,20 +177,22 @@ namespace Director
 				string[] pair = set.Split('=');
 				KeepValue(item, pair[0], pair[1] == "!" ? (!Project.Bool(State(item, pair[0]))).ToString() : pair[1]);
 			}
-			string index = null;
-			foreach (string name in IndexParams)
-			{
-				index = index ?? Param(doc, name);
-			}
+			string index = Index(doc);
+			string single = Regex.Replace(command, "^SET_", "").ToLowerInvariant();
 			foreach (XmlElement param in parameters)
 			{
 				string name = param["name"].InnerText.Trim().ToLowerInvariant();
 				string value = param.SelectSingleNode("value/static") != null ? param.SelectSingleNode("value/static").InnerText : "";
 				// The single value of SET_X (or of a command X) is x; several values go by their names.
-				KeepValue(item, parameters.Count == 1 ? Regex.Replace(command, "^SET_", "").ToLowerInvariant() : name, value);
+				KeepValue(item, parameters.Count == 1 ? single : name, value);
 				if (index != null && Array.IndexOf(IndexParams, name.ToUpperInvariant()) < 0)
 				{
 					KeepValue(item, name + "_" + index, value);
+					// The one value beside the index is also x_<index> (a button's SET_LED_ON keeps led_on_<button>).
+					if (parameters.Count == 2)
+					{
+						KeepValue(item, single + "_" + index, value);
+					}
 				}
 				// A param that holds XML (SET_PROPERTIES' DATA) sets each of its values.
 				XmlElement xml = value.StartsWith("<") ? AgentXml(value) : null;
@@ -186,6 +204,16 @@ namespace Director
 					}
 				}
 			}
+		}
+
+		private static string Index(XmlDocument doc)
+		{
+			string index = null;
+			foreach (string name in IndexParams)
+			{
+				index = index ?? Param(doc, name);
+			}
+			return index;
 		}
 
 		private static string Param(XmlDocument doc, string name)
@@ -245,7 +273,7 @@ namespace Director
 		private string Fill(XmlElement item, XmlDocument query, string message)
 		{
 			XmlDocument doc = new XmlDocument();
-			doc.LoadXml(message);
+			doc.LoadXml(message.Replace("#", Index(query)));
 			List<XmlNode> unknown = new List<XmlNode>();
 			foreach (XmlNode node in doc.SelectNodes("//text() | //@*"))
 			{
