@@ -19,13 +19,14 @@ namespace outlet_ip_quasario
 	delegate string GetPropertiesEventHandler();
 
 	/// <summary>
-	/// Switches the two outlets' relays and follows the states the module reports.
+	/// Switches the two outlets' relays and the module's LED, and follows the states the module reports.
 	/// </summary>
 	public class ControlControl : UserControl
 	{
 		private readonly Driver m_driver;
 		private CheckBox m_outlet1 = new CheckBox();
 		private CheckBox m_outlet2 = new CheckBox();
+		private CheckBox m_led = new CheckBox();
 		private bool m_updating;
 
 		public ControlControl(Driver driver)
@@ -37,14 +38,20 @@ namespace outlet_ip_quasario
 			m_outlet2.Name = "outlet2";
 			m_outlet2.Text = "Outlet 2 on";
 			m_outlet2.SetBounds(8, 36, 160, 24);
+			m_led.Name = "led";
+			m_led.Text = "LED on";
+			m_led.SetBounds(8, 64, 160, 24);
 			Controls.Add(m_outlet1);
 			Controls.Add(m_outlet2);
+			Controls.Add(m_led);
 			m_updating = true;
 			m_outlet1.Checked = m_driver.Relay1Flag;
 			m_outlet2.Checked = m_driver.Relay2Flag;
+			m_led.Checked = m_driver.LEDStateFlag;
 			m_updating = false;
 			m_outlet1.CheckedChanged += delegate { if (!m_updating) m_driver.Relay1Flag = m_outlet1.Checked; };
 			m_outlet2.CheckedChanged += delegate { if (!m_updating) m_driver.Relay2Flag = m_outlet2.Checked; };
+			m_led.CheckedChanged += delegate { if (!m_updating) m_driver.LEDStateFlag = m_led.Checked; };
 			m_driver.OnPropertyChanged += new EventHandlerProperty(OnPropertyChanged);
 		}
 
@@ -66,6 +73,8 @@ namespace outlet_ip_quasario
 				m_outlet1.Checked = (bool)val;
 			else if (prop == Property.relay_2_state)
 				m_outlet2.Checked = (bool)val;
+			else if (prop == Property.led_state)
+				m_led.Checked = (bool)val;
 			m_updating = false;
 		}
 	}

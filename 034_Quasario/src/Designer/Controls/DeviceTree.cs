@@ -873,7 +873,11 @@ namespace Quasario.Designer.Controls
         {
             if (device != null)
             {
-                Control control = device.ControlsControl;
+                // A protocol driver's own panel (the outlet module's relays and LED) comes before its proxy's.
+                ProxyDevice proxy = device as ProxyDevice;
+                Control control = proxy != null && proxy.ProtocolDevice != null ? proxy.ProtocolDevice.ControlsControl : null;
+                if (control == null)
+                    control = device.ControlsControl;
                 if (control != null)
                 {
                     Form form = new Form();
