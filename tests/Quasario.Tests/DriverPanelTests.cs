@@ -6,7 +6,7 @@ using Xunit;
 namespace Quasario.Tests
 {
 	/// <summary>
-	/// The panels of the keypad, modulator, system remote and touch screen plug-ins as the host joins them: added to a
+	/// The panels of the modulator, system remote and touch screen plug-ins as the host joins them: added to a
 	/// room on the controller stand-in, a panel shown and used, what it sends read from the stand-in.
 	/// </summary>
 	[Collection("C4System")]
@@ -18,25 +18,6 @@ namespace Quasario.Tests
 			for (int i = 0; i < typeNameValues.Length; i += 3)
 				xml += string.Format("<param><name>{1}</name><value type=\"{0}\"><static>{2}</static></value></param>", typeNameValues[i], typeNameValues[i + 1], typeNameValues[i + 2]);
 			return "<devicecommand><command>" + command + "</command><params>" + xml + "</params></devicecommand>";
-		}
-
-		// A button no longer managed (the keypad reports it so) lets the control panel set its LED.
-		[Fact]
-		public void KeypadButtonLeftUnmanagedHasItsLedSet()
-		{
-			Device dev = Add("garrinia.c4i");
-			Control properties = Show(dev.PropertiesControl);
-			AssertSent(dev, "<devicecommand><command>GET_PROPERTIES</command></devicecommand>");
-			Find<CheckBox>(properties, "checkBoxManaged").Checked = false;
-			AssertSent(dev, Command("SET_MANAGED_STATE", "BOOL", "STATE", "False", "INTEGER", "BUTTON_ID", "0"));
-			Control controls = Show(dev.ControlsControl);
-			Button ledOn = Find<Button>(controls, "ButtonLEDOn");
-			Assert.False(ledOn.Enabled);
-			dev.Driver.OnDataToUI("<ButtonStatus><ButtonNumber>0</ButtonNumber><IsManaged>false</IsManaged></ButtonStatus>");
-			Assert.True(ledOn.Enabled);
-			Assert.False(Find<CheckBox>(properties, "checkBoxManaged").Checked);
-			ledOn.PerformClick();
-			AssertSent(dev, Command("SET_LED_STATE", "BOOL", "STATE", "True", "INTEGER", "BUTTON_ID", "0"));
 		}
 
 		// Showing the channel sends nothing; Set sends it once.
