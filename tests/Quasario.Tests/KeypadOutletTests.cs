@@ -26,7 +26,7 @@ namespace Quasario.Tests
 			AssertSent(dev, "<devicecommand><command>SET_MANAGED_STATE</command><params><param><name>STATE</name><value type=\"BOOL\"><static>False</static></value></param><param><name>BUTTON_ID</name><value type=\"INTEGER\"><static>0</static></value></param></params></devicecommand>");
 			Control controls = Show(dev.ControlsControl);
 			Button ledOn = Find<Button>(controls, "ButtonLEDOn");
-			DirectorProcess.Wait(() => ledOn.Enabled);
+			DirectorProcess.Wait(() => ledOn.Enabled && !managed.Checked);
 			Assert.True(ledOn.Enabled);
 			Assert.False(managed.Checked);
 			ledOn.PerformClick();
