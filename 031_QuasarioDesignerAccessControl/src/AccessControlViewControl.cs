@@ -756,6 +756,9 @@ namespace Quasario.Designer.AccessControl
 
 		private void rem_button__Click(object sender, System.EventArgs e)
 		{
+			// Taken before the prompt: a repaint behind the prompt runs refresh, which empties the list.
+			ListViewItem[] selected = new ListViewItem[list_view_.SelectedItems.Count];
+			list_view_.SelectedItems.CopyTo(selected, 0);
 			if (user_view_)
 			{
 				string temp_string = "";
@@ -772,7 +775,7 @@ namespace Quasario.Designer.AccessControl
 				if (result != DialogResult.OK) 
 					return;
 
-				foreach (ListViewItem item in list_view_.SelectedItems)
+				foreach (ListViewItem item in selected)
 				{
 					User user = item.Tag as User;
 					if (user != null)
@@ -793,7 +796,7 @@ namespace Quasario.Designer.AccessControl
 				if (result != DialogResult.OK) 
 					return;
 
-				foreach (ListViewItem item in list_view_.SelectedItems)
+				foreach (ListViewItem item in selected)
 				{
 					Group group = item.Tag as Group;
 					if (group != null)

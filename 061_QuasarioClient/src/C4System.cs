@@ -1254,6 +1254,8 @@ namespace Quasario.Client
 				target = appTarget.appHE;
 			else if (pathVal == @"ComposerJCISettings.Config")
 				target = appTarget.appJCI;
+			else if (pathVal == @"ComposerServerSettings.Config")
+				target = appTarget.C4Server;
 				
 
 			return target;
