@@ -485,6 +485,14 @@ namespace Quasario.Designer
 				C4System.Instance.ShowModalMessageBox -= new ShowMessageBoxEventHandler(OnShowMessageBox);
 				C4System.Instance.InternalMessage -= new InternalMessageEventHandler(OnInternalMessage);
 				C4System.Instance.SystemChanged -= new SystemChangedEventHandler(OnSystemChanged);
+				// Only the selected view's client control sits in the window; the others are disposed
+				// here too, so what a view keeps on dispose (My Drivers, typed project info) is saved.
+				foreach (Control pane in m_navigationBar.Controls)
+				{
+					Quasario.Designer.Interfaces.DesignerView view = pane.Tag as Quasario.Designer.Interfaces.DesignerView;
+					if (view != null && view.ClientControl != null)
+						view.ClientControl.Dispose();
+				}
 				if ( components != null )
 				{
 					components.Dispose();
