@@ -217,6 +217,7 @@ namespace Quasario.Sysman
 			this.ShowInTaskbar = false;
 			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
 			this.Text = "Add Director";
+			this.Closing += new System.ComponentModel.CancelEventHandler(this.OnClosing);
 			this.ResumeLayout(false);
 			this.PerformLayout();
 

@@ -99,7 +99,7 @@ namespace Quasario.Sysman
 			}
 			catch (SocketException e)
 			{
-				MessageBox.Show("Unable to get network settings from " + m_client.Client.RemoteEndPoint.ToString() + ".\r\nReason: " + e.Message ,"Error!");
+				MessageBox.Show("Unable to get network settings from " + Address + ".\r\nReason: " + e.Message ,"Error!");
 			}
 		}
 

@@ -21,9 +21,10 @@ namespace Quasario.Sysman
 			this.m_configureButton.Size = new System.Drawing.Size(112, 23);
 			this.m_configureButton.Text = "Change Settings...";
 			this.m_configureButton.Click += new System.EventHandler(this.OnClickConfigure);
-			this.m_buttonPanel.Controls.Add(this.m_configureButton);
+			// Sized before the button goes in, so the button's right anchor keeps it inside.
 			this.m_buttonPanel.Dock = System.Windows.Forms.DockStyle.Bottom;
 			this.m_buttonPanel.Size = new System.Drawing.Size(576, 40);
+			this.m_buttonPanel.Controls.Add(this.m_configureButton);
 			this.Controls.Add(this.m_buttonPanel);
 		}
 

@@ -150,6 +150,7 @@ namespace Quasario.Designer.Controls
 			this.ShowInTaskbar = false;
 			this.StartPosition = FormStartPosition.CenterParent;
 			this.Text = "Add Director";
+			this.Closing += new CancelEventHandler(this.OnClosing);
 			this.ResumeLayout(false);
 		}
 		#endregion
