@@ -33,17 +33,6 @@ namespace Quasario.Tests
 			C4System.Instance.Initialize();
 		}
 
-		private static T Find<T>(Control parent) where T : Control
-		{
-			foreach (Control c in parent.Controls)
-			{
-				T found = c as T ?? Find<T>(c);
-				if (found != null)
-					return found;
-			}
-			return null;
-		}
-
 		private static object Field(object o, string name)
 		{
 			Type type = o.GetType();
@@ -89,11 +78,11 @@ namespace Quasario.Tests
 			{
 				form.Show();
 				Application.DoEvents();
-				ItemsPanel items = Find<ItemsPanel>(form);
+				ItemsPanel items = DesignerTests.Find<ItemsPanel>(form);
 				TreeView devices = (TreeView)((Quasario.Designer.Controls.TabPage)Field(items, "m_devicesTab")).Control;
 				TreeNode lighting = devices.Nodes.Cast<TreeNode>().Single(n => n.Text == "Lighting");
 				devices.Nodes.Remove(lighting);
-				TD.Eyefinder.NavigationBar bar = Find<TD.Eyefinder.NavigationBar>(form);
+				TD.Eyefinder.NavigationBar bar = DesignerTests.Find<TD.Eyefinder.NavigationBar>(form);
 				bar.SelectedPane = bar.Controls.Cast<TD.Eyefinder.NavigationPane>().Single(p => p.Text == "Agents");
 			}
 			string saved = File.ReadAllText(Path.Combine(FileManager.AppDataPath, "devices.xml"));
@@ -153,7 +142,7 @@ namespace Quasario.Tests
 		{
 			using (NewDriverDialog dialog = new NewDriverDialog())
 			{
-				ListBox list = Find<ListBox>(dialog);
+				ListBox list = DesignerTests.Find<ListBox>(dialog);
 				Assert.Equal(m_sys.ConfigDataManager.Templates.Count, list.Items.Count);
 				Assert.Contains("IR Controlled Blinds", list.Items.Cast<ConfigInfo>().Select(i => i.Name));
 			}
@@ -200,7 +189,7 @@ namespace Quasario.Tests
 				form.Size = new Size(1500, 700);
 				form.Controls.Add(panel);
 				form.Show();
-				Button change = Find<Button>(panel);
+				Button change = DesignerTests.Find<Button>(panel);
 				Assert.InRange(change.Right, change.Width, panel.ClientSize.Width);
 			}
 		}
