@@ -61,7 +61,6 @@ namespace Quasario.Designer.Design
             // m_okButton
             // 
             this.m_okButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.m_okButton.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.m_okButton.FlatStyle = System.Windows.Forms.FlatStyle.System;
             this.m_okButton.Location = new System.Drawing.Point(198, 128);
             this.m_okButton.Name = "m_okButton";
@@ -349,8 +348,8 @@ namespace Quasario.Designer.Design
 		{
 			Cursor.Current = Cursors.WaitCursor;
 			string location = m_locationBox.Text;
-			// DialogResult.None keeps the dialog open, since the OK button would otherwise close
-			// it with DialogResult.OK.
+			// The dialog closes with OK only once the locale is copied: the OK button sets no DialogResult
+			// of its own, since under Mono a result once set closes the dialog even if set back to None.
 			if(location.Length == 0)
 			{
 				this.DialogResult = DialogResult.None;
@@ -442,6 +441,7 @@ namespace Quasario.Designer.Design
 				C4System.Instance.FileManager.CopyDirectoryToController(locMsgFolder,controllerPath,true);
 
 				Directory.Delete(tempFolder,true);
+				this.DialogResult = DialogResult.OK;
 			}
 			Cursor.Current = Cursors.Default;
 		}
