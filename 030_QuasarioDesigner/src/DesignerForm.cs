@@ -596,6 +596,14 @@ namespace Quasario.Designer
 		private void OnLoad(object sender, EventArgs e)
 		{
 			Cursor.Current = Cursors.WaitCursor;
+			// Under Mono the form is scaled to its font before Load, so the size restored in the
+			// constructor would grow at every start: the saved size is set again once scaled.
+			WindowState restored = ApplicationSettings.Instance["DesignerForm"] as WindowState;
+			if (restored != null && restored.FormWindowState != FormWindowState.Minimized)
+			{
+				this.ClientSize = restored.Size;
+				m_navigationBar.Width = restored.NavigationBarWidth;
+			}
 			// Drawing is suspended while panes are added and turned back on right after LoadViews.
 			ListViewAPI.SetRedraw(this, false);
 			C4System.Instance.OwnerWindow = this;
