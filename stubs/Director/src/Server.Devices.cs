@@ -336,6 +336,29 @@ namespace Director
 		}
 
 		/// <summary>
+		/// The connections kept to the project's devices, one for each network binding, connected once it has an
+		/// address (a device in the project is online), as Network Tools lists them.
+		/// </summary>
+		private string NetworkConnections()
+		{
+			XmlElement list = m_project.Element("connections");
+			foreach (XmlElement binding in m_project["networkbindings"].SelectNodes("networkbinding"))
+			{
+				XmlElement item = m_project.FindItem(Project.Int(binding["deviceid"]));
+				XmlNode name = item == null ? null : item.SelectSingleNode(string.Format("devicedata/connections/connection[id='{0}']/connectionname", Project.Int(binding["networkbindingid"])));
+				XmlNode address = binding.SelectSingleNode("addr | uuid");
+				XmlElement connection = (XmlElement)list.AppendChild(m_project.Element("connection"));
+				connection.SetAttribute("deviceid", binding["deviceid"].InnerText);
+				connection.SetAttribute("name", name != null ? name.InnerText : "");
+				connection.SetAttribute("address", address != null ? address.InnerText : "");
+				connection.SetAttribute("port", "");
+				connection.SetAttribute("type", binding["addresstype"].InnerText);
+				connection.SetAttribute("state", (address != null && address.InnerText.Length > 0).ToString());
+			}
+			return list.OuterXml;
+		}
+
+		/// <summary>
 		/// Identify: the stand-in plays the device pressing its identify button, for a binding with no
 		/// address, once a session (until CancelIdentify). An IP device answers from this machine, a ZigBee
 		/// one with an address made from its id. The binding gets the address and OnDeviceIdentified follows.

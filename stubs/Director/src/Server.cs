@@ -296,8 +296,9 @@ namespace Director
 					// The stand-in's vault holds nothing (no licence or service address): an empty value.
 					return "<value></value>";
 				case "GetNetworkConnections":
+					return NetworkConnections();
 				case "GetPhysicalDevices":
-					// No device on a network is connected to or seen by the stand-in.
+					// No device on a network is seen by the stand-in.
 					return "";
 
 				// Bindings
