@@ -170,11 +170,15 @@ namespace tunerXM
 
 		/// <summary>
 		/// Snaps the width to fixed steps: below 200 it becomes 32, 200 to 399 becomes 200, 400 to
-		/// 599 becomes 400, and 600 or more becomes 600. Setting Width here raises Resize again,
-		/// but each snapped value maps to itself, so the recursion stops after one extra call.
+		/// 599 becomes 400, and 600 or more becomes 600. Setting Width here raises Resize again; a
+		/// tile that docks the icon to fill sets the width back each time, so a filled icon keeps its width.
 		/// </summary>
 		private void IconControl_Resize(object sender, System.EventArgs e)
 		{
+			if (Dock == DockStyle.Fill)
+			{
+				return;
+			}
 			if (Width < m_iWidth) // small
 			{
 				Width = m_iHeight*2;

@@ -209,11 +209,13 @@ namespace light
 
 		#region GUI events
 		/// <summary>
-		/// Snaps the width to 32, 200, 400 or 600. Setting Width raises Resize again, but each
-		/// snapped value maps to itself, so it settles.
+		/// Snaps the width to 32, 200, 400 or 600. Setting Width raises Resize again; a tile that
+		/// docks the icon to fill sets the width back each time, so a filled icon keeps its width.
 		/// </summary>
 		private void IconControl_Resize(object sender, System.EventArgs e)
 		{
+			if(this.Dock == DockStyle.Fill)
+				return;
 			if(this.Width<m_iWidth)
 				this.Width=m_iHeight*2;
 			else if(this.Width < m_iWidth*2)
