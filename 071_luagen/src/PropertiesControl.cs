@@ -36,7 +36,6 @@ namespace lua_gen
 				if (control != null)
 				{
 					control.DriverHook = m_driver;
-					control.Width = 320;
 					m_propertyControls[property.PropertyName] = control;
 					Properties_panel.Controls.Add(control);
 				}
