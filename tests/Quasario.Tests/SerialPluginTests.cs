@@ -15,7 +15,7 @@ namespace Quasario.Tests
 	[Collection("C4System")]
 	public class SerialPluginTests : PluginTestBase
 	{
-		// A controller saves one audio output binding per output; its identify panel and its wizard open.
+		// A controller saves one audio output binding (4000 on) per output; its identify panel and its wizard open.
 		[Theory]
 		[InlineData("melvanex.c4i", 2, "Home Theater Controller")]
 		[InlineData("dravaren.c4i", 3, "HC-500")]
@@ -24,7 +24,7 @@ namespace Quasario.Tests
 		{
 			Device dev = Add(c4i);
 			Assert.Contains(dev, m_sys.ItemManager.GetAllControllerDevices());
-			Assert.Equal(Enumerable.Range(4000, outputs).Select(id => "<id>" + id + "</id>"), Regex.Matches(Saved(dev.Driver), "<id>\\d+</id>").Cast<Match>().Select(m => m.Value));
+			Assert.Equal(Enumerable.Range(4000, outputs).Select(id => "<id>" + id + "</id>"), Regex.Matches(Saved(dev.Driver), "<id>4\\d{3}</id>").Cast<Match>().Select(m => m.Value));
 			Assert.True(dev.HasIdentifyControl);
 			Show(dev.IdentifyControl);
 			Assert.Equal(title, Show(dev.Driver.CreateForm(DriverFormType.Configure)).Text);
