@@ -72,11 +72,18 @@ namespace Director
 			{ "light_ip_quasario:GET_PROPERTIES", new string[] { "<properties><top_led_on>{top_led_on}</top_led_on><top_led_off>{top_led_off}</top_led_off><bottom_led_on>{bottom_led_on}</bottom_led_on>"
 				+ "<bottom_led_off>{bottom_led_off}</bottom_led_off><top_led_link>{top_led_link|01}</top_led_link><bottom_led_link>{bottom_led_link|01}</bottom_led_link>"
 				+ "<buttons_attached>{button_attached|01}</buttons_attached><led_attached>{led_attached|01}</led_attached><hold_ramp_rate_up>{hold_ramp_rate_up}</hold_ramp_rate_up>"
-				+ "<hold_ramp_rate_down>{hold_ramp_rate_down}</hold_ramp_rate_down><max_on_level>{max_on_level}</max_on_level><min_on_level>{min_on_level}</min_on_level>"
+				+ "<hold_ramp_rate_down>{hold_ramp_rate_down}</hold_ramp_rate_down><IsLoadProfileCapable>{set_level=True|tf}</IsLoadProfileCapable><max_on_level>{max_on_level}</max_on_level><min_on_level>{min_on_level}</min_on_level>"
 				+ "<start_on_level>{start_on_level,cold_start_level}</start_on_level><start_on_rate>{start_on_rate,cold_start_time}</start_on_rate><online_changed>{online=True|tf}</online_changed>"
 				+ "<mac_address>" + Mac + "</mac_address><firmware_version>{firmware_version=" + Firmware + "}</firmware_version></properties>" } },
 			{ "tv:GET_PROPERTIES", new string[] { "<properties><powerstate>{power=0|01}</powerstate><channelstate>{channel=-1}</channelstate><inputstate>{input=-1}</inputstate></properties>" } },
 			{ "tv:GET_DEFAULT_INPUT", new string[] { "<defaultinput idbinding=\"{default_input=-1}\"/>" } },
+			{ "amp16_ip_quasario:QUERY_ALL_OUTPUT_STATUS", new string[] { "<status><inputs_locked_state>{input_lock_state=False|tf}</inputs_locked_state><firmware_version>{firmware_version=" + Firmware + "}</firmware_version>"
+				+ "<aux_firmware_version>{aux_firmware_version=" + Firmware + "}</aux_firmware_version></status>" } },
+			{ "outlet_ip_quasario:GET_PROPERTIES", new string[] { "<properties><firmware_version>{firmware_version=" + Firmware + "}</firmware_version><mac_address>" + Mac + "</mac_address><led_state>{led_state=True|01}</led_state></properties>" } },
+			{ "fenvotor:GET_SETTINGS", new string[] { "<DigitalAudioSettings><ClearPlayList>{playlist_clear_flag=True|tf}</ClearPlayList><ClearPlayListDelay>{playlist_clear_delay=5}</ClearPlayListDelay></DigitalAudioSettings>" } },
+			{ "discchanger_232_sony_cx777es:GET_AUTOSCAN", new string[] { "<autoscan_state>{autoscan=False|tf}</autoscan_state>" } },
+			{ "discchanger_232_sony_cx777es:GET_IGNORE", new string[] { "<ignore>{ignore=False|tf}</ignore>" } },
+			{ "tuner:GET_PROPERTIES", new string[] { "<current_state><power_state>{power=0|tf}</power_state><current_input>{input}</current_input><last_channel>{channel}</last_channel></current_state>" } },
 		};
 
 		// What a command without params sets (key=value, or key=! to toggle a boolean).
