@@ -41,13 +41,7 @@ namespace Quasario.Designer.Design
 			Control iconCtrl = device.IconControl;
 			if (iconCtrl != null)
 			{
-				// Docked left and widened on each resize, not docked to fill: some icon controls snap their
-				// width on Resize, which a Fill dock undoes under Mono, and the two then resize each other
-				// without end.
-				iconCtrl.Dock = DockStyle.Left;
-				EventHandler fit = delegate { iconCtrl.Width = ClientSize.Width - 2; };
-				fit(this, EventArgs.Empty);
-				this.Resize += fit;
+				iconCtrl.Dock = DockStyle.Fill;
 				this.Controls.Add(iconCtrl);
 			}
 			else
