@@ -167,8 +167,12 @@ namespace blind
 		private void IconControl_Resize( object sender, System.EventArgs e )
 		{
 			// Snaps the width to one of four steps, using m_iWidth of 200: 32, 200, 400 or 600.
-			// For example, 450 becomes 400. Setting Width here raises Resize again, but each step
-			// maps to itself, so it settles.
+			// For example, 450 becomes 400. Setting Width here raises Resize again; a tile that docks
+			// the icon to fill sets the width back each time, so a filled icon keeps its width.
+			if( Dock == DockStyle.Fill )
+			{
+				return;
+			}
 			if( Width < m_iWidth )
 			{
 				Width = m_iHeight * 2;

@@ -209,9 +209,9 @@ namespace draromex
 		private void IconControl_Resize(object sender, System.EventArgs e)
 		{
 			// Snaps the width to fixed steps: below 200 it becomes 32, 200–399 becomes 200,
-			// 400–599 becomes 400, and 600 or more becomes 600. For example, 450 becomes 400. Each
-			// result falls back into its own band, so setting Width here settles after one extra
-			// Resize.
+			// 400–599 becomes 400, and 600 or more becomes 600. For example, 450 becomes 400. A tile
+			// that docks the icon to fill sets the width back each time, so a filled icon keeps its width.
+			if(this.Dock == System.Windows.Forms.DockStyle.Fill) {return;}
 			if(this.Width <m_iWidth) {this.Width = this.m_iHeight*2;}
 			else if(this.Width <m_iWidth*2) {this.Width = this.m_iWidth;}
 			else if(this.Width <m_iWidth*3) {this.Width = this.m_iWidth*2;}

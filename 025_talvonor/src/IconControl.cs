@@ -161,11 +161,15 @@ namespace talvonor
 
         /// <summary>
         /// Width snaps to steps of m_iWidth: below 200 it becomes 32, 200–399 becomes 200, 400–599
-        /// becomes 400, and 600 or more becomes 600. Setting Width here raises Resize again, but
-        /// each snapped value maps to itself, so the sequence stops.
+        /// becomes 400, and 600 or more becomes 600. Setting Width here raises Resize again; a tile
+        /// that docks the icon to fill sets the width back each time, so a filled icon keeps its width.
         /// </summary>
         private void IconControl_Resize(object sender, System.EventArgs e)
         {
+            if (this.Dock == DockStyle.Fill)
+            {
+                return;
+            }
             if (this.Width < m_iWidth)
             {
                 this.Width = m_iHeight * 2;
