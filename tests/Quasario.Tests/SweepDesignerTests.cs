@@ -9,12 +9,15 @@ namespace Quasario.Tests
 	/// <summary>Faults found by use on the merged Designer: the List View's tiles and Network Tools' connections.</summary>
 	public class SweepDesignerTests : PluginTestBase
 	{
-		// A light's icon snaps its width to 200; on a List View tile it keeps it, instead of being resized against the
-		// tile without end (under Mono the Designer hung on leaving the List View tab).
-		[Fact]
-		public void AListViewTileLetsALightsIconSettle()
+		// The blind's, draromex's and talvonor's icons snap their width; docked to fill a List View tile they keep the
+		// tile's width, instead of being resized against it without end (the Designer hung on leaving the List View).
+		[Theory]
+		[InlineData("blind.c4i")]
+		[InlineData("draromex.c4i")]
+		[InlineData("talvonor.c4i")]
+		public void AListViewTileLetsItsIconSettle(string c4i)
 		{
-			DeviceControl tile = new DeviceControl(Add("light.c4i"));
+			DeviceControl tile = new DeviceControl(Add(c4i));
 			Control icon = tile.Controls[0];
 			int resizes = 0;
 			// A loop that would not end is broken after 50 resizes, so that the test fails instead of hanging.
@@ -30,7 +33,7 @@ namespace Quasario.Tests
 				Application.DoEvents();
 			}
 			Assert.InRange(resizes, 0, 10);
-			Assert.Equal(200, icon.Width);
+			Assert.Equal(tile.DisplayRectangle.Width, icon.Width);
 		}
 
 		// Tools > Network Tools lists a connection for each device's network binding: online once addressed.
