@@ -1582,6 +1582,10 @@ namespace Quasario.Designer
 			if (this.SaveSystem(BackupPromptType.Backup))
 			{
 				Quasario.Client.C4System.Instance.Disconnect();
+				// The silent disconnect raises no controller event, so the status is set here.
+				m_statusPanel.Text = "Disconnected";
+				m_statusPanel.Icon = m_disconnectedIcon;
+				m_statusPanel.ToolTipText = "";
 				this.ShowStartup();
 			}
 		}
