@@ -46,6 +46,9 @@ namespace talvonor
 			{
 				components.Dispose();
 			}
+			// The driver outlives the page: a page closed takes no more of its updates.
+			if (disposing && m_driver != null)
+				m_driver.UpdateControls -= new ControlUpdater(UpdatePropertiesPage);
 			base.Dispose( disposing );
 		}
 
