@@ -56,6 +56,7 @@ namespace Director
 			{ "garrinia:SET_LED_OFF", new string[] { ButtonStatus } },
 			{ "talvonor:QUERY_ALL", new string[] { Relay } },
 			{ "talvonor:GET_PROPERTIES", new string[] { Relay } },
+			{ "talvonor:SET_PULSE_TYPE", new string[] { Relay } },
 			{ "talvonor:GET_RELAY_STATE", new string[] { "<relay><state>{relay=False}</state></relay>" } },
 			{ "quasario_remote_gen:GET_PROPERTIES", new string[] { "<backlightlevel>{backlightlevel,backlight_level}</backlightlevel>", "<listtimeout>{listtimeout,list_timeout}</listtimeout>",
 				"<batterylevel>{batterylevel}</batterylevel>", "<firmware_version>{firmware_version=" + Firmware + "}</firmware_version>", "<mac_address>" + Mac + "</mac_address>",
