@@ -154,6 +154,7 @@ namespace Quasario.Common.Driver
 					int number;
 					numeric.Value = int.TryParse(value, out number) ? Math.Min(Math.Max(number, parameter.Minimum), parameter.Maximum) : parameter.Minimum;
 					numeric.ValueChanged += delegate { Report(); };
+					numeric.TextChanged += delegate { Report(); };
 					editor = numeric;
 				}
 				else
@@ -190,8 +191,11 @@ namespace Quasario.Common.Driver
 				{
 					continue;
 				}
-				// A number's text follows its value only after ValueChanged.
-				string value = editor is NumericUpDown ? ((NumericUpDown)editor).Value.ToString() : editor.Text;
+				// A number typed reaches Value only once the box is left (by Tab, under Mono), and its text follows
+				// a value set only after ValueChanged: a text that reads as a number in range is taken, else the value.
+				NumericUpDown numeric = editor as NumericUpDown;
+				decimal typed;
+				string value = numeric == null ? editor.Text : (decimal.TryParse(numeric.Text, out typed) && typed >= numeric.Minimum && typed <= numeric.Maximum ? typed : numeric.Value).ToString();
 				item.AddStaticParameter(parameter.Name, parameter.Type, value);
 				string place = parameter.Type == "INTEGER" ? "INTEGER" : "STRING";
 				int at = description.IndexOf(place);
