@@ -1,13 +1,16 @@
 using System;
+using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using Quasario.Client;
 using Quasario.Designer.Design;
+using Quasario.Designer.Interfaces;
 using Xunit;
 
 namespace Quasario.Tests
 {
 	/// <summary>Faults found running the driver parts' jobs on the merged code.</summary>
+	[Collection("C4System")]
 	public class SweepDrivers1Tests : PluginTestBase
 	{
 		// Selecting another item while a driver's properties page has an editor focused (022's
@@ -33,6 +36,18 @@ namespace Quasario.Tests
 			Application.DoEvents();
 			Find<RadioButton>(properties, "radioToggleType").PerformClick();
 			AssertSent(dev, "<devicecommand><command>SET_PULSE_TYPE</command><params><param><name>PULSE_TYPE</name><value type=\"INTEGER\"><static>0</static></value></param></params></devicecommand>");
+		}
+
+		// A number typed under a command's list (the keypad's BUTTON_ID) goes into the command without leaving the box.
+		[Fact]
+		public void ANumberTypedGoesIntoTheCommand()
+		{
+			Device dev = Add("garrinia.c4i");
+			Control commands = Show(dev.CommandsControl);
+			ListBox list = commands.Controls.OfType<ListBox>().Single();
+			list.SelectedIndex = list.Items.Cast<object>().Select(i => i.ToString()).ToList().IndexOf("SET_LED_COLOR");
+			Find<NumericUpDown>(commands, "BUTTON_ID").Text = "2";
+			Assert.Contains("<name>BUTTON_ID</name><value type=\"INTEGER\"><static>2</static>", ((Tuple<CodeItemType, string, string>)m_items.Last()).Item3);
 		}
 	}
 }
