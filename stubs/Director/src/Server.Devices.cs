@@ -70,7 +70,7 @@ namespace Director
 			{ "quasario_touchscreen:GET_PROPERTIES", new string[] { Touchscreen } },
 			{ "quasario_touchscreen_c57:GET_PROPERTIES", new string[] { Touchscreen } },
 			{ "telsavik:GET_PROPERTIES", new string[] { Touchscreen } },
-			{ "telsavik:GET_VOLUME_LEVELS", new string[] { "<VolumeLevels><Volume1>{level_6200}</Volume1><Volume2>{level_6201}</Volume2></VolumeLevels>" } },
+			{ "telsavik:GET_VOLUME_LEVELS", new string[] { "<VolumeLevels><Volume1>{level_6200=0}</Volume1><Volume2>{level_6201=0}</Volume2></VolumeLevels>" } },
 			{ "tunerXM:GET_PROPERTIES", new string[] { "<current_state><powerstate>{power=0|01}</powerstate><power_state>{power=0|tf}</power_state><last_channel>{channel}</last_channel></current_state>" } },
 			{ "light:GET_CONNECTED_STATE", new string[] { "<state><online>{online=True|tf}</online></state>" } },
 			{ "light:GET_LIGHT_LEVEL", new string[] { "<state><light_level>{light_level,level=0}</light_level></state>" } },
