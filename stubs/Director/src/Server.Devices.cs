@@ -43,10 +43,10 @@ namespace Director
 			{ "blind:QUERY_STOP_STATUS", new string[] { "<can_stop>{can_stop=False}</can_stop>" } },
 			{ "blindV2:QUERY_CONFIGURATION", new string[] { "<configuration><has_blinds>{has_blinds=True}</has_blinds><can_stop_blinds>{can_stop_blinds=True}</can_stop_blinds>"
 				+ "<blinds_preset_count>{blinds_preset_count=3}</blinds_preset_count><can_designate_blinds_level>{can_designate_blinds_level=True}</can_designate_blinds_level>"
-				+ "<current_blinds_preset>{blinds_goto_preset=0}</current_blinds_preset><current_blinds_level>{blinds_goto_level=0}</current_blinds_level>"
+				+ "<current_blinds_preset>{blinds_goto_preset=0}</current_blinds_preset><current_blinds_level>{blinds_goto_level=100}</current_blinds_level>"
 				+ "<has_louvers>{has_louvers=True}</has_louvers><can_stop_louvers>{can_stop_louvers=True}</can_stop_louvers><louvers_preset_count>{louvers_preset_count=3}</louvers_preset_count>"
 				+ "<can_designate_louvers_level>{can_designate_louvers_level=True}</can_designate_louvers_level><current_louvers_preset>{louvers_goto_preset=0}</current_louvers_preset>"
-				+ "<current_louvers_level>{louvers_goto_level=0}</current_louvers_level></configuration>" } },
+				+ "<current_louvers_level>{louvers_goto_level=100}</current_louvers_level></configuration>" } },
 			{ "blind_obdanex_zigbee:GET_STATUS", new string[] { "<status><last_checkin>{last_checkin}</last_checkin><online_changed>{online=True|tf}</online_changed></status>" } },
 			{ "blind_obdanex_zigbee:GET_PROPERTIES", new string[] { "<properties><checkin_interval>{checkin_interval}</checkin_interval><online_changed>{online=True|tf}</online_changed><led_enabled>{led_enabled=True|tf}</led_enabled></properties>",
 				"<network><firmware_version>{firmware_version=" + Firmware + "}</firmware_version><mac_address>" + Mac + "</mac_address></network>" } },
