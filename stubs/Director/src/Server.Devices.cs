@@ -25,8 +25,11 @@ namespace Director
 			+ "<wakeup_status>{wakeup_enabled}</wakeup_status><volume_follow_room>{volume_follow_room}</volume_follow_room></properties>";
 		// A keypad button's status (# is the button the command names), sent when asked and after each change.
 		private const string ButtonStatus = "<ButtonStatus><ButtonNumber>#</ButtonNumber><LEDOnColor>{led_on_#=0000b0}</LEDOnColor><LEDOffColor>{led_off_#=b00000}</LEDOffColor>"
-			+ "<LEDCurColor>{led_color_#,led_off_#=b00000}</LEDCurColor><CurState>{led_state_#=False|tf}</CurState><IsManaged>{managed_state_#=True|tf}</IsManaged>"
+			+ "<LEDCurColor>{led_color_#={led_state_#?{led_on_#=0000b0}:{led_off_#=b00000}}}</LEDCurColor><CurState>{led_state_#=False|tf}</CurState><IsManaged>{managed_state_#=True|tf}</IsManaged>"
 			+ "<FollowBoundColor>{follow_bound_color_#=True|tf}</FollowBoundColor></ButtonStatus>";
+
+		// What plays on a switch's output (# the output's binding): the input kept from SET_INPUT, 0 once disconnected.
+		private const string OutputStatus = "<output_status><output>#</output><input>{input_#=0}</input></output_status>";
 
 		// A query ("COMMAND", or "control:COMMAND" where drivers read the same command differently) and the
 		// messages the device answers with: a sync query gets the first as its reply, an async one gets
@@ -35,10 +38,15 @@ namespace Director
 		// {a,b=default|filter} is the first of the values a, b known for
 		// the device (kept state, its capabilities or config, its driver's, the query's params), else the
 		// default; an element whose value is unknown and has no default is left out. Filters: 01 and tf
-		// write a boolean as 1/0 or True/False, hex writes a number in hex. "online" defaults to True: a
-		// device added to the project is online.
+		// write a boolean as 1/0 or True/False, hex writes a number in hex. {c?a:b} is a when c is true, else b;
+		// placeholders may stand inside others. A message with * is sent for each index kept (Answer). A
+		// driver's query also reaches its proxies that the table names (the switch's outputs after 002's
+		// QUERY_ALL_OUTPUT_STATUS). "online" defaults to True: a device added to the project is online.
 		private static readonly Dictionary<string, string[]> DeviceAnswers = new Dictionary<string, string[]>()
 		{
+			{ "avswitch:SET_INPUT", new string[] { OutputStatus } },
+			{ "avswitch:DISCONNECT_OUTPUT", new string[] { OutputStatus } },
+			{ "avswitch:QUERY_ALL_OUTPUT_STATUS", new string[] { OutputStatus.Replace("#", "*") } },
 			{ "avswitch_ip_quasario:QUERY_ALL_OUTPUT_STATUS", new string[] { "<firmware_version>{firmware_version=0.0}</firmware_version>", "<aux_firmware_version>{aux_firmware_version=0.0}</aux_firmware_version>" } },
 			{ "blind:QUERY_STOP_STATUS", new string[] { "<can_stop>{can_stop=False}</can_stop>" } },
 			{ "blindV2:QUERY_CONFIGURATION", new string[] { "<configuration><has_blinds>{has_blinds=True}</has_blinds><can_stop_blinds>{can_stop_blinds=True}</can_stop_blinds>"
@@ -52,6 +60,15 @@ namespace Director
 				"<network><firmware_version>{firmware_version=" + Firmware + "}</firmware_version><mac_address>" + Mac + "</mac_address></network>" } },
 			{ "bridelio:GET_SENSOR_TYPE", new string[] { "<sensor><type>{sensor_type=false}</type></sensor>" } },
 			{ "bridelio:GET_DEBOUNCETIME", new string[] { "<debounce><debouncetime>{time=100}</debouncetime><debouncestate>{setdebounce=False|01}</debouncestate></debounce>" } },
+			{ "draromex:GET_STATUS", new string[] { "<status><temperature_0>{temperature_0}</temperature_0><temperature_1>{temperature_1}</temperature_1><battery_voltage>{battery_voltage}</battery_voltage>"
+				+ "<battery_percent>{battery_percent}</battery_percent><last_checkin>{last_checkin}</last_checkin><online_changed>{online=True|tf}</online_changed></status>" } },
+			{ "draromex:GET_PROPERTIES", new string[] { "<properties><type>{type=contact}</type><checkin_interval>{checkin_interval=0}</checkin_interval><temperature_scale>{temperature_scale=Fahrenheit}</temperature_scale>"
+				+ "<temperature_0><offset>{temperature_0_offset=0}</offset><delta>{temperature_0_delta=0}</delta><enabled>{temperature_0_enabled=False}</enabled></temperature_0>"
+				+ "<temperature_1><offset>{temperature_1_offset=0}</offset><delta>{temperature_1_delta=0}</delta><enabled>{temperature_1_enabled=False}</enabled></temperature_1>"
+				+ "<contact_0><hold>{contact_0_hold=0}</hold><polarity>{contact_0_polarity=0}</polarity></contact_0><contact_1><hold>{contact_1_hold=0}</hold><polarity>{contact_1_polarity=0}</polarity></contact_1>"
+				+ "<contact_2><hold>{contact_2_hold=0}</hold><polarity>{contact_2_polarity=0}</polarity></contact_2><link_relays>{link_relays=0}</link_relays>"
+				+ "<relay_poweron_0>{relay_poweron_0=Restore}</relay_poweron_0><relay_poweron_1>{relay_poweron_1=Restore}</relay_poweron_1><online_changed>{online=True|tf}</online_changed></properties>",
+				"<network><firmware_version>{firmware_version=" + Firmware + "}</firmware_version><mac_address>" + Mac + "</mac_address></network>" } },
 			{ "garrinia:GET_PROPERTIES", new string[] { "<properties><mac_address>" + Mac + "</mac_address><firmware_version>{firmware_version=" + Firmware + "}</firmware_version></properties>" } },
 			{ "garrinia:QUERY_BUTTON_STATUS", new string[] { ButtonStatus } },
 			{ "garrinia:SET_MANAGED_STATE", new string[] { ButtonStatus } },
@@ -93,10 +110,13 @@ namespace Director
 			{ "tuner:GET_PROPERTIES", new string[] { "<current_state><power_state>{power=0|tf}</power_state><current_input>{input}</current_input><last_channel>{channel}</last_channel></current_state>" } },
 		};
 
-		// What a command without params sets (key=value, or key=! to toggle a boolean).
+		// What a command without params, or one naming an index (#), sets besides its values (key=value,
+		// key=! to toggle a boolean, key= to forget it): a disconnected output plays no input, and a keypad
+		// LED switched on or off shows its on or off colour again.
 		private static readonly Dictionary<string, string> DeviceSets = new Dictionary<string, string>()
 		{
 			{ "ON", "power=1" }, { "OFF", "power=0" }, { "OPEN", "relay=False" }, { "CLOSE", "relay=True" }, { "TOGGLE", "relay=!" },
+			{ "DISCONNECT_OUTPUT", "input_#=0" }, { "SET_LED_STATE", "led_color_#=" },
 		};
 
 		// A param naming which output, button or port the other params are for: they are kept also as name_<index>.
@@ -134,40 +154,27 @@ namespace Director
 
 		/// <summary>
 		/// A command to a device: a query in the table is answered; any other command's values are kept, and
-		/// it gets the settings the Designer stored for the device.
+		/// it gets the settings the Designer stored for the device. A driver hands the device's answer on to
+		/// its proxies (the items under it) where the table names the query for them.
 		/// </summary>
 		private string DeviceAnswer(int deviceID, XmlElement item, XmlDocument doc, bool async)
 		{
 			string command = doc.SelectSingleNode("devicecommand/command").InnerText.Trim();
-			XmlElement data = item["devicedata"];
 			string[] answer;
-			if (!DeviceAnswers.TryGetValue((data != null && data["control"] != null ? data["control"].InnerText.Trim() : "") + ":" + command, out answer) || command.StartsWith("SET_"))
+			if (!DeviceAnswers.TryGetValue(Control(item) + ":" + command, out answer) || command.StartsWith("SET_") || DeviceSets.ContainsKey(command))
 			{
 				Keep(item, doc, command);
 			}
-			if (answer == null)
-			{
-				XmlNode config = item.SelectSingleNode("devicedata/config");
-				return config != null && !async ? config.OuterXml : "";
-			}
-			List<string> messages = new List<string>();
-			foreach (string message in answer)
-			{
-				string text = Fill(item, doc, message);
-				if (text != null)
-				{
-					messages.Add(text);
-				}
-			}
 			int first = m_notifications.Count;
-			for (int ix = 0; ix < messages.Count; ix++)
+			foreach (XmlElement proxy in item.SelectNodes("subitems/item"))
 			{
-				Console.WriteLine("From device {0} ({1}): {2}", deviceID, item["name"].InnerText, messages[ix]);
-				if (async || ix > 0)
+				string[] handed;
+				if (DeviceAnswers.TryGetValue(Control(proxy) + ":" + command, out handed))
 				{
-					Notify("OnDataToUI", "iddevice", deviceID, "data", messages[ix]);
+					Answer(proxy, doc, handed, true);
 				}
 			}
+			List<string> messages = answer != null ? Answer(item, doc, answer, async) : new List<string>();
 			// Data from a device comes a moment after the request, as over a network.
 			List<string> later = m_notifications.GetRange(first, m_notifications.Count - first);
 			m_notifications.RemoveRange(first, later.Count);
@@ -179,18 +186,67 @@ namespace Director
 					Broadcast(notification);
 				}
 			});
+			if (answer == null)
+			{
+				XmlNode config = item.SelectSingleNode("devicedata/config");
+				return config != null && !async ? config.OuterXml : "";
+			}
 			return !async && messages.Count > 0 ? messages[0] : "";
+		}
+
+		private static string Control(XmlElement item)
+		{
+			XmlNode control = item.SelectSingleNode("devicedata/control");
+			return control != null ? control.InnerText.Trim() : "";
+		}
+
+		/// <summary>
+		/// The messages of the table filled in for the device and printed; each but the reply of a sync query
+		/// is sent as OnDataToUI. A message with * is sent once for each index * of the first value name
+		/// with * in it that the device keeps (input_* for each output with a kept input).
+		/// </summary>
+		private List<string> Answer(XmlElement item, XmlDocument doc, string[] answer, bool async)
+		{
+			List<string> messages = new List<string>();
+			foreach (string message in answer)
+			{
+				Match each = Regex.Match(message, @"\{[\w,]*?(\w*)\*(\w*)");
+				List<string> indexes = new List<string> { "*" };
+				if (each.Success)
+				{
+					indexes.Clear();
+					foreach (XmlElement value in item.SelectNodes("state/value"))
+					{
+						Match name = Regex.Match(value.GetAttribute("name"), "^" + each.Groups[1].Value + @"(\d+)" + each.Groups[2].Value + "$");
+						if (name.Success)
+						{
+							indexes.Add(name.Groups[1].Value);
+						}
+					}
+				}
+				foreach (string index in indexes)
+				{
+					string text = Fill(item, doc, message.Replace("*", index));
+					if (text != null)
+					{
+						messages.Add(text);
+					}
+				}
+			}
+			for (int ix = 0; ix < messages.Count; ix++)
+			{
+				Console.WriteLine("From device {0} ({1}): {2}", item["id"].InnerText, item["name"].InnerText, messages[ix]);
+				if (async || ix > 0)
+				{
+					Notify("OnDataToUI", "iddevice", Project.Int(item["id"]), "data", messages[ix]);
+				}
+			}
+			return messages;
 		}
 
 		private void Keep(XmlElement item, XmlDocument doc, string command)
 		{
 			XmlNodeList parameters = doc.SelectNodes("devicecommand/params/param");
-			string set;
-			if (parameters.Count == 0 && DeviceSets.TryGetValue(command, out set))
-			{
-				string[] pair = set.Split('=');
-				KeepValue(item, pair[0], pair[1] == "!" ? (!Project.Bool(State(item, pair[0]))).ToString() : pair[1]);
-			}
 			string index = Index(doc);
 			string single = Regex.Replace(command, "^SET_", "").ToLowerInvariant();
 			foreach (XmlElement param in parameters)
@@ -208,14 +264,35 @@ namespace Director
 						KeepValue(item, single + "_" + index, value);
 					}
 				}
-				// A param that holds XML (SET_PROPERTIES' DATA) sets each of its values.
+				// A param that holds XML (SET_PROPERTIES' DATA) sets each of its values, a nested one also as
+				// parent_value (temperature_0_offset).
 				XmlElement xml = value.StartsWith("<") ? AgentXml(value) : null;
 				if (xml != null)
 				{
 					foreach (XmlElement leaf in xml.SelectNodes("descendant-or-self::*[not(*)]"))
 					{
 						KeepValue(item, leaf.Name, leaf.InnerText);
+						if (leaf.ParentNode != xml && leaf != xml)
+						{
+							KeepValue(item, leaf.ParentNode.Name + "_" + leaf.Name, leaf.InnerText);
+						}
 					}
+				}
+			}
+			// What the command sets besides its values: when it has none, or names an index (#).
+			string set;
+			if (DeviceSets.TryGetValue(command, out set) && (parameters.Count == 0 || set.Contains("#") && index != null))
+			{
+				// key=value keeps the value, key=! toggles a boolean, key= forgets it.
+				string[] pair = set.Replace("#", index).Split('=');
+				XmlNode kept = item.SelectSingleNode(string.Format("state/value[@name='{0}']", pair[0]));
+				if (pair[1].Length == 0 && kept != null)
+				{
+					kept.ParentNode.RemoveChild(kept);
+				}
+				else if (pair[1].Length > 0)
+				{
+					KeepValue(item, pair[0], pair[1] == "!" ? (!Project.Bool(State(item, pair[0]))).ToString() : pair[1]);
 				}
 			}
 		}
@@ -292,27 +369,38 @@ namespace Director
 			foreach (XmlNode node in doc.SelectNodes("//text() | //@*"))
 			{
 				bool known = true;
-				node.Value = Regex.Replace(node.Value, @"\{([\w,]+)(?:=([^}|]*))?(?:\|(\w+))?\}", delegate(Match m)
+				// Inner placeholders first: {c?a:b} is a when c is known true, else b (a and b hold no colon).
+				for (string last = null; node.Value != last; )
 				{
-					string value = null;
-					foreach (string name in m.Groups[1].Value.Split(','))
+					last = node.Value;
+					node.Value = Regex.Replace(node.Value, @"\{([^{}]*)\}", delegate(Match p)
 					{
-						value = value ?? Known(item, query, name);
-					}
-					value = value ?? (m.Groups[2].Success ? m.Groups[2].Value : null);
-					known &= value != null;
-					switch (value != null ? m.Groups[3].Value : "")
-					{
-						case "01":
-							return Project.Bool(value) || value == "on" ? "1" : "0";
-						case "tf":
-							return Project.Bool(value) || value == "on" ? "True" : "False";
-						case "hex":
-							int number;
-							return int.TryParse(value, out number) ? number.ToString("X2") : value;
-					}
-					return value ?? "";
-				});
+						Match c = Regex.Match(p.Groups[1].Value, @"^(\w+)\?([^:]*):(.*)$");
+						if (c.Success)
+						{
+							return Project.Bool(Known(item, query, c.Groups[1].Value)) ? c.Groups[2].Value : c.Groups[3].Value;
+						}
+						Match m = Regex.Match(p.Groups[1].Value, @"^([\w,]+)(?:=([^|]*))?(?:\|(\w+))?$");
+						string value = null;
+						foreach (string name in m.Groups[1].Value.Split(','))
+						{
+							value = value ?? Known(item, query, name);
+						}
+						value = value ?? (m.Groups[2].Success ? m.Groups[2].Value : null);
+						known &= value != null;
+						switch (value != null ? m.Groups[3].Value : "")
+						{
+							case "01":
+								return Project.Bool(value) || value == "on" ? "1" : "0";
+							case "tf":
+								return Project.Bool(value) || value == "on" ? "True" : "False";
+							case "hex":
+								int number;
+								return int.TryParse(value, out number) ? number.ToString("X2") : value;
+						}
+						return value ?? "";
+					});
+				}
 				if (!known)
 				{
 					unknown.Add(node is XmlAttribute ? ((XmlAttribute)node).OwnerElement : node.ParentNode);
