@@ -6,9 +6,10 @@ namespace receiver
     using Quasario.Common.Driver;
 
     /// <summary>
-    /// Controls one output of the receiver at a time: power, input, volume and mute. Each command
-    /// names the output (counted from 1) in its OUTPUT parameter. The input and volume follow what
-    /// the receiver reports for the output shown.
+    /// Controls one output of the receiver at a time: power, input, volume, mute, tone (bass, treble,
+    /// balance, loudness) and surround mode. Each command names the output (counted from 1) in its
+    /// OUTPUT parameter. The input, volume and surround mode follow what the receiver reports for the
+    /// output shown; the tone shows what was last set on the output.
     /// </summary>
     public class ControlControl : UserControl
     {
@@ -27,6 +28,17 @@ namespace receiver
         private Button buttonVolumeDown;
         private Button buttonVolumeUp;
         private Button buttonMute;
+        private NumericUpDown numericBass;
+        private NumericUpDown numericTreble;
+        private NumericUpDown numericBalance;
+        private Button[] m_bass;
+        private Button[] m_treble;
+        private Button[] m_balance;
+        private CheckBox checkLoudness;
+        private Button buttonLoudness;
+        private NumericUpDown numericSurround;
+        private Button buttonSurround;
+        private Button buttonSurroundNext;
         private readonly Driver m_driver;
 
         public ControlControl(Driver driver)
@@ -45,10 +57,21 @@ namespace receiver
             numericVolume.Enabled = buttonVolume.Enabled = m_driver.CanDiscreteVol;
             buttonVolumeDown.Enabled = buttonVolumeUp.Enabled = m_driver.CanUpDown;
             buttonMute.Enabled = m_driver.CanToggleMuteControl;
+            numericBass.Enabled = m_bass[0].Enabled = m_driver.CanDiscreteBassControl;
+            m_bass[1].Enabled = m_bass[2].Enabled = m_driver.CanUpDownBassControl;
+            numericTreble.Enabled = m_treble[0].Enabled = m_driver.CanDiscreteTrebleControl;
+            m_treble[1].Enabled = m_treble[2].Enabled = m_driver.CanUpDownTrebleControl;
+            numericBalance.Enabled = m_balance[0].Enabled = m_driver.CanDiscreteBalanceControl;
+            m_balance[1].Enabled = m_balance[2].Enabled = m_driver.CanUpDownBalanceControl;
+            checkLoudness.Enabled = m_driver.CanDiscreteLoudnessControl;
+            buttonLoudness.Enabled = m_driver.CanToggleLoudnessControl;
+            numericSurround.Enabled = buttonSurround.Enabled = m_driver.CanDiscreteSurroundSelect;
+            buttonSurroundNext.Enabled = m_driver.CanToadSurroundSelect;
 
             m_driver.PowerChanged += new EventHandlerPowerChanged(OnPowerChanged);
             m_driver.InputOutputChanged += new EventHandlerInputOutputChanged(OnInputOutputChanged);
             m_driver.VolumeOutputChanged += new EventHandlerVolumeOutputChanged(OnVolumeOutputChanged);
+            m_driver.SurroundOutputChanged += new EventHandlerSurroundOutputChanged(OnSurroundOutputChanged);
             OnPowerChanged();
         }
 
@@ -59,6 +82,7 @@ namespace receiver
                 m_driver.PowerChanged -= new EventHandlerPowerChanged(OnPowerChanged);
                 m_driver.InputOutputChanged -= new EventHandlerInputOutputChanged(OnInputOutputChanged);
                 m_driver.VolumeOutputChanged -= new EventHandlerVolumeOutputChanged(OnVolumeOutputChanged);
+                m_driver.SurroundOutputChanged -= new EventHandlerSurroundOutputChanged(OnSurroundOutputChanged);
             }
             base.Dispose(disposing);
         }
@@ -80,6 +104,11 @@ namespace receiver
             this.buttonVolumeDown = new Button();
             this.buttonVolumeUp = new Button();
             this.buttonMute = new Button();
+            this.checkLoudness = new CheckBox();
+            this.buttonLoudness = new Button();
+            this.numericSurround = new NumericUpDown();
+            this.buttonSurround = new Button();
+            this.buttonSurroundNext = new Button();
             ((System.ComponentModel.ISupportInitialize)(this.numericVolume)).BeginInit();
             this.SuspendLayout();
             this.labelOutput.Location = new Point(8, 12);
@@ -148,15 +177,76 @@ namespace receiver
             this.buttonMute.Size = new Size(56, 23);
             this.buttonMute.Text = "Mute";
             this.buttonMute.Click += new EventHandler(this.buttonMute_Click);
+            this.numericBass = ToneRow("Bass", 172, Command.SET_BASS_LEVEL, Command.PULSE_BASS_DOWN, Command.PULSE_BASS_UP, out this.m_bass);
+            this.numericTreble = ToneRow("Treble", 204, Command.SET_TREBLE_LEVEL, Command.PULSE_TREBLE_DOWN, Command.PULSE_TREBLE_UP, out this.m_treble);
+            this.numericBalance = ToneRow("Balance", 236, Command.SET_BALANCE, Command.PULSE_BALANCE_DOWN, Command.PULSE_BALANCE_UP, out this.m_balance);
+            this.Controls.Add(new Label() { Location = new Point(8, 272), Size = new Size(60, 16), Text = "Loudness" });
+            this.checkLoudness.Location = new Point(72, 268);
+            this.checkLoudness.Name = "checkLoudness";
+            this.checkLoudness.Size = new Size(56, 24);
+            this.checkLoudness.Text = "On";
+            this.checkLoudness.Click += new EventHandler(this.checkLoudness_Click);
+            this.buttonLoudness.Location = new Point(136, 268);
+            this.buttonLoudness.Name = "buttonLoudness";
+            this.buttonLoudness.Size = new Size(64, 23);
+            this.buttonLoudness.Text = "Toggle";
+            this.buttonLoudness.Click += new EventHandler(this.buttonLoudness_Click);
+            this.Controls.Add(new Label() { Location = new Point(8, 304), Size = new Size(60, 16), Text = "Surround" });
+            this.numericSurround.Location = new Point(72, 300);
+            this.numericSurround.Name = "numericSurround";
+            this.numericSurround.Size = new Size(56, 20);
+            this.buttonSurround.Location = new Point(136, 299);
+            this.buttonSurround.Name = "buttonSurround";
+            this.buttonSurround.Size = new Size(40, 23);
+            this.buttonSurround.Text = "Set";
+            this.buttonSurround.Click += new EventHandler(this.buttonSurround_Click);
+            this.buttonSurroundNext.Location = new Point(184, 299);
+            this.buttonSurroundNext.Name = "buttonSurroundNext";
+            this.buttonSurroundNext.Size = new Size(48, 23);
+            this.buttonSurroundNext.Text = "Next";
+            this.buttonSurroundNext.Click += new EventHandler(this.buttonSurroundNext_Click);
             this.BackColor = Color.White;
             this.Controls.AddRange(new Control[] { this.labelOutput, this.comboOutputs, this.labelPower, this.buttonOn, this.buttonOff,
                 this.labelInput, this.comboInputs, this.buttonInput, this.buttonInputToggle,
-                this.labelVolume, this.numericVolume, this.buttonVolume, this.buttonVolumeDown, this.buttonVolumeUp, this.buttonMute });
+                this.labelVolume, this.numericVolume, this.buttonVolume, this.buttonVolumeDown, this.buttonVolumeUp, this.buttonMute,
+                this.checkLoudness, this.buttonLoudness, this.numericSurround, this.buttonSurround, this.buttonSurroundNext });
             this.Name = "ControlControl";
-            this.Size = new Size(304, 168);
+            this.Size = new Size(304, 332);
             this.Load += new EventHandler(this.ControlControl_Load);
             ((System.ComponentModel.ISupportInitialize)(this.numericVolume)).EndInit();
             this.ResumeLayout(false);
+        }
+
+        /// <summary>
+        /// A tone row (bass, treble or balance): its level, Set (the set command with LEVEL) and the
+        /// down and up pulses; the buttons are returned as Set, down, up.
+        /// </summary>
+        private NumericUpDown ToneRow(string name, int y, Command set, Command down, Command up, out Button[] buttons)
+        {
+            NumericUpDown numeric = new NumericUpDown();
+            numeric.Location = new Point(72, y);
+            numeric.Maximum = OutputConnectionInfo.LEVEL_VALUE_MAX;
+            numeric.Minimum = OutputConnectionInfo.LEVEL_VALUE_MIN;
+            numeric.Name = "numeric" + name;
+            numeric.Size = new Size(56, 20);
+            buttons = new Button[] { new Button(), new Button(), new Button() };
+            string[] texts = { "Set", "-", "+" };
+            string[] names = { "", "Down", "Up" };
+            int[] x = { 136, 184, 208 };
+            for (int i = 0; i < 3; i++)
+            {
+                buttons[i].Location = new Point(x[i], y - 1);
+                buttons[i].Name = "button" + name + names[i];
+                buttons[i].Size = new Size(i == 0 ? 40 : 24, 23);
+                buttons[i].Text = texts[i];
+            }
+            buttons[0].Click += delegate { SetTone(set, (int)numeric.Value); };
+            buttons[1].Click += delegate { Send(down, null, null); };
+            buttons[2].Click += delegate { Send(up, null, null); };
+            this.Controls.Add(new Label() { Location = new Point(8, y + 4), Size = new Size(60, 16), Text = name });
+            this.Controls.Add(numeric);
+            this.Controls.AddRange(buttons);
+            return numeric;
         }
 
         /// <summary>The output shown, counted from 1 (1 when the receiver lists no outputs).</summary>
@@ -177,6 +267,10 @@ namespace receiver
         {
             OutputConnectionInfo info = (OutputConnectionInfo)comboOutputs.SelectedItem;
             numericVolume.Value = info.CurrentVolumeLevel;
+            numericBass.Value = info.CurrentBassLevel;
+            numericTreble.Value = info.CurrentTrebleLevel;
+            numericBalance.Value = info.CurrentBalanceValue;
+            checkLoudness.Checked = info.CurrentLoudnessState;
             SelectInput(info.CurrentConnectionIndex);
             m_driver.GetOutputProperties(Output);
         }
@@ -197,6 +291,46 @@ namespace receiver
             if (parameter != null)
                 driverCommand.AddStaticParameter(parameter, "INTEGER", value);
             m_driver.DataToDriver(driverCommand.Data);
+        }
+
+        /// <summary>Sets a tone level on the output shown, which keeps it.</summary>
+        private void SetTone(Command command, int level)
+        {
+            OutputConnectionInfo info = comboOutputs.SelectedItem as OutputConnectionInfo;
+            if (info != null && command == Command.SET_BASS_LEVEL)
+                info.CurrentBassLevel = level;
+            else if (info != null && command == Command.SET_TREBLE_LEVEL)
+                info.CurrentTrebleLevel = level;
+            else if (info != null)
+                info.CurrentBalanceValue = level;
+            Send(command, "LEVEL", level.ToString());
+        }
+
+        private void checkLoudness_Click(object sender, EventArgs e)
+        {
+            OutputConnectionInfo info = comboOutputs.SelectedItem as OutputConnectionInfo;
+            if (info != null)
+                info.CurrentLoudnessState = checkLoudness.Checked;
+            Send(checkLoudness.Checked ? Command.LOUDNESS_ON : Command.LOUDNESS_OFF, null, null);
+        }
+
+        private void buttonLoudness_Click(object sender, EventArgs e)
+        {
+            checkLoudness.Checked = !checkLoudness.Checked;
+            OutputConnectionInfo info = comboOutputs.SelectedItem as OutputConnectionInfo;
+            if (info != null)
+                info.CurrentLoudnessState = checkLoudness.Checked;
+            Send(Command.LOUDNESS_TOGGLE, null, null);
+        }
+
+        private void buttonSurround_Click(object sender, EventArgs e)
+        {
+            Send(Command.SET_SURROUND_MODE, "MODE", numericSurround.Value.ToString());
+        }
+
+        private void buttonSurroundNext_Click(object sender, EventArgs e)
+        {
+            Send(Command.PULSE_SUR_UP, null, null);
         }
 
         private void buttonOn_Click(object sender, EventArgs e)
@@ -277,6 +411,17 @@ namespace receiver
                 m_driver.OutputInfoArray[output - 1].CurrentVolumeLevel = volume;
             if (output == Output)
                 numericVolume.Value = volume;
+        }
+
+        private void OnSurroundOutputChanged(int surround, int output)
+        {
+            if (InvokeRequired)
+            {
+                BeginInvoke(new EventHandlerSurroundOutputChanged(OnSurroundOutputChanged), new object[] { surround, output });
+                return;
+            }
+            if (output == Output)
+                numericSurround.Value = Math.Min(surround, numericSurround.Maximum);
         }
     }
 }
