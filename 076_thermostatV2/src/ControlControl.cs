@@ -53,9 +53,7 @@ namespace thermostatV2
 
             m_DoingInitialLoad = false;
 
-            // The constructor subscribes, and ControlControl_Load subscribes again. After Load the
-            // handler is attached twice, so each UpdateDisplay refreshes twice. Dispose detaches
-            // once.
+            // Subscribed once, here; Dispose detaches it.
             m_driver.UpdateDisplay += new UpdateDisplayHandler(UpdateControlControlDisplay);
 
             timerHeatSet.Enabled = false;
@@ -92,8 +90,6 @@ namespace thermostatV2
         private void ControlControl_Load(object sender, EventArgs e)
         {
             m_DoingInitialLoad = true;
-
-            m_driver.UpdateDisplay += new UpdateDisplayHandler(UpdateControlControlDisplay);
 
             // Each control is shown only if the driver reports the matching capability.
             Heat_label.Visible = m_driver.CanHeat;
@@ -133,6 +129,13 @@ namespace thermostatV2
             if (this.InvokeRequired)
             {
                 this.BeginInvoke(new UpdateDisplayHandler(UpdateControlControlDisplay));
+                return;
+            }
+            // What the device reports after the panel loaded (its first query goes out as the panel
+            // opens) is shown as Load shows it: what the thermostat can do, its mode lists, the values.
+            if (!m_DoingInitialLoad && IsHandleCreated)
+            {
+                ControlControl_Load(this, EventArgs.Empty);
                 return;
             }
 
@@ -180,6 +183,7 @@ namespace thermostatV2
         private void PopulateSystemModeComboBox()
         {
             SystemModeCombobox.Items.Clear();
+            label_SystemMode.Visible = SystemModeCombobox.Visible = true;
 
             if (m_driver.HasHVACModes == true)
             {
@@ -222,6 +226,7 @@ namespace thermostatV2
         private void PopulateFanModeComboBox()
         {
             FanModeCombobox.Items.Clear();
+            label_FanMode.Visible = FanModeCombobox.Visible = true;
 
             if (m_driver.HasFanModes == true)
             {
@@ -262,6 +267,7 @@ namespace thermostatV2
         private void PopulateHoldModeComboBox()
         {
             HoldMode_comboBox.Items.Clear();
+            label_HoldMode.Visible = HoldMode_comboBox.Visible = true;
 
             if (m_driver.HasHoldModes == true)
             {

@@ -156,9 +156,6 @@ namespace thermostatV2
 
 		private void PropertiesControl_Load(object sender, System.EventArgs e)
 		{
-			EditButton.Visible = m_driver.HasScheduling;
-			bu_Vacation.Visible = m_driver.HasVacationMode;
-			cb_RemoteTemperatureSensor.Visible = m_driver.HasRemoteSensor;
 			// The handler is added in Load, not in the constructor, so Dispose is what removes it.
 			m_driver.UpdateDisplay += new UpdateDisplayHandler(UpdatePropertiesControlDisplay);
 			UpdatePropertiesControlDisplay();
@@ -176,6 +173,10 @@ namespace thermostatV2
 				return;
 			}
 
+			// What the thermostat can do may be reported after the page loaded.
+			EditButton.Visible = m_driver.HasScheduling;
+			bu_Vacation.Visible = m_driver.HasVacationMode;
+			cb_RemoteTemperatureSensor.Visible = m_driver.HasRemoteSensor;
 			UpdateScaleRadioButtons();
 			cb_RemoteTemperatureSensor.Checked = m_driver.UsingRemoteSensor;
 		}
