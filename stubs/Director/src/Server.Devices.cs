@@ -27,6 +27,16 @@ namespace Director
 		private const string ButtonStatus = "<ButtonStatus><ButtonNumber>#</ButtonNumber><LEDOnColor>{led_on_#=0000b0}</LEDOnColor><LEDOffColor>{led_off_#=b00000}</LEDOffColor>"
 			+ "<LEDCurColor>{led_color_#,led_off_#=b00000}</LEDCurColor><CurState>{led_state_#=False|tf}</CurState><IsManaged>{managed_state_#=True|tf}</IsManaged>"
 			+ "<FollowBoundColor>{follow_bound_color_#=True|tf}</FollowBoundColor></ButtonStatus>";
+		// 076's thermostat as its device data handlers read it (a list before its current mode), set points and temperature
+		// raw (tenths of a kelvin). Its driver's defaults: Fahrenheit, its panel's mode lists, heat 70 F and cool 80 F (the
+		// room stands at the heat set point), vacation off; what it can do comes from the entry's capabilities, else no.
+		private const string Thermostat = "<thermostat><scale>{scale=FAHRENHEIT}</scale><can_heat>{can_heat=False|tf}</can_heat><can_cool>{can_cool=False|tf}</can_cool>"
+			+ "<can_lock_buttons>{can_lock_buttons=False|tf}</can_lock_buttons><has_remote_sensor>{has_remote_sensor=False|tf}</has_remote_sensor><has_vacation_mode>{has_vacation_mode=False|tf}</has_vacation_mode>"
+			+ "<hvac_modes>{hvac_modes=Off,Heat,Cool,Auto}</hvac_modes><fan_modes>{fan_modes=Auto,On}</fan_modes><hold_modes>{hold_modes=Auto,On}</hold_modes><hvac_states>{hvac_states}</hvac_states><fan_states>{fan_states}</fan_states>"
+			+ "<hvac_mode>{mode_hvac}</hvac_mode><fan_mode>{mode_fan}</fan_mode><hold_mode>{mode_hold}</hold_mode><current_temperature>{current_temperature=2943}</current_temperature>"
+			+ "<setpoint_heat>{setpoint_heat_kelvin,setpoint_heat=2943}</setpoint_heat><setpoint_cool>{setpoint_cool_kelvin,setpoint_cool=2998}</setpoint_cool><buttons_locked>{buttons_lock=False|tf}</buttons_locked>"
+			+ "<using_remote_sensor>{remote_sensor=False|tf}</using_remote_sensor><in_drlc_event>{in_drlc_event=False|tf}</in_drlc_event><vacation_mode>{vacation_mode=Off}</vacation_mode>"
+			+ "<vacation_heat_setpoint>{vac_setpoint_heat_kelvin=2943}</vacation_heat_setpoint><vacation_cool_setpoint>{vac_setpoint_cool_kelvin=2998}</vacation_cool_setpoint></thermostat>";
 
 		// A query ("COMMAND", or "control:COMMAND" where drivers read the same command differently) and the
 		// messages the device answers with: a sync query gets the first as its reply, an async one gets
@@ -83,8 +93,44 @@ namespace Director
 			{ "fenvotor:GET_SETTINGS", new string[] { "<DigitalAudioSettings><ClearPlayList>{playlist_clear_flag=True|tf}</ClearPlayList><ClearPlayListDelay>{playlist_clear_delay=5}</ClearPlayListDelay></DigitalAudioSettings>" } },
 			{ "discchanger_232_sony_cx777es:GET_AUTOSCAN", new string[] { "<autoscan_state>{autoscan=False|tf}</autoscan_state>" } },
 			{ "discchanger_232_sony_cx777es:GET_IGNORE", new string[] { "<ignore>{ignore=False|tf}</ignore>" } },
+			{ "receiver:SET_VOLUME_LEVEL", new string[] { "<volume_changed><volume>{volume_level_#}</volume></volume_changed>" } },
+			{ "receiver:SET_SURROUND_MODE", new string[] { "<surround_changed><surround>{surround_mode_#}</surround></surround_changed>" } },
+			{ "thermostatV2:QUERY_THERMOSTAT_INFO", new string[] { Thermostat } },
+			{ "thermostatV2:QUERY_CURRENT_SETTINGS", new string[] { Thermostat } },
+			{ "thermostatV2:SET_SETPOINT_HEAT", new string[] { "<setpoint_heat>{setpoint_heat_kelvin}</setpoint_heat>" } },
+			{ "thermostatV2:SET_SETPOINT_COOL", new string[] { "<setpoint_cool>{setpoint_cool_kelvin}</setpoint_cool>" } },
+			{ "thermostatV2:SET_MODE_HVAC", new string[] { "<hvac_mode>{mode_hvac}</hvac_mode>" } },
+			{ "thermostatV2:SET_MODE_FAN", new string[] { "<fan_mode>{mode_fan}</fan_mode>" } },
+			{ "thermostatV2:SET_MODE_HOLD", new string[] { "<hold_mode>{mode_hold}</hold_mode>" } },
+			{ "thermostatV2:SET_BUTTONS_LOCK", new string[] { "<buttons_locked>{buttons_lock|tf}</buttons_locked>" } },
+			{ "thermostatV2:SET_VACATION_MODE", new string[] { "<vacation_mode>{vacation_mode}</vacation_mode>" } },
+			// 057's bus holds the one thermostat its entry names; the scale is its proxy's.
+			{ "thermostat_485_aprilaire:CURRENT_SETTINGS", new string[] { "<settings><numstats>{numstats=1}</numstats><scale>{scale=FAHRENHEIT}</scale></settings>" } },
+			{ "thermostat_gen:QUERY_C4THERMOSTAT_SETTINGS", ThermostatSettings() },
 			{ "tuner:GET_PROPERTIES", new string[] { "<current_state><power_state>{power=0|tf}</power_state><current_input>{input}</current_input><last_channel>{channel}</last_channel></current_state>" } },
 		};
+
+		/// <summary>
+		/// 075's settings with its driver's defaults, then one stage_info a message, as its driver reads one a message:
+		/// index 0 the minimum off time, 1-6 the stages HEAT1-3 and COOL1-3 (delta raw, run times in minutes).
+		/// </summary>
+		private static string[] ThermostatSettings()
+		{
+			List<string> messages = new List<string>() { "<settings><backlightmode>{backlight_mode=ON_BUTTON_PRESS}</backlightmode><hourmode>{time_mode=HOUR_12}</hourmode>"
+				+ "<datemode>{date_mode=MONTH_DAY_YEAR}</datemode><scale>{scale=FAHRENHEIT}</scale><buttonlock>{buttons_lock=False|tf}</buttonlock><calibration>{calibration=0}</calibration>"
+				+ "<heat_cutoff>{heat_cutoff=10}</heat_cutoff><cool_cutoff>{cool_cutoff=10}</cool_cutoff><heating_fan_speed_count>{heating_fan_speeds=3}</heating_fan_speed_count>"
+				+ "<cooling_fan_speed_count>{cooling_fan_speeds=2}</cooling_fan_speed_count><aux_stage_delay>{auxstage_delay=4}</aux_stage_delay><aux_stage_cutoff_delay>{auxstage_cutoff=60}</aux_stage_cutoff_delay>"
+				+ "<allowed_hvac_modes>{system_modes=HEAT_COOL}</allowed_hvac_modes><firmware_version>{firmware_version=" + Firmware + "}</firmware_version><mac_address>" + Mac + "</mac_address>"
+				+ "<battery_level>{battery_level=255}</battery_level></settings>",
+				"<stage_info><stage_index>0</stage_index><min_run_time>{stage_minimum_time_OFF=0}</min_run_time></stage_info>" };
+			string[] stages = { "HEAT1", "HEAT2", "HEAT3", "COOL1", "COOL2", "COOL3" };
+			for (int ix = 0; ix < stages.Length; ix++)
+			{
+				messages.Add(string.Format("<stage_info><stage_index>{0}</stage_index><delta_temperature>{{stage_delta_{1}=10}}</delta_temperature>"
+					+ "<min_run_time>{{stage_minimum_time_{1}=1}}</min_run_time><max_run_time>{{stage_maximum_time_{1}=60}}</max_run_time></stage_info>", ix + 1, stages[ix]));
+			}
+			return messages.ToArray();
+		}
 
 		// What a command without params sets (key=value, or key=! to toggle a boolean).
 		private static readonly Dictionary<string, string> DeviceSets = new Dictionary<string, string>()
@@ -92,8 +138,8 @@ namespace Director
 			{ "ON", "power=1" }, { "OFF", "power=0" }, { "OPEN", "relay=False" }, { "CLOSE", "relay=True" }, { "TOGGLE", "relay=!" },
 		};
 
-		// A param naming which output, button or port the other params are for: they are kept also as name_<index>.
-		private static readonly string[] IndexParams = { "OUTPUT", "BUTTON_ID", "PORT" };
+		// A param naming which output, button, port or stage the other params are for: they are kept also as name_<index>.
+		private static readonly string[] IndexParams = { "OUTPUT", "BUTTON_ID", "PORT", "STAGE" };
 
 		private readonly HashSet<string> m_identified = new HashSet<string>();
 		private readonly Dictionary<int, List<string>> m_announce = new Dictionary<int, List<string>>();
@@ -190,8 +236,12 @@ namespace Director
 			{
 				string name = param["name"].InnerText.Trim().ToLowerInvariant();
 				string value = param.SelectSingleNode("value/static") != null ? param.SelectSingleNode("value/static").InnerText : "";
-				// The single value of SET_X (or of a command X) is x; several values go by their names.
+				// The single value of SET_X (or of a command X) is x; several values go by their names, and as x_<name>.
 				KeepValue(item, parameters.Count == 1 ? single : name, value);
+				if (parameters.Count > 1)
+				{
+					KeepValue(item, single + "_" + name, value);
+				}
 				if (index != null && Array.IndexOf(IndexParams, name.ToUpperInvariant()) < 0)
 				{
 					KeepValue(item, name + "_" + index, value);
@@ -253,9 +303,14 @@ namespace Director
 		/// </summary>
 		private string Known(XmlElement item, XmlDocument query, string name)
 		{
-			// A proxy's values may stand with its driver (the item it is under).
+			// A proxy's values may stand with its driver (the item it is under), and a driver's with its proxies.
 			XmlElement driver = item.ParentNode.ParentNode as XmlElement;
-			foreach (XmlElement e in new XmlElement[] { item, driver != null && Project.Int(driver["type"]) == 6 ? driver : null })
+			List<XmlElement> places = new List<XmlElement>() { item, driver != null && Project.Int(driver["type"]) == 6 ? driver : null };
+			foreach (XmlElement proxy in item.SelectNodes("subitems/item"))
+			{
+				places.Add(proxy);
+			}
+			foreach (XmlElement e in places)
 			{
 				foreach (string path in new string[] { "state/value[@name='{0}']", "devicedata/config/capabilities/{0}", "devicedata/config/{0}" })
 				{
