@@ -1,0 +1,75 @@
+using System.Linq;
+using System.Windows.Forms;
+using Quasario.Client;
+using Xunit;
+
+namespace Quasario.Tests
+{
+	/// <summary>
+	/// The receiver's tone and surround controls, and the thermostats' panels filled from what the controller stand-in
+	/// answers for them: the driver's defaults, then the values last set.
+	/// </summary>
+	[Collection("C4System")]
+	public class ReceiverThermostatTests : PluginTestBase
+	{
+		// The receiver's controls set the bass of the output shown, which they keep, and its surround mode, which they
+		// show as the receiver reports it.
+		[Fact]
+		public void ReceiverControlsSetTheToneAndFollowTheSurroundMode()
+		{
+			Device dev = Add("receiver.c4i");
+			Control controls = Show(dev.ControlsControl);
+			Find<NumericUpDown>(controls, "numericBass").Value = 30;
+			Find<Button>(controls, "buttonBass").PerformClick();
+			AssertSent(dev, "<devicecommand><command>SET_BASS_LEVEL</command><params><param><name>OUTPUT</name><value type=\"INTEGER\"><static>1</static></value></param><param><name>LEVEL</name><value type=\"INTEGER\"><static>30</static></value></param></params></devicecommand>");
+			NumericUpDown surround = Find<NumericUpDown>(controls, "numericSurround");
+			surround.Value = 3;
+			Find<Button>(controls, "buttonSurround").PerformClick();
+			surround.Value = 0;
+			DirectorProcess.Wait(() => surround.Value == 3);
+			Assert.Equal(3, surround.Value);
+			Assert.Equal(30, Find<NumericUpDown>(Show(dev.ControlsControl), "numericBass").Value);
+		}
+
+		// The RS-485 thermostat's panel shows its driver's defaults as the device answers them on the first open; a heat
+		// set point and the scale set come back in the next answers, the bus's too; the IP thermostat's buttons lock too.
+		[Fact]
+		public void ThermostatsAnswerTheirSettingsAsLastSet()
+		{
+			Device bus = Add("thermostat_485_aprilaire.c4i");
+			Device tstat = bus.Children.OfType<ProxyDevice>().Single();
+			Control panel = Show(tstat.ControlsControl);
+			ComboBox modes = Find<ComboBox>(panel, "SystemModeCombobox");
+			DirectorProcess.Wait(() => modes.Visible);
+			Assert.Equal(new[] { "Off", "Heat", "Cool", "Auto" }, modes.Items.Cast<string>());
+			Assert.Equal("70 \u00B0F", Find<Label>(panel, "labelTemp").Text);
+			NumericUpDown heat = Find<NumericUpDown>(panel, "numericUpDownHeat");
+			heat.Value = 72;
+			typeof(Control).GetMethod("OnKeyPress", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(heat, new object[] { new KeyPressEventArgs('2') });
+			AssertSent(tstat, "<devicecommand><command>SET_SETPOINT_HEAT</command><params><param><name>KELVIN</name><value type=\"STRING\"><static>2954</static></value></param><param><name>FAHRENHEIT</name><value type=\"STRING\"><static>72</static></value></param><param><name>CELSIUS</name><value type=\"STRING\"><static>22</static></value></param></params></devicecommand>");
+			Find<RadioButton>(Show(tstat.PropertiesControl), "Celsius_radioButton").PerformClick();
+			AssertSent(tstat, "<devicecommand><command>SET_SCALE</command><params><param><name>SCALE</name><value type=\"STRING\"><static>CELSIUS</static></value></param></params></devicecommand>");
+			Show(tstat.PropertiesControl);
+			Answered(tstat, "<thermostat><scale>CELSIUS</scale>", "<setpoint_heat>2954</setpoint_heat>");
+			Control properties = Show(bus.PropertiesControl);
+			DirectorProcess.Wait(() => Find<Label>(properties, "scale").Text != "");
+			Assert.Equal("Scale: CELSIUS", Find<Label>(properties, "scale").Text);
+			Assert.Equal("Thermostats: 1", Find<Label>(properties, "numStats").Text);
+
+			Device ip = m_sys.ItemManager.AddDevice(m_room, m_sys.ConfigDataManager.GetConfigInfoByName("thermostat_gen.c4i"));
+			Find<CheckBox>(Show(ip.PropertiesControl), "ck_Lock").Checked = true;
+			Show(ip.PropertiesControl);
+			Answered(ip, "<buttonlock>True</buttonlock>", "<stage_info><stage_index>6</stage_index><delta_temperature>10</delta_temperature>");
+		}
+
+		// The stand-in printed an answer of the device holding each part.
+		private void Answered(SystemItem dev, params string[] parts)
+		{
+			string prefix = string.Format("From device {0} ({1}): ", dev.ID, dev.Name);
+			DirectorProcess.Wait(() => { lock (m_director.Output) return m_director.Output.Any(l => l.StartsWith(prefix) && l.Contains(parts[0])); });
+			lock (m_director.Output)
+				foreach (string part in parts)
+					Assert.Contains(m_director.Output, l => l.StartsWith(prefix) && l.Contains(part));
+		}
+	}
+}
