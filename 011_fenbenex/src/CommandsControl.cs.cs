@@ -26,11 +26,6 @@ namespace fenbenex
 			ACTIVATE_SCENE, 
 			DEACTIVATE_SCENE, 
 			TOGGLE_SCENE, 
-			/// <summary>
-			/// DEFAULT shares ACTIVATE_SCENE's value 0, which is also the value a new
-			/// m_CurrentCommand starts with, matching the designer's checked Activate button.
-			/// </summary>
-			DEFAULT = ACTIVATE_SCENE 
 		};
 
 		public event CodeItemChangedEventHandler CodeItemChanged;

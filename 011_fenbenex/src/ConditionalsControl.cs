@@ -26,7 +26,7 @@ namespace fenbenex
 
 		private readonly CodeItemType m_type;
 		
-		private enum ConditionChoices {IS_ACTIVATED, IS_DEACTIVATED, DEFAULT = IS_ACTIVATED};
+		private enum ConditionChoices {IS_ACTIVATED, IS_DEACTIVATED};
 		private ConditionChoices m_CurrentActionChoice;
 
 		
