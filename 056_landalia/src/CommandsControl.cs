@@ -26,6 +26,9 @@ namespace landalia
 
 			m_agent = agent;
 			m_agent.ItemsChanged += new NavlistItemsChanged(BuildList);
+			// The list is the navigation's; before the Agents view has shown the wall, it is asked for here.
+			if (m_agent.Scenes.Count == 0)
+				m_agent.UpdateSceneList();
 			BuildList();
 		}
 

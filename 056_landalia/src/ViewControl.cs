@@ -83,16 +83,24 @@ namespace landalia
 		{
 			Agent.Scene scene = m_agent.CurScene;
 			scene.ReplayPulseCount = (uint)m_replayPulse.Value;
-			scene.ClearChannels();
-			foreach (string channel in m_channels.Text.Split(new char[] { ',', ' ' }, StringSplitOptions.RemoveEmptyEntries))
+			try
 			{
-				scene.AddChannel(Convert.ToInt32(channel));
+				scene.ClearChannels();
+				foreach (string channel in m_channels.Text.Split(new char[] { ',', ' ' }, StringSplitOptions.RemoveEmptyEntries))
+				{
+					scene.AddChannel(Convert.ToInt32(channel));
+				}
+				scene.Items.Clear();
+				foreach (DataGridViewRow row in m_items.Rows)
+				{
+					if (!row.IsNewRow)
+						scene.SetItem(row.Index, Cell(row, 0), Cell(row, 1), Cell(row, 2));
+				}
 			}
-			scene.Items.Clear();
-			foreach (DataGridViewRow row in m_items.Rows)
+			catch (FormatException)
 			{
-				if (!row.IsNewRow)
-					scene.SetItem(row.Index, Cell(row, 0), Cell(row, 1), Cell(row, 2));
+				MessageBox.Show(this, "The channels and the rooms', sources' and media's IDs are whole numbers.", "Save Scene", MessageBoxButtons.OK, MessageBoxIcon.Error);
+				return;
 			}
 			m_agent.SaveCurScene();
 		}
