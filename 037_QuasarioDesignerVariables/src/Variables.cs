@@ -195,6 +195,20 @@ namespace Quasario.Designer.Variables
         private System.ComponentModel.Container components = null;
         private StringCollection m_names;
 
+        // The upper-case names are other spellings of the same types: a type is offered and shown by its own name.
+        private static bool IsAlias(string name)
+        {
+            return name == name.ToUpperInvariant();
+        }
+
+        internal static string TypeName(VariableType type)
+        {
+            foreach (string s in System.Enum.GetNames(typeof(VariableType)))
+                if (!IsAlias(s) && type.Equals(System.Enum.Parse(typeof(VariableType), s)))
+                    return s;
+            return type.ToString();
+        }
+
         public NewVarBindingForm(StringCollection names)
         {
             this.InitializeComponent();
@@ -203,7 +217,7 @@ namespace Quasario.Designer.Variables
             foreach (string s in System.Enum.GetNames(typeof(VariableType)))
             {
 				// doesn't much sense to allow a media variable, since a media binding always has to be simple.
-                if ( s != "Media" )
+                if ( s != "Media" && !IsAlias(s) )
                 {
 	                m_typeCombo.Items.Add(s);
 	            }
@@ -625,14 +639,14 @@ namespace Quasario.Designer.Variables
 		{
 			// The subitem order is Name, kind, VariableType, matching the Name, Type and Class
 			// headers. The comparer reads columns by this index.
-			ListViewItem li = new ListViewItem(new String[] { String.Format("{0}", binding.Name), "container", binding.VariableType.ToString() });
+			ListViewItem li = new ListViewItem(new String[] { String.Format("{0}", binding.Name), "container", NewVarBindingForm.TypeName(binding.VariableType) });
             li.Tag = binding;
             m_list.Items.Add(li);
 	    }
 
         void AddVariableToList(Variable variable)
         {
-            ListViewItem li = new ListViewItem(new String[] { String.Format("{0}", variable.Name), "variable", variable.VariableType.ToString() });
+            ListViewItem li = new ListViewItem(new String[] { String.Format("{0}", variable.Name), "variable", NewVarBindingForm.TypeName(variable.VariableType) });
             li.Tag = variable;
             m_list.Items.Add(li);
         }
