@@ -55,7 +55,7 @@ namespace fenbenex
 			Button remove = new Button();
 			remove.Name = "buttonRemoveRoom";
 			remove.Text = "Remove";
-			remove.SetBounds(96, 24, 58, 21);
+			remove.SetBounds(92, 23, 64, 23);
 			remove.Click += new EventHandler(buttonRemoveRoom_Click);
 			Controls.Add(remove);
 			PopulateControls();

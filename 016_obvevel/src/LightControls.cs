@@ -90,7 +90,7 @@ namespace obvevel
 			Button remove = new Button();
 			remove.Text = "Remove";
 			remove.Name = "m_removeButton";
-			remove.SetBounds( 176, 2, 64, 21 );
+			remove.SetBounds( 176, 1, 64, 23 );
 			remove.Click += delegate
 			{
 				LightLevelControl level = row as LightLevelControl;

@@ -28,11 +28,11 @@ namespace obvevel
 			m_header.Height = 25;
 			m_newButton.Text = "New";
 			m_newButton.Name = "m_newButton";
-			m_newButton.SetBounds( 2, 2, 60, 21 );
+			m_newButton.SetBounds( 2, 1, 60, 23 );
 			m_newButton.Click += new EventHandler( m_newButton_Click );
 			m_deleteButton.Text = "Delete";
 			m_deleteButton.Name = "m_deleteButton";
-			m_deleteButton.SetBounds( 66, 2, 60, 21 );
+			m_deleteButton.SetBounds( 66, 1, 60, 23 );
 			m_deleteButton.Click += new EventHandler( m_deleteButton_Click );
 			m_header.Controls.Add( m_newButton );
 			m_header.Controls.Add( m_deleteButton );
