@@ -49,9 +49,10 @@ namespace Director
 		// the device (kept state, its capabilities or config, its driver's, the query's params), else the
 		// default; an element whose value is unknown and has no default is left out. Filters: 01 and tf
 		// write a boolean as 1/0 or True/False, hex writes a number in hex. {c?a:b} is a when c is true, else b;
-		// placeholders may stand inside others. A message with * is sent for each index kept (Answer). A
-		// driver's query also reaches its proxies that the table names (the switch's outputs after 002's
-		// QUERY_ALL_OUTPUT_STATUS). "online" defaults to True: a device added to the project is online.
+		// placeholders may stand inside others. A message with * is sent for each index kept, config:LIST
+		// lists the names the device's config holds (Answer). A driver's query also reaches its proxies that
+		// the table names (the switch's outputs after 002's QUERY_ALL_OUTPUT_STATUS). "online" defaults to
+		// True: a device added to the project is online.
 		private static readonly Dictionary<string, string[]> DeviceAnswers = new Dictionary<string, string[]>()
 		{
 			{ "avswitch:SET_INPUT", new string[] { OutputStatus } },
@@ -116,6 +117,7 @@ namespace Director
 			{ "outlet_ip_quasario:GET_PROPERTIES", new string[] { "<properties><firmware_version>{firmware_version=" + Firmware + "}</firmware_version><mac_address>" + Mac + "</mac_address><led_state>{led_state=True|01}</led_state></properties>" } },
 			{ "fenvotor:GET_SETTINGS", new string[] { "<DigitalAudioSettings><ClearPlayList>{playlist_clear_flag=True|tf}</ClearPlayList><ClearPlayListDelay>{playlist_clear_delay=5}</ClearPlayListDelay></DigitalAudioSettings>" } },
 			{ "discchanger_232_sony_cx777es:GET_AUTOSCAN", new string[] { "<autoscan_state>{autoscan=False|tf}</autoscan_state>" } },
+			{ "camera_ip_http:GET_COMMANDLIST", new string[] { "config:commands" } },
 			{ "discchanger_232_sony_cx777es:GET_IGNORE", new string[] { "<ignore>{ignore=False|tf}</ignore>" } },
 			{ "receiver:SET_VOLUME_LEVEL", new string[] { "<volume_changed><volume>{volume_level_#}</volume></volume_changed>" } },
 			{ "receiver:SET_SURROUND_MODE", new string[] { "<surround_changed><surround>{surround_mode_#}</surround></surround_changed>" } },
@@ -256,6 +258,20 @@ namespace Director
 			List<string> messages = new List<string>();
 			foreach (string message in answer)
 			{
+				// config:LIST names each entry of the LIST the device's config holds (<commands><command>ZOOM</command>…), none if it holds none.
+				if (message.StartsWith("config:"))
+				{
+					XmlElement list = m_project.Element(message.Substring(7));
+					foreach (XmlElement entry in item.SelectNodes("devicedata/config/" + list.Name + "/*"))
+					{
+						m_project.Add(list, entry.Name, (entry["name"] ?? entry).InnerText.Trim());
+					}
+					if (list.HasChildNodes)
+					{
+						messages.Add(list.OuterXml);
+					}
+					continue;
+				}
 				Match each = Regex.Match(message, @"\{[\w,]*?(\w*)\*(\w*)");
 				List<string> indexes = new List<string> { "*" };
 				if (each.Success)
