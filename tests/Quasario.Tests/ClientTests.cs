@@ -11,7 +11,7 @@ namespace Quasario.Tests
 	{
 		public ClientTests()
 		{
-			C4System.Instance.Initialize();
+			PluginTestBase.Initialize();
 		}
 
 		// Framing and reply parsing of Controller, through C4System's connect: the system password is
@@ -69,13 +69,13 @@ namespace Quasario.Tests
 		[Fact]
 		public void ConfigDataManagerReadsADriverFile()
 		{
+			// No catalogue watches the folder while the file is written, so only the new catalogue opens it.
+			PluginTestBase.StopWatchingDriverFolders();
 			string file = Path.Combine(FileManager.UserConfigDataLocation, "test_lamp_acme.c4i");
 			File.WriteAllText(file, "<devicedata><name>Test Lamp</name><version>3</version><manufacturer>Acme</manufacturer>"
 				+ "<model>L1</model><proxy>light</proxy><control>lua_gen</control></devicedata>");
 			try
 			{
-				// The watchers of earlier Initialize calls open a new file once; the new catalogue reads it after them.
-				System.Threading.Thread.Sleep(1000);
 				C4System.Instance.Initialize();
 				ConfigInfo info = C4System.Instance.ConfigDataManager.GetConfigInfoByName("test_lamp_acme.c4i");
 				Assert.NotNull(info);

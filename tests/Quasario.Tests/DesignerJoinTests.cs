@@ -25,12 +25,13 @@ namespace Quasario.Tests
 
 		private class Designer : DesignerForm
 		{
+			private readonly bool m_stopped = PluginTestBase.StopWatchingDriverFolders();
 			protected override void ShowStartupOnFirstRun() { }
 		}
 
 		static DesignerJoinTests()
 		{
-			C4System.Instance.Initialize();
+			PluginTestBase.Initialize();
 		}
 
 		private static object Field(object o, string name)

@@ -26,18 +26,19 @@ namespace Quasario.Tests
 		// The startup form is modal, and a test has nobody to answer it.
 		private class Designer : DesignerForm
 		{
+			private readonly bool m_stopped = PluginTestBase.StopWatchingDriverFolders();
 			protected override void ShowStartupOnFirstRun() { }
 		}
 
 		private class DesignerHE : Quasario.ComposerHE.MainForm
 		{
+			private readonly bool m_stopped = PluginTestBase.StopWatchingDriverFolders();
 			protected override void ShowStartupOnFirstRun() { }
 		}
 
-		// Once: each Initialize leaves another watcher on the driver folders.
 		static DesignerTests()
 		{
-			C4System.Instance.Initialize();
+			PluginTestBase.Initialize();
 		}
 
 		public void Dispose()

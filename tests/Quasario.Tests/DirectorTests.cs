@@ -19,7 +19,7 @@ namespace Quasario.Tests
 
 		public DirectorTests()
 		{
-			m_sys.Initialize();
+			PluginTestBase.Initialize();
 		}
 
 		private static ConfigInfo Driver(string name, string consumer)

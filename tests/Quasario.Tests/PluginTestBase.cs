@@ -27,7 +27,7 @@ namespace Quasario.Tests
 
 		protected PluginTestBase()
 		{
-			m_sys.Initialize();
+			Initialize();
 			Application.ThreadException += OnThreadException;
 		}
 
@@ -82,9 +82,29 @@ namespace Quasario.Tests
 			return control;
 		}
 
-		// The startup form is modal, and a test has nobody to answer it.
+		// Tests start the client as the program does once. The catalogue it replaces stops watching the driver folders
+		// first: else every earlier catalogue's watchers open a driver file a test writes there, exclusively, while the
+		// new catalogue reads it, which then shows the modal "unable to be loaded" message box.
+		internal static bool StopWatchingDriverFolders()
+		{
+			if (C4System.Instance.ConfigDataManager != null)
+				foreach (FileSystemWatcher watcher in (List<FileSystemWatcher>)typeof(ConfigDataManager)
+					.GetField("m_watchers", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(C4System.Instance.ConfigDataManager))
+					watcher.Dispose();
+			return true;
+		}
+
+		internal static void Initialize()
+		{
+			StopWatchingDriverFolders();
+			C4System.Instance.Initialize();
+		}
+
+		// The startup form is modal, and a test has nobody to answer it. The form starts the client (before that, field
+		// initializers run).
 		protected class Designer : DesignerForm
 		{
+			private readonly bool m_stopped = StopWatchingDriverFolders();
 			protected override void ShowStartupOnFirstRun() { }
 		}
 
