@@ -2,15 +2,21 @@
 // The Timer agent's timers (019): kept under the agent's item, as its device commands make and change them;
 // the other agents' lists are kept in Server.Agents.cs.
 using System;
+using System.Collections.Generic;
+using System.Threading;
 using System.Xml;
 
 namespace Director
 {
 	public partial class Server
 	{
+		// The countdown of each running timer, by its element.
+		private readonly Dictionary<XmlElement, Timer> m_countdowns = new Dictionary<XmlElement, Timer>();
+
 		/// <summary>
-		/// Answers the Timer agent's commands; a timer started or stopped is told to the agent with
-		/// OnDataToUI &lt;event id offset&gt; (1 started, 2 stopped). A timer here never expires.
+		/// Answers the Timer agent's commands; a timer started, stopped or expired is told to the agent
+		/// with OnDataToUI &lt;event id offset&gt; (1 started, 2 stopped, 0 expired: a timer that does not
+		/// repeat stops then, one that repeats counts down again).
 		/// </summary>
 		private string DeviceCommand(int deviceID, string data, bool async)
 		{
@@ -63,6 +69,7 @@ namespace Director
 				case "DeleteTimer":
 					if (timer != null)
 					{
+						Countdown(deviceID, timer, false);
 						timers.RemoveChild(timer);
 					}
 					return "";
@@ -70,9 +77,54 @@ namespace Director
 			if (timer != null)
 			{
 				timer.SetAttribute("status", command.InnerText == "StopTimer" ? "0" : "1");
+				Countdown(deviceID, timer, command.InnerText != "StopTimer");
 				Notify("OnDataToUI", "iddevice", deviceID, "data", string.Format("<event id=\"{0}\" offset=\"{1}\"/>", timer.GetAttribute("id"), command.InnerText == "StopTimer" ? 2 : 1));
 			}
 			return "";
+		}
+
+		/// <summary>
+		/// Stops the timer's countdown and, when start is set, begins it again from its interval.
+		/// </summary>
+		private void Countdown(int deviceID, XmlElement timer, bool start)
+		{
+			Timer countdown;
+			if (m_countdowns.TryGetValue(timer, out countdown))
+			{
+				countdown.Dispose();
+				m_countdowns.Remove(timer);
+			}
+			if (!start)
+			{
+				return;
+			}
+			int interval = Math.Max(1, Convert.ToInt32(timer.GetAttribute("timeval") == "" ? "5000" : timer.GetAttribute("timeval")));
+			bool repeating = timer.GetAttribute("repeating") == "1";
+			countdown = new Timer(delegate(object state)
+			{
+				string expired;
+				lock (m_project)
+				{
+					Timer current;
+					if (!m_countdowns.TryGetValue(timer, out current) || current != state)
+					{
+						return;
+					}
+					if (!repeating)
+					{
+						timer.SetAttribute("status", "0");
+						Countdown(deviceID, timer, false);
+					}
+					Console.WriteLine("Timer {0} ({1}) expired", timer.GetAttribute("id"), timer.GetAttribute("name"));
+					int first = m_notifications.Count;
+					Notify("OnDataToUI", "iddevice", deviceID, "data", string.Format("<event id=\"{0}\" offset=\"0\"/>", timer.GetAttribute("id")));
+					expired = m_notifications[first];
+					m_notifications.RemoveAt(first);
+				}
+				Broadcast(expired);
+			});
+			m_countdowns[timer] = countdown;
+			countdown.Change(interval, repeating ? interval : Timeout.Infinite);
 		}
 
 		private static string TimerParam(XmlDocument doc, string name)
