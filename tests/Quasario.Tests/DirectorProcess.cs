@@ -28,6 +28,7 @@ namespace Quasario.Tests
 				ProcessStartInfo info = new ProcessStartInfo("mono", string.Format("\"{0}\" {1} /SYSMAN:{2} /SSDP:{3} /DOCK:{5} /PASSWORD:{4}", exe, Port, SysmanPort, SsdpPort, password, dockPort));
 				info.UseShellExecute = false;
 				info.RedirectStandardOutput = true;
+				info.RedirectStandardInput = true;
 				m_process = Process.Start(info);
 				m_process.OutputDataReceived += delegate(object s, DataReceivedEventArgs e) { if (e.Data != null && s == m_process) lock (Output) Output.Add(e.Data); };
 				m_process.BeginOutputReadLine();
@@ -44,6 +45,13 @@ namespace Quasario.Tests
 				Thread.Sleep(1000);
 			}
 			throw new Exception("Director.exe did not start");
+		}
+
+		/// <summary>A line on the stand-in's standard input: "&lt;device id&gt; &lt;xml&gt;" is data from that device.</summary>
+		public void Say(string line)
+		{
+			m_process.StandardInput.WriteLine(line);
+			m_process.StandardInput.Flush();
 		}
 
 		private bool Said(string text)

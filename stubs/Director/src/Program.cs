@@ -1,6 +1,7 @@
 // Stands in for the controller (the Director), which commands other machines and can't be had here.
 // It controls no device: it holds the project the Designer sends it and answers from that.
 //   mono Director.exe [port | /PORT:n] [/SYSMAN:n] [/SSDP:n] [/DOCK:n] [/PASSWORD:system-password] [/EMULATE:hwnd]
+// A line "<device id> <xml>" on its standard input is sent as data from that device.
 using System;
 using System.Net.Sockets;
 using System.Reflection;
@@ -60,9 +61,10 @@ namespace Director
 
 			Project project = new Project(password);
 			Sysman sysman = new Sysman(project, sysmanPort);
+			Server server = new Server(project, port);
 			try
 			{
-				new Server(project, port).Start();
+				server.Start();
 			}
 			catch (SocketException e)
 			{
@@ -102,6 +104,11 @@ namespace Director
 			catch (SocketException e)
 			{
 				Console.WriteLine("SSDP: can't listen on 127.0.0.1:{0}: {1}", ssdpPort, e.Message);
+			}
+			// Each line on standard input, "<device id> <xml>", is data that device sends on its own.
+			for (string line; (line = Console.In.ReadLine()) != null; )
+			{
+				server.DataFromDevice(line);
 			}
 			Thread.Sleep(Timeout.Infinite);
 			return 0;

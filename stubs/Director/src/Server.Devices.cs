@@ -492,6 +492,31 @@ namespace Director
 		}
 
 		/// <summary>
+		/// Data a device sends on its own (a contact that opens, a song title, an update's progress), given as a line
+		/// "&lt;device id&gt; &lt;xml&gt;" on the stand-in's standard input: sent as that device's OnDataToUI, as its report arrives.
+		/// </summary>
+		public void DataFromDevice(string line)
+		{
+			Match m = Regex.Match(line.Trim(), @"^(\d+)\s+(<.*>)$");
+			string data;
+			lock (m_project)
+			{
+				XmlElement item = m.Success ? m_project.FindItem(int.Parse(m.Groups[1].Value)) : null;
+				if (item == null || AgentXml(m.Groups[2].Value) == null)
+				{
+					Console.WriteLine(!m.Success ? "Standard input: <device id> <xml>" : item == null ? "No device {0}" : "Not XML: {1}", m.Groups[1].Value, m.Groups[2].Value);
+					return;
+				}
+				Console.WriteLine("From device {0} ({1}): {2}", item["id"].InnerText, item["name"].InnerText, m.Groups[2].Value);
+				int first = m_notifications.Count;
+				Notify("OnDataToUI", "iddevice", Project.Int(item["id"]), "data", m.Groups[2].Value);
+				data = m_notifications[first];
+				m_notifications.RemoveAt(first);
+			}
+			Broadcast(data);
+		}
+
+		/// <summary>
 		/// A device with a network connection (type 4) offers a network binding for it, with no address yet:
 		/// ZigBee for a ZIGBEE connection, IP for any other.
 		/// </summary>
