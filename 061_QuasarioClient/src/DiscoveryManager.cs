@@ -146,11 +146,14 @@ namespace Quasario.Client
 		{
 			if (name == "OnPhysicalDeviceAdded")
 			{
-				// While the cache is empty, a notification triggers a full load instead, and that
-				// path fires no DiscoveredDeviceAdded event.
+				// While the cache is empty, a notification triggers a full load instead, and each
+				// device it loads is announced.
 				if (m_table.Count == 0)
 				{
-					GetDiscoveredDevices();
+					foreach (DiscoveredDevice device in GetDiscoveredDevices())
+					{
+						C4System.FireDiscoveredDeviceAdded(device);
+					}
 				}
 				else
 				{

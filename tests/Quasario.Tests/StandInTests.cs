@@ -108,6 +108,46 @@ namespace Quasario.Tests
 			}
 		}
 
+		// Devices that announce themselves on the controller's SSDP port reach the client's discovered devices, the first
+		// too, while nothing was known; byebye takes one off. Dropped on a device's network binding (Connections >
+		// Network), the device binds it by its uuid and the binding stays among the network's.
+		[Fact]
+		public void AnnouncedDevicesAreDiscoveredAndOneBindsANetworkBinding()
+		{
+			Device dev = Add("outlet_ip_quasario.c4i");
+			Assert.Empty(m_sys.DiscoveryManager.GetDiscoveredDevices());
+			List<string> events = new List<string>();
+			DiscoveredDeviceAddedEventHandler onAdded = delegate(DiscoveredDevice d) { lock (events) events.Add("+" + d.Address); };
+			DiscoveredDeviceRemovedEventHandler onRemoved = delegate(string address) { lock (events) events.Add("-" + address); };
+			m_sys.DiscoveredDeviceAdded += onAdded;
+			m_sys.DiscoveredDeviceRemoved += onRemoved;
+			try
+			{
+				using (System.Net.Sockets.UdpClient udp = new System.Net.Sockets.UdpClient())
+				{
+					string[] usns = { "uuid:outlet_ip_quasario-000fff01::outlet_ip_quasario", "outlet_ip_quasario-000fff02", "uuid:outlet_ip_quasario-000fff01" };
+					for (int ix = 0; ix < usns.Length; ix++)
+					{
+						byte[] notify = System.Text.Encoding.ASCII.GetBytes(string.Format("NOTIFY * HTTP/1.1\r\nHOST: 239.255.255.250:1900\r\nNT: outlet_ip_quasario\r\nNTS: ssdp:{0}\r\nUSN: {1}\r\n\r\n", ix < 2 ? "alive" : "byebye", usns[ix]));
+						udp.Send(notify, notify.Length, "127.0.0.1", m_director.SsdpPort);
+						DirectorProcess.Wait(() => { lock (events) return events.Count > ix; });
+					}
+				}
+				lock (events)
+					Assert.Equal(new[] { "+outlet_ip_quasario-000fff01", "+outlet_ip_quasario-000fff02", "-outlet_ip_quasario-000fff01" }, events);
+			}
+			finally
+			{
+				m_sys.DiscoveredDeviceAdded -= onAdded;
+				m_sys.DiscoveredDeviceRemoved -= onRemoved;
+			}
+			DiscoveredDevice device = m_sys.DiscoveryManager.GetDiscoveredDevices().Cast<DiscoveredDevice>().Single();
+			Assert.Equal(AddressType.UUID, device.AddressType);
+			NetworkBinding binding = m_sys.BindingManager.GetNetworkBindingsByDevice(dev).Cast<NetworkBinding>().Single();
+			m_sys.BindingManager.AddNetworkBinding(dev, binding.BindingId, device.AddressType, device.Address);
+			Assert.Equal("outlet_ip_quasario-000fff02", m_sys.BindingManager.GetNetworkBindings(AddressType.IP).Cast<NetworkBinding>().Single().Address);
+		}
+
 		// Project > Change Time Zone lists this machine's zones, the controller's own among them.
 		[Fact]
 		public void SysmanListsThisMachinesTimeZones()

@@ -97,7 +97,7 @@ namespace Director
 			}
 			try
 			{
-				new Ssdp(project, ssdpPort, port, sysmanPort, dockPort).Start();
+				new Ssdp(project, server, ssdpPort, port, sysmanPort, dockPort).Start();
 				sysman.Servers["ssdp"] = "running";
 				Console.WriteLine("SSDP answering on 127.0.0.1:{0} (udp)", ssdpPort);
 			}

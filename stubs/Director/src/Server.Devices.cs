@@ -556,6 +556,37 @@ namespace Director
 			return list.OuterXml;
 		}
 
+		// The devices that announced themselves on the SSDP port, by uuid (Ssdp).
+		private Dictionary<string, string> m_physicalDevices = new Dictionary<string, string>();
+
+		/// <summary>
+		/// A device's SSDP announcement: alive lists it (once, by its uuid, which the client binds: address type 1) and
+		/// byebye takes it off; each change is told to the client as OnPhysicalDeviceAdded or OnPhysicalDeviceRemoved.
+		/// </summary>
+		public void PhysicalDevice(string uuid, string type, string address, bool alive)
+		{
+			List<string> notifications = new List<string>();
+			lock (m_project)
+			{
+				int first = m_notifications.Count;
+				if (alive && !m_physicalDevices.ContainsKey(uuid))
+				{
+					m_physicalDevices[uuid] = string.Format("<physicaldevice uuid=\"{0}\" addresstype=\"1\" devicetype=\"{1}\" address=\"{2}\"/>",
+						System.Security.SecurityElement.Escape(uuid), System.Security.SecurityElement.Escape(type), address);
+					Console.WriteLine("Device announced: {0} ({1}) at {2}", uuid, type, address);
+					Notify("OnPhysicalDeviceAdded", "uuid", uuid, "addresstype", 1, "devicetype", type, "address", address);
+				}
+				else if (!alive && m_physicalDevices.Remove(uuid))
+				{
+					Console.WriteLine("Device gone: {0}", uuid);
+					Notify("OnPhysicalDeviceRemoved", "uuid", uuid);
+				}
+				notifications.AddRange(m_notifications.GetRange(first, m_notifications.Count - first));
+				m_notifications.RemoveRange(first, m_notifications.Count - first);
+			}
+			notifications.ForEach(Broadcast);
+		}
+
 		/// <summary>
 		/// Identify: the stand-in plays the device pressing its identify button, for a binding with no
 		/// address, once a session (until CancelIdentify). An IP device answers from this machine, a ZigBee

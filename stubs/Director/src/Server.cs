@@ -298,8 +298,7 @@ namespace Director
 				case "GetNetworkConnections":
 					return NetworkConnections();
 				case "GetPhysicalDevices":
-					// No device on a network is seen by the stand-in.
-					return "";
+					return "<physicaldevices>" + string.Concat(m_physicalDevices.Values) + "</physicaldevices>";
 
 				// Bindings
 				case "AddBinding":
@@ -321,7 +320,8 @@ namespace Director
 				case "GetNetworkBindingsByDevice":
 					return List("networkbindings", m_project["networkbindings"].SelectNodes(string.Format("networkbinding[deviceid='{0}']", r.Int("iddevice"))));
 				case "GetNetworkBindings":
-					return List("networkbindings", m_project["networkbindings"].SelectNodes(string.Format("networkbinding[addresstype='{0}']", r.Int("type"))));
+					// A binding to a device's uuid (type 1) is on the IP network (2) too.
+					return List("networkbindings", m_project["networkbindings"].SelectNodes(string.Format("networkbinding[addresstype='{0}' or ({0}=2 and addresstype='1')]", r.Int("type"))));
 
 				// Code items
 				case "GetCodeItems":

@@ -2,6 +2,8 @@
 // Answers SSDP M-SEARCH requests sent to it on UDP for its own types: "c4:director" (the c4soap
 // port), "c4:sysman" (the management port) and "c4:ipdktt-e-b" (the dock stand-in, when it answers).
 // The USN begins with the type, as the System Manager expects of a sysman uuid ("c4:sysman:<hostname>").
+// A device's NOTIFY announces it to the controller: ssdp:alive adds it (uuid from USN, type from NT, address from
+// the sender), ssdp:byebye removes it (Server.PhysicalDevice).
 using System;
 using System.Net;
 using System.Net.Sockets;
@@ -14,13 +16,15 @@ namespace Director
 	public class Ssdp
 	{
 		private Project m_project;
+		private Server m_server;
 		private int m_port;
 		private string[] m_types;
 		private int[] m_typePorts;
 
-		public Ssdp(Project project, int port, int directorPort, int sysmanPort, int dockPort)
+		public Ssdp(Project project, Server server, int port, int directorPort, int sysmanPort, int dockPort)
 		{
 			m_project = project;
+			m_server = server;
 			m_port = port;
 			m_types = dockPort > 0 ? new string[] { "c4:director", "c4:sysman", "c4:ipdktt-e-b" } : new string[] { "c4:director", "c4:sysman" };
 			m_typePorts = new int[] { directorPort, sysmanPort, dockPort };
@@ -43,11 +47,22 @@ namespace Director
 					{
 						continue;
 					}
+					string nts = Header(request, "NTS");
+					if (request.StartsWith("NOTIFY") && (nts == "ssdp:alive" || nts == "ssdp:byebye"))
+					{
+						// "uuid:<uuid>::<type>" or the uuid alone.
+						string uuid = Regex.Match(Header(request, "USN"), "^(?:uuid:)?(.*?)(?:::.*)?$").Groups[1].Value;
+						if (uuid.Length > 0)
+						{
+							m_server.PhysicalDevice(uuid, Header(request, "NT"), sender.Address.ToString(), nts == "ssdp:alive");
+						}
+						continue;
+					}
 					if (!request.StartsWith("M-SEARCH"))
 					{
 						continue;
 					}
-					string st = Regex.Match(request, "^ST:\\s*(.*?)\\s*$", RegexOptions.Multiline | RegexOptions.IgnoreCase).Groups[1].Value;
+					string st = Header(request, "ST");
 					for (int ix = 0; ix < m_types.Length; ix++)
 					{
 						if (st == "ssdp:all" || st == m_types[ix])
@@ -67,6 +82,11 @@ namespace Director
 			});
 			thread.IsBackground = true;
 			thread.Start();
+		}
+
+		private static string Header(string request, string name)
+		{
+			return Regex.Match(request, "^" + name + ":\\s*(.*?)\\s*$", RegexOptions.Multiline | RegexOptions.IgnoreCase).Groups[1].Value;
 		}
 	}
 }
