@@ -194,6 +194,10 @@ namespace Director
 					return string.Format("<director_info><name>HomeController300</name><uuid>{0}</uuid></director_info>", SecurityElement.Escape(m_project.Uuid));
 				case "GetLocalAddress":
 					return ((IPEndPoint)connection.Client.Client.LocalEndPoint).Address.ToString();
+				case "PIP":
+					// File > Refresh Navigators (async, no reply): the controller would have its navigators reload; it holds none.
+					Console.WriteLine("Refresh navigators: no navigator is connected.");
+					return "";
 				case "IsProjectLocked":
 					return "0";
 				case "GetControllerDisabled":
