@@ -499,9 +499,10 @@ namespace Director
 		{
 			Match m = Regex.Match(line.Trim(), @"^(\d+)\s+(<.*>)$");
 			string data;
+			int id;
 			lock (m_project)
 			{
-				XmlElement item = m.Success ? m_project.FindItem(int.Parse(m.Groups[1].Value)) : null;
+				XmlElement item = m.Success && int.TryParse(m.Groups[1].Value, out id) ? m_project.FindItem(id) : null;
 				if (item == null || AgentXml(m.Groups[2].Value) == null)
 				{
 					Console.WriteLine(!m.Success ? "Standard input: <device id> <xml>" : item == null ? "No device {0}" : "Not XML: {1}", m.Groups[1].Value, m.Groups[2].Value);
