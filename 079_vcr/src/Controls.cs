@@ -7,7 +7,8 @@ namespace vcr
 	using Quasario.Designer.Interfaces;
 
 	/// <summary>
-	/// The VCR's remote: each button sends its command to the device at once.
+	/// The VCR's remote: each button sends its command to the device at once; the input chosen from those the VCR
+	/// reports is sent as SET_INPUT.
 	/// </summary>
 	public class ControlControl : UserControl
 	{
@@ -18,6 +19,7 @@ namespace vcr
 			Command.PULSE_CH_UP, Command.PULSE_CH_DOWN, Command.INPUT_TOGGLE, Command.TV_VIDEO,
 		};
 		private readonly Driver m_driver;
+		private ComboBox comboInput = new ComboBox();
 
 		public ControlControl(Driver driver)
 		{
@@ -34,10 +36,58 @@ namespace vcr
 				button.Click += new EventHandler(this.button_Click);
 				this.Controls.Add(button);
 			}
+			comboInput.Name = "comboInput";
+			comboInput.DropDownStyle = ComboBoxStyle.DropDownList;
+			comboInput.SetBounds(8, 136, 164, 21);
+			comboInput.Enabled = m_driver.DiscreteInputSelect;
+			comboInput.SelectionChangeCommitted += new EventHandler(this.comboInput_SelectionChangeCommitted);
+			this.Controls.Add(comboInput);
 			this.BackColor = Color.White;
 			this.Name = "ControlControl";
-			this.Size = new Size(344, 144);
+			this.Size = new Size(344, 168);
 			this.ResumeLayout(false);
+			m_driver.InputListChanged += new EventHandlerInputListChanged(ShowInputs);
+			m_driver.InputChanged += new EventHandlerInputChanged(OnInputChanged);
+			ShowInputs();
+		}
+
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing)
+			{
+				m_driver.InputListChanged -= new EventHandlerInputListChanged(ShowInputs);
+				m_driver.InputChanged -= new EventHandlerInputChanged(OnInputChanged);
+			}
+			base.Dispose(disposing);
+		}
+
+		private void OnInputChanged(int input)
+		{
+			ShowInputs();
+		}
+
+		/// <summary>The inputs the VCR reported, by name; the current one selected.</summary>
+		private void ShowInputs()
+		{
+			if (InvokeRequired)
+			{
+				BeginInvoke(new EventHandlerInputListChanged(ShowInputs));
+				return;
+			}
+			comboInput.Items.Clear();
+			foreach (string name in m_driver.Inputs.Keys)
+			{
+				comboInput.Items.Add(name);
+				if ((string)m_driver.Inputs[name] == m_driver.CurrentInput.ToString())
+					comboInput.SelectedItem = name;
+			}
+		}
+
+		private void comboInput_SelectionChangeCommitted(object sender, EventArgs e)
+		{
+			DriverCommand command = new DriverCommand(Command.SET_INPUT.ToString());
+			command.AddStaticParameter("INPUT", "INTEGER", (string)m_driver.Inputs[comboInput.SelectedItem]);
+			m_driver.DataToDriver(command.Data);
 		}
 
 		private void button_Click(object sender, EventArgs e)

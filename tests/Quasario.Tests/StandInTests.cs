@@ -55,6 +55,25 @@ namespace Quasario.Tests
 			Assert.True(Find<CheckBox>(props, "chkbxDebouneTimer").Checked);
 		}
 
+		// A line typed on the stand-in's standard input is that device's report: the VCR is shown on, its remote lists the
+		// inputs reported with the current one chosen, and choosing another sends it.
+		[Fact]
+		public void TypedReportReachesTheVcrPanels()
+		{
+			Device dev = Add("vcr.c4i");
+			Control icon = Show(dev.IconControl);
+			Control remote = Show(dev.ControlsControl);
+			m_director.Say(dev.ID + " <status><powerstate>true</powerstate><avinputs><input><name>Line 1</name><index>1</index></input><input><name>Tuner</name><index>0</index></input></avinputs><current_input>1</current_input></status>");
+			ComboBox inputs = Find<ComboBox>(remote, "comboInput");
+			DirectorProcess.Wait(() => inputs.SelectedItem != null);
+			Assert.Equal("On", Find<Label>(icon, "labelState").Text);
+			Assert.Equal(new[] { "Line 1", "Tuner" }, inputs.Items.Cast<string>());
+			Assert.Equal("Line 1", inputs.SelectedItem);
+			inputs.SelectedIndex = 1;
+			typeof(ComboBox).GetMethod("OnSelectionChangeCommitted", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(inputs, new object[] { EventArgs.Empty });
+			AssertSent(dev, "<devicecommand><command>SET_INPUT</command><params><param><name>INPUT</name><value type=\"INTEGER\"><static>0</static></value></param></params></devicecommand>");
+		}
+
 		// A light in the project is reported online when asked, which enables its control panel.
 		[Fact]
 		public void LightIsReportedOnline()
