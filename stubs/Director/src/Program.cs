@@ -5,6 +5,7 @@
 using System;
 using System.Net.Sockets;
 using System.Reflection;
+using System.Runtime.InteropServices;
 using System.Threading;
 
 // The Designer's own version (030): it warns about an older controller and asks a newer one for SSL.
@@ -53,12 +54,6 @@ namespace Director
 					return 1;
 				}
 			}
-			if (emulate != null)
-			{
-				// The Designer's emulator start waits for a window message that names the port.
-				Console.WriteLine("/EMULATE:{0}: a window message can't be posted to the Designer on this machine; listening on port {1}.", emulate, port);
-			}
-
 			Project project = new Project(password);
 			Sysman sysman = new Sysman(project, sysmanPort);
 			Server server = new Server(project, port);
@@ -73,6 +68,10 @@ namespace Director
 			}
 			sysman.Servers["director"] = "running";
 			Console.WriteLine("Director listening on 127.0.0.1:{0}", port);
+			if (emulate != null && !PostPort(emulate, port))
+			{
+				Console.WriteLine("/EMULATE:{0}: a window message can't be posted to the Designer on this machine; listening on port {1}.", emulate, port);
+			}
 			try
 			{
 				sysman.Start();
@@ -112,6 +111,18 @@ namespace Director
 			}
 			Thread.Sleep(Timeout.Infinite);
 			return 0;
+		}
+
+		[DllImport("user32")]
+		private static extern bool PostMessage(IntPtr hwnd, int msg, IntPtr wParam, IntPtr lParam);
+
+		/// <summary>
+		/// The Designer's Virtual start (030 PortWindow) waits for WM_USER+1 with the port in lParam; only Windows has user32.
+		/// </summary>
+		private static bool PostPort(string hwnd, int port)
+		{
+			long handle;
+			return Environment.OSVersion.Platform == PlatformID.Win32NT && long.TryParse(hwnd, out handle) && PostMessage(new IntPtr(handle), 0x0400 + 1, IntPtr.Zero, new IntPtr(port));
 		}
 	}
 }
