@@ -45,11 +45,32 @@ namespace Quasario.Tests
 				Call(wizard, "OnClickFinish", wizard, new System.ComponentModel.CancelEventArgs());
 				device.RebootAfterNetworkConfig();
 
-				Assert.True(device.Connect());
+				DirectorProcess.Wait(device.Connect);
+				Assert.NotNull(device.Sysman);
 				Assert.Equal("den-director", device.Sysman.Hostname);
 				Assert.Equal("static", device.Sysman.Ethernet.Type);
 				Assert.Equal("127.0.0.9", device.Sysman.Ethernet.Address);
 				device.Disconnect();
+			}
+		}
+
+		[Fact]
+		public void UpdateRunsInTheRootShellThenTheDeviceRebootsAndAnswersAgain()
+		{
+			using (DirectorProcess director = new DirectorProcess("pw1"))
+			{
+				Quasario.Client.SysManager sysman = new Quasario.Client.SysManager();
+				Assert.True(sysman.Connect("127.0.0.1", director.SysmanPort));
+				// Against a controller that offers no root shell, Update waits for good.
+				System.Threading.Tasks.Task<bool> update = System.Threading.Tasks.Task.Run(() => sysman.Update());
+				Assert.True(update.Wait(30000) && update.Result);
+				sysman.Close();
+
+				Quasario.Client.SysManager again = new Quasario.Client.SysManager();
+				Assert.False(again.Connect("127.0.0.1", director.SysmanPort));
+				DirectorProcess.Wait(() => again.Connect("127.0.0.1", director.SysmanPort));
+				Assert.NotEmpty(again.Packages);
+				again.Close();
 			}
 		}
 	}

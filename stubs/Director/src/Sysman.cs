@@ -1,7 +1,9 @@
 // Stands in for the controller (the Director), which commands other machines and can't be had here.
 // Its management service: the sysman text protocol of Quasario.Client.SysManager, one "command\n"
 // line in, the answer and "OK\n" out. Network settings are held, applied by "net apply" (the
-// "real" views show what is applied) and saved or loaded by name.
+// "real" views show what is applied) and saved or loaded by name. The root shell that the client's
+// update opens with its password answers apt-get as done and runs nothing on this machine; "reboot"
+// and "oldupdate" reboot the device: every connection drops and it listens again a few seconds later.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -18,6 +20,13 @@ namespace Director
 	{
 		private static readonly string[] NetKeys = { "hostname", "domain", "nstype", "nameserver1", "nameserver2", "nameserver3", "ntpserver" };
 		private static readonly string[] IfaceKeys = { "name", "enabled", "type", "address", "netmask", "gateway", "mac", "up" };
+		// The installed packages ("version"); the board's kernel modules name the device type (wolverine: HC300, as GetDirectorInfo says).
+		private static readonly string[] Packages = { "director|Director (stand-in)", "sysman|System manager (stand-in)", "system-version|System version", "kernel-modules-wolverine|Kernel modules" };
+		// The password SysManager sends to open the root shell, and the shell's prompt it waits for.
+		private const string RootPassword = "ducati900ss", Prompt = "sysman.d# ";
+		private const int RebootSeconds = 3;
+		private TcpListener m_listener;
+		private List<TcpClient> m_clients = new List<TcpClient>();
 		private Project m_project;
 		private int m_port;
 		private Dictionary<string, string> m_real;
@@ -36,14 +45,23 @@ namespace Director
 
 		public void Start()
 		{
-			TcpListener listener = new TcpListener(IPAddress.Loopback, m_port);
-			listener.Start();
+			Listen();
 			m_servers["sysman"] = "running";
 			Thread accept = new Thread(delegate()
 			{
 				while (true)
 				{
-					TcpClient client = listener.AcceptTcpClient();
+					TcpClient client;
+					try
+					{
+						client = m_listener.AcceptTcpClient();
+					}
+					catch (Exception)
+					{
+						// Rebooting: not listening.
+						Thread.Sleep(100);
+						continue;
+					}
 					Thread serve = new Thread(delegate() { Serve(client); });
 					serve.IsBackground = true;
 					serve.Start();
@@ -53,16 +71,52 @@ namespace Director
 			accept.Start();
 		}
 
+		private void Listen()
+		{
+			TcpListener listener = new TcpListener(IPAddress.Loopback, m_port);
+			// The connections the reboot closed still hold the port for a while.
+			listener.Server.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, true);
+			listener.Start();
+			m_listener = listener;
+		}
+
+		/// <summary>
+		/// The device goes down as it answers: it takes no new connection and drops every other one.
+		/// </summary>
+		private void Reboot(TcpClient answering)
+		{
+			m_listener.Stop();
+			lock (m_clients)
+			{
+				foreach (TcpClient client in m_clients)
+				{
+					if (client != answering)
+					{
+						client.Close();
+					}
+				}
+			}
+			Thread boot = new Thread(delegate() { Thread.Sleep(RebootSeconds * 1000); Listen(); });
+			boot.IsBackground = true;
+			boot.Start();
+		}
+
 		private void Serve(TcpClient client)
 		{
+			lock (m_clients)
+			{
+				m_clients.Add(client);
+			}
 			try
 			{
 				Stream stream = client.GetStream();
 				StreamReader reader = new StreamReader(stream, Encoding.UTF8);
+				bool shell = false;
 				string line;
 				while ((line = reader.ReadLine()) != null && line.Trim() != "QUIT")
 				{
-					if (line.Trim() == "tail /var/log/diagnostics")
+					string command = line.Trim();
+					if (command == "tail /var/log/diagnostics")
 					{
 						Thread tail = new Thread(delegate() { Tail(stream); });
 						tail.IsBackground = true;
@@ -70,14 +124,33 @@ namespace Director
 						continue;
 					}
 					string answer;
-					lock (m_project)
+					if (shell || command == RootPassword)
 					{
-						answer = Execute(line.Trim());
+						// Each answer ends with the prompt; "exit" leaves the shell and ends the command that opened it.
+						answer = command == "exit" ? "OK\n" : (shell ? Shell(command) : "") + Prompt;
+						shell = command != "exit";
 					}
-					// One write, so that the client sees the answer end with "OK\n".
-					byte[] bytes = Encoding.UTF8.GetBytes(answer.Length > 0 ? answer + "\nOK\n" : "OK\n");
+					else if (command.StartsWith("net test "))
+					{
+						// It waits on the network, with the project free.
+						answer = Execute(command) + "\nOK\n";
+					}
+					else
+					{
+						lock (m_project)
+						{
+							answer = Execute(command);
+						}
+						answer = answer.Length > 0 ? answer + "\nOK\n" : "OK\n";
+					}
+					if (answer.StartsWith("REBOOTING"))
+					{
+						Reboot(client);
+					}
+					// One write, so that the client sees the answer end with "OK\n" (or the prompt).
+					byte[] bytes = Encoding.UTF8.GetBytes(answer);
 					stream.Write(bytes, 0, bytes.Length);
-					if (line.Trim() == "reboot")
+					if (answer.StartsWith("REBOOTING"))
 					{
 						break;
 					}
@@ -86,7 +159,75 @@ namespace Director
 			catch (IOException)
 			{
 			}
+			catch (ObjectDisposedException)
+			{
+			}
+			lock (m_clients)
+			{
+				m_clients.Remove(client);
+			}
 			client.Close();
+		}
+
+		/// <summary>
+		/// A command in the root shell, as SysManager's update, repair and kernel update send them: apt-get
+		/// answers from the installed packages (nothing is newer here), and nothing else is found.
+		/// </summary>
+		private string Shell(string command)
+		{
+			string[] words = command.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+			if (words.Length == 0)
+			{
+				return "";
+			}
+			if (words[0] != "apt-get" || words.Length < 2 || (words[1] != "update" && words[1] != "clean" && words[1] != "install"))
+			{
+				return string.Format("sh: {0}: not found\n", words[0]);
+			}
+			StringBuilder output = new StringBuilder(words[1] == "clean" ? "" : "Reading package lists... Done\n");
+			if (words[1] == "install")
+			{
+				for (int ix = 2; ix < words.Length; ix++)
+				{
+					if (words[ix] == "-o")
+					{
+						ix++;
+					}
+					else if (!words[ix].StartsWith("-"))
+					{
+						bool installed = Array.Exists(Packages, package => package.StartsWith(words[ix] + "|"));
+						output.AppendFormat(installed ? "{0} is already the newest version ({1}).\n" : "E: Unable to locate package {0}\n", words[ix], m_project.Version);
+					}
+				}
+				output.Append("0 upgraded, 0 newly installed, 0 to remove and 0 not upgraded.\n");
+			}
+			return output.ToString();
+		}
+
+		/// <summary>
+		/// net test HOST PORT: whether a TCP connection to HOST on PORT is made within a few seconds.
+		/// </summary>
+		private static string Test(List<string> words)
+		{
+			int port;
+			if (words.Count != 4 || !int.TryParse(words[3], out port))
+			{
+				return "Invalid command";
+			}
+			TcpClient tcp = new TcpClient();
+			try
+			{
+				bool connected = System.Threading.Tasks.Task.Run(() => tcp.Connect(words[2], port)).Wait(5000);
+				return string.Format(connected ? "Connected to {0}" : "Could not connect to {0}", words[2]);
+			}
+			catch (AggregateException)
+			{
+				return "Could not connect to " + words[2];
+			}
+			finally
+			{
+				tcp.Close();
+			}
 		}
 
 		/// <summary>
@@ -141,9 +282,8 @@ namespace Director
 					}
 					return status.ToString();
 				case "version":
-					// The board's kernel modules name the device type (wolverine: HC300, as GetDirectorInfo says).
 					StringBuilder packages = new StringBuilder("ST NAME VERSION DESCRIPTION");
-					foreach (string package in new string[] { "director|Director (stand-in)", "sysman|System manager (stand-in)", "system-version|System version", "kernel-modules-wolverine|Kernel modules" })
+					foreach (string package in Packages)
 					{
 						string[] parts = package.Split('|');
 						packages.AppendFormat("\nii {0} {1} {2}", parts[0], m_project.Version, parts[1]);
@@ -177,6 +317,7 @@ namespace Director
 				case "net":
 					return Net(words);
 				case "reboot":
+				case "oldupdate":
 					m_real = new Dictionary<string, string>(m_project.Net);
 					return "REBOOTING";
 				case "procpoll":
@@ -226,6 +367,8 @@ namespace Director
 				case "apply":
 					m_real = new Dictionary<string, string>(m_project.Net);
 					return "";
+				case "test":
+					return Test(words);
 			}
 			if (Array.IndexOf(NetKeys, what) >= 0)
 			{
