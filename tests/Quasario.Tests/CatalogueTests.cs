@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Quasario.Client;
+using Quasario.Designer.Interfaces;
 using Xunit;
 
 namespace Quasario.Tests
@@ -64,6 +65,47 @@ namespace Quasario.Tests
 			ItemManager items = Connect();
 			Device dev = items.AddDevice(m_room, Listed(null).Cast<ConfigInfo>().Single(info => info.Model == "3-Button Keypad"));
 			Assert.Equal(6, Show(dev.EventsControl).Controls.OfType<ListBox>().Single().Items.Count);
+		}
+
+		// The modulator's RF channel and signal input each have a class, so the Connections view gives each a row;
+		// the RF channel is offered the tuner's FM input and bound to it.
+		[Fact]
+		public void ModulatorConnectionsHaveClassesAndTheRfChannelBindsToATuner()
+		{
+			Device modulator = Add("quasario_modulator.c4i");
+			Assert.Equal(new[] { "RF_CHANNEL RF_FM", "SIGNAL_OUT STEREO" }, m_sys.BindingManager.GetVisibleDeviceBindings(modulator).Cast<Quasario.Client.Binding>()
+				.SelectMany(b => b.Classes.Cast<string>().Select(c => b.Name + " " + c)).OrderBy(row => row));
+			Device tuner = m_sys.ItemManager.AddDevice(m_room, m_sys.ConfigDataManager.GetConfigInfoByName("tuner.c4i"));
+			ConsumerBinding fm = m_sys.BindingManager.GetConsumerBindingsByClass("RF_FM").Cast<ConsumerBinding>().Single();
+			Assert.Equal(tuner.ID, fm.DeviceID);
+			m_sys.BindingManager.Bind(modulator.ID, 1000, tuner.ID, fm.ID, "RF_FM");
+			DirectorProcess.Wait(() => m_sys.BindingManager.GetConsumerBindingsByClass("RF_FM").Cast<ConsumerBinding>().Single().Bound);
+		}
+
+		// Create New starts the keypad from its template, which leaves the link to the wizard: Zigbee unticked saves a
+		// TCP/IP keypad, ticked a ZigBee one.
+		[Fact]
+		public void KeypadTemplateIsSavedWithTheLinkTickedInItsWizard()
+		{
+			ConfigInfo template = m_sys.ConfigDataManager.Templates.Cast<ConfigInfo>().Single(t => t.AssemblyName == "garrinia");
+			foreach (bool zigbee in new[] { false, true })
+			{
+				IDriver driver = m_sys.FileManager.LoadDriver(template.AssemblyName, File.ReadAllText(template.Path));
+				Form wizard = Show(driver.CreateForm(DriverFormType.Create));
+				Button next = (Button)wizard.AcceptButton;
+				next.PerformClick();
+				wizard.Controls.Cast<Control>().SelectMany(c => c.Controls.Cast<Control>()).SelectMany(p => p.Controls.OfType<CheckBox>()).Single().Checked = zigbee;
+				next.PerformClick();
+				Assert.Contains(zigbee ? "<connectionname>ZIGBEE</connectionname>" : "<connectionname>TCP/IP</connectionname>", Saved(driver));
+			}
+		}
+
+		// The outlet's light can't dim (a lighting scene then gives it an on/off row), though the light it stands for can.
+		[Fact]
+		public void OutletLightCantDim()
+		{
+			Device outlet = Add("outlet_ip_quasario.c4i");
+			Assert.Equal("False", ((ProtocolDevice)outlet).Proxies.Cast<Device>().Single().GetCapability("set_level"));
 		}
 	}
 }

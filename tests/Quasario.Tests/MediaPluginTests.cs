@@ -77,22 +77,22 @@ namespace Quasario.Tests
 			AssertSent(dev, "<devicecommand><command>SET_IGNORE</command><params><param><name>ignore</name><value type=\"BOOL\"><static>True</static></value></param></params></devicecommand>");
 		}
 
-		// The disc count given in the driver's wizard is saved with its media capabilities, and the changer's proxy
-		// is then in the Media view.
+		// The changer's proxy is in the Media view as added from its entry, before any save; the disc count given in
+		// the driver's wizard is saved with its media capabilities.
 		[Fact]
 		public void DiscChangerWizardSetsTheDiscCountAndTheMediaViewListsItsProxy()
 		{
 			Device dev = Add("discchanger_232_sony_cx777es.c4i");
+			ProxyDevice proxy = (ProxyDevice)MediaDevices().Single();
+			Assert.Same(dev, proxy.ProtocolDevice);
+
 			Form wizard = Show(dev.Driver.CreateForm(DriverFormType.Configure));
 			Button next = (Button)wizard.AcceptButton;
 			next.PerformClick();
-			Find<NumericUpDown>(wizard, "numericDiscs").Value = 400;
+			Find<NumericUpDown>(wizard, "numericDiscs").Value = 200;
 			next.PerformClick();
 
-			Assert.Contains("<capabilities><media_count>400</media_count><media_type>5</media_type><has_direct_disk_access>True</has_direct_disk_access><has_direct_track_access>True</has_direct_track_access></capabilities>", Saved(dev.Driver));
-
-			ProxyDevice proxy = (ProxyDevice)MediaDevices().Single();
-			Assert.Same(dev, proxy.ProtocolDevice);
+			Assert.Contains("<capabilities><media_count>200</media_count><media_type>5</media_type><has_direct_disk_access>True</has_direct_disk_access><has_direct_track_access>True</has_direct_track_access></capabilities>", Saved(dev.Driver));
 		}
 	}
 }

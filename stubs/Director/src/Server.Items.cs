@@ -63,6 +63,7 @@ namespace Director
 				}
 				if (proxy)
 				{
+					GiveCapabilities(protocol, item);
 					AnnounceAfter(protocol, item);
 				}
 				else
@@ -71,6 +72,20 @@ namespace Director
 				}
 			}
 			return ids.OuterXml;
+		}
+
+		/// <summary>
+		/// A proxy does what its driver's device can: each capability in the driver's devicedata replaces the proxy's
+		/// own of that name (an outlet's light can't dim, though a light can), or is added to them.
+		/// </summary>
+		private void GiveCapabilities(XmlElement protocol, XmlElement proxy)
+		{
+			XmlElement data = proxy["devicedata"];
+			foreach (XmlElement capability in protocol.SelectNodes("devicedata/config/capabilities/*"))
+			{
+				XmlElement config = data["config"] ?? m_project.Add(data, "config", null);
+				m_project.Replace(config["capabilities"] ?? m_project.Add(config, "capabilities", null), capability);
+			}
 		}
 
 		/// <summary>
