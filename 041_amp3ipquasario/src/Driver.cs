@@ -475,8 +475,9 @@ namespace amp3_ip_quasario
 		public void SendVolumeCurveType()
 		{
 			DriverCommand command = new DriverCommand("SET_VOLUME_CURVE_TYPE");
-			// The curve type is sent as its enum name under a BOOL parameter type.
-			command.AddStaticParameter("CURVE_TYPE", "BOOL", this.VolumeCurveType.ToString());
+			// The curve type is sent as its enum name under a BOOL parameter type, SPEAKER_POINT by the name the device
+			// reports it (DEFAULT shares its value, and ToString may give that one).
+			command.AddStaticParameter("CURVE_TYPE", "BOOL", this.VolumeCurveType == VolCurveType.SPEAKER_POINT ? "SPEAKER_POINT" : this.VolumeCurveType.ToString());
 			this.DataToDriver(command.Data);
 		}
 		
