@@ -274,8 +274,10 @@ namespace pool_232_pentair_intellitouch
 			switch (e)
 			{
 				case Event.SerialDebug :
-					// Only "0" clears the panel and the driver's stored texts; any other value
-					// leaves them as they are.
+					// The box shows the debug state the controller reports, as Load shows the one
+					// reported before. Only "0" clears the panel and the driver's stored texts; any
+					// other value leaves them as they are.
+					checkBox1.Checked = (val == "1");
 					if (val == "0")
                     {
                         debugTextBox.Text = "";
