@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Quasario.Client;
@@ -45,6 +46,39 @@ namespace Quasario.Tests
 			Assert.Contains("<can_stop>True</can_stop>", saved);
 			Assert.Contains("<connectionname>Relay</connectionname>", saved);
 			Assert.DoesNotContain("Relay up", saved);
+		}
+
+		// The relay blind's properties show what the device answers: the settings its driver file holds, else its
+		// driver's defaults, then the values last set.
+		[Fact]
+		public void BlindRelayPropertiesShowTheSettingsAsLastSet()
+		{
+			Add("blind_relay.c4i");
+			ConfigInfo info = new ConfigInfo();
+			info.Name = "Porch Blind";
+			info.Path = Path.GetTempFileName();
+			File.WriteAllText(info.Path, File.ReadAllText(m_sys.ConfigDataManager.GetConfigInfoByName("blind_relay.c4i").Path).Replace("<config/>", "<config><delay_up>45</delay_up><can_stop>True</can_stop></config>"));
+			try
+			{
+				Device dev = m_sys.ItemManager.AddDevice(m_room, info);
+				Control props = Show(dev.PropertiesControl);
+				string[] boxes = { "textBoxPulseLength", "textBoxStopPulse", "textBoxDelayUp", "textBoxDelayDown" };
+				Assert.Equal(new[] { "1000", "250", "45", "30" }, boxes.Select(b => Find<TextBox>(props, b).Text));
+				Assert.True(Find<RadioButton>(props, "radioPulseType").Checked);
+				Assert.True(Find<CheckBox>(props, "checkBoxStop").Checked);
+				Find<TextBox>(props, "textBoxDelayUp").Text = "20";
+				Find<CheckBox>(props, "checkBoxStop").Checked = false;
+				Find<RadioButton>(props, "radioHoldType").PerformClick();
+				props = Show(dev.PropertiesControl);
+				Assert.Equal(new[] { "1000", "250", "20", "30" }, boxes.Select(b => Find<TextBox>(props, b).Text));
+				Assert.True(Find<RadioButton>(props, "radioHoldType").Checked);
+				Assert.False(Find<CheckBox>(props, "checkBoxStop").Checked);
+			}
+			finally
+			{
+				File.Delete(info.Path);
+				File.Delete(Path.Combine(FileManager.UserConfigDataLocation, Path.GetFileName(info.Path)));
+			}
 		}
 
 		// The thermostat's properties ask for the current settings and show the count and scale and the data it reports.

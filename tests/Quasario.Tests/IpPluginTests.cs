@@ -60,8 +60,8 @@ namespace Quasario.Tests
 				Assert.DoesNotContain(m_director.Output, l => l.Contains("<static>True</static>"));
 		}
 
-		// The amplifier's properties ask for the status and each output's room; a room reported for an output names
-		// it, and a maximum volume set on it is sent.
+		// The amplifier's properties ask for the status and each output's room, and show the firmware it reports; a room
+		// reported for an output names it; a maximum volume and the speaker point curve set are sent, and reported again.
 		[Fact]
 		public void Amp3NamesAnOutputByItsRoomAndSetsItsMaximumVolume()
 		{
@@ -69,6 +69,8 @@ namespace Quasario.Tests
 			Control properties = Show(dev.PropertiesControl);
 			AssertSent(dev, "<devicecommand><command>QUERY_ALL_OUTPUT_STATUS</command></devicecommand>");
 			AssertSent(dev, "<devicecommand><command>GET_ROOM_BINDING_NAME</command><params><param><name>OUTPUT</name><value type=\"INTEGER\"><static>7</static></value></param></params></devicecommand>");
+			Received(dev, "<VolumeCurveType>SPEAKER_POINT</VolumeCurveType>");
+			Assert.NotEqual("--", Find<TextBox>(properties, "DeviceFirmware_textbox").Text);
 			dev.Driver.OnDataToUI("<status><firmware_version>3.0</firmware_version><Room_Name><OUTPUT>2</OUTPUT><Name>Kitchen</Name></Room_Name></status>");
 			ComboBox output = Find<ComboBox>(properties, "Output_comboBox");
 			Assert.Equal(8, output.Items.Count);
@@ -77,6 +79,12 @@ namespace Quasario.Tests
 			output.SelectedIndex = 1;
 			Find<NumericUpDown>(properties, "MaxVolume_numericUpDown").Value = 60;
 			AssertSent(dev, "<devicecommand><command>SET_MAX_VOLUME</command><params><param><name>OUTPUT</name><value type=\"INTEGER\"><static>1</static></value></param><param><name>LEVEL</name><value type=\"INTEGER\"><static>60</static></value></param></params></devicecommand>");
+			ComboBox curve = Find<ComboBox>(properties, "VolumeCurve_comboBox");
+			curve.SelectedIndex = 1;
+			curve.SelectedIndex = 0;
+			AssertSent(dev, "<devicecommand><command>SET_VOLUME_CURVE_TYPE</command><params><param><name>CURVE_TYPE</name><value type=\"BOOL\"><static>SPEAKER_POINT</static></value></param></params></devicecommand>");
+			Show(dev.PropertiesControl);
+			Received(dev, "<VolMaxLevels><OUTPUT1>60</OUTPUT1></VolMaxLevels>");
 		}
 	}
 }

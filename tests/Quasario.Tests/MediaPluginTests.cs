@@ -56,6 +56,7 @@ namespace Quasario.Tests
 		{
 			Device dev = Add("meldator.c4i");
 			AssertSent(dev, "<devicecommand><command>QUERY_HARDDRIVE</command></devicecommand>");
+			Received(dev, "<has_hard_drive>True</has_hard_drive>");
 			Assert.Contains(dev, MediaDevices());
 			dev.Driver.OnDataToUI("<has_hard_drive>false</has_hard_drive>");
 			Assert.DoesNotContain(dev, MediaDevices());

@@ -45,15 +45,22 @@ namespace Quasario.Tests
 			AssertSent(dev, "<devicecommand><command>PLAY</command></devicecommand>");
 		}
 
+		// The tablet's ID is its driver's default until the tablet sends its own, given on the stand-in's standard
+		// input; the tablet reports that one when asked again.
 		[Fact]
 		public void TabletAsksForItsStatusAndShowsItsId()
 		{
 			Device dev = Add("quasario_IPad.c4i");
-			Control props = Show(dev.PropertiesControl);
+			Label id = Find<Label>(Show(dev.PropertiesControl), "labelIDValue");
 			AssertSent(dev, "<devicecommand><command>GET_STATUS</command></devicecommand>");
-			dev.Driver.OnDataToUI("<Status><ID>pad-7</ID></Status>");
-			Application.DoEvents();
-			Assert.Equal("pad-7", Find<Label>(props, "labelIDValue").Text);
+			DirectorProcess.Wait(() => id.Text != "");
+			Assert.Equal("Unidentified", id.Text);
+			m_director.Say(dev.ID + " <Status><ID>pad-7</ID></Status>");
+			DirectorProcess.Wait(() => id.Text != "Unidentified");
+			Assert.Equal("pad-7", id.Text);
+			id = Find<Label>(Show(dev.PropertiesControl), "labelIDValue");
+			DirectorProcess.Wait(() => id.Text != "");
+			Assert.Equal("pad-7", id.Text);
 		}
 	}
 }

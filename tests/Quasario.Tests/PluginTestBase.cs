@@ -23,6 +23,7 @@ namespace Quasario.Tests
 		protected readonly List<Form> m_forms = new List<Form>();
 		protected readonly List<object> m_items = new List<object>();
 		protected readonly List<Exception> m_errors = new List<Exception>();
+		private readonly List<string> m_received = new List<string>();
 		protected Room m_room;
 
 		protected PluginTestBase()
@@ -39,6 +40,7 @@ namespace Quasario.Tests
 		public void Dispose()
 		{
 			Application.ThreadException -= OnThreadException;
+			m_sys.Controller.ControllerNotification -= OnNotification;
 			foreach (Form form in m_forms)
 				form.Dispose();
 			if (m_sys.Controller.Connected())
@@ -50,11 +52,30 @@ namespace Quasario.Tests
 		protected Device Add(string c4i)
 		{
 			Assert.True(m_sys.ConnectToController("127.0.0.1", m_director.Port, null, false, "pw1"));
+			m_sys.Controller.ControllerNotification += OnNotification;
 			ItemManager items = m_sys.ItemManager;
 			m_room = items.AddRoom(items.AddFloor(items.AddBuilding(items.AddSite())));
 			Device dev = items.AddDevice(m_room, m_sys.ConfigDataManager.GetConfigInfoByName(c4i));
 			Assert.Equal(Path.GetFileNameWithoutExtension(c4i), dev.Driver.GetType().Namespace);
 			return dev;
+		}
+
+		// The data devices send, as the client hands it on (after the managers, so each driver has it first).
+		private void OnNotification(string name, string xml)
+		{
+			if (name == "OnDataToUI")
+				lock (m_received) m_received.Add(xml);
+		}
+
+		// Waits until the device's data holding the text has reached its driver, and the panels' updates have run.
+		protected void Received(SystemItem dev, string text)
+		{
+			string id = string.Format("<param name=\"iddevice\" type=\"number\">{0}</param>", dev.ID);
+			Func<string, bool> holds = xml => xml.Contains(id) && xml.Contains(System.Security.SecurityElement.Escape(text));
+			DirectorProcess.Wait(() => { lock (m_received) return m_received.Any(holds); });
+			Application.DoEvents();
+			lock (m_received)
+				Assert.Contains(m_received, x => holds(x));
 		}
 
 		// A panel (in a window) or a form, as the Designer hosts it; the code items and events it reports are kept. Its

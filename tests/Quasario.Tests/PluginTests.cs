@@ -88,6 +88,8 @@ namespace Quasario.Tests
 			Assert.Equal(Tuple.Create(CodeItemType.Conditional, "If NAME is in alarm", "<deviceconditional><conditional>IS_ALARM</conditional></deviceconditional>"), m_items.Last());
 			Control controls = Show(dev.ControlsControl);
 			AssertSent(dev, "<devicecommand><command>CURRENT_SETTINGS</command></devicecommand>");
+			Received(dev, "<armed>DISARMED</armed>");
+			Assert.Equal(1, Find<Button>(controls, "LEDDisarmed").ImageIndex);
 			controls.Controls.Find("aButton", true).Cast<Button>().Single(b => b.Text == "0").PerformClick();
 			AssertSent(dev, "<devicecommand><command>BUTTON_PRESS</command><params><param><name>ButtonID</name><value type=\"INTEGER\"><static>0</static></value></param></params></devicecommand>");
 		}

@@ -30,13 +30,15 @@ namespace Quasario.Tests
 			Assert.Equal(title, Show(dev.Driver.CreateForm(DriverFormType.Configure)).Text);
 		}
 
-		// The properties ask for the settings, decode a reply the pool controller sends and toggle the serial debug.
+		// The properties ask for the settings, decode a reply the pool controller sends and toggle the serial debug,
+		// which the controller then reports on, so the next properties show it.
 		[Fact]
 		public void PoolPropertiesDecodeTheLastReplyAndToggleTheSerialDebug()
 		{
 			Device dev = Add("pool_232_pentair_intellitouch.c4i");
 			Control properties = Show(dev.PropertiesControl);
 			AssertSent(dev, "<devicecommand><command>GET_PROPERTIES</command></devicecommand>");
+			Received(dev, "<serialdebug>0</serialdebug>");
 			dev.Driver.OnDataToUI("<datain>!1f, 5A3C</datain>");
 			Application.DoEvents();
 			Assert.Equal("1f Thermostat Status 5A3C", Find<Label>(properties, "DecodedText").Text);
@@ -44,6 +46,10 @@ namespace Quasario.Tests
 			Assert.True(debug.Checked);
 			typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(debug, new object[] { EventArgs.Empty });
 			AssertSent(dev, "<devicecommand><command>DebugToggle</command><params><param><name>Debug</name><value type=\"INTEGER\"><static>0</static></value></param></params></devicecommand>");
+			typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(debug, new object[] { EventArgs.Empty });
+			debug = Find<CheckBox>(Show(dev.PropertiesControl), "checkBox1");
+			Received(dev, "<serialdebug>1</serialdebug>");
+			Assert.True(debug.Checked);
 			Assert.Equal("Serial Controlled Pool Controller", Show(dev.Driver.CreateForm(DriverFormType.Configure)).Text);
 		}
 	}

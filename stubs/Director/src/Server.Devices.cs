@@ -48,8 +48,9 @@ namespace Director
 		// {a,b=default|filter} is the first of the values a, b known for
 		// the device (kept state, its capabilities or config, its driver's, the query's params), else the
 		// default; an element whose value is unknown and has no default is left out. Filters: 01 and tf
-		// write a boolean as 1/0 or True/False, hex writes a number in hex. {c?a:b} is a when c is true, else b;
-		// placeholders may stand inside others. A message with * is sent for each index kept, config:LIST
+		// write a boolean as 1/0 or True/False, hex writes a number in hex, lower the value in lower case.
+		// {c?a:b} is a when c is true, else b; placeholders may stand inside others. A message with * is sent
+		// for each index kept, config:LIST
 		// lists the names the device's config holds (Answer). A driver's query also reaches its proxies that
 		// the table names (the switch's outputs after 002's QUERY_ALL_OUTPUT_STATUS). "online" defaults to
 		// True: a device added to the project is online.
@@ -114,6 +115,26 @@ namespace Director
 			{ "tv:GET_DEFAULT_INPUT", new string[] { "<defaultinput idbinding=\"{default_input=-1}\"/>" } },
 			{ "amp16_ip_quasario:QUERY_ALL_OUTPUT_STATUS", new string[] { "<status><inputs_locked_state>{input_lock_state=False|tf}</inputs_locked_state><firmware_version>{firmware_version=" + Firmware + "}</firmware_version>"
 				+ "<aux_firmware_version>{aux_firmware_version=" + Firmware + "}</aux_firmware_version></status>" } },
+			// 041's status (one message a maximum volume set, its outputs counted from 0 there), 042's hard drive, 044's mode,
+			// 045's display and arming, 048's relay settings (each GET_ what its SET_ sent, else what the driver file
+			// holds), 064's scale and serial debug, 065's ID: what was set or the device reported, else the drivers' defaults.
+			{ "amp3_ip_quasario:QUERY_ALL_OUTPUT_STATUS", new string[] { "<status><inputs_locked_state>{input_lock_state=False|tf}</inputs_locked_state><green_mode_state>{green_mode=0}</green_mode_state>"
+				+ "<VolumeCurveType>{volume_curve_type=SPEAKER_POINT}</VolumeCurveType><firmware_version>{firmware_version=" + Firmware + "}</firmware_version>"
+				+ "<aux_firmware_version>{aux_firmware_version=" + Firmware + "}</aux_firmware_version></status>", "<VolMaxLevels><OUTPUT*>{max_volume_*}</OUTPUT*></VolMaxLevels>" } },
+			{ "meldator:QUERY_HARDDRIVE", new string[] { "<has_hard_drive>{has_hard_drive=True|tf}</has_hard_drive>" } },
+			{ "quasario_speakerpoint:GET_PROPERTIES", new string[] { "<properties><mode>{mode=NORMAL}</mode></properties>" } },
+			{ "security:CURRENT_SETTINGS", new string[] { "<text>{text}</text>", "<armed>{armed=DISARMED}</armed>" } },
+			{ "blind_relay:GET_NUM_RELAYS", new string[] { "<num_relays>{num_relays=2}</num_relays>" } },
+			{ "blind_relay:GET_PULSE_TYPE_DUAL", new string[] { "<pulse_type_dual>{pulse_type_dual,pulse_type=1|01}</pulse_type_dual>" } },
+			{ "blind_relay:GET_PULSE_TYPE_SINGLE", new string[] { "<pulse_type_single>{pulse_type_single,pulse_type=1|01}</pulse_type_single>" } },
+			{ "blind_relay:GET_PULSE_LENGTH_DUAL", new string[] { "<pulse_length_dual>{pulse_length_dual,pulse_time=1000}</pulse_length_dual>" } },
+			{ "blind_relay:GET_PULSE_LENGTH_SINGLE", new string[] { "<pulse_length_single>{pulse_length_single,pulse_time=1000}</pulse_length_single>" } },
+			{ "blind_relay:GET_STOP_PULSE", new string[] { "<stop_pulse>{stop_pulse=250}</stop_pulse>" } },
+			{ "blind_relay:GET_UP_DELAY", new string[] { "<up_delay>{up_delay,delay_up=30}</up_delay>" } },
+			{ "blind_relay:GET_DOWN_DELAY", new string[] { "<down_delay>{down_delay,delay_down=30}</down_delay>" } },
+			{ "blind_relay:GET_CAN_STOP", new string[] { "<can_stop>{can_stop=False|lower}</can_stop>" } },
+			{ "pool_232_pentair_intellitouch:GET_PROPERTIES", new string[] { "<properties><celsius>{celsius,scale=F}</celsius><serialdebug>{debugtoggle,serialdebug=0}</serialdebug></properties>" } },
+			{ "quasario_IPad:GET_STATUS", new string[] { "<Status><ID>{ID=Unidentified}</ID></Status>" } },
 			{ "outlet_ip_quasario:GET_PROPERTIES", new string[] { "<properties><firmware_version>{firmware_version=" + Firmware + "}</firmware_version><mac_address>" + Mac + "</mac_address><led_state>{led_state=True|01}</led_state></properties>" } },
 			{ "fenvotor:GET_SETTINGS", new string[] { "<DigitalAudioSettings><ClearPlayList>{playlist_clear_flag=True|tf}</ClearPlayList><ClearPlayListDelay>{playlist_clear_delay=5}</ClearPlayListDelay></DigitalAudioSettings>" } },
 			{ "discchanger_232_sony_cx777es:GET_AUTOSCAN", new string[] { "<autoscan_state>{autoscan=False|tf}</autoscan_state>" } },
@@ -330,20 +351,7 @@ namespace Director
 						KeepValue(item, single + "_" + index, value);
 					}
 				}
-				// A param that holds XML (SET_PROPERTIES' DATA) sets each of its values, a nested one also as
-				// parent_value (temperature_0_offset).
-				XmlElement xml = value.StartsWith("<") ? AgentXml(value) : null;
-				if (xml != null)
-				{
-					foreach (XmlElement leaf in xml.SelectNodes("descendant-or-self::*[not(*)]"))
-					{
-						KeepValue(item, leaf.Name, leaf.InnerText);
-						if (leaf.ParentNode != xml && leaf != xml)
-						{
-							KeepValue(item, leaf.ParentNode.Name + "_" + leaf.Name, leaf.InnerText);
-						}
-					}
-				}
+				KeepLeaves(item, value.StartsWith("<") ? AgentXml(value) : null);
 			}
 			// What the command sets besides its values: when it has none, or names an index (#).
 			string set;
@@ -359,6 +367,23 @@ namespace Director
 				else if (pair[1].Length > 0)
 				{
 					KeepValue(item, pair[0], pair[1] == "!" ? (!Project.Bool(State(item, pair[0]))).ToString() : pair[1]);
+				}
+			}
+		}
+
+		// XML a param holds (SET_PROPERTIES' DATA), or that the device sends on its own, sets each of its values, a
+		// nested one also as parent_value (temperature_0_offset).
+		private void KeepLeaves(XmlElement item, XmlElement xml)
+		{
+			if (xml != null)
+			{
+				foreach (XmlElement leaf in xml.SelectNodes("descendant-or-self::*[not(*)]"))
+				{
+					KeepValue(item, leaf.Name, leaf.InnerText);
+					if (leaf.ParentNode != xml && leaf != xml)
+					{
+						KeepValue(item, leaf.ParentNode.Name + "_" + leaf.Name, leaf.InnerText);
+					}
 				}
 			}
 		}
@@ -465,6 +490,8 @@ namespace Director
 								return Project.Bool(value) || value == "on" ? "1" : "0";
 							case "tf":
 								return Project.Bool(value) || value == "on" ? "True" : "False";
+							case "lower":
+								return value.ToLowerInvariant();
 							case "hex":
 								int number;
 								return int.TryParse(value, out number) ? number.ToString("X2") : value;
@@ -494,6 +521,7 @@ namespace Director
 		/// <summary>
 		/// Data a device sends on its own (a contact that opens, a song title, an update's progress), given as a line
 		/// "&lt;device id&gt; &lt;xml&gt;" on the stand-in's standard input: sent as that device's OnDataToUI, as its report arrives.
+		/// Its values are kept as the device's, so that its next answers report them.
 		/// </summary>
 		public void DataFromDevice(string line)
 		{
@@ -502,12 +530,14 @@ namespace Director
 			lock (m_project)
 			{
 				XmlElement item = m.Success ? m_project.FindItem(int.Parse(m.Groups[1].Value)) : null;
-				if (item == null || AgentXml(m.Groups[2].Value) == null)
+				XmlElement xml = item != null ? AgentXml(m.Groups[2].Value) : null;
+				if (xml == null)
 				{
 					Console.WriteLine(!m.Success ? "Standard input: <device id> <xml>" : item == null ? "No device {0}" : "Not XML: {1}", m.Groups[1].Value, m.Groups[2].Value);
 					return;
 				}
 				Console.WriteLine("From device {0} ({1}): {2}", item["id"].InnerText, item["name"].InnerText, m.Groups[2].Value);
+				KeepLeaves(item, xml);
 				int first = m_notifications.Count;
 				Notify("OnDataToUI", "iddevice", Project.Int(item["id"]), "data", m.Groups[2].Value);
 				data = m_notifications[first];
