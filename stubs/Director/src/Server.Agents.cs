@@ -108,9 +108,17 @@ namespace Director
 				case "RemoveCert":
 				case "CheckIn":
 					return "<fail>No registration service answers the controller stand-in.</fail>";
+				case "GET_VERSIONS":
+					// No update service answers here: the controller offers the version it runs.
+					return string.Format("<versions><version>{0}</version></versions>", Firmware);
+				case "START_UPDATE":
+				case "CANCEL_PENDING_UPDATE":
+					// An update started is pending (1) until it is cancelled; its progress is what the devices report.
+					KeepValue(item, "agent_state", command == "START_UPDATE" ? "1" : "0");
+					goto case "GET_AGENT_STATE";
 				case "GET_AGENT_STATE":
-					// No update is authorised here, so none is pending: the update agent is idle.
-					AgentData(item, "<update><status>agent_state</status><state>0</state></update>");
+					// The update agent is idle (0) until an update is started.
+					AgentData(item, string.Format("<update><status>agent_state</status><state>{0}</state></update>", State(item, "agent_state") ?? "0"));
 					return "";
 				case "GET_AGENT_STATUS":
 					AgentData(item, "<update><status>downloaded_packages</status><total>0</total><downloaded>0</downloaded></update>");

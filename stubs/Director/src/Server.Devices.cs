@@ -134,6 +134,33 @@ namespace Director
 			{ "thermostat_485_aprilaire:CURRENT_SETTINGS", new string[] { "<settings><numstats>{numstats=1}</numstats><scale>{scale=FAHRENHEIT}</scale></settings>" } },
 			{ "thermostat_gen:QUERY_C4THERMOSTAT_SETTINGS", ThermostatSettings() },
 			{ "tuner:GET_PROPERTIES", new string[] { "<current_state><power_state>{power=0|tf}</power_state><current_input>{input}</current_input><last_channel>{channel}</last_channel></current_state>" } },
+			// The dock is powered while in the project; the receiver reports its power once switched; the Lua driver of one
+			// instance runs in the first device made from its file; the room's settings, and its lists made from the project.
+			{ "ipod:QUERY_CURRENT_SETTINGS", new string[] { "<settings><powerstate>{power=True|tf}</powerstate></settings>" } },
+			{ "lua_gen:GET_IS_INITED", new string[] { "project:inited" } },
+			{ "receiver:ON", new string[] { "<powerstate>{power|tf}</powerstate>" } },
+			{ "receiver:OFF", new string[] { "<powerstate>{power|tf}</powerstate>" } },
+			{ "receiver:GET_PROPERTIES", new string[] { "<properties><powerstate>{power=0|tf}</powerstate><input>{input_#}</input></properties>" } },
+			{ "roomdevice:GET_DEFAULT_VOLUME_INFO", new string[] { "<volumes><UseDefaultVolumes>{use_default_volumes=False|tf}</UseDefaultVolumes>"
+				+ "<DefaultAudioVolume>{default_audio_volume=0}</DefaultAudioVolume><DefaultVideoVolume>{default_video_volume=0}</DefaultVideoVolume></volumes>" } },
+			{ "roomdevice:GET_IR_MASK", new string[] { "<ir><mask>{ir_mask=0}</mask></ir>" } },
+			{ "roomdevice:IS_ROOM_HIDDEN", new string[] { "project:hidden" } },
+			{ "roomdevice:IS_TEMP_HIDDEN", new string[] { "<temp_hidden>{temp_hidden=0|01}</temp_hidden>" } },
+			{ "roomdevice:GET_VIDEO_DEVICES", new string[] { "project:devices" } },
+			{ "roomdevice:GET_AUDIO_DEVICES", new string[] { "project:devices" } },
+			{ "roomdevice:GET_VIDEO_AUDIO_DEVICES", new string[] { "project:devices" } },
+			{ "roomdevice:GET_WATCH_DEVICES", new string[] { "project:devices" } },
+			{ "roomdevice:GET_LISTEN_DEVICES", new string[] { "project:devices" } },
+			{ "roomdevice:GET_RADIO_DEVICES", new string[] { "project:devices" } },
+			{ "roomdevice:GET_MUSIC_DEVICES", new string[] { "project:devices" } },
+			{ "roomdevice:GET_TV_DEVICES", new string[] { "project:devices" } },
+			{ "roomdevice:GET_MOVIE_DEVICES", new string[] { "project:devices" } },
+			{ "roomdevice:GET_LIGHT_DEVICES", new string[] { "project:devices" } },
+			{ "roomdevice:GET_CAMERA_DEVICES", new string[] { "project:devices" } },
+			{ "roomdevice:GET_POOL_DEVICES", new string[] { "project:devices" } },
+			{ "roomdevice:GET_LIGHT_SCENES", new string[] { "project:scenes" } },
+			{ "roomdevice:GET_VIDEO_MEDIA", new string[] { "project:media" } },
+			{ "roomdevice:GET_AUDIO_MEDIA", new string[] { "project:media" } },
 		};
 
 		/// <summary>
@@ -272,6 +299,12 @@ namespace Director
 					}
 					continue;
 				}
+				// project:WHAT is made from the project itself (Server.Project.cs): a room's lists, a driver's single instance.
+				if (message.StartsWith("project:"))
+				{
+					messages.Add(ProjectAnswer(item, doc, message.Substring(8)));
+					continue;
+				}
 				Match each = Regex.Match(message, @"\{[\w,]*?(\w*)\*(\w*)");
 				List<string> indexes = new List<string> { "*" };
 				if (each.Success)
@@ -345,9 +378,10 @@ namespace Director
 					}
 				}
 			}
-			// What the command sets besides its values: when it has none, or names an index (#).
+			// What the command sets besides its values: when it has none but its index (the receiver's ON names its
+			// output), or names an index (#).
 			string set;
-			if (DeviceSets.TryGetValue(command, out set) && (parameters.Count == 0 || set.Contains("#") && index != null))
+			if (DeviceSets.TryGetValue(command, out set) && (parameters.Count == (index != null ? 1 : 0) || set.Contains("#") && index != null))
 			{
 				// key=value keeps the value, key=! toggles a boolean, key= forgets it.
 				string[] pair = set.Replace("#", index).Split('=');
