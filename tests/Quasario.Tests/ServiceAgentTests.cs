@@ -25,11 +25,12 @@ namespace Quasario.Tests
 			return agent;
 		}
 
-		// No update service answers and the controller authorises no version: the form says the system may not be
-		// updated, asks the devices' status, and lists the status the controller's update agent reports (idle, at the
-		// firmware the stand-in's devices report: its own version).
+		// No update service answers and the controller authorises no version: the form says the system is not
+		// registered, lists the status the controller's update agent reports (idle, at the firmware the stand-in's devices
+		// report: its own version) and offers the version the controller runs. Updating to it leaves an update pending,
+		// whose progress the agent shows as reported (typed on the stand-in's input), until it is cancelled.
 		[Fact]
-		public void UpdateManagerFindsNoAuthorisedVersionAndListsDeviceStatus()
+		public void UpdateManagerStartsAnUpdateToTheControllersVersionAndCancelsIt()
 		{
 			Add("blind_ir.c4i");
 			SystemAgent agent = LoadMenuAgent("garvador");
@@ -37,15 +38,52 @@ namespace Quasario.Tests
 			Form form = Show(agent.MenuForm);
 			Application.DoEvents();
 			AssertSent(agent, "<devicecommand><command>GET_DEVICES_STATUS</command></devicecommand>");
-			AssertSent(agent, "<devicecommand><command>GET_AGENT_STATE</command></devicecommand>");
 			string info = Find<TextBox>(form, "textBox_infoMsg").Text;
 			Assert.Contains("Error: This system has not been registered", info);
-			Assert.Contains("Error acquiring version information from controller", info);
+			Assert.Contains("Successfully obtained version information from controller", info);
 
 			DirectorProcess.Wait(() => { Application.DoEvents(); return Find<ListView>(form, "m_list").Items.Count > 0; });
 			ListViewItem row = Find<ListView>(form, "m_list").Items[0];
 			Assert.Equal(new[] { m_room.Name, m_sys.ControllerVersion.Version, "Idle" }, new[] { row.SubItems[1].Text, row.SubItems[2].Text, row.SubItems[4].Text });
+			Label state = Find<Label>(form, "m_statusLabel");
+			Assert.Equal("Idle...", state.Text);
+
+			Answer(Find<Button>(form, "m_updateButton").PerformClick, "No");
+			AssertSent(agent, "<devicecommand><command>START_UPDATE</command><params><param><name>URL</name><value type=\"STRING\"><static /></value></param><param><name>VERSION</name><value type=\"STRING\"><static>"
+				+ m_sys.ControllerVersion.Version + "</static></value></param><param><name>EMAIL</name><value type=\"STRING\"><static /></value></param></params></devicecommand>");
+			DirectorProcess.Wait(() => { Application.DoEvents(); return state.Text == "Update Pending..."; });
+			m_director.Say(agent.ID + " <update><status>downloaded_packages</status><total>8</total><downloaded>5</downloaded></update>");
+			ProgressBar downloaded = Find<ProgressBar>(form, "m_downloadProgress");
+			DirectorProcess.Wait(() => { Application.DoEvents(); return downloaded.Value == 5; });
+			Assert.Equal(8, downloaded.Maximum);
+
+			Answer(Find<Button>(form, "m_cancelButton").PerformClick, "Yes");
+			AssertSent(agent, "<devicecommand><command>CANCEL_PENDING_UPDATE</command></devicecommand>");
+			DirectorProcess.Wait(() => { Application.DoEvents(); return state.Text == "Idle..."; });
+			Assert.Equal("Idle...", state.Text);
 			Assert.Empty(m_errors);
+		}
+
+		// Clicks a button whose dialogs are answered as a person would: the update form once it lists the versions, then
+		// the message box with the button given.
+		private static void Answer(Action click, string button)
+		{
+			Timer timer = new Timer();
+			timer.Interval = 200;
+			timer.Tick += delegate
+			{
+				Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal);
+				if (dialog != null && dialog.GetType().Name == "UpdateForm")
+				{
+					if (Find<ComboBox>(dialog, "m_versionCombo").Items.Count > 0)
+						Find<Button>(dialog, "m_updateButton").PerformClick();
+				}
+				else if (dialog != null)
+					dialog.Controls.OfType<Button>().Single(b => b.Text.Replace("&", "") == button).PerformClick();
+			};
+			timer.Start();
+			try { click(); }
+			finally { timer.Dispose(); }
 		}
 
 		// Registered with the account services, the agent refuses every service while the controller holds no
