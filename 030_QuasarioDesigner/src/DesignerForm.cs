@@ -801,6 +801,7 @@ namespace Quasario.Designer
 			string message = "The connection with Director was lost.";
 			MessageBox.Show(this, message, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Stop);
 			C4System.Instance.Disconnect();
+			this.ShowDisconnected();
 			this.ShowStartup();
 		}
 
@@ -1582,12 +1583,17 @@ namespace Quasario.Designer
 			if (this.SaveSystem(BackupPromptType.Backup))
 			{
 				Quasario.Client.C4System.Instance.Disconnect();
-				// The silent disconnect raises no controller event, so the status is set here.
-				m_statusPanel.Text = "Disconnected";
-				m_statusPanel.Icon = m_disconnectedIcon;
-				m_statusPanel.ToolTipText = "";
+				this.ShowDisconnected();
 				this.ShowStartup();
 			}
+		}
+
+		// The silent disconnect raises no controller event, so the status is set by its callers.
+		private void ShowDisconnected()
+		{
+			m_statusPanel.Text = "Disconnected";
+			m_statusPanel.Icon = m_disconnectedIcon;
+			m_statusPanel.ToolTipText = "";
 		}
 
 		protected void OnUpdateFileDisconnect(Command cmd)

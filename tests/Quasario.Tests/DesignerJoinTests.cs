@@ -29,6 +29,12 @@ namespace Quasario.Tests
 			protected override void ShowStartupOnFirstRun() { }
 		}
 
+		// Closing it neither asks for a backup nor ends the test run (Application.Exit).
+		private class Closable : Designer
+		{
+			protected override void OnClosing(System.ComponentModel.CancelEventArgs e) { }
+		}
+
 		static DesignerJoinTests()
 		{
 			PluginTestBase.Initialize();
@@ -200,6 +206,40 @@ namespace Quasario.Tests
 		public void TheWizardsReleaseCaptureIsMapped()
 		{
 			Assert.True(WizardForm.ReleaseCapture());
+		}
+
+		// When the stand-in stops, the lost connection turns the status LED red before the startup form returns.
+		[Fact]
+		public void ALostConnectionShowsDisconnected()
+		{
+			using (DesignerForm form = new Closable())
+			{
+				form.Show();
+				StatusBarPanel status = (StatusBarPanel)Field(form, "m_statusPanel");
+				using (DirectorProcess director = new DirectorProcess("pw1"))
+				{
+					Assert.True(m_sys.ConnectToController("127.0.0.1", director.Port, null, false, "pw1"));
+					DirectorProcess.Wait(() => status.Text == "Connected");
+				}
+				string shown = null;
+				using (Timer timer = new Timer())
+				{
+					timer.Interval = 200;
+					timer.Tick += delegate
+					{
+						foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToArray())
+						{
+							if (box is StartupForm)
+								shown = status.Text;
+							box.Close();
+						}
+					};
+					timer.Start();
+					DirectorProcess.Wait(() => shown != null);
+				}
+				Assert.Equal("Disconnected", shown);
+				Assert.Same(Field(form, "m_disconnectedIcon"), status.Icon);
+			}
 		}
 
 		// The status bar's LEDs can be seen: red while disconnected, green once connected.
