@@ -213,6 +213,7 @@ namespace Quasario.Client
                 {
                     m_nameTable.Remove(Path.GetFileName(e.FullPath));
                     RemoveInfoFromLists(info);
+                    C4System.Instance.SendInternalMessage("DriversChanged", info);
                 }
             }
             else if (e.ChangeType == WatcherChangeTypes.Changed || e.ChangeType == WatcherChangeTypes.Created)
@@ -251,6 +252,8 @@ namespace Quasario.Client
                     {
                         m_nameTable.Add(Path.GetFileName(e.FullPath), info);
                         AddInfoToLists(info);
+                        // The driver lists on screen (Items > Search) list it at once.
+                        C4System.Instance.SendInternalMessage("DriversChanged", info);
                     }
                 }
             }

@@ -1,8 +1,10 @@
+using System;
 using System.Collections;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Quasario.Client;
+using Quasario.Designer.Controls;
 using Xunit;
 
 namespace Quasario.Tests
@@ -55,6 +57,30 @@ namespace Quasario.Tests
 			Device proxy = ((ProtocolDevice)dev).Proxies.Cast<Device>().Single();
 			Assert.Equal("blind", proxy.Driver.GetType().Namespace);
 			Assert.Same(m_room, proxy.Room);
+		}
+
+		// A driver written to the user's driver folder, as Driver > Create New writes it, is listed at once by the Search
+		// on screen (its message sends the user there).
+		[Fact]
+		public void SearchOnScreenListsANewDriverFile()
+		{
+			ListView list = DesignerTests.Find<ListView>(Show(new DriverSearch()));
+			Func<bool> listed = () => list.Items.Cast<ListViewItem>().Any(i => ((ConfigInfo)i.Tag).Model == "R9");
+			DirectorProcess.Wait(() => list.Items.Count > 0);
+			Assert.False(listed());
+			string file = Path.Combine(FileManager.UserConfigDataLocation, "talvonor_Acme_R9.c4i");
+			File.WriteAllText(file, "<devicedata><name>Test Relay</name><manufacturer>Acme</manufacturer><model>R9</model>"
+				+ "<control>talvonor</control><proxy>talvonor</proxy><combo>True</combo></devicedata>");
+			try
+			{
+				DirectorProcess.Wait(listed);
+				Assert.True(listed());
+			}
+			finally
+			{
+				File.Delete(file);
+				DirectorProcess.Wait(() => !listed());
+			}
 		}
 
 		// The keypad, picked from the others, has one press and one release event for each of its three buttons.

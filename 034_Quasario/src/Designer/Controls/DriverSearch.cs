@@ -110,6 +110,7 @@ namespace Quasario.Designer.Controls
 			m_list.ListViewItemSorter = new ListViewItemComparer( m_sortColumn, m_list.Sorting );
 
 			UpdateDetails();
+			C4System.Instance.InternalMessage += new InternalMessageEventHandler(OnInternalMessage);
 		}
 		#endregion
 		#region Properties
@@ -299,6 +300,20 @@ namespace Quasario.Designer.Controls
 			}
 
 			Cursor.Current = Cursors.Default;
+		}
+
+		// A driver file written to or deleted from the driver folders (Driver > Create New) is
+		// reported from the catalogue's folder watcher: the local list is made again on the UI thread.
+		private void OnInternalMessage(string message, object state)
+		{
+			if (message == "DriversChanged" && IsHandleCreated)
+				BeginInvoke(new MethodInvoker(OnDriversChanged));
+		}
+
+		private void OnDriversChanged()
+		{
+			if (!OnlineDatabase && m_typeCombo.SelectedItem != null)
+				PopulateManufacturers();
 		}
 
 		private void ClearList()
@@ -516,6 +531,7 @@ namespace Quasario.Designer.Controls
 		{
 			if( disposing )
 			{
+				C4System.Instance.InternalMessage -= new InternalMessageEventHandler(OnInternalMessage);
 				if(m_asyncResult != null)
 				{
 					C4System.Instance.ConfigDataManager.Abort(m_asyncResult);
