@@ -80,11 +80,12 @@ namespace thermostat_gen
 			{
 				m_stages[i] = new TStatStageControl();
 				m_stages[i].Name = "stage" + (i + 1);
-				m_stages[i].Location = new Point(8 + (i % 3) * 116, m_top + (i / 3) * 150);
+				// Placed by its own size, which grows with the font (the stage control scales itself).
+				m_stages[i].Location = new Point(8 + (i % 3) * (m_stages[i].Width + 6), m_top + (i / 3) * (m_stages[i].Height + 6));
 				m_stages[i].AttachStage(m_driver, stages[i]);
 				this.Controls.Add(m_stages[i]);
 			}
-			m_top += 300;
+			m_top = m_stages[5].Bottom + 8;
 			this.lb_Info = new Label();
 			this.lb_Info.Name = "lb_Info";
 			this.lb_Info.SetBounds(8, m_top, 360, 48);
@@ -92,7 +93,7 @@ namespace thermostat_gen
 			this.AutoScroll = true;
 			this.BackColor = Color.White;
 			this.Name = "PropertiesControl";
-			this.Size = new Size(380, m_top + 56);
+			this.Size = new Size(Math.Max(380, m_stages[2].Right + 8), m_top + 56);
 			this.Load += new EventHandler(this.PropertiesControl_Load);
 			this.ResumeLayout(false);
 		}
