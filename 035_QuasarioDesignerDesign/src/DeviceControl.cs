@@ -19,6 +19,7 @@ namespace Quasario.Designer.Design
 		ToolTip			m_tooltip;
 		Label			m_label;
 		PictureBox		m_picture;
+		int				m_tileWidth;
 
 		private System.ComponentModel.IContainer components;
 
@@ -43,6 +44,13 @@ namespace Quasario.Designer.Design
 			{
 				iconCtrl.Dock = DockStyle.Fill;
 				this.Controls.Add(iconCtrl);
+				// The tile reaches the buttons the icon holds where it was drawn (008's LED blink test
+				// at x 424-576 of its 600 px icon); filled, the icon keeps the tile's width.
+				foreach (Control child in iconCtrl.Controls)
+				{
+					if (child is ButtonBase || child is UpDownBase)
+						m_tileWidth = Math.Max(m_tileWidth, child.Right + 2);
+				}
 			}
 			else
 			{
@@ -76,6 +84,12 @@ namespace Quasario.Designer.Design
 			C4System.Instance.ItemChanged += new ItemChangedEventHandler(OnItemChanged);
 
 			this.ResumeLayout();
+		}
+
+		/// <summary>The width the tile needs for its icon's buttons (0: one column is enough).</summary>
+		internal int TileWidth
+		{
+			get { return m_tileWidth; }
 		}
 
 		private void SetTooltipText(string name)

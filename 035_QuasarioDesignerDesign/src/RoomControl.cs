@@ -17,7 +17,7 @@ namespace Quasario.Designer.Design {
 		private GradientPanel m_headerPanel;
         private int m_controls = 0;
         /// <summary>
-        /// Column width in pixels; every device control is given exactly this width.
+        /// Column width in pixels; a device control is given this width, or the columns its icon's buttons need.
         /// </summary>
         private int m_minWidth = 240;
 
@@ -216,17 +216,19 @@ namespace Quasario.Designer.Design {
                 foreach(Control c in this.Controls) {
                     DeviceControl control = c as DeviceControl;
                     if (control != null) {
-                        control.Left = (i % m_columns) * m_minWidth;
-                        control.Top = top;
-                        control.Width = m_minWidth;
-
-                        if ((i + 1) % m_columns == 0) {
-                            top = control.Bottom; 
+                        // A tile whose icon holds buttons further right spans the columns they need.
+                        int span = System.Math.Max(1, (control.TileWidth + m_minWidth - 1) / m_minWidth);
+                        if (i > 0 && i + span > m_columns) {
+                            i = 0;
+                            top = height;
                         }
+                        control.Left = i * m_minWidth;
+                        control.Top = top;
+                        control.Width = span * m_minWidth;
 
                         height = control.Bottom;
 
-                        i++;
+                        i += span;
                         control.Invalidate();
                     }
                 }
