@@ -46,6 +46,7 @@ namespace Quasario.Tests
 			ListViewItem row = Find<ListView>(form, "m_list").Items[0];
 			Assert.Equal(new[] { m_room.Name, m_sys.ControllerVersion.Version, "Idle" }, new[] { row.SubItems[1].Text, row.SubItems[2].Text, row.SubItems[4].Text });
 			Label state = Find<Label>(form, "m_statusLabel");
+			DirectorProcess.Wait(() => { Application.DoEvents(); return state.Text != "Unknown"; });
 			Assert.Equal("Idle...", state.Text);
 
 			Answer(Find<Button>(form, "m_updateButton").PerformClick, "No");
