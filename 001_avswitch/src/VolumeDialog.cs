@@ -88,6 +88,7 @@ namespace avswitch
 		{
 			if (disposing)
 			{
+				m_driver.UpdateDisplay -= new EventHandlerDisplayUpdate(this.ShowCurrentOutputSettings);
 				if (components != null)
 				{
 					components.Dispose();

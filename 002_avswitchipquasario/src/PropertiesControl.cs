@@ -76,6 +76,7 @@ namespace avswitch_ip_quasario
         {
             if( disposing )
             {
+                m_driver.OnPropertyChanged -= new EventHandlerProperty(OnPropertyChanged);
                 if (components != null) 
                     components.Dispose();
             }

@@ -77,6 +77,7 @@ namespace camera_ip_http
 		{
 			if (disposing)
 			{
+				m_driver.OnEvent -= new EventHandlerEvent(OnEvent);
 				if (components != null)
 				{
 					components.Dispose();

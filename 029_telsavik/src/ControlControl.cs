@@ -39,6 +39,8 @@ namespace telsavik
 		/// </summary>
 		protected override void Dispose( bool disposing )
 		{
+			if (disposing)
+				m_driver.UpdateDisplay -= new EventHandlerDisplayUpdate(UpdateControlDisplay);
 			if (disposing && components != null)
 			{
 				components.Dispose();

@@ -173,6 +173,7 @@ namespace security
 		{
 			if( disposing )
 			{
+				m_driver.OnEvent -= new EventHandlerEvent(OnEvent);
 				if(components != null)
 					components.Dispose();
 			}

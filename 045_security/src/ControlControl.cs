@@ -177,6 +177,7 @@ namespace security
 		{
 			if( disposing )
 			{
+				m_driver.OnEvent -= new EventHandlerEvent(OnEvent);
 				if(components != null)
 					components.Dispose();
 			}

@@ -56,6 +56,7 @@ namespace amp16_ip_quasario
 		{
 			if( disposing )
 			{
+				m_driver.OnPropertyChanged -= new EventHandlerProperty(OnPropertyChanged);
 				if (components != null) 
 				{
 					components.Dispose();

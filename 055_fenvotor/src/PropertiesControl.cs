@@ -39,6 +39,8 @@ namespace fenvotor
 		/// </summary>
 		protected override void Dispose( bool disposing )
 		{
+			if (disposing)
+				m_driver.UpdateDisplay -= new EventHandlerDisplayUpdate(UpdateScreen);
 			if( disposing && (components != null) )
 			{
 				components.Dispose();

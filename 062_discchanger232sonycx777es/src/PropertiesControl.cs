@@ -55,6 +55,7 @@ namespace discchanger_232_sony_cx777es
 		{
 			if( disposing )
 			{
+				m_driver.OnPropertyChanged -= new EventHandlerProperty(OnPropertyChanged);
 				if( components != null )
 					components.Dispose();
 			}

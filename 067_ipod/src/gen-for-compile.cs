@@ -226,6 +226,7 @@ namespace ipod
 		{
 			if( disposing )
 			{
+				m_driver.OnPropertyChanged -= new EventHandlerProperty( PropertyChanged );
 				if (components != null) 
 				{
 					components.Dispose();

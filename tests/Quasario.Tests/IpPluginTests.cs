@@ -60,6 +60,24 @@ namespace Quasario.Tests
 				Assert.DoesNotContain(m_director.Output, l => l.Contains("<static>True</static>"));
 		}
 
+		// Opened again from the Properties tab after another item, the amplifier's properties show the status the
+		// stand-in answers and send a click.
+		[Fact]
+		public void Amp16PropertiesWorkWhenOpenedAgain()
+		{
+			Device dev = Add("amp16_ip_quasario.c4i");
+			Device proxy = ((ProtocolDevice)dev).Proxies.Cast<Device>().Single();
+			Quasario.Designer.Design.PropertiesTab tab = Show(new Quasario.Designer.Design.PropertiesTab());
+			tab.SystemItem = proxy;
+			tab.SystemItem = m_room;
+			tab.SystemItem = proxy;
+			TextBox firmware = Find<TextBox>(tab, "DeviceFirmware_textbox");
+			DirectorProcess.Wait(() => firmware.Text != "");
+			Assert.Equal("1.8.1.0", firmware.Text);
+			Find<CheckBox>(tab, "InputsLocked_checkBox").Checked = true;
+			AssertSent(dev, "<devicecommand><command>SET_INPUT_LOCK_STATE</command><params><param><name>STATE</name><value type=\"BOOL\"><static>True</static></value></param></params></devicecommand>");
+		}
+
 		// The amplifier's properties ask for the status and each output's room; a room reported for an output names
 		// it, and a maximum volume set on it is sent.
 		[Fact]
