@@ -1,6 +1,10 @@
+using System;
 using System.Linq;
+using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using Quasario.Client;
+using Quasario.Designer.Interfaces;
 using Xunit;
 
 namespace Quasario.Tests
@@ -60,6 +64,33 @@ namespace Quasario.Tests
 			Find<CheckBox>(Show(ip.PropertiesControl), "ck_Lock").Checked = true;
 			Show(ip.PropertiesControl);
 			Answered(ip, "<buttonlock>True</buttonlock>", "<stage_info><stage_index>6</stage_index><delta_temperature>10</delta_temperature>");
+		}
+
+		// Two answers handled at once: the one that ends first leaves the other still taken from the device, so the
+		// scale it reports is not sent back; the scale the user then picks is.
+		[Fact]
+		public void ThermostatSendsNoReportedScaleBackWhileAnotherAnswerEnds()
+		{
+			Device dev = Add("thermostatV2.c4i");
+			IDriver driver = dev.Driver;
+			EventInfo update = driver.GetType().GetEvent("UpdateDisplay");
+			bool first = true;
+			Action overlap = () =>
+			{
+				if (!first)
+					return;
+				first = false;
+				Thread other = new Thread(() => driver.OnDataToUI("<thermostat><current_temperature>2950</current_temperature></thermostat>"));
+				other.Start();
+				other.Join();
+			};
+			update.AddEventHandler(driver, Delegate.CreateDelegate(update.EventHandlerType, overlap.Target, overlap.Method));
+			driver.OnDataToUI("<thermostat><current_temperature>2940</current_temperature><scale>CELSIUS</scale></thermostat>");
+			Assert.False(first);
+			Find<RadioButton>(Show(dev.PropertiesControl), "Fahrenheit_radioButton").PerformClick();
+			AssertSent(dev, "<devicecommand><command>SET_SCALE</command><params><param><name>SCALE</name><value type=\"STRING\"><static>FAHRENHEIT</static></value></param></params></devicecommand>");
+			lock (m_director.Output)
+				Assert.DoesNotContain(m_director.Output, l => l.Contains("<static>CELSIUS</static>"));
 		}
 
 		// The stand-in printed an answer of the device holding each part.

@@ -16,7 +16,7 @@ namespace Quasario.Common.Driver
 	public class ProxyBase : DriverBase
 	{
 		private Dictionary<string, DataFromUIHandler> m_handlers = new Dictionary<string, DataFromUIHandler>();
-		private bool m_gettingFromDevice;
+		private int m_gettingFromDevice;
 
 		public ProxyBase(string id, string name, string proxyType) : base(id, name, proxyType)
 		{
@@ -39,10 +39,11 @@ namespace Quasario.Common.Driver
 			m_handlers[tag] = handler;
 		}
 
-		/// <summary>True while a device data handler runs, so setters know not to send the value back.</summary>
+		/// <summary>True while any device data handler runs (answers are handled on pool threads, several at once), so
+		/// setters know not to send the value back.</summary>
 		public bool GettingFromDevice
 		{
-			get { return m_gettingFromDevice; }
+			get { return m_gettingFromDevice > 0; }
 		}
 
 		public override void OnDataFromDriver(string xml)
@@ -53,7 +54,7 @@ namespace Quasario.Common.Driver
 			}
 			XmlDocument doc = new XmlDocument();
 			doc.LoadXml(xml);
-			m_gettingFromDevice = true;
+			System.Threading.Interlocked.Increment(ref m_gettingFromDevice);
 			try
 			{
 				foreach (XmlElement element in doc.SelectNodes("//*"))
@@ -67,7 +68,7 @@ namespace Quasario.Common.Driver
 			}
 			finally
 			{
-				m_gettingFromDevice = false;
+				System.Threading.Interlocked.Decrement(ref m_gettingFromDevice);
 			}
 		}
 
