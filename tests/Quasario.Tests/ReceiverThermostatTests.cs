@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Quasario.Client;
@@ -73,7 +72,7 @@ namespace Quasario.Tests
 		{
 			Device dev = Add("thermostatV2.c4i");
 			IDriver driver = dev.Driver;
-			EventInfo update = driver.GetType().GetEvent("UpdateDisplay");
+			System.Reflection.EventInfo update = driver.GetType().GetEvent("UpdateDisplay");
 			bool first = true;
 			Action overlap = () =>
 			{
@@ -91,6 +90,53 @@ namespace Quasario.Tests
 			AssertSent(dev, "<devicecommand><command>SET_SCALE</command><params><param><name>SCALE</name><value type=\"STRING\"><static>FAHRENHEIT</static></value></param></params></devicecommand>");
 			lock (m_director.Output)
 				Assert.DoesNotContain(m_director.Output, l => l.Contains("<static>CELSIUS</static>"));
+		}
+
+		// The thermostat reports how many schedule entries a day it holds, so its properties offer the schedule; an entry
+		// edited there is sent, and the thermostat reports it back to the Designer connected anew.
+		[Fact]
+		public void ThermostatScheduleEditedIsSentAndReportedBack()
+		{
+			Device bus = Add("thermostat_485_aprilaire.c4i");
+			Device tstat = bus.Children.OfType<ProxyDevice>().Single();
+			Button edit = Find<Button>(Show(tstat.PropertiesControl), "EditButton");
+			DirectorProcess.Wait(() => edit.Visible);
+			WithDialog(edit.PerformClick, schedule =>
+			{
+				System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
+				timer.Interval = 200;
+				timer.Tick += delegate
+				{
+					Form entry = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Name == "ScheduleEditDialog");
+					if (entry != null)
+					{
+						timer.Stop();
+						Find<NumericUpDown>(entry, "ud_HeatSetpoint").Value = 68;
+						Find<CheckBox>(entry, "ck_IsEnabled").Checked = true;
+						Find<Button>(entry, "bu_OK").PerformClick();
+					}
+				};
+				timer.Start();
+				typeof(Control).GetMethod("OnDoubleClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(Find<Control>(schedule, "EntryControl1_0"), new object[] { EventArgs.Empty });
+				timer.Dispose();
+				Find<Button>(schedule, "buttonOK").PerformClick();
+			});
+			AssertSent(tstat, "<devicecommand><command>UPDATE_SCHEDULE_ENTRIES</command><params><param><name>ENTRIES</name><value type=\"STRING\"><static>&lt;ScheduleUpdate&gt;"
+				+ "&lt;ScheduleEntryUpdate DayOfWeek=\"1\" EntryIndex=\"0\" EntryTime=\"0\" IsEnabled=\"True\" HeatSetpoint=\"2932\" CoolSetpoint=\"2998\" /&gt;&lt;/ScheduleUpdate&gt;</static></value></param></params></devicecommand>");
+
+			m_sys.Disconnect();
+			Assert.True(m_sys.ConnectToController("127.0.0.1", m_director.Port, null, false, "pw1"));
+			edit = Find<Button>(Show(m_sys.ItemManager.DeviceFromID(tstat.ID).PropertiesControl), "EditButton");
+			DirectorProcess.Wait(() => edit.Visible);
+			string heat = null;
+			WithDialog(edit.PerformClick, schedule =>
+			{
+				Control monday = Find<Control>(schedule, "EntryControl1_0");
+				DirectorProcess.Wait(() => monday.Controls.Find("tb_HeatSetpointValue", true)[0].Text.StartsWith("68"));
+				heat = monday.Controls.Find("tb_HeatSetpointValue", true)[0].Text;
+				Find<Button>(schedule, "buttonCancel").PerformClick();
+			});
+			Assert.StartsWith("68", heat);
 		}
 
 		// The stand-in printed an answer of the device holding each part.

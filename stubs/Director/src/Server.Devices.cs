@@ -36,6 +36,7 @@ namespace Director
 			+ "<hvac_mode>{mode_hvac}</hvac_mode><fan_mode>{mode_fan}</fan_mode><hold_mode>{mode_hold}</hold_mode><current_temperature>{current_temperature=2943}</current_temperature>"
 			+ "<setpoint_heat>{setpoint_heat_kelvin,setpoint_heat=2943}</setpoint_heat><setpoint_cool>{setpoint_cool_kelvin,setpoint_cool=2998}</setpoint_cool><buttons_locked>{buttons_lock=False|tf}</buttons_locked>"
 			+ "<using_remote_sensor>{remote_sensor=False|tf}</using_remote_sensor><in_drlc_event>{in_drlc_event=False|tf}</in_drlc_event><vacation_mode>{vacation_mode=Off}</vacation_mode>"
+			+ "<schedule_entries_per_day>{schedule_entries_per_day}</schedule_entries_per_day>"
 			+ "<vacation_heat_setpoint>{vac_setpoint_heat_kelvin=2943}</vacation_heat_setpoint><vacation_cool_setpoint>{vac_setpoint_cool_kelvin=2998}</vacation_cool_setpoint></thermostat>";
 
 		// What plays on a switch's output (# the output's binding): the input kept from SET_INPUT, 0 once disconnected.
@@ -130,6 +131,8 @@ namespace Director
 			{ "thermostatV2:SET_MODE_HOLD", new string[] { "<hold_mode>{mode_hold}</hold_mode>" } },
 			{ "thermostatV2:SET_BUTTONS_LOCK", new string[] { "<buttons_locked>{buttons_lock|tf}</buttons_locked>" } },
 			{ "thermostatV2:SET_VACATION_MODE", new string[] { "<vacation_mode>{vacation_mode}</vacation_mode>" } },
+			// 076's schedule: the entries sent (UPDATE_SCHEDULE_ENTRIES), as Keep keeps them.
+			{ "thermostatV2:QUERY_SCHEDULE", new string[] { "kept:schedule/schedule_entry" } },
 			// 057's bus holds the one thermostat its entry names; the scale is its proxy's.
 			{ "thermostat_485_aprilaire:CURRENT_SETTINGS", new string[] { "<settings><numstats>{numstats=1}</numstats><scale>{scale=FAHRENHEIT}</scale></settings>" } },
 			{ "thermostat_gen:QUERY_C4THERMOSTAT_SETTINGS", ThermostatSettings() },
@@ -272,6 +275,21 @@ namespace Director
 					}
 					continue;
 				}
+				// kept:LIST/NAME sends the XML kept as NAME_<key> in one LIST, none if none is kept.
+				if (message.StartsWith("kept:"))
+				{
+					string[] names = message.Substring(5).Split('/');
+					string kept = "";
+					foreach (XmlElement value in item.SelectNodes(string.Format("state/value[starts-with(@name, '{0}_')]", names[1])))
+					{
+						kept += value.InnerText;
+					}
+					if (kept.Length > 0)
+					{
+						messages.Add(string.Format("<{0}>{1}</{0}>", names[0], kept));
+					}
+					continue;
+				}
 				Match each = Regex.Match(message, @"\{[\w,]*?(\w*)\*(\w*)");
 				List<string> indexes = new List<string> { "*" };
 				if (each.Success)
@@ -335,6 +353,11 @@ namespace Director
 				XmlElement xml = value.StartsWith("<") ? AgentXml(value) : null;
 				if (xml != null)
 				{
+					// 076's schedule entries sent are kept by day and index, each as the schedule_entry its thermostat reports.
+					foreach (XmlElement entry in xml.SelectNodes("self::ScheduleUpdate/ScheduleEntryUpdate"))
+					{
+						KeepValue(item, "schedule_entry_" + entry.GetAttribute("DayOfWeek") + "_" + entry.GetAttribute("EntryIndex"), entry.OuterXml.Replace("ScheduleEntryUpdate", "schedule_entry"));
+					}
 					foreach (XmlElement leaf in xml.SelectNodes("descendant-or-self::*[not(*)]"))
 					{
 						KeepValue(item, leaf.Name, leaf.InnerText);
