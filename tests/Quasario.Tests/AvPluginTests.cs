@@ -66,6 +66,28 @@ namespace Quasario.Tests
 			AssertSent(dev, "<devicecommand><command>PRESET_UP</command></devicecommand>");
 		}
 
+		// The tuner reports what it holds after a command that changes it: its controls show it powered on at once, and
+		// opened again, show it on and, as it answers, at the channel set.
+		[Fact]
+		public void TunerControlsFollowWhatTheTunerReports()
+		{
+			Device dev = Add("tuner.c4i");
+			Control controls = Show(dev.ControlsControl);
+			Label power = Find<Label>(controls, "labelPower");
+			Find<Button>(controls, "buttonOn").PerformClick();
+			DirectorProcess.Wait(() => power.Text == "Power: On");
+			Assert.Equal("Power: On", power.Text);
+			Find<NumericUpDown>(controls, "numericChannel").Value = 1250;
+			Find<Button>(controls, "buttonSetChannel").PerformClick();
+			AssertSent(dev, "<devicecommand><command>SET_CHANNEL</command><params><param><name>CHANNEL</name><value type=\"INT\"><static>1250</static></value></param></params></devicecommand>");
+			controls.FindForm().Dispose();
+			controls = Show(dev.ControlsControl);
+			Assert.Equal("Power: On", Find<Label>(controls, "labelPower").Text);
+			NumericUpDown channel = Find<NumericUpDown>(controls, "numericChannel");
+			DirectorProcess.Wait(() => channel.Value == 1250);
+			Assert.Equal(1250, channel.Value);
+		}
+
 		// A DVD command chosen in the host's list is programmed on the controller.
 		[Fact]
 		public void DvdProgramsACommand()

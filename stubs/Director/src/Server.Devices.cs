@@ -39,6 +39,9 @@ namespace Director
 			+ "<schedule_entries_per_day>{schedule_entries_per_day}</schedule_entries_per_day>"
 			+ "<vacation_heat_setpoint>{vac_setpoint_heat_kelvin=2943}</vacation_heat_setpoint><vacation_cool_setpoint>{vac_setpoint_cool_kelvin=2998}</vacation_cool_setpoint></thermostat>";
 
+		// 077's tuner: its power, input (the connection's id) and channel, as its driver reads them.
+		private const string TunerState = "<current_state><power_state>{power=0|tf}</power_state><current_input>{input}</current_input><last_channel>{channel}</last_channel></current_state>";
+
 		// What plays on a switch's output (# the output's binding): the input kept from SET_INPUT, 0 once disconnected.
 		private const string OutputStatus = "<output_status><output>#</output><input>{input_#=0}</input></output_status>";
 
@@ -136,7 +139,12 @@ namespace Director
 			// 057's bus holds the one thermostat its entry names; the scale is its proxy's.
 			{ "thermostat_485_aprilaire:CURRENT_SETTINGS", new string[] { "<settings><numstats>{numstats=1}</numstats><scale>{scale=FAHRENHEIT}</scale></settings>" } },
 			{ "thermostat_gen:QUERY_C4THERMOSTAT_SETTINGS", ThermostatSettings() },
-			{ "tuner:GET_PROPERTIES", new string[] { "<current_state><power_state>{power=0|tf}</power_state><current_input>{input}</current_input><last_channel>{channel}</last_channel></current_state>" } },
+			{ "tuner:GET_PROPERTIES", new string[] { TunerState } },
+			// 077's tuner reports what it holds after a command that changes it, so its panel follows at once.
+			{ "tuner:ON", new string[] { TunerState } },
+			{ "tuner:OFF", new string[] { TunerState } },
+			{ "tuner:SET_CHANNEL", new string[] { TunerState } },
+			{ "tuner:SET_INPUT", new string[] { TunerState } },
 		};
 
 		/// <summary>
