@@ -67,7 +67,7 @@ namespace Quasario.Tests
 		}
 
 		// The tuner reports what it holds after a command that changes it: its controls show it powered on at once, and
-		// opened again, show it on and, as it answers, at the channel set.
+		// opened again, show it on and, as it answers, at the channel set, an FM one too.
 		[Fact]
 		public void TunerControlsFollowWhatTheTunerReports()
 		{
@@ -86,6 +86,16 @@ namespace Quasario.Tests
 			NumericUpDown channel = Find<NumericUpDown>(controls, "numericChannel");
 			DirectorProcess.Wait(() => channel.Value == 1250);
 			Assert.Equal(1250, channel.Value);
+
+			ComboBox inputs = Find<ComboBox>(controls, "comboInputs");
+			inputs.SelectedIndex = inputs.FindStringExact("FM");
+			channel.Value = 107.9M;
+			Find<Button>(controls, "buttonSetChannel").PerformClick();
+			AssertSent(dev, "<devicecommand><command>SET_CHANNEL</command><params><param><name>CHANNEL</name><value type=\"INT\"><static>107.9</static></value></param></params></devicecommand>");
+			controls.FindForm().Dispose();
+			channel = Find<NumericUpDown>(Show(dev.ControlsControl), "numericChannel");
+			DirectorProcess.Wait(() => channel.Value == 107.9M);
+			Assert.Equal(107.9M, channel.Value);
 		}
 
 		// A DVD command chosen in the host's list is programmed on the controller.

@@ -39,8 +39,8 @@ namespace Director
 			+ "<schedule_entries_per_day>{schedule_entries_per_day}</schedule_entries_per_day>"
 			+ "<vacation_heat_setpoint>{vac_setpoint_heat_kelvin=2943}</vacation_heat_setpoint><vacation_cool_setpoint>{vac_setpoint_cool_kelvin=2998}</vacation_cool_setpoint></thermostat>";
 
-		// 077's tuner: its power, input (the connection's id) and channel, as its driver reads them.
-		private const string TunerState = "<current_state><power_state>{power=0|tf}</power_state><current_input>{input}</current_input><last_channel>{channel}</last_channel></current_state>";
+		// 077's tuner: its power, input (the connection's id) and channel (FM in tenths of a MHz), as its driver reads them.
+		private const string TunerState = "<current_state><power_state>{power=0|tf}</power_state><current_input>{input}</current_input><last_channel>{channel|tenths}</last_channel></current_state>";
 
 		// What plays on a switch's output (# the output's binding): the input kept from SET_INPUT, 0 once disconnected.
 		private const string OutputStatus = "<output_status><output>#</output><input>{input_#=0}</input></output_status>";
@@ -52,7 +52,8 @@ namespace Director
 		// {a,b=default|filter} is the first of the values a, b known for
 		// the device (kept state, its capabilities or config, its driver's, the query's params), else the
 		// default; an element whose value is unknown and has no default is left out. Filters: 01 and tf
-		// write a boolean as 1/0 or True/False, hex writes a number in hex. {c?a:b} is a when c is true, else b;
+		// write a boolean as 1/0 or True/False, hex writes a number in hex, tenths a channel in MHz (FM 96.3) in
+		// tenths (963) and a whole one as it is. {c?a:b} is a when c is true, else b;
 		// placeholders may stand inside others. A message with * is sent for each index kept, config:LIST
 		// lists the names the device's config holds (Answer). A driver's query also reaches its proxies that
 		// the table names (the switch's outputs after 002's QUERY_ALL_OUTPUT_STATUS). "online" defaults to
@@ -499,6 +500,9 @@ namespace Director
 							case "hex":
 								int number;
 								return int.TryParse(value, out number) ? number.ToString("X2") : value;
+							case "tenths":
+								decimal mhz;
+								return value.Contains(".") && decimal.TryParse(value, System.Globalization.NumberStyles.Number, System.Globalization.CultureInfo.InvariantCulture, out mhz) ? (mhz * 10).ToString("0", System.Globalization.CultureInfo.InvariantCulture) : value;
 						}
 						return value ?? "";
 					});
