@@ -60,22 +60,30 @@ namespace Quasario.Tests
 				Assert.DoesNotContain(m_director.Output, l => l.Contains("<static>True</static>"));
 		}
 
-		// Opened again from the Properties tab after another item, the amplifier's properties show the status the
-		// stand-in answers and send a click.
+		// Opened again from the Properties tab after another item's, the properties still show what the devices answer
+		// and send what is clicked: the 16 channel amplifier's firmware and input lock, the disc changer's ignore setting.
 		[Fact]
-		public void Amp16PropertiesWorkWhenOpenedAgain()
+		public void PropertiesWorkWhenOpenedAgain()
 		{
-			Device dev = Add("amp16_ip_quasario.c4i");
-			Device proxy = ((ProtocolDevice)dev).Proxies.Cast<Device>().Single();
+			Device amp = Add("amp16_ip_quasario.c4i");
+			Device changer = m_sys.ItemManager.AddDevice(m_room, m_sys.ConfigDataManager.GetConfigInfoByName("discchanger_232_sony_cx777es.c4i"));
 			Quasario.Designer.Design.PropertiesTab tab = Show(new Quasario.Designer.Design.PropertiesTab());
-			tab.SystemItem = proxy;
-			tab.SystemItem = m_room;
-			tab.SystemItem = proxy;
+			tab.SystemItem = ((ProtocolDevice)amp).Proxies.Cast<Device>().Single();
+			tab.SystemItem = ((ProtocolDevice)changer).Proxies.Cast<Device>().Single();
+			typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(Find<CheckBox>(tab, "chkIgnoreDeviceInitiated"), new object[] { EventArgs.Empty });
+			AssertSent(changer, "<devicecommand><command>SET_IGNORE</command><params><param><name>ignore</name><value type=\"BOOL\"><static>True</static></value></param></params></devicecommand>");
+
+			tab.SystemItem = ((ProtocolDevice)amp).Proxies.Cast<Device>().Single();
 			TextBox firmware = Find<TextBox>(tab, "DeviceFirmware_textbox");
 			DirectorProcess.Wait(() => firmware.Text != "");
 			Assert.Equal("1.8.1.0", firmware.Text);
 			Find<CheckBox>(tab, "InputsLocked_checkBox").Checked = true;
-			AssertSent(dev, "<devicecommand><command>SET_INPUT_LOCK_STATE</command><params><param><name>STATE</name><value type=\"BOOL\"><static>True</static></value></param></params></devicecommand>");
+			AssertSent(amp, "<devicecommand><command>SET_INPUT_LOCK_STATE</command><params><param><name>STATE</name><value type=\"BOOL\"><static>True</static></value></param></params></devicecommand>");
+
+			tab.SystemItem = ((ProtocolDevice)changer).Proxies.Cast<Device>().Single();
+			CheckBox ignore = Find<CheckBox>(tab, "chkIgnoreDeviceInitiated");
+			DirectorProcess.Wait(() => ignore.Checked);
+			Assert.True(ignore.Checked);
 		}
 
 		// The amplifier's properties ask for the status and each output's room; a room reported for an output names

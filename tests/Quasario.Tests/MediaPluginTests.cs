@@ -77,25 +77,6 @@ namespace Quasario.Tests
 			AssertSent(dev, "<devicecommand><command>SET_IGNORE</command><params><param><name>ignore</name><value type=\"BOOL\"><static>True</static></value></param></params></devicecommand>");
 		}
 
-		// Opened again from the Properties tab after another item, the changer's properties show the settings the
-		// stand-in answers.
-		[Fact]
-		public void DiscChangerPropertiesShowTheSettingsWhenOpenedAgain()
-		{
-			Device dev = Add("discchanger_232_sony_cx777es.c4i");
-			Device proxy = ((ProtocolDevice)dev).Proxies.Cast<Device>().Single();
-			Quasario.Designer.Design.PropertiesTab tab = Show(new Quasario.Designer.Design.PropertiesTab());
-			tab.SystemItem = proxy;
-			CheckBox ignore = Find<CheckBox>(tab, "chkIgnoreDeviceInitiated");
-			typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(ignore, new object[] { EventArgs.Empty });
-			AssertSent(dev, "<devicecommand><command>SET_IGNORE</command><params><param><name>ignore</name><value type=\"BOOL\"><static>True</static></value></param></params></devicecommand>");
-			tab.SystemItem = m_room;
-			tab.SystemItem = proxy;
-			ignore = Find<CheckBox>(tab, "chkIgnoreDeviceInitiated");
-			DirectorProcess.Wait(() => ignore.Checked);
-			Assert.True(ignore.Checked);
-		}
-
 		// The disc count given in the driver's wizard is saved with its media capabilities, and the changer's proxy
 		// is then in the Media view.
 		[Fact]
