@@ -36,7 +36,11 @@ namespace Director
 			+ "<hvac_mode>{mode_hvac}</hvac_mode><fan_mode>{mode_fan}</fan_mode><hold_mode>{mode_hold}</hold_mode><current_temperature>{current_temperature=2943}</current_temperature>"
 			+ "<setpoint_heat>{setpoint_heat_kelvin,setpoint_heat=2943}</setpoint_heat><setpoint_cool>{setpoint_cool_kelvin,setpoint_cool=2998}</setpoint_cool><buttons_locked>{buttons_lock=False|tf}</buttons_locked>"
 			+ "<using_remote_sensor>{remote_sensor=False|tf}</using_remote_sensor><in_drlc_event>{in_drlc_event=False|tf}</in_drlc_event><vacation_mode>{vacation_mode=Off}</vacation_mode>"
+			+ "<schedule_entries_per_day>{schedule_entries_per_day}</schedule_entries_per_day>"
 			+ "<vacation_heat_setpoint>{vac_setpoint_heat_kelvin=2943}</vacation_heat_setpoint><vacation_cool_setpoint>{vac_setpoint_cool_kelvin=2998}</vacation_cool_setpoint></thermostat>";
+
+		// 077's tuner: its power, input (the connection's id) and channel (FM in tenths of a MHz), as its driver reads them.
+		private const string TunerState = "<current_state><power_state>{power=0|tf}</power_state><current_input>{input}</current_input><last_channel>{channel|tenths}</last_channel></current_state>";
 
 		// What plays on a switch's output (# the output's binding): the input kept from SET_INPUT, 0 once disconnected.
 		private const string OutputStatus = "<output_status><output>#</output><input>{input_#=0}</input></output_status>";
@@ -48,9 +52,9 @@ namespace Director
 		// {a,b=default|filter} is the first of the values a, b known for
 		// the device (kept state, its capabilities or config, its driver's, the query's params), else the
 		// default; an element whose value is unknown and has no default is left out. Filters: 01 and tf
-		// write a boolean as 1/0 or True/False, hex writes a number in hex, lower the value in lower case.
-		// {c?a:b} is a when c is true, else b; placeholders may stand inside others. A message with * is sent
-		// for each index kept, config:LIST
+		// write a boolean as 1/0 or True/False, hex writes a number in hex, lower the value in lower case, tenths a
+		// channel in MHz (FM 96.3) in tenths (963) and a whole one as it is. {c?a:b} is a when c is true, else b;
+		// placeholders may stand inside others. A message with * is sent for each index kept, config:LIST
 		// lists the names the device's config holds (Answer). A driver's query also reaches its proxies that
 		// the table names (the switch's outputs after 002's QUERY_ALL_OUTPUT_STATUS). "online" defaults to
 		// True: a device added to the project is online.
@@ -151,10 +155,17 @@ namespace Director
 			{ "thermostatV2:SET_MODE_HOLD", new string[] { "<hold_mode>{mode_hold}</hold_mode>" } },
 			{ "thermostatV2:SET_BUTTONS_LOCK", new string[] { "<buttons_locked>{buttons_lock|tf}</buttons_locked>" } },
 			{ "thermostatV2:SET_VACATION_MODE", new string[] { "<vacation_mode>{vacation_mode}</vacation_mode>" } },
+			// 076's schedule: the entries sent (UPDATE_SCHEDULE_ENTRIES), as Keep keeps them.
+			{ "thermostatV2:QUERY_SCHEDULE", new string[] { "kept:schedule/schedule_entry" } },
 			// 057's bus holds the one thermostat its entry names; the scale is its proxy's.
 			{ "thermostat_485_aprilaire:CURRENT_SETTINGS", new string[] { "<settings><numstats>{numstats=1}</numstats><scale>{scale=FAHRENHEIT}</scale></settings>" } },
 			{ "thermostat_gen:QUERY_C4THERMOSTAT_SETTINGS", ThermostatSettings() },
-			{ "tuner:GET_PROPERTIES", new string[] { "<current_state><power_state>{power=0|tf}</power_state><current_input>{input}</current_input><last_channel>{channel}</last_channel></current_state>" } },
+			{ "tuner:GET_PROPERTIES", new string[] { TunerState } },
+			// 077's tuner reports what it holds after a command that changes it, so its panel follows at once.
+			{ "tuner:ON", new string[] { TunerState } },
+			{ "tuner:OFF", new string[] { TunerState } },
+			{ "tuner:SET_CHANNEL", new string[] { TunerState } },
+			{ "tuner:SET_INPUT", new string[] { TunerState } },
 			// The dock is powered while in the project; the receiver reports its power once switched; the Lua driver of one
 			// instance runs in the first device made from its file; the room's settings, and its lists made from the project.
 			{ "ipod:QUERY_CURRENT_SETTINGS", new string[] { "<settings><powerstate>{power=True|tf}</powerstate></settings>" } },
@@ -326,6 +337,21 @@ namespace Director
 					messages.Add(ProjectAnswer(item, doc, message.Substring(8)));
 					continue;
 				}
+				// kept:LIST/NAME sends the XML kept as NAME_<key> in one LIST, none if none is kept.
+				if (message.StartsWith("kept:"))
+				{
+					string[] names = message.Substring(5).Split('/');
+					string kept = "";
+					foreach (XmlElement value in item.SelectNodes(string.Format("state/value[starts-with(@name, '{0}_')]", names[1])))
+					{
+						kept += value.InnerText;
+					}
+					if (kept.Length > 0)
+					{
+						messages.Add(string.Format("<{0}>{1}</{0}>", names[0], kept));
+					}
+					continue;
+				}
 				Match each = Regex.Match(message, @"\{[\w,]*?(\w*)\*(\w*)");
 				List<string> indexes = new List<string> { "*" };
 				if (each.Success)
@@ -384,7 +410,16 @@ namespace Director
 						KeepValue(item, single + "_" + index, value);
 					}
 				}
-				KeepLeaves(item, value.StartsWith("<") ? AgentXml(value) : null);
+				XmlElement xml = value.StartsWith("<") ? AgentXml(value) : null;
+				if (xml != null)
+				{
+					// 076's schedule entries sent are kept by day and index, each as the schedule_entry its thermostat reports.
+					foreach (XmlElement entry in xml.SelectNodes("self::ScheduleUpdate/ScheduleEntryUpdate"))
+					{
+						KeepValue(item, "schedule_entry_" + entry.GetAttribute("DayOfWeek") + "_" + entry.GetAttribute("EntryIndex"), entry.OuterXml.Replace("ScheduleEntryUpdate", "schedule_entry"));
+					}
+				}
+				KeepLeaves(item, xml);
 			}
 			// What the command sets besides its values: when it has none but its index (the receiver's ON names its
 			// output), or names an index (#).
@@ -529,6 +564,9 @@ namespace Director
 							case "hex":
 								int number;
 								return int.TryParse(value, out number) ? number.ToString("X2") : value;
+							case "tenths":
+								decimal mhz;
+								return value.Contains(".") && decimal.TryParse(value, System.Globalization.NumberStyles.Number, System.Globalization.CultureInfo.InvariantCulture, out mhz) ? (mhz * 10).ToString("0", System.Globalization.CultureInfo.InvariantCulture) : value;
 						}
 						return value ?? "";
 					});
