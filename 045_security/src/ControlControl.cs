@@ -574,7 +574,8 @@ namespace security
 
 			// Parent must already be set when Load runs, because this resizes the host window.
 			this.Parent.Height = height;
-			this.Parent.Width = width + 50;
+			// The window also shows the whole row of LEDs (Away is the last), however narrow the keypad.
+			this.Parent.Width = Math.Max(width + 50, label3.Right + 20);
 			tabControl1.Height = height - tabControl1.Top - 35;
 			tabControl1.Width = width - tabControl1.Left + 30;
 

@@ -90,6 +90,11 @@ namespace Quasario.Tests
 			AssertSent(dev, "<devicecommand><command>CURRENT_SETTINGS</command></devicecommand>");
 			Received(dev, "<armed>DISARMED</armed>");
 			Assert.Equal(1, Find<Button>(controls, "LEDDisarmed").ImageIndex);
+			m_director.Say(dev.ID + " <armed>AWAY</armed>");
+			Received(dev, "<armed>AWAY</armed>");
+			Button away = Find<Button>(controls, "LEDAway");
+			Assert.Equal(2, away.ImageIndex);
+			Assert.True(controls.ClientRectangle.Contains(away.Bounds), "the Away LED lies outside the keypad's window");
 			controls.Controls.Find("aButton", true).Cast<Button>().Single(b => b.Text == "0").PerformClick();
 			AssertSent(dev, "<devicecommand><command>BUTTON_PRESS</command><params><param><name>ButtonID</name><value type=\"INTEGER\"><static>0</static></value></param></params></devicecommand>");
 		}
