@@ -76,6 +76,13 @@ namespace Quasario.Tests
 			devices = Find<CheckedListBox>(Show(m_room.PropertiesControl), "checkedListBoxDevices");
 			Assert.Equal(new[] { tuner }, devices.Items.Cast<Device>());
 			Assert.Empty(devices.CheckedItems);
+
+			// A pool's proxy, which has no control of its own, is one of the room's pools.
+			m_sys.ItemManager.AddDevice(m_room, m_sys.ConfigDataManager.GetConfigInfoByName("pool_232_pentair_intellitouch.c4i"));
+			properties = Show(m_room.PropertiesControl);
+			ComboBox lists = Find<ComboBox>(properties, "comboBoxLists");
+			lists.SelectedItem = lists.Items.Cast<object>().Single(l => l.ToString() == "Pools");
+			Assert.Equal(new[] { "Pool" }, Find<CheckedListBox>(properties, "checkedListBoxDevices").CheckedItems.Cast<Device>().Select(d => d.Name));
 		}
 	}
 }

@@ -62,7 +62,7 @@ namespace Director
 				// A list of a kind: the devices of that kind held in the room, or reaching it.
 				List<XmlElement> devices = new List<XmlElement>(Reaching(item, 1, 2, 3));
 				devices.AddRange(item.SelectNodes(".//item[type='7' or type='6' and not(subitems/item)]").Cast<XmlElement>());
-				listed.AddRange(devices.Where(d => RoomKinds[kind].Contains(" " + Control(d) + " ")).Distinct());
+				listed.AddRange(devices.Where(d => RoomKinds[kind].Contains(" " + Kind(d) + " ")).Distinct());
 			}
 			else
 			{
@@ -82,6 +82,13 @@ namespace Director
 				}
 			}
 			return items.OuterXml;
+		}
+
+		/// <summary>A device's control; a proxy with none of its own (the pool's, the disc changer's) goes by its driver file's name.</summary>
+		private static string Kind(XmlElement device)
+		{
+			XmlNode file = device.SelectSingleNode("itemdata/config_data_file");
+			return Control(device) != "" || file == null ? Control(device) : System.IO.Path.GetFileNameWithoutExtension(file.InnerText.Trim());
 		}
 
 		private static string Id(XmlElement e)
