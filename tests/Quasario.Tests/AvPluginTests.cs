@@ -98,6 +98,21 @@ namespace Quasario.Tests
 			Assert.Equal(107.9M, channel.Value);
 		}
 
+		// The tuner's tile opens its controls in a popup; once it is closed, the controls opened next follow the tuner (the
+		// closed ones stayed on its reports, threw, and the later ones were never told).
+		[Fact]
+		public void TunerControlsOpenedAgainFromItsTileFollowTheTuner()
+		{
+			Device dev = Add("tuner.c4i");
+			Control tile = Show(dev.IconControl);
+			CloseMessageBoxes(() => typeof(Control).GetMethod("OnDoubleClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(tile, new object[] { EventArgs.Empty }));
+			Control controls = Show(dev.ControlsControl);
+			Label power = Find<Label>(controls, "labelPower");
+			Find<Button>(controls, "buttonOn").PerformClick();
+			DirectorProcess.Wait(() => power.Text == "Power: On");
+			Assert.Equal("Power: On", power.Text);
+		}
+
 		// A DVD command chosen in the host's list is programmed on the controller.
 		[Fact]
 		public void DvdProgramsACommand()

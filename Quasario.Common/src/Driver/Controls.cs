@@ -230,6 +230,17 @@ namespace Quasario.Common.Driver
 				Controls.Add(control);
 			}
 		}
+
+		/// <summary>
+		/// Its callers show it modally and never dispose it, so its panel goes when it closes: else the closed panel
+		/// stays on its driver's events, and under Mono its call to its gone window throws, so later panels are not told.
+		/// </summary>
+		protected override void OnClosed(EventArgs e)
+		{
+			base.OnClosed(e);
+			foreach (Control control in new System.Collections.ArrayList(Controls))
+				control.Dispose();
+		}
 	}
 
 	/// <summary>A driver panel that keeps its driver.</summary>
