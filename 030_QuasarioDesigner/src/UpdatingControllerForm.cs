@@ -62,6 +62,14 @@ namespace Quasario.Designer
 			base.Dispose(disposing);
 		}
 
+		// A closed dialog is not disposed, and the SSDP thread would invoke on it once the Director answers again.
+		protected override void OnFormClosed(FormClosedEventArgs e)
+		{
+			SSDP.NewController -= new NewControllerEventHandler(OnNewController);
+			m_searchTimer.Stop();
+			base.OnFormClosed(e);
+		}
+
 		public string UUID
 		{
 			get { return m_uuid; }

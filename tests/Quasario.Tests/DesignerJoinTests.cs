@@ -242,6 +242,30 @@ namespace Quasario.Tests
 			}
 		}
 
+		// Cancelled while the Director restarts after an update, the waiting form no longer hears the Director answer
+		// a search (it invoked on its closed window from the SSDP thread, and the Designer ended with a fatal error).
+		[Fact]
+		public void ACancelledUpdateWaitHearsNoMoreControllers()
+		{
+			string searchAddress = SSDP.SearchAddress;
+			using (DirectorProcess director = new DirectorProcess("pw1"))
+			using (UpdatingControllerForm waiting = new UpdatingControllerForm())
+			{
+				SSDP.SearchAddress = "127.0.0.1:" + director.SsdpPort;
+				waiting.UUID = "another-director";
+				waiting.Load += delegate { waiting.BeginInvoke(new MethodInvoker(waiting.CancelButton.PerformClick)); };
+				Assert.Equal(DialogResult.Cancel, waiting.ShowDialog());
+				bool answered = false;
+				NewControllerEventHandler heard = delegate { answered = true; };
+				SSDP.NewController += heard;
+				SSDP.SearchForControllers();
+				DirectorProcess.Wait(() => answered);
+				SSDP.NewController -= heard;
+				SSDP.SearchAddress = searchAddress;
+				Assert.True(answered);
+			}
+		}
+
 		// The status bar's LEDs can be seen: red while disconnected, green once connected.
 		[Fact]
 		public void TheConnectionLedsAreRedAndGreen()
