@@ -816,6 +816,7 @@ namespace Quasario.Designer
 			this.CloseAllDialogs();
 
 			C4System.Instance.Disconnect();
+			this.ShowDisconnected();
 			this.Update();
 			// Show the form in a moment, the controller may not be back up yet.
 			InvokeDelayedMethod(new MethodInvoker(this.ShowUpdatingControllerForm));
