@@ -167,6 +167,20 @@ namespace Quasario.Tests
 			Assert.Equal("outlet_ip_quasario-000fff02", m_sys.BindingManager.GetNetworkBindings(AddressType.IP).Cast<NetworkBinding>().Single().Address);
 		}
 
+		// A binding made by uuid and then removed (Disconnect) is of its connection's own address type again, so that
+		// an address typed in Identify is kept as an IP address.
+		[Fact]
+		public void RemovedUuidBindingTakesItsConnectionsAddressType()
+		{
+			Device dev = Add("outlet_ip_quasario.c4i");
+			int id = m_sys.BindingManager.GetNetworkBindingsByDevice(dev).Cast<NetworkBinding>().Single().BindingId;
+			m_sys.BindingManager.AddNetworkBinding(dev, id, AddressType.UUID, "outlet_ip_quasario-000fff03");
+			m_sys.BindingManager.RemoveNetworkBinding(dev.ID, id);
+			NetworkBinding binding = m_sys.BindingManager.GetNetworkBinding(dev.ID, id);
+			Assert.Equal(AddressType.IP, binding.AddressType);
+			Assert.Equal("", binding.Address);
+		}
+
 		// Project > Change Time Zone lists this machine's zones, the controller's own among them.
 		[Fact]
 		public void SysmanListsThisMachinesTimeZones()

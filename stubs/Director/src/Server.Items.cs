@@ -310,7 +310,8 @@ namespace Director
 		}
 
 		/// <summary>
-		/// Replaced (notify false), the binding goes; removed by the client, it stays, with no address.
+		/// Replaced (notify false), the binding goes; removed by the client, it stays, with no address, of its
+		/// connection's own address type again (as AddNetworkBindings offers it).
 		/// </summary>
 		private string RemoveNetworkBinding(int deviceID, int bindingID, bool notify)
 		{
@@ -323,6 +324,7 @@ namespace Director
 					{
 						node.RemoveChild(address);
 					}
+					m_project.Set(node, "addresstype", m_project.FindItem(deviceID).SelectSingleNode(string.Format("devicedata/connections/connection[id='{0}']/classes/class[contains(., 'ZIGBEE')]", bindingID)) != null ? 3 : 2);
 					m_project.Add((XmlElement)m_project["networkbindings"].AppendChild(node), "addr", "");
 				}
 			}
