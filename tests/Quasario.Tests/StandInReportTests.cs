@@ -8,8 +8,8 @@ namespace Quasario.Tests
 {
 	/// <summary>
 	/// What the controller stand-in's devices report as the client reads it: data a device sends on its own (typed on the
-	/// stand-in's standard input), a receiver's power after ON, the one instance of a Lua driver that runs, and the lists
-	/// a room is answered from the project.
+	/// stand-in's standard input), a receiver's power after ON, a device's values as its variables, the one instance of a
+	/// Lua driver that runs, and the lists a room is answered from the project.
 	/// </summary>
 	[Collection("C4System")]
 	public class StandInReportTests : PluginTestBase
@@ -41,6 +41,20 @@ namespace Quasario.Tests
 			Find<Button>(controls, "buttonInput").PerformClick();
 			AssertSent(dev, "<devicecommand><command>SET_INPUT</command><params><param><name>OUTPUT</name><value type=\"INTEGER\"><static>1</static></value></param><param><name>INPUT</name><value type=\"INTEGER\"><static>3002</static></value></param></params></devicecommand>");
 			Assert.Equal("Tuner", Find<ComboBox>(Show(dev.ControlsControl), "comboInputs").Text);
+		}
+
+		// A value sent to a device is one of its variables, typed from the value, under the same id each time it is asked for.
+		[Fact]
+		public void DeviceValuesAreItsVariables()
+		{
+			Device dev = Add("light.c4i");
+			dev.SendToDeviceAsync("<devicecommand><command>SET_LEVEL</command><params><param><name>LEVEL</name><value type=\"INTEGER\"><static>40</static></value></param></params></devicecommand>");
+			Func<Variable> level = () => m_sys.VariableManager.GetVariablesByDevice(dev).Cast<Variable>().Single(v => v.Name == "level");
+			Variable first = level();
+			Assert.Equal(VariableType.Number, first.VariableType);
+			Assert.Equal("40", first.Value);
+			Assert.Equal(first.VariableID, level().VariableID);
+			Assert.Equal("40", m_sys.VariableManager.GetVariable(dev.ID, first.VariableID).Value);
 		}
 
 		// The first Lua driver made from a file runs and shows its properties; a second one is refused.

@@ -58,9 +58,9 @@ namespace Director
 				case "GetVariablesByType":
 					return Variables(string.Format("variable[@type='{0}']", r.Int("type")));
 				case "GetVariablesByDevice":
-					return Variables(string.Format("variable[@deviceid='{0}']", r.Int("iddevice")));
+					return Variables(string.Format("variable[@deviceid='{0}']", r.Int("iddevice")), r.Int("iddevice"));
 				case "GetVariable":
-					return Variables(string.Format("variable[@deviceid='{0}' and @variableid='{1}']", r.Int("iddevice"), r.Int("idvariable")));
+					return Variables(string.Format("variable[@deviceid='{0}' and @variableid='{1}']", r.Int("iddevice"), r.Int("idvariable")), r.Int("iddevice"));
 				case "AddVariableBinding":
 					id = m_project.NextID();
 					XmlElement binding = m_project.Add(m_project["variablebindings"], "variablebinding", null);
@@ -241,19 +241,38 @@ namespace Director
 		}
 
 		/// <summary>
-		/// Variables with the binding each one is in (bindingid, bindingname).
+		/// Variables with the binding each one is in (bindingid, bindingname). A device's are also the values kept
+		/// for it (Server.Devices.cs), typed from the value, each with the id it was first reported with.
 		/// </summary>
-		private string Variables(string xpath)
+		private string Variables(string xpath, int deviceID = 0)
 		{
 			XmlElement list = m_project.Element("variables");
-			foreach (XmlElement variable in m_project["variables"].SelectNodes(xpath))
+			XmlElement device = m_project.Element("variables");
+			foreach (XmlElement value in m_project["systemitems"].SelectNodes(string.Format(".//item[id='{0}']/state/value", deviceID)))
 			{
-				XmlElement copy = (XmlElement)list.AppendChild(variable.CloneNode(true));
-				XmlElement binding = (XmlElement)m_project["variablebindings"].SelectSingleNode(string.Format("variablebinding[variable[@deviceid='{0}' and @variableid='{1}']]", variable.GetAttribute("deviceid"), variable.GetAttribute("variableid")));
-				if (binding != null)
+				if (!value.HasAttribute("variableid"))
 				{
-					copy.SetAttribute("bindingid", binding.GetAttribute("idbinding"));
-					copy.SetAttribute("bindingname", binding.GetAttribute("name"));
+					value.SetAttribute("variableid", m_project.NextID().ToString());
+				}
+				XmlElement variable = m_project.Add(device, "variable", value.InnerText);
+				variable.SetAttribute("deviceid", deviceID.ToString());
+				variable.SetAttribute("variableid", value.GetAttribute("variableid"));
+				variable.SetAttribute("name", value.GetAttribute("name"));
+				// VariableType: Boolean 4, Number 2, String 1.
+				variable.SetAttribute("type", bool.TryParse(value.InnerText, out _) ? "4" : int.TryParse(value.InnerText, out _) ? "2" : "1");
+				variable.SetAttribute("readonly", "1");
+			}
+			foreach (XmlElement variables in new XmlElement[] { m_project["variables"], device })
+			{
+				foreach (XmlElement variable in variables.SelectNodes(xpath))
+				{
+					XmlElement copy = (XmlElement)list.AppendChild(variable.CloneNode(true));
+					XmlElement binding = (XmlElement)m_project["variablebindings"].SelectSingleNode(string.Format("variablebinding[variable[@deviceid='{0}' and @variableid='{1}']]", variable.GetAttribute("deviceid"), variable.GetAttribute("variableid")));
+					if (binding != null)
+					{
+						copy.SetAttribute("bindingid", binding.GetAttribute("idbinding"));
+						copy.SetAttribute("bindingname", binding.GetAttribute("name"));
+					}
 				}
 			}
 			return list.OuterXml;
