@@ -827,6 +827,8 @@ namespace ipod
 
 				Node = xml.SelectSingleNode( "//trackstate" );
             }
+			// The dock's shuffle, repeat and name arrive a moment later, through PropertyChanged.
+			m_driver.LoadState();
 			this.Invalidate();
 			// Grays the list if the driver is already busy when the control loads.
 			if (m_driver.Busy)

@@ -47,6 +47,20 @@ namespace Quasario.Tests
 			Assert.Equal(Tuple.Create(CodeItemType.Action, "NAME Play Artist > Miles", "<devicecommand><command>START_MUSIC</command><params><param><name>TYPE</name><value type=\"INTEGER\"><static>2</static></value></param><param><name>TYPENAME</name><value type=\"STRING\"><static>Artist</static></value></param><param><name>VAL</name><value type=\"STRING\"><static>Miles</static></value></param></params></devicecommand>"), m_items.Last());
 		}
 
+		// The navigator asks the dock for its shuffle, repeat and name as it opens: the modes a program last set, and the
+		// name the dock has in the project show.
+		[Fact]
+		public void IpodNavigatorReadsTheDocksModesAndName()
+		{
+			Device dev = Add("ipod.c4i");
+			dev.SendToDevice("<devicecommand><command>SET_SHUFFLE</command><params><param><name>SHUFFLE_MODE</name><value type=\"INTEGER\"><static>2</static></value></param></params></devicecommand>");
+			dev.SendToDevice("<devicecommand><command>SET_REPEAT</command><params><param><name>REPEAT_MODE</name><value type=\"INTEGER\"><static>1</static></value></param></params></devicecommand>");
+			Label name = Find<Label>(Show(dev.ControlsControl), "labelIpodName");
+			Func<string, object> driver = p => dev.Driver.GetType().GetProperty(p).GetValue(dev.Driver);
+			DirectorProcess.Wait(() => name.Text != "iPort" && (int)driver("RepeatMode") == 1 && (int)driver("ShuffleMode") == 2);
+			Assert.Equal(new object[] { dev.Name, 2, 1 }, new[] { name.Text, driver("ShuffleMode"), driver("RepeatMode") });
+		}
+
 		// The Lua driver's properties ask for the values, show one the driver reports and its Lua output, and send an
 		// edited value and the Lua typed in.
 		[Fact]

@@ -169,6 +169,11 @@ namespace Director
 			// The dock is powered while in the project; the receiver reports its power once switched; the Lua driver of one
 			// instance runs in the first device made from its file; the room's settings, and its lists made from the project.
 			{ "ipod:QUERY_CURRENT_SETTINGS", new string[] { "<settings><powerstate>{power=True|tf}</powerstate></settings>" } },
+			// 067's shuffle and repeat modes as SET_SHUFFLE and SET_REPEAT or the dock last set them (off by default), and
+			// its name as the dock reported it, else its item's.
+			{ "ipod:GET_SHUFFLE", new string[] { "<shufflemode>{shuffle,shufflemode=0}</shufflemode>" } },
+			{ "ipod:GET_REPEAT", new string[] { "<repeatmode>{repeat,repeatmode=0}</repeatmode>" } },
+			{ "ipod:GET_IPORT_NAME", new string[] { "<iportname>{iportname,name}</iportname>" } },
 			{ "lua_gen:GET_IS_INITED", new string[] { "project:inited" } },
 			{ "receiver:ON", new string[] { "<powerstate>{power|tf}</powerstate>" } },
 			{ "receiver:OFF", new string[] { "<powerstate>{power|tf}</powerstate>" } },
@@ -493,7 +498,7 @@ namespace Director
 
 		/// <summary>
 		/// A value known for the device: kept from its commands, its (or its driver's) capability or config
-		/// setting, its network address for a MAC, or a param of the query itself; null if none.
+		/// setting, its network address for a MAC, its item's name for name, or a param of the query itself; null if none.
 		/// </summary>
 		private string Known(XmlElement item, XmlDocument query, string name)
 		{
@@ -519,6 +524,11 @@ namespace Director
 				{
 					return address.InnerText;
 				}
+			}
+			// The device's name is its item's, as the Designer names it (EditItemName).
+			if (name == "name")
+			{
+				return item["name"].InnerText;
 			}
 			return Param(query, name.ToUpperInvariant());
 		}
