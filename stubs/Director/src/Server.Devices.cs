@@ -125,6 +125,7 @@ namespace Director
 			{ "amp3_ip_quasario:QUERY_ALL_OUTPUT_STATUS", new string[] { "<status><inputs_locked_state>{input_lock_state=False|tf}</inputs_locked_state><green_mode_state>{green_mode=0}</green_mode_state>"
 				+ "<VolumeCurveType>{volume_curve_type=SPEAKER_POINT}</VolumeCurveType><firmware_version>{firmware_version=" + Firmware + "}</firmware_version>"
 				+ "<aux_firmware_version>{aux_firmware_version=" + Firmware + "}</aux_firmware_version></status>", "<VolMaxLevels><OUTPUT*>{max_volume_*}</OUTPUT*></VolMaxLevels>" } },
+			{ "amp3_ip_quasario:GET_ROOM_BINDING_NAME", new string[] { "project:room" } },
 			{ "meldator:QUERY_HARDDRIVE", new string[] { "<has_hard_drive>{has_hard_drive=True|tf}</has_hard_drive>" } },
 			{ "quasario_speakerpoint:GET_PROPERTIES", new string[] { "<properties><mode>{mode=NORMAL}</mode></properties>" } },
 			{ "security:CURRENT_SETTINGS", new string[] { "<text>{text}</text>", "<armed>{armed=DISARMED}</armed>" } },

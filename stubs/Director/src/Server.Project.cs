@@ -1,7 +1,7 @@
 // Stands in for the controller (the Director), which commands other machines and can't be had here.
 // What the controller answers from the project itself rather than from a device's values (project:WHAT in the
 // table of device answers): a room's lists of devices, lighting scenes and media (073), whether a room is
-// hidden, and whether a single-instance driver's device is the one that runs (071).
+// hidden, whether a single-instance driver's device is the one that runs (071), and the room an amplifier's output feeds (041).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -36,6 +36,13 @@ namespace Director
 					return "<is_inited><Inited>True</Inited></is_inited>";
 				case "hidden":
 					return Project.Bool(State(item, "hide_room")) ? "1" : "0";
+				case "room":
+					// 041's output OUTPUT (from 0, answered from 1) feeds the room whose audio its consumer is bound to or reaches; unbound, no name.
+					int output = int.Parse(Param(query, "OUTPUT") ?? "0");
+					XmlElement connection = (XmlElement)item.SelectNodes("descendant-or-self::item/devicedata/connections/connection[type='6' and translate(consumer, 'TRUE', 'true')!='true']").Item(output);
+					XmlElement link = connection == null ? null : (XmlElement)m_project["bindings"].SelectSingleNode(string.Format("link[@pdev='{0}' and @pbind='{1}']", Id((XmlElement)connection.SelectSingleNode("ancestor::item[1]")), Project.Int(connection["id"])));
+					XmlElement room = link == null ? null : m_project["systemitems"].SelectNodes(".//item[type='8']").Cast<XmlElement>().FirstOrDefault(r => Reaching(r, 2, 3).Any(d => Id(d) == link.GetAttribute("cdev")));
+					return string.Format("<Room_Name><OUTPUT>{0}</OUTPUT><Name>{1}</Name></Room_Name>", output + 1, room != null ? System.Security.SecurityElement.Escape(room["name"].InnerText) : "");
 			}
 			// A room's list: the order and the hidden ones of its last SET_<LIST>_ORDER, the hidden left out unless asked for.
 			string kind = command.Substring(4, command.LastIndexOf('_') - 4);
