@@ -1253,7 +1253,11 @@ namespace Quasario.Client
             Device device = DeviceFromID(deviceID);
             if (device != null && device.Driver != null)
             {
+                // A driver's answer can change the media it holds (the HC-1000's hard drive): the media views are told.
+                MediaTypes mediaTypes = device.MediaTypes;
                 device.Driver.OnDataToUI(data);
+                if (device.MediaTypes != mediaTypes)
+                    C4System.Instance.FireMediaDeviceChanged(deviceID);
             }
             else
             {

@@ -47,6 +47,17 @@ namespace Quasario.Designer.Media
 		{
 			m_tree.HandleCreated -= new EventHandler(OnTreeHandleCreated);
 			m_tree.Initialize(Quasario.Designer.Controls.ItemFilter.Devices, null, new AddItemCallback(HasMedia));
+			C4System.Instance.MediaDeviceChanged += new MediaDeviceChangedHandler(OnMediaDeviceChanged);
+		}
+
+		/// <summary>
+		/// A driver's answer (042's hard drive) can come after the tree is built: the tree is built again by what the
+		/// drivers hold then.
+		/// </summary>
+		private void OnMediaDeviceChanged(int deviceID)
+		{
+			if (m_tree.IsHandleCreated && !m_tree.IsDisposed)
+				m_tree.BeginInvoke(new MethodInvoker(m_tree.BuildTree));
 		}
 
 		/// <summary>

@@ -19,6 +19,11 @@ namespace Quasario.Tests
 		// The devices the Media view lists, the view opened as the Designer places it.
 		private List<Device> MediaDevices()
 		{
+			return Devices(MediaTree().Nodes).ToList();
+		}
+
+		private TreeView MediaTree()
+		{
 			MediaView view = new MediaView();
 			view.Initialize(0);
 			Form form = new Form();
@@ -27,7 +32,7 @@ namespace Quasario.Tests
 			form.Controls.Add(view.ClientControl);
 			form.Controls.Add(view.NavControl);
 			Show(form);
-			return Devices(((TreeView)view.NavControl).Nodes).ToList();
+			return (TreeView)view.NavControl;
 		}
 
 		private static IEnumerable<Device> Devices(TreeNodeCollection nodes)
@@ -60,6 +65,19 @@ namespace Quasario.Tests
 			Assert.Contains(dev, MediaDevices());
 			dev.Driver.OnDataToUI("<has_hard_drive>false</has_hard_drive>");
 			Assert.DoesNotContain(dev, MediaDevices());
+		}
+
+		// The Media view open when the unit answers that it has no hard drive: the HC-1000 leaves it.
+		[Fact]
+		public void TheOpenMediaViewDropsTheHomeControllerThatAnswersItHasNoHardDrive()
+		{
+			Device dev = Add("meldator.c4i");
+			Received(dev, "<has_hard_drive>True</has_hard_drive>");
+			TreeView tree = MediaTree();
+			Assert.Contains(dev, Devices(tree.Nodes));
+			m_director.Say(dev.ID + " <has_hard_drive>False</has_hard_drive>");
+			Received(dev, "<has_hard_drive>False</has_hard_drive>");
+			Assert.DoesNotContain(dev, Devices(tree.Nodes));
 		}
 
 		// The properties ask for the changer's settings, show what it reports and send the ignore setting chosen.

@@ -352,7 +352,7 @@ namespace Quasario.Designer.Controls
         /// Clears and rebuilds every node. The order is root, sites, buildings, floors, rooms, then
         /// devices, with agents appended as top-level siblings of the root.
         /// </summary>
-        private void BuildTree()
+        public void BuildTree()
         {
             // Nothing can be built without a system root or a live window handle.
             if (C4System.Instance.SystemRoot == null || this.IsHandleCreated == false || this.Disposing || this.IsDisposed)
