@@ -34,6 +34,20 @@ namespace Quasario.Tests
 			Assert.Equal(30, Find<NumericUpDown>(Show(dev.ControlsControl), "numericBass").Value);
 		}
 
+		// The receiver's power as the device reports it, then switched off from its controls: each opening shows the last.
+		[Fact]
+		public void ReceiverControlsShowThePowerLastReportedOrSwitched()
+		{
+			Device dev = Add("receiver.c4i");
+			Show(dev.ControlsControl);
+			m_director.Say(dev.ID + " <powerstate>True</powerstate>");
+			Received(dev, "<powerstate>True</powerstate>");
+			Assert.Equal("On", Find<Label>(Show(dev.ControlsControl), "labelPower").Text);
+			Find<Button>(Show(dev.ControlsControl), "buttonOff").PerformClick();
+			Received(dev, "<powerstate>False</powerstate>");
+			Assert.Equal("Off", Find<Label>(Show(dev.ControlsControl), "labelPower").Text);
+		}
+
 		// The RS-485 thermostat's panel shows its driver's defaults as the device answers them on the first open; a heat
 		// set point and the scale set come back in the next answers, the bus's too; the IP thermostat's buttons lock too.
 		[Fact]

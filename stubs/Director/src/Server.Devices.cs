@@ -104,7 +104,7 @@ namespace Director
 			{ "quasario_touchscreen_c57:GET_PROPERTIES", new string[] { Touchscreen } },
 			{ "telsavik:GET_PROPERTIES", new string[] { Touchscreen } },
 			{ "telsavik:GET_VOLUME_LEVELS", new string[] { "<VolumeLevels><Volume1>{level_6200=0}</Volume1><Volume2>{level_6201=0}</Volume2></VolumeLevels>" } },
-			{ "tunerXM:GET_PROPERTIES", new string[] { "<current_state><powerstate>{power=0|01}</powerstate><power_state>{power=0|tf}</power_state><last_channel>{channel}</last_channel></current_state>" } },
+			{ "tunerXM:GET_PROPERTIES", new string[] { "<current_state><powerstate>{power=0|01}</powerstate><power_state>{power=0|tf}</power_state><last_channel>{xm_select_channel,last_channel}</last_channel></current_state>" } },
 			{ "light:GET_CONNECTED_STATE", new string[] { "<state><online>{online=True|tf}</online></state>" } },
 			{ "light:GET_LIGHT_LEVEL", new string[] { "<state><light_level>{light_level,level=0}</light_level></state>" } },
 			{ "light:GET_PROPERTIES", new string[] { "<properties><click_ramp_rate_up>{click_ramp_rate_up}</click_ramp_rate_up><click_ramp_rate_down>{click_ramp_rate_down}</click_ramp_rate_down>"
@@ -119,9 +119,10 @@ namespace Director
 			{ "tv:GET_DEFAULT_INPUT", new string[] { "<defaultinput idbinding=\"{default_input=-1}\"/>" } },
 			{ "amp16_ip_quasario:QUERY_ALL_OUTPUT_STATUS", new string[] { "<status><inputs_locked_state>{input_lock_state=False|tf}</inputs_locked_state><firmware_version>{firmware_version=" + Firmware + "}</firmware_version>"
 				+ "<aux_firmware_version>{aux_firmware_version=" + Firmware + "}</aux_firmware_version></status>" } },
-			// 041's status (one message a maximum volume set, its outputs counted from 0 there), 042's hard drive, 044's mode,
+			// 024's channel, 041's status (one message a maximum volume set, its outputs counted from 0 there), 042's hard drive, 044's mode,
 			// 045's display and arming, 048's relay settings (each GET_ what its SET_ sent, else what the driver file
 			// holds), 064's scale and serial debug, 065's ID: what was set or the device reported, else the drivers' defaults.
+			{ "quasario_modulator:GET_CHANNEL", new string[] { "<channel_number>{channel=300}</channel_number>" } },
 			{ "amp3_ip_quasario:QUERY_ALL_OUTPUT_STATUS", new string[] { "<status><inputs_locked_state>{input_lock_state=False|tf}</inputs_locked_state><green_mode_state>{green_mode=0}</green_mode_state>"
 				+ "<VolumeCurveType>{volume_curve_type=SPEAKER_POINT}</VolumeCurveType><firmware_version>{firmware_version=" + Firmware + "}</firmware_version>"
 				+ "<aux_firmware_version>{aux_firmware_version=" + Firmware + "}</aux_firmware_version></status>", "<VolMaxLevels><OUTPUT*>{max_volume_*}</OUTPUT*></VolMaxLevels>" } },
@@ -167,12 +168,13 @@ namespace Director
 			{ "tuner:SET_CHANNEL", new string[] { TunerState } },
 			{ "tuner:SET_INPUT", new string[] { TunerState } },
 			// The dock is powered while in the project; the receiver reports its power once switched; the Lua driver of one
-			// instance runs in the first device made from its file; the room's settings, and its lists made from the project.
+			// instance runs in the first device made from its file, and reports each property last set; the room's settings, and its lists made from the project.
 			{ "ipod:QUERY_CURRENT_SETTINGS", new string[] { "<settings><powerstate>{power=True|tf}</powerstate></settings>" } },
 			{ "lua_gen:GET_IS_INITED", new string[] { "project:inited" } },
+			{ "lua_gen:GET_PROPERTIES", new string[] { "kept:/property" } },
 			{ "receiver:ON", new string[] { "<powerstate>{power|tf}</powerstate>" } },
 			{ "receiver:OFF", new string[] { "<powerstate>{power|tf}</powerstate>" } },
-			{ "receiver:GET_PROPERTIES", new string[] { "<properties><powerstate>{power=0|tf}</powerstate><input>{input_#}</input></properties>" } },
+			{ "receiver:GET_PROPERTIES", new string[] { "<properties><powerstate>{powerstate,power=0|tf}</powerstate><input>{input_#}</input></properties>" } },
 			{ "roomdevice:GET_DEFAULT_VOLUME_INFO", new string[] { "<volumes><UseDefaultVolumes>{use_default_volumes=False|tf}</UseDefaultVolumes>"
 				+ "<DefaultAudioVolume>{default_audio_volume=0}</DefaultAudioVolume><DefaultVideoVolume>{default_video_volume=0}</DefaultVideoVolume></volumes>" } },
 			{ "roomdevice:GET_IR_MASK", new string[] { "<ir><mask>{ir_mask=0}</mask></ir>" } },
@@ -282,6 +284,11 @@ namespace Director
 				}
 			}
 			List<string> messages = answer != null ? Answer(item, doc, answer, async) : new List<string>();
+			// What it reports after a command of DeviceSets (the receiver's power after OFF) is kept, as data it sends itself is.
+			for (int ix = 0; DeviceSets.ContainsKey(command) && ix < messages.Count; ix++)
+			{
+				KeepLeaves(item, AgentXml(messages[ix]));
+			}
 			// Data from a device comes a moment after the request, as over a network.
 			List<string> later = m_notifications.GetRange(first, m_notifications.Count - first);
 			m_notifications.RemoveRange(first, later.Count);
@@ -337,7 +344,7 @@ namespace Director
 					messages.Add(ProjectAnswer(item, doc, message.Substring(8)));
 					continue;
 				}
-				// kept:LIST/NAME sends the XML kept as NAME_<key> in one LIST, none if none is kept.
+				// kept:LIST/NAME sends the XML kept as NAME_<key> in one LIST (with no LIST, each as a message), none if none is kept.
 				if (message.StartsWith("kept:"))
 				{
 					string[] names = message.Substring(5).Split('/');
@@ -345,8 +352,12 @@ namespace Director
 					foreach (XmlElement value in item.SelectNodes(string.Format("state/value[starts-with(@name, '{0}_')]", names[1])))
 					{
 						kept += value.InnerText;
+						if (names[0].Length == 0)
+						{
+							messages.Add(value.InnerText);
+						}
 					}
-					if (kept.Length > 0)
+					if (kept.Length > 0 && names[0].Length > 0)
 					{
 						messages.Add(string.Format("<{0}>{1}</{0}>", names[0], kept));
 					}
@@ -420,6 +431,11 @@ namespace Director
 					}
 				}
 				KeepLeaves(item, xml);
+			}
+			// A value set by its name (071's UPDATE_PROPERTY Name, Value) is kept whole as property_<name>, as the device reports it.
+			if (Param(doc, "NAME") != null && Param(doc, "VALUE") != null)
+			{
+				KeepValue(item, "property_" + Param(doc, "NAME"), doc.DocumentElement.OuterXml);
 			}
 			// What the command sets besides its values: when it has none but its index (the receiver's ON names its
 			// output), or names an index (#).
