@@ -49,7 +49,7 @@ namespace Director
 		// messages the device answers with: a sync query gets the first as its reply, an async one gets
 		// each as OnDataToUI; a SET_ command in the table keeps its values first, so the device reports
 		// what it now holds. In a message, # is the index the command names (IndexParams), and
-		// {a,b=default|filter} is the first of the values a, b known for
+		// {a,b=default|filter} is the one of a, b the device kept last, else the first of them known for
 		// the device (kept state, its capabilities or config, its driver's, the query's params), else the
 		// default; an element whose value is unknown and has no default is left out. Filters: 01 and tf
 		// write a boolean as 1/0 or True/False, hex writes a number in hex, lower the value in lower case, tenths a
@@ -504,7 +504,8 @@ namespace Director
 				kept = m_project.Add(state, "value", null);
 				kept.SetAttribute("name", name);
 			}
-			kept.InnerText = value;
+			// The values stand in the order they were last kept.
+			state.AppendChild(kept).InnerText = value;
 		}
 
 		private static string State(XmlElement item, string name)
@@ -573,8 +574,11 @@ namespace Director
 							return Project.Bool(Known(item, query, c.Groups[1].Value)) ? c.Groups[2].Value : c.Groups[3].Value;
 						}
 						Match m = Regex.Match(p.Groups[1].Value, @"^([\w,]+)(?:=([^|]*))?(?:\|(\w+))?$");
-						string value = null;
-						foreach (string name in m.Groups[1].Value.Split(','))
+						string[] names = m.Groups[1].Value.Split(',');
+						// Of several names the device keeps, the one kept last (a command's value or the device's later report).
+						XmlNode last = names.Length > 1 ? item.SelectSingleNode("state/value[" + string.Join(" or ", Array.ConvertAll(names, n => "@name='" + n + "'")) + "][last()]") : null;
+						string value = last != null ? last.InnerText.Trim() : null;
+						foreach (string name in names)
 						{
 							value = value ?? Known(item, query, name);
 						}
