@@ -43,6 +43,23 @@ namespace Quasario.Tests
 			Assert.Equal("Tuner", Find<ComboBox>(Show(dev.ControlsControl), "comboInputs").Text);
 		}
 
+		// The 16 channel amplifier's properties show its input lock as last ticked or reported, whichever came later.
+		[Fact]
+		public void Amp16ShowsTheInputLockLastSetOrReported()
+		{
+			Device dev = Add("amp16_ip_quasario.c4i");
+			Find<CheckBox>(Show(dev.PropertiesControl), "InputsLocked_checkBox").Checked = true;
+			AssertSent(dev, "<devicecommand><command>SET_INPUT_LOCK_STATE</command><params><param><name>STATE</name><value type=\"BOOL\"><static>True</static></value></param></params></devicecommand>");
+			m_director.Say(dev.ID + " <status><inputs_locked_state>False</inputs_locked_state><firmware_version>2.0</firmware_version></status>");
+			CheckBox locked = Find<CheckBox>(Show(dev.PropertiesControl), "InputsLocked_checkBox");
+			Received(dev, "<firmware_version>2.0</firmware_version><aux_firmware_version>");
+			Assert.False(locked.Checked);
+			locked.Checked = true;
+			locked = Find<CheckBox>(Show(dev.PropertiesControl), "InputsLocked_checkBox");
+			Received(dev, "<inputs_locked_state>True</inputs_locked_state><firmware_version>2.0</firmware_version>");
+			Assert.True(locked.Checked);
+		}
+
 		// A value sent to a device is one of its variables, typed from the value, under the same id each time it is asked for.
 		[Fact]
 		public void DeviceValuesAreItsVariables()

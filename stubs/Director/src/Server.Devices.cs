@@ -117,13 +117,13 @@ namespace Director
 				+ "<mac_address>" + Mac + "</mac_address><firmware_version>{firmware_version=" + Firmware + "}</firmware_version></properties>" } },
 			{ "tv:GET_PROPERTIES", new string[] { "<properties><powerstate>{power=0|01}</powerstate><channelstate>{channel=-1}</channelstate><inputstate>{input=-1}</inputstate></properties>" } },
 			{ "tv:GET_DEFAULT_INPUT", new string[] { "<defaultinput idbinding=\"{default_input=-1}\"/>" } },
-			{ "amp16_ip_quasario:QUERY_ALL_OUTPUT_STATUS", new string[] { "<status><inputs_locked_state>{input_lock_state=False|tf}</inputs_locked_state><firmware_version>{firmware_version=" + Firmware + "}</firmware_version>"
+			{ "amp16_ip_quasario:QUERY_ALL_OUTPUT_STATUS", new string[] { "<status><inputs_locked_state>{input_lock_state,inputs_locked_state=False|tf}</inputs_locked_state><firmware_version>{firmware_version=" + Firmware + "}</firmware_version>"
 				+ "<aux_firmware_version>{aux_firmware_version=" + Firmware + "}</aux_firmware_version></status>" } },
 			// 024's channel, 041's status (one message a maximum volume set, its outputs counted from 0 there), 042's hard drive, 044's mode,
 			// 045's display and arming, 048's relay settings (each GET_ what its SET_ sent, else what the driver file
 			// holds), 064's scale and serial debug, 065's ID: what was set or the device reported, else the drivers' defaults.
 			{ "quasario_modulator:GET_CHANNEL", new string[] { "<channel_number>{channel=300}</channel_number>" } },
-			{ "amp3_ip_quasario:QUERY_ALL_OUTPUT_STATUS", new string[] { "<status><inputs_locked_state>{input_lock_state=False|tf}</inputs_locked_state><green_mode_state>{green_mode=0}</green_mode_state>"
+			{ "amp3_ip_quasario:QUERY_ALL_OUTPUT_STATUS", new string[] { "<status><inputs_locked_state>{input_lock_state,inputs_locked_state=False|tf}</inputs_locked_state><green_mode_state>{green_mode=0}</green_mode_state>"
 				+ "<VolumeCurveType>{volume_curve_type=SPEAKER_POINT}</VolumeCurveType><firmware_version>{firmware_version=" + Firmware + "}</firmware_version>"
 				+ "<aux_firmware_version>{aux_firmware_version=" + Firmware + "}</aux_firmware_version></status>", "<VolMaxLevels><OUTPUT*>{max_volume_*}</OUTPUT*></VolMaxLevels>" } },
 			{ "amp3_ip_quasario:GET_ROOM_BINDING_NAME", new string[] { "project:room" } },
