@@ -104,7 +104,7 @@ namespace Director
 			{ "quasario_touchscreen_c57:GET_PROPERTIES", new string[] { Touchscreen } },
 			{ "telsavik:GET_PROPERTIES", new string[] { Touchscreen } },
 			{ "telsavik:GET_VOLUME_LEVELS", new string[] { "<VolumeLevels><Volume1>{level_6200=0}</Volume1><Volume2>{level_6201=0}</Volume2></VolumeLevels>" } },
-			{ "tunerXM:GET_PROPERTIES", new string[] { "<current_state><powerstate>{power=0|01}</powerstate><power_state>{power=0|tf}</power_state><last_channel>{xm_select_channel,last_channel}</last_channel></current_state>" } },
+			{ "tunerXM:GET_PROPERTIES", new string[] { "<current_state><powerstate>{power_state,power=0|01}</powerstate><power_state>{power_state,power=0|tf}</power_state><last_channel>{xm_select_channel,last_channel}</last_channel></current_state>" } },
 			{ "light:GET_CONNECTED_STATE", new string[] { "<state><online>{online=True|tf}</online></state>" } },
 			{ "light:GET_LIGHT_LEVEL", new string[] { "<state><light_level>{light_level,level=0}</light_level></state>" } },
 			{ "light:GET_PROPERTIES", new string[] { "<properties><click_ramp_rate_up>{click_ramp_rate_up}</click_ramp_rate_up><click_ramp_rate_down>{click_ramp_rate_down}</click_ramp_rate_down>"
