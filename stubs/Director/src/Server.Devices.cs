@@ -358,7 +358,8 @@ namespace Director
 					foreach (XmlElement value in item.SelectNodes(string.Format("state/value[starts-with(@name, '{0}_')]", names[1])))
 					{
 						kept += value.InnerText;
-						if (names[0].Length == 0)
+						// A leaf of the device's data kept under such a name (<property><name>) is not XML, and is no message.
+						if (names[0].Length == 0 && value.InnerText.StartsWith("<"))
 						{
 							messages.Add(value.InnerText);
 						}
@@ -438,11 +439,7 @@ namespace Director
 				}
 				KeepLeaves(item, xml);
 			}
-			// A value set by its name (071's UPDATE_PROPERTY Name, Value) is kept whole as property_<name>, as the device reports it.
-			if (Param(doc, "NAME") != null && Param(doc, "VALUE") != null)
-			{
-				KeepValue(item, "property_" + Param(doc, "NAME"), doc.DocumentElement.OuterXml);
-			}
+			KeepProperty(item, doc);
 			// What the command sets besides its values: when it has none but its index (the receiver's ON names its
 			// output), or names an index (#).
 			string set;
@@ -459,6 +456,16 @@ namespace Director
 				{
 					KeepValue(item, pair[0], pair[1] == "!" ? (!Project.Bool(State(item, pair[0]))).ToString() : pair[1]);
 				}
+			}
+		}
+
+		// A value set by its name (071's UPDATE_PROPERTY Name, Value), by a command or the device's own report, is kept whole
+		// as property_<name>, as the device reports it; the later one is answered.
+		private void KeepProperty(XmlElement item, XmlDocument doc)
+		{
+			if (Param(doc, "NAME") != null && Param(doc, "VALUE") != null)
+			{
+				KeepValue(item, "property_" + Param(doc, "NAME"), doc.DocumentElement.OuterXml);
 			}
 		}
 
@@ -642,6 +649,9 @@ namespace Director
 				}
 				Console.WriteLine("From device {0} ({1}): {2}", item["id"].InnerText, item["name"].InnerText, m.Groups[2].Value);
 				KeepLeaves(item, xml);
+				XmlDocument report = new XmlDocument();
+				report.LoadXml(m.Groups[2].Value);
+				KeepProperty(item, report);
 				int first = m_notifications.Count;
 				Notify("OnDataToUI", "iddevice", Project.Int(item["id"]), "data", m.Groups[2].Value);
 				data = m_notifications[first];
