@@ -43,6 +43,8 @@ namespace amp3_ip_quasario
 			this.VolumeCurve_comboBox = AddComboBox("VolumeCurve_comboBox", "Volume Curve", 56);
 			this.VolumeCurve_comboBox.Items.AddRange(new object[] { VolCurveType.SPEAKER_POINT, VolCurveType.VIRTUAL_POINT });
 			this.Output_comboBox = AddComboBox("Output_comboBox", "Output", 88);
+			// Wide enough for an output's room: "Output Zone 8 (Living Room)".
+			this.Output_comboBox.Width = 220;
 			this.MaxVolume_numericUpDown = AddNumeric("MaxVolume_numericUpDown", "Maximum Volume", 120, 0, 100);
 			this.Band_comboBox = AddComboBox("Band_comboBox", "Equalizer Band", 152);
 			for (int b = 0; b < OutputSettings.BandCount; b++)

@@ -96,6 +96,7 @@ namespace Quasario.Tests
 			AssertSent(dev, "<devicecommand><command>QUERY_ALL_OUTPUT_STATUS</command></devicecommand>");
 			AssertSent(dev, "<devicecommand><command>GET_ROOM_BINDING_NAME</command><params><param><name>OUTPUT</name><value type=\"INTEGER\"><static>7</static></value></param></params></devicecommand>");
 			Received(dev, "<VolumeCurveType>SPEAKER_POINT</VolumeCurveType>");
+			Received(dev, "<Room_Name><OUTPUT>2</OUTPUT><Name></Name></Room_Name>");
 			Assert.NotEqual("--", Find<TextBox>(properties, "DeviceFirmware_textbox").Text);
 			dev.Driver.OnDataToUI("<status><firmware_version>3.0</firmware_version><Room_Name><OUTPUT>2</OUTPUT><Name>Kitchen</Name></Room_Name></status>");
 			ComboBox output = Find<ComboBox>(properties, "Output_comboBox");
@@ -111,6 +112,21 @@ namespace Quasario.Tests
 			AssertSent(dev, "<devicecommand><command>SET_VOLUME_CURVE_TYPE</command><params><param><name>CURVE_TYPE</name><value type=\"BOOL\"><static>SPEAKER_POINT</static></value></param></params></devicecommand>");
 			Show(dev.PropertiesControl);
 			Received(dev, "<VolMaxLevels><OUTPUT1>60</OUTPUT1></VolMaxLevels>");
+		}
+
+		// Each of the amplifier's eight zones is an output in Connections; the fifth, bound to the input of a receiver in
+		// the room, is named by that room.
+		[Fact]
+		public void Amp3ZoneFiveBoundToAReceiverIsNamedByItsRoom()
+		{
+			Device dev = Add("amp3_ip_quasario.c4i");
+			Device proxy = ((ProtocolDevice)dev).Proxies.Cast<Device>().Single();
+			Device receiver = m_sys.ItemManager.AddDevice(m_room, m_sys.ConfigDataManager.GetConfigInfoByName("receiver.c4i"));
+			Assert.Equal(8, m_sys.BindingManager.GetAVProviderBindingsByDevice(proxy.ID).Count);
+			m_sys.BindingManager.Bind(proxy.ID, 4005, receiver.ID, 3001, "STEREO");
+			ComboBox output = Find<ComboBox>(Show(dev.PropertiesControl), "Output_comboBox");
+			Received(dev, "<Room_Name><OUTPUT>5</OUTPUT><Name>" + m_room.Name + "</Name></Room_Name>");
+			Assert.Equal("Output Zone 5 (" + m_room.Name + ")", output.Items[4]);
 		}
 	}
 }
