@@ -123,8 +123,8 @@ namespace Director
 			// 045's display and arming, 048's relay settings (each GET_ what its SET_ sent, else what the driver file
 			// holds), 064's scale and serial debug, 065's ID: what was set or the device reported, else the drivers' defaults.
 			{ "quasario_modulator:GET_CHANNEL", new string[] { "<channel_number>{channel=300}</channel_number>" } },
-			{ "amp3_ip_quasario:QUERY_ALL_OUTPUT_STATUS", new string[] { "<status><inputs_locked_state>{input_lock_state,inputs_locked_state=False|tf}</inputs_locked_state><green_mode_state>{green_mode=0}</green_mode_state>"
-				+ "<VolumeCurveType>{volume_curve_type=SPEAKER_POINT}</VolumeCurveType><firmware_version>{firmware_version=" + Firmware + "}</firmware_version>"
+			{ "amp3_ip_quasario:QUERY_ALL_OUTPUT_STATUS", new string[] { "<status><inputs_locked_state>{input_lock_state,inputs_locked_state=False|tf}</inputs_locked_state><green_mode_state>{green_mode,green_mode_state=0}</green_mode_state>"
+				+ "<VolumeCurveType>{volume_curve_type,VolumeCurveType=SPEAKER_POINT}</VolumeCurveType><firmware_version>{firmware_version=" + Firmware + "}</firmware_version>"
 				+ "<aux_firmware_version>{aux_firmware_version=" + Firmware + "}</aux_firmware_version></status>", "<VolMaxLevels><OUTPUT*>{max_volume_*}</OUTPUT*></VolMaxLevels>" } },
 			{ "amp3_ip_quasario:GET_ROOM_BINDING_NAME", new string[] { "project:room" } },
 			{ "meldator:QUERY_HARDDRIVE", new string[] { "<has_hard_drive>{has_hard_drive=True|tf}</has_hard_drive>" } },
