@@ -62,14 +62,15 @@ namespace Quasario.Tests
 		}
 
 		// The Lua driver's properties ask for the values, show one the driver reports and its Lua output, and send an
-		// edited value and the Lua typed in.
+		// edited value and the Lua typed in; a value the device reports after the edit is the one it answers next.
 		[Fact]
 		public void LuaDriverPropertiesShowReportedValuesAndSendEdits()
 		{
 			Device dev = Add("lua_gen.c4i");
 			Control properties = Show(dev.PropertiesControl);
 			AssertSent(dev, "<devicecommand><command>GET_PROPERTIES</command></devicecommand>");
-			dev.Driver.OnDataToUI("<devicecommand><command>UPDATE_PROPERTY</command><params><param><name>Name</name><value type=\"STRING\"><static>Host</static></value></param><param><name>Value</name><value type=\"STRING\"><static>127.0.0.2</static></value></param></params></devicecommand>");
+			string update = "<devicecommand><command>UPDATE_PROPERTY</command><params><param><name>Name</name><value type=\"STRING\"><static>Host</static></value></param><param><name>Value</name><value type=\"STRING\"><static>{0}</static></value></param></params></devicecommand>";
+			dev.Driver.OnDataToUI(string.Format(update, "127.0.0.2"));
 			dev.Driver.OnDataToUI("<devicecommand><command>LUA_OUTPUT</command><params><param><name>Text</name><value type=\"STRING\"><static>polled</static></value></param></params></devicecommand>");
 			Application.DoEvents();
 			TextBox host = properties.Controls.Find("StringPropertyValue_textBox", true).Cast<TextBox>().Single();
@@ -82,6 +83,12 @@ namespace Quasario.Tests
 			Find<TextBox>(properties, "LuaCommands_textBox").Text = "print(1)";
 			Find<Button>(properties, "Execute_button").PerformClick();
 			AssertSent(dev, "<devicecommand><command>LUA_COMMANDS</command><params><param><name>COMMANDS</name><value type=\"STRING\"><static>print(1)</static></value></param></params></devicecommand>");
+			m_director.Say(dev.ID + " " + string.Format(update, "127.0.0.4"));
+			Received(dev, "<static>127.0.0.4</static>");
+			dev.Driver.OnDataToUI(string.Format(update, "127.0.0.2"));
+			host = Show(dev.PropertiesControl).Controls.Find("StringPropertyValue_textBox", true).Cast<TextBox>().Single();
+			DirectorProcess.Wait(() => host.Text == "127.0.0.4");
+			Assert.Equal("127.0.0.4", host.Text);
 		}
 	}
 }
