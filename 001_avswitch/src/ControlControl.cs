@@ -286,6 +286,8 @@ namespace avswitch
             for (int i = 0; i < VISIBLE_INPUT_COLUMNS; i++) this.InputLabelsArray[i].Text = this.m_driver.GetInputName(n++);
             n = rOutputShowN1;
             for (int i = 0; i < VISIBLE_OUTPUT_ROWS; i++) this.OutputLabelsArray[i].Text = this.m_driver.GetOutputName(n++);
+            this.m_CurrentInputScrollOffset = rInputShowN1;
+            this.m_CurrentOutputScrollOffset = rOutputShowN1;
 
 			for (int r = 0; r < this.m_UsedRows; r++)
 			{
