@@ -306,6 +306,11 @@ namespace avswitch
 
 		private void EventsControl_Load(object sender, System.EventArgs e)
 		{
+			if (m_driver == null)
+			{
+				return;
+			}
+
 			// Enable/disable the UI controls
 			this.radioStartsSensingVideo.Enabled = m_driver.HasVideoSensing;
 			this.radioStopsSensingVideo.Enabled = m_driver.HasVideoSensing;
@@ -423,10 +428,24 @@ namespace avswitch
 		private void FireInputSenseEvent()
 		{
             // The driver's Events table holds one block per event kind with one entry per input,
-            // so the kind's enum value is offset by the combo position. For example, Starts
+            // so the kind's enum value is offset by the selected input's driver index. For example, Starts
             // Sensing Video with the third input selected reads
             // Events[(int)Event.START_VIDEO_SENSE + 2].
-            FireEventItemChanged(m_driver.Events[(int)m_CurrentInputEventBase + InputListCombo.SelectedIndex]);
+            FireEventItemChanged(m_driver.Events[(int)m_CurrentInputEventBase + DriverIndex(InputListCombo.SelectedIndex, true)]);
+		}
+
+		private int DriverIndex(int comboIndex, bool input)
+		{
+			int count = input ? m_driver.AudioInputCount : m_driver.AudioOutputCount;
+			for (int i = 0, shown = 0; i < count; i++)
+			{
+				string name = input ? m_driver.GetInputName(i) : m_driver.GetOutputName(i);
+				if (name != null && shown++ == comboIndex)
+				{
+					return i;
+				}
+			}
+			return comboIndex;
 		}
 
 		private void OutputIndex_Changed(object sender, System.EventArgs e)
@@ -485,9 +504,9 @@ namespace avswitch
 
 		private void FireOutputEvent()
 		{
-            // Same offset scheme for outputs: the chosen event kind plus the position of the
-            // selected output in the combo.
-            FireEventItemChanged(m_driver.Events[(int)m_CurrentOutputEventBase + OutputListCombo.SelectedIndex]);
+            // Same offset scheme for outputs: the chosen event kind plus the driver index of the
+            // selected output.
+            FireEventItemChanged(m_driver.Events[(int)m_CurrentOutputEventBase + DriverIndex(OutputListCombo.SelectedIndex, false)]);
 		}
 	}
 }
