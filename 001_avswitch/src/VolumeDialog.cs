@@ -88,10 +88,13 @@ namespace avswitch
 		{
 			if (disposing)
 			{
-				m_driver.UpdateDisplay -= new EventHandlerDisplayUpdate(this.ShowCurrentOutputSettings);
 				if (components != null)
 				{
 					components.Dispose();
+				}
+				if (m_driver != null)
+				{
+					m_driver.UpdateDisplay -= new EventHandlerDisplayUpdate(this.ShowCurrentOutputSettings);
 				}
 			}
 			base.Dispose( disposing );
