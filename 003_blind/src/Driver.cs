@@ -77,10 +77,12 @@ namespace blind
 		{
 			DriverCommand cmd = new DriverCommand("QUERY_STOP_STATUS");
 			string xml = DataToDriverEx(cmd.Data);
+			if (xml == null || xml.Length == 0) return;
 			XmlDocument outputDoc = new XmlDataDocument();
 			outputDoc.LoadXml(xml);
 			XmlNode response = outputDoc.SelectSingleNode("can_stop");
-			// Throws if the reply has no can_stop root element or its text is not "true" or
+			if (response == null) return;
+			// Throws if the can_stop text is not "true" or
 			// "false".
 			m_CanStop = bool.Parse(response.InnerText);
 		}
