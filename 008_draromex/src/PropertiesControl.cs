@@ -205,9 +205,11 @@ namespace draromex
 			if( disposing )
 			{
                 // This unsubscribes so the driver no longer calls into a disposed control. It
-                // needs m_driver to be set.
-                m_driver.PropertyChanged -= new EventHandlerProperty(OnPropertyChanged);
-				dateTimer.Stop();
+                // runs only when m_driver is set.
+                if (m_driver != null)
+                    m_driver.PropertyChanged -= new EventHandlerProperty(OnPropertyChanged);
+				if (dateTimer != null)
+					dateTimer.Stop();
 				if(components != null)
 				{
 					components.Dispose();
