@@ -39,7 +39,8 @@ namespace prirador
 		/// </summary>
 		protected override void Dispose(bool disposing)
 		{
-			m_agent.AnnouncementListChanged -= new AnnouncementListChangedHandler(m_agent_AnnouncementListChanged);
+			if (m_agent != null)
+				m_agent.AnnouncementListChanged -= new AnnouncementListChangedHandler(m_agent_AnnouncementListChanged);
 			m_list.SelectedIndexChanged -= new System.EventHandler(this.m_list_SelectedIndexChanged);
 			if (disposing)
 			{
