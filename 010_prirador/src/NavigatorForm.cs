@@ -230,10 +230,10 @@ namespace prirador
             // and populate the image control and combo box or url textbox accordingly
             if (!string.IsNullOrEmpty(announcement.ImageFile))
             {
-                // Only a value beginning with "http:" is treated as a web address and loaded
+                // Only a value beginning with "http:" or "https:" is treated as a web address and loaded
                 // asynchronously; any other value is looked up as a file name under the
                 // controller's announcement folder.
-                if (announcement.ImageFile.StartsWith("http:"))
+                if (announcement.ImageFile.StartsWith("http:") || announcement.ImageFile.StartsWith("https:"))
                 {
                     // Checking this unchecks radioButtonFile in the same group box, so its handler
                     // switches the enabled controls over to the URL side.
