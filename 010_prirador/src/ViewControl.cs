@@ -546,6 +546,14 @@ namespace prirador
                 return;
             }
 
+            // A pending delayed save still belongs to the announcement the controls show now, so
+            // it is written before the controls are reloaded.
+            if (SaveAnnouncementTimer.Enabled)
+            {
+                SaveAnnouncementTimer.Stop();
+                SaveAnnouncement((Announcement)SaveAnnouncementTimer.Tag);
+            }
+
             // While this flag is set, change handlers fired by setting controls in code do not
             // save. Without it, loading an announcement would write it straight back to the
             // controller.
