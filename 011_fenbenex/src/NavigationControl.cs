@@ -211,7 +211,7 @@ namespace fenbenex
 				if (guiCommand == DialogResult.OK) 
 				{
 					string xmlScene;
-					xmlScene = "<scene><name>" + dialog.SceneName + "</name></scene>";
+					xmlScene = "<scene><name>" + System.Security.SecurityElement.Escape(dialog.SceneName) + "</name></scene>";
 					//add the new scene, if it returns 0 that means there is already a scene with that name
 					if (!AddScene(xmlScene))
 					{
