@@ -348,6 +348,8 @@ namespace fenbenex
 				m_IsActive = value;
 				// Re-runs the CurrentVolume setter so the display follows the new active state.
 				CurrentVolume = CurrentVolume;
+				CurrentVolume_trackBar.Enabled = m_HasDiscreteVolume && value;
+				CurrentVolume_numericUpDown.Enabled = m_HasDiscreteVolume && value;
 			}
 			get
 			{
