@@ -722,7 +722,7 @@ namespace fenbenex
         public string CurrentSceneToXml()
         {
             string SceneData = "<scene>";
-            SceneData+="<name>"+m_CurrSceneName+"</name>";
+            SceneData+="<name>"+System.Security.SecurityElement.Escape(m_CurrSceneName)+"</name>";
             SceneData+= "<sceneid>"+m_CurrSceneID+"</sceneid>";
             
             SceneData += "<rooms>";
