@@ -133,6 +133,7 @@ namespace galroto
 		#endregion
 
 		private int								m_sortColumnProcess = -1;
+		private bool							m_logBackedUp = false;
 
 		public MenuForm()
 		{
@@ -1967,9 +1968,9 @@ namespace galroto
 				string last = GetLastLogPath();
 				if (last != "")
 				{
-					// Cancel leaves perform false and nothing starts. Yes starts only after the
-					// backup dialog. An exception while checking for the log skips the prompt and
-					// still starts.
+					// Cancel leaves perform false and nothing starts. Yes starts only once the
+					// backup is written. An exception while checking for the log skips the
+					// prompt and still starts.
 					perform = false;
 					DialogResult result = MessageBox.Show(this,
 						"Starting a new log will overwrite the current log file on the controller.\n" +
@@ -1985,7 +1986,7 @@ namespace galroto
 					else if (result == DialogResult.Yes)
 					{
 						BackupControllerLog(last);
-						perform = true;
+						perform = m_logBackedUp;
 					}
 				}
 			}
@@ -2197,6 +2198,7 @@ namespace galroto
 
 		private void BackupControllerLog(string path)
 		{
+			m_logBackedUp = false;
 			SaveFileDialog sfd = new SaveFileDialog();
 			sfd.Filter = "Text Files(*.txt)|*.txt";
 			if (DialogResult.OK == sfd.ShowDialog(this))
@@ -2220,6 +2222,7 @@ namespace galroto
 							}
 						}
 					}
+					m_logBackedUp = true;
 				}
 				catch (Exception ex)
 				{
