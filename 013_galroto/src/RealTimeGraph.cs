@@ -161,15 +161,15 @@ namespace galroto
 				}
 
 				float range = Maximum - Minimum;
-				// Height 64 and range 100 give 0.64 px per unit; values are not offset by Minimum,
-				// so the plot assumes Minimum is 0.
+				// Height 64 and range 100 give 0.64 px per unit; values are offset by Minimum
+				// before scaling.
 				float scale = ClientRectangle.Height / range;
 
 				while (i < m_values.Count)
 				{
 					value = (int)m_values[i];
 
-					valueY = ClientRectangle.Height - Convert.ToInt32(value * scale);
+					valueY = ClientRectangle.Height - Convert.ToInt32((value - Minimum) * scale);
 					e.Graphics.DrawLine(Pens.Lime, offset, lastY, offset+2, valueY);
 
 					i++;
