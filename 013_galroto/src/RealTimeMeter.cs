@@ -123,9 +123,8 @@ namespace galroto
 			// segments.
 			int count = barRect.Height / 3;
 
-			// The value is divided by the range without subtracting Minimum, so the fill is right
-			// only when Minimum is 0.
-			float val = (float)m_value/(float)(Maximum-Minimum);
+			// The value's offset from Minimum is divided by the range to get the fill fraction.
+			float val = (float)(m_value-Minimum)/(float)(Maximum-Minimum);
 			// Value 50 of 100 with 14 segments lights 7; unlit segments are drawn from the top,
 			// lit ones below.
 			int dim = Convert.ToInt32(count * val);	
