@@ -135,6 +135,10 @@ namespace galroto
 				CleanupConnection();
 				return;
 			}
+			catch (ObjectDisposedException) {
+				// The stream was closed by Close while this read was completing.
+				return;
+			}
 
 			// A zero-byte read means the peer closed the connection, so the client is released.
 			if (bytesread > 0) { 
