@@ -15,7 +15,7 @@ namespace galroto
 		{
 			get
 			{
-				return Client.Connected;
+				return Client != null && Client.Connected;
 			}
 		}
 	}
