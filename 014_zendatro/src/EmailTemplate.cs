@@ -1,6 +1,7 @@
 using System;
 using System.Text;
 using System.Xml;
+using System.Security;
 
 using Quasario.Common.Driver;
 using Quasario.Client;
@@ -84,20 +85,20 @@ namespace zendatro
 
 		public string TemplateToXml()
 		{
-			// Values are concatenated without XML escaping, so a name, recipient or subject
-			// containing markup characters changes the produced XML.
+			// Values are XML escaped before concatenation, so markup characters in a name,
+			// recipient, subject or body are kept as text.
 			string xmlrec="";
 			xmlrec+="<template>";
 			// A new template still carries ID 0 here; the driver assigns the real ID in its
 			// ADD_TEMPLATE reply.
 			xmlrec+="<templateid>" + this.m_TempID + "</templateid>";
-			xmlrec+="<name>" + this.m_Name + "</name>";
+			xmlrec+="<name>" + SecurityElement.Escape(this.m_Name) + "</name>";
 			xmlrec+="<email>";
 			xmlrec+="<timestamp>" + (this.m_TimeStamp ? "1" : "0") + "</timestamp>";
-			xmlrec+="<to>" + this.m_To + "</to>";
-			xmlrec+="<subject>" + this.m_Subject + "</subject>";
+			xmlrec+="<to>" + SecurityElement.Escape(this.m_To) + "</to>";
+			xmlrec+="<subject>" + SecurityElement.Escape(this.m_Subject) + "</subject>";
 			
-			xmlrec+="<body>" + EncodeVariables(this.m_Body) + "</body>";
+			xmlrec+="<body>" + SecurityElement.Escape(EncodeVariables(this.m_Body)) + "</body>";
 			xmlrec+="</email>";
 			xmlrec+="</template>";
 
