@@ -237,9 +237,8 @@ namespace zendatro
 			NavListItem selected;
 			foreach(ListViewItem item in this.lstEmailTemplates.SelectedItems)
 			{
-				// Here the Tag is read with ToInt16, so an ID above 32767 throws an
-				// OverflowException; delete reads the same Tag with ToInt32.
-				selected = new NavListItem(item.Text, Convert.ToInt16(item.Tag));
+				// The Tag is read with ToInt32, the same way delete reads it.
+				selected = new NavListItem(item.Text, Convert.ToInt32(item.Tag));
 				this.m_agent.FireTemplateSelectionChanged(selected);
 			}
 		}
