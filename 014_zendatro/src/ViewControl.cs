@@ -370,8 +370,8 @@ namespace zendatro
         void m_agent_OnTemplateChanged(object item)
         {
             NavigationControl.NavListItem li = item as NavigationControl.NavListItem;
-            m_currentTemplateID = li.TemplateID;
-            m_currentName = li.TemplateName;
+            m_currentTemplateID = (li != null) ? li.TemplateID : 0;
+            m_currentName = (li != null) ? li.TemplateName : "";
             gradientPanel1.Text = m_currentName;
 
             if (m_currentTemplateID == 0)
