@@ -315,8 +315,8 @@ namespace calvilio
        // Not found - add it
        m_intercomGroups.Add(group);
 
-       // Hmmm - not found previously. Ignore the setting?
-       groupToUpdate = new IntercomGroup();
+       // Not found previously - send the group as given.
+       groupToUpdate = group;
       }
 
       // Now have the driver update the group
