@@ -175,7 +175,15 @@ namespace solvino
                 }
             }
 
-            m_agent.SetVpnEnabled(m_enableVPNCheckBox.Checked);
+            var error = m_agent.SetVpnEnabled(m_enableVPNCheckBox.Checked);
+            if (!String.IsNullOrEmpty(error))
+            {
+                MessageBox.Show(this, "Error changing remote access: " + error,
+                    "Error changing remote access!", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                m_updatingControls = true;
+                m_enableVPNCheckBox.Checked = !m_enableVPNCheckBox.Checked;
+                m_updatingControls = false;
+            }
         }
 
         private void m_closeButton_Click(object sender, EventArgs e)
