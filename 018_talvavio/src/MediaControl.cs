@@ -604,7 +604,11 @@ namespace talvavio
                 if (Agent != null)
                 {
                     if (!CheckPicturePath(Agent))
+                    {
+                        ListViewAPI.SetRedraw(m_list, true);
+                        Cursor.Current = Cursors.Default;
                         return;
+                    }
 
                     // Photos are read over the network from the controller's share, e.g. "\\" plus
                     // the IP, joined with the agent's relative picture path.
