@@ -145,7 +145,7 @@ namespace selnevex_wakeup
         {
             int width = 1;
             Color borderColor = Scheme.BorderColor;
-            ControlPaint.DrawBorder(e.Graphics, e.ClipRectangle,
+            ControlPaint.DrawBorder(e.Graphics, this.ClientRectangle,
                                         borderColor, width, ButtonBorderStyle.Solid,
                                         borderColor, width, ButtonBorderStyle.Solid,
                                         borderColor, width, ButtonBorderStyle.Solid,
