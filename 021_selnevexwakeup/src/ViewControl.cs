@@ -354,6 +354,12 @@ namespace selnevex_wakeup
                 return;
             }
 
+            // Edits still waiting for the save timer belong to the wakeup shown so far: save them
+            // before another wakeup, or none, is loaded.
+            if (m_saveTimer.Enabled)
+            {
+                OnSaveTimerTick(this, System.EventArgs.Empty);
+            }
             // Setting the check box below raises CheckedChanged, which reaches SaveWakeup; this
             // flag keeps that from starting the save timer.
             m_bInitializing = true;
@@ -362,6 +368,7 @@ namespace selnevex_wakeup
             if (wakeupID < 0)
             {
                 this.Enabled = false;
+                m_currentWakeup = null;
                 m_sceneTwoCheckBox.Checked = false;
                 m_delayBox.Value = 1;
                 m_media1.MediaSettings = new MediaSettings();
