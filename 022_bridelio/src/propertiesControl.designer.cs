@@ -59,6 +59,12 @@ namespace bridelio
 				}
 			}
 
+			private bool ExceedsMaximum(string text)
+			{
+				decimal parsed;
+				return decimal.TryParse(text, out parsed) && (parsed > Maximum);
+			}
+
 			private void OnValidating(object sender, System.ComponentModel.CancelEventArgs e)
 			{
 				if (this.Text.Equals("")) 
@@ -114,7 +120,7 @@ namespace bridelio
 							Value = Minimum;
 						}
 					}
-					else if ((this.Text.Length > NumDigits) || (int.Parse(this.Text) > Maximum))
+					else if ((this.Text.Length > NumDigits) || ExceedsMaximum(this.Text))
 					{
 						this.Text = Maximum.ToString();
 						Value = Maximum;
