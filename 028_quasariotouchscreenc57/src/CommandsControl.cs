@@ -13,7 +13,7 @@ namespace quasario_touchscreen_c57
 	public partial class CommandsControl : DriverControlBase
 	{
         /// <summary>
-        /// Placeholder for the first row's Output cell until an output is chosen.
+        /// Placeholder for each row's Output cell until an output is chosen.
         /// </summary>
         private string m_NoElementString = "--- Please Select ---";
 
@@ -75,6 +75,8 @@ namespace quasario_touchscreen_c57
             {
                 ButtonSelectionInfo BtnInfo = (ButtonSelectionInfo)ButtonsArray[Counter];
                 lvButtonColumn.Items.Add(new ListViewItem(BtnInfo.Name));
+                if (Counter > 0)
+                    lvButtonColumn.Items[Counter].SubItems.AddRange(new string[] { m_NoElementString, "UP/DOWN", "SMALL" });
                 // The label shows the index, and bttnSetLED_Click sends SelectedIndex as
                 // BUTTON_ID, so this list must keep the driver's button order.
                 cbButtonID.Items.Add("<BID " + Counter + ">");
@@ -82,8 +84,9 @@ namespace quasario_touchscreen_c57
 
 			cbButtonID.SelectedIndex = 0;
 
-            // Only the first row receives Output, Mode and Image Size cells. This needs at least
-            // one entry in the driver's button list.
+            // The first row receives its Output, Mode and Image Size cells here; the other rows
+            // received theirs in the loop above. This needs at least one entry in the driver's
+            // button list.
             lvButtonColumn.Items[0].SubItems.Add(m_NoElementString);
 
             m_btnModeIndex = lvButtonColumn.Columns.Add("Mode").Index;
