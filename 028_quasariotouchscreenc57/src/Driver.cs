@@ -297,6 +297,8 @@ namespace quasario_touchscreen_c57
 			// converted to Integer (0-100).
 
             m_GettingUpdate = true;
+            try
+            {
 
             // Every setter below runs with m_GettingUpdate raised, so values are recorded without
             // being sent back.
@@ -364,7 +366,11 @@ namespace quasario_touchscreen_c57
             }
             // One final refresh covers fields stored without a setter, such as the version.
             DoUpdateDisplay();
-            m_GettingUpdate = false;
+            }
+            finally
+            {
+                m_GettingUpdate = false;
+            }
 		}
 
 
