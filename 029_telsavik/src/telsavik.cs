@@ -302,6 +302,8 @@ namespace telsavik
 			// sends no command. Values reported by the device are therefore never echoed back to
 			// it.
 			m_GettingUpdate = true;	// wrap things so we don't send back commands
+			try
+			{
 			XmlDocument doc = new XmlDocument();
 			// Setting XmlResolver to null stops LoadXml from fetching external DTDs or entities
 			// named in the message.
@@ -418,9 +420,13 @@ namespace telsavik
 			// The volume setters do not refresh the display themselves. This single call covers
 			// them and every other change made above.
 			DoUpdateDisplay();
-			// This is cleared only on a normal exit. A parse exception above leaves the flag set,
-			// so later setters stay silent toward the device.
+			}
+			finally
+			{
+			// This is cleared on every exit, including when a parse exception above ends the
+			// message, so later setters still reach the device.
 			m_GettingUpdate = false; // turn this off before we leave the function
+			}
 		}
 
 		#endregion Event handlers
