@@ -139,6 +139,14 @@ namespace Quasario.Designer
                 {
                     if (IsWindow(window.Handle) == 0)
                         break;
+                    if (m_controllerProcess.HasExited)
+                    {
+                        Application.DoEvents();
+                        if (IsWindow(window.Handle) == 0)
+                            break;
+                        window.DestroyHandle();
+                        throw new InvalidOperationException("Emulated controller exited before reporting its port.");
+                    }
                     Application.DoEvents();
                 }
                 int port = m_controllerPort;
