@@ -25,6 +25,7 @@ namespace Quasario.Designer.AccessControl
 		private ColumnHeader column_header_6_;
 		private int				m_sortColumn = -1;
 		private bool			user_view_ = false;
+		private bool			loaded_ = false;
 
 		private Hashtable		users_;
 		private Hashtable		groups_;
@@ -241,10 +242,10 @@ namespace Quasario.Designer.AccessControl
 
 		private void ViewControl_Paint(object sender, System.Windows.Forms.PaintEventArgs e)
 		{
-			// Paint fires on every repaint, so this reloads users, groups and rooms from
-			// AccessControlManager and rebuilds the whole list each time the control is redrawn.
-			// Any selection is cleared, because refresh empties the list and disables the buttons.
-			refresh();
+			// Paint fires on every repaint, so the list is only built here if it has not been
+			// built yet. Later repaints keep the current list and selection.
+			if (!loaded_)
+				refresh();
 		}
 
 		void build_rooms()
@@ -278,16 +279,18 @@ namespace Quasario.Designer.AccessControl
 
  		void build_hash_tables()
 		{
-			// Both tables are replaced by the manager's results. On a null result, refresh still
-			// iterates the table, so a null users_ or groups_ throws there.
+			// Both tables are replaced by the manager's results. A null result is replaced by an
+			// empty table, because refresh still iterates it.
 			users_  = AccessControlManager.GetUsers();
 			if (users_ == null)
 			{
+				users_ = new Hashtable();
 				MessageBox.Show("Unable to retrieve user list"); return;
 			}
 			groups_ = AccessControlManager.GetGroups();
 			if (groups_ == null)
 			{
+				groups_ = new Hashtable();
 				MessageBox.Show("Unable to retrieve group list"); return;
 			}
 
@@ -320,6 +323,7 @@ namespace Quasario.Designer.AccessControl
 
 		void refresh()
 		{
+			loaded_ = true;
 			list_view_.SuspendLayout();
 			sub_header_.SuspendLayout();
 
@@ -756,7 +760,7 @@ namespace Quasario.Designer.AccessControl
 
 		private void rem_button__Click(object sender, System.EventArgs e)
 		{
-			// Taken before the prompt: a repaint behind the prompt runs refresh, which empties the list.
+			// Taken before the prompt, so the items removed are the ones it names.
 			ListViewItem[] selected = new ListViewItem[list_view_.SelectedItems.Count];
 			list_view_.SelectedItems.CopyTo(selected, 0);
 			if (user_view_)
