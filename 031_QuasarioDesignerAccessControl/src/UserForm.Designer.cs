@@ -316,7 +316,7 @@ namespace Quasario.Designer.AccessControl
                 {
                     if ((email_text_box_.Text.Length > 0 &&
                         Regex.IsMatch(email_text_box_.Text,
-                        @"[0-9a-zA-Z._-]+" + @"@" + @"[a-zA-Z0-9_0-9]+" + @"(\.[a-zA-z]{2,3}){1,2}")) ||
+                        @"[0-9a-zA-Z._-]+" + @"@" + @"[a-zA-Z0-9_0-9-]+" + @"(\.[a-zA-z]{2,3}){1,2}")) ||
                         (email_text_box_.Text.Length == 0))
                     {
                         ok_button_.Enabled = true;
