@@ -792,7 +792,7 @@ namespace Quasario.Designer.Connections
         {
             DiscoveredDevice device = e.Data.GetData( typeof( DiscoveredDevice ) ) as DiscoveredDevice;
             
-            if ( SelectedBinding != null && device != null && device.DeviceType.ToLower().StartsWith( SelectedBinding.Device.DeviceType[0].ToLower() ) )
+            if ( SelectedBinding != null && device != null && SelectedBinding.Device.DeviceType != null && SelectedBinding.Device.DeviceType.Length > 0 && device.DeviceType.ToLower().StartsWith( SelectedBinding.Device.DeviceType[0].ToLower() ) )
             {
                 C4System.Instance.BindingManager.AddNetworkBinding( SelectedBinding.Device, SelectedBinding.BindingId, device.AddressType, device.Address );
             }
@@ -813,7 +813,7 @@ namespace Quasario.Designer.Connections
             DiscoveredDevice device = e.Data.GetData( typeof( DiscoveredDevice ) ) as DiscoveredDevice;
             if ( SelectedBinding != null && device != null )
             {
-                if ( device.DeviceType.ToLower().StartsWith( SelectedBinding.Device.DeviceType[0].ToLower() ) )
+                if ( SelectedBinding.Device.DeviceType != null && SelectedBinding.Device.DeviceType.Length > 0 && device.DeviceType.ToLower().StartsWith( SelectedBinding.Device.DeviceType[0].ToLower() ) )
                 {
                     e.Effect = DragDropEffects.Copy;
                 }
