@@ -73,19 +73,30 @@ namespace Quasario.Designer.Controls
                 m_currentFrame++;
                 m_control.Invalidate(m_rect);
             }
-            else
+            else if (m_currentFrame == m_frames)
             {
-                this.Stop();
-
-                if (AnimationComplete != null)
+                m_currentFrame++;
+                // A control without a window (closed or disposed) takes no BeginInvoke: the
+                // animation only stops.
+                if (!m_control.IsHandleCreated)
                 {
-                    AnimationComplete();
+                    this.Stop();
+                    return;
                 }
-
-                if (m_repeat)
+                m_control.BeginInvoke(new MethodInvoker(delegate
                 {
-                    this.Start(m_repeat);
-                }
+                    this.Stop();
+
+                    if (AnimationComplete != null)
+                    {
+                        AnimationComplete();
+                    }
+
+                    if (m_repeat)
+                    {
+                        this.Start(m_repeat);
+                    }
+                }));
             }
         }
 
