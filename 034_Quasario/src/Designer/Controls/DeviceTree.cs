@@ -689,7 +689,7 @@ namespace Quasario.Designer.Controls
                 SystemItem item = C4System.Instance.ItemManager.ItemFromID(variable.DeviceID);
                 if (item != null)
                 {
-                    TreeNode node = m_items[item] as TreeNode;
+                    TreeNode node = VariableParentNode(item);
                     if (node != null)
                     {
                         bool add = true;
@@ -710,6 +710,24 @@ namespace Quasario.Designer.Controls
             }
         }
 
+        /// <summary>
+        /// Returns the node that holds the item's variables: the Room Variables header for rooms,
+        /// otherwise the item's own node.
+        /// </summary>
+        private TreeNode VariableParentNode(SystemItem item)
+        {
+            TreeNode node = m_items[item] as TreeNode;
+            if (node != null && item is Room)
+            {
+                foreach (TreeNode child in node.Nodes)
+                {
+                    if (child.Tag == null && child.Text == "Room Variables")
+                        return child;
+                }
+            }
+            return node;
+        }
+
         private void OnVariableRemoved(int deviceID, int variableID)
         {
             if (this.IsHandleCreated == true && this.InvokeRequired == true && Disposing == false && IsDisposed == false)
@@ -721,7 +739,7 @@ namespace Quasario.Designer.Controls
                 SystemItem item = C4System.Instance.ItemManager.ItemFromID(deviceID);
                 if (item != null)
                 {
-                    TreeNode node = m_items[item] as TreeNode;
+                    TreeNode node = VariableParentNode(item);
                     if (node != null)
                     {
                         // The loop stops right after the Remove, so the collection is never
@@ -755,7 +773,7 @@ namespace Quasario.Designer.Controls
                 SystemItem item = C4System.Instance.ItemManager.ItemFromID(deviceID);
                 if (item != null)
                 {
-                    TreeNode node = m_items[item] as TreeNode;
+                    TreeNode node = VariableParentNode(item);
                     if (node != null)
                     {
                         foreach (TreeNode varnode in node.Nodes)
