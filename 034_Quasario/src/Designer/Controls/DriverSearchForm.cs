@@ -495,8 +495,8 @@ namespace Quasario.Designer.Controls {
         }
       }
 
-      // if not model or driver status, we have to sort as dates
-      m_list.ListViewItemSorter = new ListViewItemComparer(e.Column, m_list.Sorting ,e.Column>1?SortType.DATE:SortType.STRING);
+      // if not model, driver status or creator, we have to sort as dates
+      m_list.ListViewItemSorter = new ListViewItemComparer(e.Column, m_list.Sorting ,e.Column>2?SortType.DATE:SortType.STRING);
       Cursor.Current = Cursors.Default;
     }
 
