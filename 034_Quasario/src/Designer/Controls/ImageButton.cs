@@ -77,7 +77,7 @@ namespace Quasario.Designer.Controls {
       base.OnPaintBackground(e);
       
       // set size of control to size of image
-      this.Size = NormalImage.Size;
+      if(NormalImage != null) this.Size = NormalImage.Size;
 
       // get the imamge to draw
       Image image = NormalImage;
