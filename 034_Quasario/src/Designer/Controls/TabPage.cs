@@ -139,6 +139,16 @@ namespace Quasario.Designer.Controls
 		{
 			return List.IndexOf(value);
 		}
+
+		protected override void OnClearComplete()
+		{
+			TabChanged(null);
+		}
+
+		protected override void OnRemoveComplete(int index, object value)
+		{
+			TabChanged(value as TabPage);
+		}
 	}
     
 	public class TabPage : System.ComponentModel.Component
