@@ -71,7 +71,22 @@ namespace Quasario.Designer.Controls
 		{
 			if( disposing && components != null )
 				components.Dispose();
+			if( disposing )
+			{
+				if( m_logoAnimation != null )
+					m_logoAnimation.Stop();
+				if( m_dragRegion != null )
+				{
+					m_dragRegion.Dispose();
+					m_dragRegion = null;
+				}
+			}
 			base.Dispose( disposing );
+			if( disposing && m_backgroundImage != null )
+			{
+				m_backgroundImage.Dispose();
+				m_backgroundImage = null;
+			}
 		}
 
 		#region Windows Form Designer generated code
