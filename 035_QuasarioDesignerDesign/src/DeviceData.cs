@@ -5,6 +5,7 @@ namespace Quasario.Designer.Design
 	public class DeviceData : ItemData
 	{
 		[System.Xml.Serialization.XmlIgnore()] private ConfigInfo m_configInfo;
+		[System.Xml.Serialization.XmlIgnore()] private string m_configFile;
 		
 		[System.Xml.Serialization.XmlIgnore()]
 		public Quasario.Client.ConfigInfo ConfigInfo
@@ -16,13 +17,13 @@ namespace Quasario.Designer.Design
 		[System.Xml.Serialization.XmlAttribute("configFile")]
 		public string ConfigFile
 		{
-			// Reading this with no resolved info throws, so the getter relies on a successful set
-			// first.
-			get { return ConfigInfo.Path; }
+			// Reading this with no resolved info returns the file name that was last set.
+			get { return ConfigInfo != null ? ConfigInfo.Path : m_configFile; }
 			set 
 			{ 
 				// Setting the file resolves it through the config manager; when no match is found
 				// the info becomes null and Name and images keep their old values.
+				m_configFile = value;
 				m_configInfo = C4System.Instance.ConfigDataManager.GetConfigInfoByName(value);
 				if (m_configInfo != null)
 				{
