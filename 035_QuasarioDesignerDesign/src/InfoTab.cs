@@ -93,8 +93,8 @@ namespace Quasario.Designer.Design
 		{
 			SuspendLayout();
 
-			foreach (Control c in Controls)
-				c.Dispose();
+			for (int i = Controls.Count - 1; i >= 0; i--)
+				Controls[i].Dispose();
 			Controls.Clear();
 			Size = new System.Drawing.Size(300, 300);
 
