@@ -89,9 +89,12 @@ namespace Quasario.Designer.Design
 				}
 			}
 
-			// Throws when the data is not a folder or no child had a name, because the tree is
-			// then empty.
-			this.SelectedNode = this.Nodes[0];
+			// Nothing is selected when the data is not a folder or no child had a name, because
+			// the tree is then empty.
+			if (this.Nodes.Count > 0)
+			{
+				this.SelectedNode = this.Nodes[0];
+			}
 
 			this.EndUpdate();
 		}
