@@ -328,6 +328,20 @@ namespace Quasario.Designer.Programming
 			return null;
 		}
 
+		/// <summary>
+		/// True when the step's device full name equals searchname, using the same test as findNext.
+		/// </summary>
+		private bool isMatch(TreeNode tn, string searchname)
+		{
+			if (tn == null)
+				return false;
+			CodeItem ci = tn.Tag as CodeItem;
+			if (ci.DeviceID >= 100000)
+				return false;
+			SystemItem si = C4System.Instance.ItemManager.ItemFromID(ci.DeviceID);
+			return si != null && m_parent.FullDeviceName(si) == searchname;
+		}
+
 		private void buttonSearch_Click(object sender, System.EventArgs e)
 		{
 			if (cb_search.SelectedIndex <= -1)
@@ -476,7 +490,9 @@ namespace Quasario.Designer.Programming
 					return;
 
 				SystemItem si = m_replace[replace_name] as SystemItem;
-				TreeNode tn = findNext(search_name);
+				TreeNode tn = m_parent.m_items[m_CurrentSelected] as TreeNode;
+				if (!isMatch(tn, search_name))
+					tn = findNext(search_name);
 				if (tn != null)
 				{
 					CodeItem ci = tn.Tag as CodeItem;
@@ -526,10 +542,10 @@ namespace Quasario.Designer.Programming
 			string searchname = m_parent.FullDeviceName(m_search[search_name] as SystemItem);
 			SystemItem si = m_replace[replace_name] as SystemItem;
 
-			// The first replacement is the current step itself, so it is included even though
-			// findNext would skip past it.
+			// The first replacement is the current step itself when it matches, so it is included
+			// even though findNext would skip past it.
 			TreeNode tn = m_parent.m_items[m_CurrentSelected] as TreeNode;
-			if (tn != null)
+			if (isMatch(tn, searchname))
 				ciFirst = tn.Tag as CodeItem;
 			
 			do
