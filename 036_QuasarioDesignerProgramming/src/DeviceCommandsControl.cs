@@ -218,9 +218,9 @@ namespace Quasario.Designer.Programming
             xml.WriteAttributeString("owneriditem", m_variable.VariableID.ToString());
 
             // Enabled state is derived from the mode on every rebuild, so the two inputs never
-            // disagree with the selected radio button.
-            m_valueBox.Enabled = (m_CurrentSelectionType == SelectionTypes.SetConst);
-            m_variableListComboBox.Enabled = (m_CurrentSelectionType == SelectionTypes.SetValue);
+            // disagree with the selected radio button; a read-only variable keeps both disabled.
+            m_valueBox.Enabled = (m_variable.ReadOnly != true) && (m_CurrentSelectionType == SelectionTypes.SetConst);
+            m_variableListComboBox.Enabled = (m_variable.ReadOnly != true) && (m_CurrentSelectionType == SelectionTypes.SetValue);
 
             switch (m_CurrentSelectionType)
             {
