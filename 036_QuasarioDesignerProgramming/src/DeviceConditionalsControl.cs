@@ -264,6 +264,11 @@ namespace Quasario.Designer.Programming
 
                         operation = m_operatorsCombo.SelectedItem as CompareOperation;
                         Device device = m_operandBox.SelectedValue as Device;
+                        if (device == null)
+                        {
+                            xml.Close();
+                            return;
+                        }
 
                         strDescription = String.Format("{0} NAME->{1} {2} {3}", ConditionalString, m_variable.Name, operation.DescriptionStr, device.ToString());
                         xml.WriteAttributeString("name", operation.XmlStr);
