@@ -64,11 +64,15 @@ namespace Quasario.Designer.Programming
 			// Resource names are the default namespace plus file name; renaming or moving either
 			// image makes GetManifestResourceStream return null and the Bitmap constructor throw.
 			System.IO.Stream largeStream = GetType().Assembly.GetManifestResourceStream( "Quasario.Designer.Programming.programming_24.png" );
-			LargeImage = new Bitmap( largeStream );
+			Bitmap largeSource = new Bitmap( largeStream );
+			LargeImage = new Bitmap( largeSource );
+			largeSource.Dispose();
 			largeStream.Close();
 
 			System.IO.Stream smallStream = GetType().Assembly.GetManifestResourceStream( "Quasario.Designer.Programming.programming_16.png" );
-			SmallImage = new Bitmap( smallStream );
+			Bitmap smallSource = new Bitmap( smallStream );
+			SmallImage = new Bitmap( smallSource );
+			smallSource.Dispose();
 			smallStream.Close();
 		}
 
