@@ -48,6 +48,7 @@ namespace Quasario.Designer.Variables
 			m_numberControl.Hide();
 			m_booleanControl.Hide();
 			m_stringControl.Hide();
+			m_deviceControl.Hide();
 		}
 
 		protected override void Dispose(bool disposing)
@@ -131,6 +132,11 @@ namespace Quasario.Designer.Variables
 				else
 				{
 					m_subHeader.Text = "Unsupported Variable Type";
+					m_bindingPanel.Hide();
+					m_numberControl.Hide();
+					m_booleanControl.Hide();
+					m_stringControl.Hide();
+					m_deviceControl.Hide();
 				}
 			}
 			else
