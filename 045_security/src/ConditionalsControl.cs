@@ -64,10 +64,18 @@ namespace security
         /// </summary>
         private string Prepend(Quasario.Common.Driver.DriverConditional conditional)
         {
+            if (conditional == null)
+                return null;
             if (m_type == CodeItemType.While)
                 return "While " + conditional.RawDescription;
             else
                 return "If " + conditional.RawDescription;
+        }
+
+        private string RawDescriptionOf(string key)
+        {
+            Quasario.Common.Driver.DriverConditional conditional = m_driver.Conditionals[key];
+            return conditional != null ? conditional.RawDescription : null;
         }
 
         protected override void Dispose( bool disposing )
@@ -193,17 +201,21 @@ namespace security
         {
             string s;
 
-            s = m_driver.Conditionals[Conditional.IS_HOME.ToString()].RawDescription;
-            radioHome.Text = s.Replace("NAME", m_driver.Name);
+            s = RawDescriptionOf(Conditional.IS_HOME.ToString());
+            if (s != null)
+                radioHome.Text = s.Replace("NAME", m_driver.Name);
 
-            s = m_driver.Conditionals[Conditional.IS_AWAY.ToString()].RawDescription;
-            radioAway.Text = s.Replace("NAME", m_driver.Name);
+            s = RawDescriptionOf(Conditional.IS_AWAY.ToString());
+            if (s != null)
+                radioAway.Text = s.Replace("NAME", m_driver.Name);
 
-            s = m_driver.Conditionals[Conditional.IS_ALARM.ToString()].RawDescription;
-            radioAlarm.Text = s.Replace("NAME", m_driver.Name);
+            s = RawDescriptionOf(Conditional.IS_ALARM.ToString());
+            if (s != null)
+                radioAlarm.Text = s.Replace("NAME", m_driver.Name);
 
-            s = m_driver.Conditionals[Conditional.IS_DISARMED.ToString()].RawDescription;
-            radioDisarmed.Text = s.Replace("NAME", m_driver.Name);
+            s = RawDescriptionOf(Conditional.IS_DISARMED.ToString());
+            if (s != null)
+                radioDisarmed.Text = s.Replace("NAME", m_driver.Name);
         }
     }
 }
