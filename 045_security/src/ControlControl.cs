@@ -64,15 +64,15 @@ namespace security
 			#endregion
 
 			/// <summary>
-			/// Position is a column letter followed by a single row digit. For example, "C2" gives
-			/// column 2 and row 1. Only the first digit is read, and a Position shorter than two
-			/// characters throws.
+			/// Position is a column letter followed by a row number. For example, "C2" gives
+			/// column 2 and row 1. All characters after the letter are read as the row, and a
+			/// Position shorter than two characters throws.
 			/// </summary>
 			public Button AddNewButton(string Text, string ButtonID, string Position, int ColumnWidth, TabPage WhichPage)
 			{
 				string LetterPosition = Position.Substring(0,1);
 				int ColumnPosition = LetterPosition[0] - 'A';
-				int RowPosition = ((int.Parse(Position.Substring(1,1)))-1);
+				int RowPosition = ((int.Parse(Position.Substring(1)))-1);
 
 				// The extent counts the cells the button spans. For example, column 2 with width 2
 				// raises MaxWidth to 4.
