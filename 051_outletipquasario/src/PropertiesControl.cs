@@ -80,7 +80,10 @@ namespace outlet_ip_quasario
         {
             // Unsubscribing here keeps the driver from holding this control alive and from calling
             // into it after it is disposed. This runs for both disposing and finalizer calls.
-            m_driver.OnPropertyChanged -= new EventHandlerProperty(OnPropertyChanged);
+            if (m_driver != null)
+            {
+                m_driver.OnPropertyChanged -= new EventHandlerProperty(OnPropertyChanged);
+            }
             if( disposing )
             {
                 if(components != null)
