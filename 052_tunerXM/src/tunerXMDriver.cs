@@ -60,7 +60,7 @@ namespace tunerXM
 
 			m_Inputs = new Hashtable();
 
-			SetState(1);
+			SetState(m_on ? 1 : 2);
 		}
 
 		public bool HasBeenInitialized
