@@ -110,7 +110,7 @@ namespace quasario_10button_keypad
 				if (prop != null) {
 					m_OnPropertyChanged(Property.ticks_onoff, Convert.ToInt32(prop.InnerXml));
 				}
-				prop = doc.SelectSingleNode("//backligthlevel");
+				prop = doc.SelectSingleNode("//backlightlevel | //backligthlevel");
 				if (prop != null) {
 					m_OnPropertyChanged(Property.backlight_level, Convert.ToInt32(prop.InnerXml));
 				}
