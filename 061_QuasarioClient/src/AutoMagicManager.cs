@@ -334,6 +334,7 @@ namespace Quasario.Client
 					else
 					{
 						// lets look for an agent with the exact same name
+						bool agentFound = false;
 						foreach (SystemAgent agent in Quasario.Client.C4System.Instance.ItemManager.Agents)
 						{
 							if (agent.AssemblyName == configFilename)
@@ -342,14 +343,16 @@ namespace Quasario.Client
 								{
 									Quasario.Client.C4System.Instance.ItemManager.LoadAgent(agent);
 								}
-								// This return stops processing any remaining dependencies, not
-								// just the current one.
-								return;
+								// Stop searching agents for this dependency; remaining
+								// dependencies are still processed.
+								agentFound = true;
+								break;
 							}
 						}
 
 						// let the user know that we tried to do a depenendency check and failed
-						log.Error(string.Format("I tried to automatically load {0}, but could not find it.", configFilename));
+						if (!agentFound)
+							log.Error(string.Format("I tried to automatically load {0}, but could not find it.", configFilename));
 					}
 				}
 			}
