@@ -117,7 +117,13 @@ namespace Quasario.Client
 			ProjectFiles.migrateToSqlite3(dbPath, newDbPath);
 			File.Delete(dbPath);
 			File.Move(newDbPath, dbPath);
-			this.update(dbPath);
+			// A failed update is reported through UpdateErrors, which the caller shows; the
+			// converted project is still packed, so it can be sent with the old one for analysis.
+			if (!this.update(dbPath))
+			{
+				UpdateErrors.errorHappened = true;
+				UpdateErrors.msg = "The media database update did not complete.";
+			}
 
 			// pack the directory into the new project, then clean up
 			ProjectFiles.convertDirectoryToProject(tempPath, newProjectPathName);
@@ -529,14 +535,14 @@ CREATE TABLE vv2_rhapsody_song (
 		{
 			// make songs for the rhapsody entries of playlists
 			String songInsert = 
-			@"INSERT INTO vv2_song SELECT song_id, 0, 1 FROM vv2_playlist_entry JOIN media ON song_id=media.id AND media.type='RHAPSODY_SONG'";
+			@"INSERT INTO vv2_song SELECT DISTINCT song_id, 0, 1 FROM vv2_playlist_entry JOIN media ON song_id=media.id AND media.type='RHAPSODY_SONG'";
 			executeNonQuery(songInsert);
 		}
 
 		private void makeRhapsodySongFromPlaylistEntry()
 		{
 			String songInsert = 
-			@"INSERT INTO vv2_rhapsody_song SELECT song_id, media.title FROM vv2_playlist_entry JOIN media ON media.id=vv2_playlist_entry.song_id AND media.type='RHAPSODY_SONG'";
+			@"INSERT INTO vv2_rhapsody_song SELECT DISTINCT song_id, media.title FROM vv2_playlist_entry JOIN media ON media.id=vv2_playlist_entry.song_id AND media.type='RHAPSODY_SONG'";
 			executeNonQuery(songInsert);
 		}
 
