@@ -881,7 +881,7 @@ namespace Quasario.Client
             {
                 ConfigInfo existingInfo = GetConfigFileInfo(existingFile.FullName);
 
-                if (existingInfo.Version > info.Version && forceOverwrite == false)
+                if (existingInfo != null && info != null && existingInfo.Version > info.Version && forceOverwrite == false)
                 {
                     return false;
                 }
@@ -1203,9 +1203,8 @@ namespace Quasario.Client
         }
 
         /// <summary>
-        /// The callback is only called on success; errors other than WebException are not caught
-        /// here and are raised on the callback thread. A null DriverAsyncCallback state with a
-        /// result would throw when it is invoked.
+        /// The callback is only called on success and when one was given; errors are logged and
+        /// shown here rather than raised on the callback thread.
         /// </summary>
         private void GetDevicesListCallback(IAsyncResult Result)
         {
@@ -1214,7 +1213,7 @@ namespace Quasario.Client
                 DriverAsyncCallback callback = Result.AsyncState as DriverAsyncCallback;
                 DeviceListResult result = m_webService.EndGetDevicesList(Result);
 
-                if (result != null)
+                if (result != null && callback != null)
                 {
                     ArrayList list = new ArrayList();
 
@@ -1250,6 +1249,11 @@ namespace Quasario.Client
                 {
                     C4System.Instance.ShowMessageBox(string.Format("The following error occured while trying to connect to driver web service:\n{0}", web.Message), "Web Service", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 }
+            }
+            catch (Exception e)
+            {
+                log.Error("Error making EndGetDevicesList() web service call: ", e);
+                C4System.Instance.ShowMessageBox(string.Format("An error occured while calling the driver web service.\nView the {0} log for details.", Application.ProductName), "Web Service", MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
         }
 
