@@ -314,7 +314,7 @@ namespace Quasario.Client
 			X509Certificate2 cachedCertificate;
 			bool hasCached = certCache.TryGetValue(name, out cachedCertificate);
 
-			if(hasCached && receivedCertificate.Equals(cachedCertificate))
+			if(hasCached && receivedCertificate.GetCertHashString() == cachedCertificate.GetCertHashString())
 			{
 				acceptCert = true;
 			}
