@@ -144,9 +144,9 @@ namespace Quasario.Client
 			if (m_delayButton.Checked)
 			{
 				int time;
-				// An empty box counts as 0. ES_NUMBER blocks typed non-digits, but pasted text can
-				// still reach Convert.ToInt32 and throw FormatException.
-				time = (m_timeTextBox.Text == "") ? 0 : Convert.ToInt32(m_timeTextBox.Text);									
+				// An empty box counts as 0. ES_NUMBER blocks typed non-digits; pasted text that
+				// does not parse as a number also counts as 0.
+				time = int.TryParse(m_timeTextBox.Text, out time) ? time : 0;
 
 				int milliSecond = 0;
 				const string xmlPassthrough = "<devicecommand><command>DELAY</command>" + 
