@@ -111,7 +111,7 @@ namespace Quasario.Client
 			}
 
 			ArrayList list = new ArrayList();
-			lock (m_table)
+			lock (m_table.SyncRoot)
 			{
 				IDictionaryEnumerator enumerator = m_table.GetEnumerator();
 				while(enumerator.MoveNext())
@@ -125,6 +125,7 @@ namespace Quasario.Client
 		
 		public string GetUUIDFromIP(string ipAddress, string deviceType)
 		{
+			lock (m_table.SyncRoot)
 			foreach(DiscoveredDevice dd in m_table.Values)
 			{
 				// Returns the first match's Address, or null when none matches. Table order is
