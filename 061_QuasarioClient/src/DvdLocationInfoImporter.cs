@@ -38,8 +38,8 @@ namespace Quasario.Client
             {
                 C4System.Instance.MediaManager.Webservice.Abort(m_asyncResult);
             }
-            // Clearing empties the list, so a late OnSearchResults after Stop would fail when it
-            // reads item 0.
+            // Clearing empties the list, so a late OnSearchResults after Stop finds nothing to
+            // handle and returns.
             m_locations.Clear();
             C4System.Instance.FireMediaScanProgress(m_device.ID, 0, 0);
         }
@@ -118,6 +118,11 @@ namespace Quasario.Client
         private void OnSearchResults(ArrayList movies)
         {
             MovieInfo info;
+
+            if (m_locations.Count == 0)
+            {
+                return;
+            }
           
             if( movies == null || movies.Count == 0 )
             {
