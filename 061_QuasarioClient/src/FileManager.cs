@@ -73,7 +73,10 @@ namespace Quasario.Client
       // The embedded fallback image is loaded once per instance and stored in the static field
       // that LoadImage returns.
       Stream imageStream = GetType().Assembly.GetManifestResourceStream("Quasario.Client.C4.gif");
-      s_c4Image = new Bitmap(imageStream);
+      using (Bitmap loaded = new Bitmap(imageStream))
+      {
+        s_c4Image = new Bitmap(loaded);
+      }
       imageStream.Close();
     }
 
@@ -141,10 +144,12 @@ namespace Quasario.Client
           HttpWReq.Timeout = 5000;
           HttpWReq.ReadWriteTimeout = 20000;
 
-          WebResponse wresp = HttpWReq.GetResponse();
-          System.IO.Stream fs = wresp.GetResponseStream();
-
-          image = System.Drawing.Image.FromStream(fs);
+          using (WebResponse wresp = HttpWReq.GetResponse())
+          using (System.IO.Stream fs = wresp.GetResponseStream())
+          using (System.Drawing.Image loaded = System.Drawing.Image.FromStream(fs))
+          {
+            image = new Bitmap(loaded);
+          }
         }
         catch (Exception ex)
         {
@@ -172,7 +177,10 @@ namespace Quasario.Client
 
             if (fileStream != null)
             {
-              image = new Bitmap(fileStream);
+              using (Bitmap loaded = new Bitmap(fileStream))
+              {
+                image = new Bitmap(loaded);
+              }
             }
           }
         }
