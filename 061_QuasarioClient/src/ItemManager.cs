@@ -558,8 +558,8 @@ namespace Quasario.Client
                 // Ensure unique proxy name...
                 SystemItem item = parent;
                 int index = 2;
-                // A parent with no children cannot collide, so the loop is skipped.
-                bool collision = (item.Children.Count > 0);
+                // With no children and no pending proxy items there is nothing to collide with, so the loop is skipped.
+                bool collision = (item.Children.Count > 0) || ((proxyItems != null) && (proxyItems.Count > 0));
                 string newNameStart = newName;
                 while (collision)
                 {
