@@ -173,6 +173,7 @@ namespace Quasario.Client
 			catch(Exception ex)
 			{
 				log.Error("Error loading media from project", ex);
+				Exit();
 			}
 		}
 		
