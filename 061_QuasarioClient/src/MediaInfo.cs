@@ -47,7 +47,7 @@ namespace Quasario.Client
 
 		public override int GetHashCode()
 		{
-			string s = StationId+Name;
+			string s = StationId ?? "";
 			return s.GetHashCode();
 		}
 
@@ -80,7 +80,7 @@ namespace Quasario.Client
 			XmlTextWriter w = new XmlTextWriter(sw);
 			w.WriteElementString("stationid", this.StationId);
 			w.WriteElementString("name", this.Name);
-			w.WriteEndElement();
+			w.Flush();
 			w.Close();
 			return sw.ToString();
 		}
