@@ -179,7 +179,7 @@ namespace Quasario.Client
             // offset becomes dir.Length, so characters are still removed. The +1 removes the
             // separator after the base; for example, base "\music\" with file "\music\a\b.mp3"
             // gives "a\b.mp3" when the base is found at index 0.
-            int start = file.IndexOf(mediaPath);
+            int start = file.IndexOf(dir);
             start = start + dir.Length + 1; /* drop leading '/' */
 
             string rel = file.Remove(0, start); /* rm base path */
@@ -210,11 +210,9 @@ namespace Quasario.Client
                 {
                     if (device.ConfigDataFile == "quasario_mediacontroller.c4i")
                     {
-                        // This test looks for "audio" as the first segment after /media/net/. The
-                        // replacement below removes "/media/net/<host>/audio/". If "audio" is the
-                        // first segment but no "/audio/" segment follows a host segment, the path
-                        // comes back unchanged.
-                        if (Regex.IsMatch(file, @"^/media/net/audio/.+?/"))
+                        // This test looks for an "audio" segment after the host segment. The
+                        // replacement below removes "/media/net/<host>/audio/".
+                        if (Regex.IsMatch(file, @"^/media/net/.+?/audio/"))
                         {
                             return Regex.Replace(file, @"^/media/net/.+?/audio/", "");
                         }
@@ -869,8 +867,8 @@ namespace Quasario.Client
         }
         /// <summary>
         /// Additions run on a thread-pool thread, and this method returns at once. No completion is
-        /// reported. Exceptions from the callback are not caught here, and an unhandled exception
-        /// on a pool thread ends the process. The caller must not change items while the work runs.
+        /// reported. A failed item is logged by the add and does not stop the remaining items.
+        /// The caller must not change items while the work runs.
         /// </summary>
         public void BulkAddBroadcastMedia(int deviceID, ArrayList items)
         {
@@ -886,7 +884,14 @@ namespace Quasario.Client
 
             foreach (BroadcastInfo info in items)
             {
-                AddBroadcastMedia(deviceID, info);
+                try
+                {
+                    AddBroadcastMedia(deviceID, info);
+                }
+                catch (Exception)
+                {
+                    // Already logged by AddBroadcastMedia.
+                }
             }
         }
 
