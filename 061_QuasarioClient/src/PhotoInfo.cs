@@ -38,10 +38,10 @@ namespace Quasario.Client {
 
         public string ImageFileName {
             get { return m_imageFileName; }
-            // Changing the file name also clears the path, the thumbnail and the derived name. The
-            // thumbnail and Image getters then call Length on a null path, so ImagePath must be
-            // set again before either is read. The cached full image is not cleared.
-            set { m_imageFileName = value; m_imageName = null; m_imagePath = null; m_thumbnail = null; }
+            // Changing the file name also clears the path, the thumbnail, the full image and the
+            // derived name. The thumbnail and Image getters then return null until ImagePath is
+            // set again.
+            set { m_imageFileName = value; m_imageName = null; m_imagePath = null; m_thumbnail = null; m_image = null; }
         }
 
         public string ImageName {
@@ -64,12 +64,12 @@ namespace Quasario.Client {
 
         public string ImagePath {
             get { return m_imagePath; }
-            set { m_imagePath = value; m_thumbnail = null; }
+            set { m_imagePath = value; m_thumbnail = null; m_image = null; }
         }
 
         public Image Thumbnail {
             get {
-                if (m_thumbnail == null && m_imageFileName.Length > 0 && m_imagePath.Length > 0) {
+                if (m_thumbnail == null && m_imageFileName.Length > 0 && !String.IsNullOrEmpty(m_imagePath)) {
                     m_thumbnail = C4System.Instance.FileManager.LoadPhotoOnController(Path.Combine(m_imagePath, @"16x16"), String.Format("{0}.jpg", m_imageFileName));
                 }
                 return m_thumbnail;
@@ -79,9 +79,9 @@ namespace Quasario.Client {
 
         public Image Image {
             get {
-                // The full image comes from the "320x240" subfolder. Setting ImagePath does not
-                // clear this cache, so a changed path still returns the image loaded earlier.
-                if (m_image == null && m_imageFileName.Length > 0 && m_imagePath.Length > 0) {
+                // The full image comes from the "320x240" subfolder. Setting ImagePath or
+                // ImageFileName clears this cache, so the next read loads the new photo.
+                if (m_image == null && m_imageFileName.Length > 0 && !String.IsNullOrEmpty(m_imagePath)) {
                     m_image = C4System.Instance.FileManager.LoadPhotoOnController(Path.Combine(m_imagePath, @"320x240"), String.Format("{0}.jpg", m_imageFileName));
                 }
                 return m_image;
