@@ -109,8 +109,9 @@ namespace Quasario.Client
 				si.WindowStyle = ProcessWindowStyle.Hidden;
 				Process proc = Process.Start(si);
 				proc.WaitForExit();
-				// The archive is deleted only after tar has exited, so each .tar is replaced by
-				// its contents.
+				if (proc.ExitCode != 0) continue;
+				// The archive is deleted only after tar has exited without error, so each .tar is
+				// replaced by its contents and one that fails to extract is kept.
 				File.Delete(fileName);
 			}
 		}
@@ -133,8 +134,9 @@ namespace Quasario.Client
 				si.WindowStyle = ProcessWindowStyle.Hidden;
 				Process proc = Process.Start(si);
 				proc.WaitForExit();
-				// Each directory is removed recursively once its .tar exists, which leaves only
-				// archives at the top level.
+				if (proc.ExitCode != 0) continue;
+				// Each directory is removed recursively once tar has archived it without error,
+				// which leaves only archives at the top level; a failed one is kept.
 				Directory.Delete(path, true);
 			}
 		}
