@@ -59,6 +59,8 @@ namespace Quasario.Client
 		public void ToXml(XmlTextWriter writer)
 		{
 			writer.WriteStartElement("project_info");
+			if (!string.IsNullOrEmpty(m_source))
+				writer.WriteAttributeString("source", m_source);
 			foreach (ProjectInfoTab tab in m_tabs)
 			{
 				tab.ToXml(writer);
