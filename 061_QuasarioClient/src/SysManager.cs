@@ -30,6 +30,7 @@ public class SysManager
 	private byte[] m_readBytes = null;
 	private string m_ipAddress;
 	private int m_port;
+	private bool m_useSsl = false;
 	private AutoResetEvent m_resultEvent = new AutoResetEvent( false );
 	public enum DeviceTypes {
 	    Unknown,
@@ -177,6 +178,8 @@ public class SysManager
         {
             m_ipAddress = ipAddress;
             m_port = port;
+            m_useSsl = useSsl;
+            m_resultEvent.Reset();
             m_tcpClient = new TcpClient(ipAddress, port);
             m_readBytes = new byte[m_tcpClient.ReceiveBufferSize];
             if (useSsl)
@@ -226,7 +229,7 @@ public class SysManager
         {
  	        if (m_tcpClient != null)
             {
-                m_stream.Close();
+                if (m_stream != null) m_stream.Close();
                 m_stream = null;
                 m_tcpClient.Close();
                 m_tcpClient = null;
@@ -264,6 +267,8 @@ public class SysManager
         catch (IOException e)
         {
             log.Error("Error reading socket stream", e);
+            m_stream = null;
+            m_resultEvent.Set();
             CleanupConnection();
             return;
         }
@@ -275,13 +280,15 @@ public class SysManager
 			{
 				Feedback( dataReceived );
 			}
-			if ( dataReceived.EndsWith( m_delimeter ) )
+			if ( m_result.ToString().EndsWith( m_delimeter ) )
 			{
 				m_resultEvent.Set();
 			}
 		}
 		else
 		{
+			m_stream = null;
+			m_resultEvent.Set();
 			CleanupConnection();
 		}
 		ReadSocket();
@@ -602,7 +609,7 @@ public class SysManager
 	    m_delimeter = saveDelimeter;
 	    result = SendCommand( "exit", -1 );
 		Close();
-		bool connected = Connect( m_ipAddress, m_port );
+		bool connected = Connect( m_ipAddress, m_port, m_useSsl );
 		if ( ! connected )
 		{
 		    log.Error( "Error connecting to sysman after updating sysman" );
@@ -768,7 +775,7 @@ public class SysManager
 		set
 		{
 		    
-		    string result = SendCommand( String.Format( "date {0}", value.ToString( "MM/dd/yyyy" ) ) );
+		    string result = SendCommand( String.Format( "date {0}", value.ToString( "MM/dd/yyyy", System.Globalization.CultureInfo.InvariantCulture ) ) );
 		}
 	}
 
