@@ -254,6 +254,7 @@ namespace Quasario.Client
 			writer.WriteElementString("small_image", C4System.Instance.SystemRoot.SmallImagePath);
 			// write the location node
 		
+			writer.WriteElementString("zipcode", m_zip);
 			writer.WriteElementString("latitude", m_latitude);
 			writer.WriteElementString("longitude", m_longitude);
 			writer.WriteElementString("push_settings", m_PushSettings.ToString());
