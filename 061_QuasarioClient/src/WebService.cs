@@ -180,6 +180,16 @@ namespace Quasario.Client {
                     C4System.Instance.ShowMessageBox("The following error occured while trying to connect to media web service:\n" + e.Message, "Web Service", MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
                 }
             }
+            catch (System.Web.Services.Protocols.SoapException e)
+            {
+                log.Error("Error making web service call", e);
+                C4System.Instance.ShowMessageBox(String.Format("The media web service experienced the following error:\n{0}", e.Message), "Web Service", MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
+                MediaCallback callback = result.AsyncState as MediaCallback;
+                if (callback != null)
+                {
+                    callback(new ArrayList());
+                }
+            }
 		}
 		#endregion
 
