@@ -57,16 +57,16 @@ namespace Quasario.Client
 			{
 				m_xmlVersion = attr.Value;
 			}
-			// The leading "//" searches the whole document rather than only below this node, so
-			// the first version_ anywhere wins.
-			XmlNode versionNode = node.SelectSingleNode("//version_");
+			// The leading ".//" searches only below this node, so the first version_ within this
+			// report wins.
+			XmlNode versionNode = node.SelectSingleNode(".//version_");
 			if (versionNode != null)
 			{
 				m_version = versionNode.InnerText;
 			}
 
-			// Same whole-document search as for version_.
-			XmlNode timeNode = node.SelectSingleNode("//time_started_");
+			// Same search below this node as for version_.
+			XmlNode timeNode = node.SelectSingleNode(".//time_started_");
 			if (timeNode != null)
 			{
 				double secondsSince1970 = 0;
@@ -350,7 +350,8 @@ namespace Quasario.Client
 										IZServerDriver driver = conn.Device.Driver as IZServerDriver;
 										if (driver == null)
 										{
-											ProtocolDevice proDevice = (conn.Device as ProxyDevice).ProtocolDevice;
+											ProxyDevice proxy = conn.Device as ProxyDevice;
+											ProtocolDevice proDevice = proxy != null ? proxy.ProtocolDevice : null;
 											if (proDevice != null)
 											{
 												driver = proDevice.Driver as IZServerDriver;
