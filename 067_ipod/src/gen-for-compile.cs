@@ -621,10 +621,12 @@ namespace ipod
 
 		/// <summary>
 		/// CheckedChanged fires both when this button is checked and when it is cleared by checking
-		/// another button in the group, and each time it raises CodeItemChanged.
+		/// another button in the group; only the check raises CodeItemChanged.
 		/// </summary>
 		private void rb_ShuffleOff_CheckedChanged(object sender, System.EventArgs e)
 		{
+			if( !rb_ShuffleOff.Checked )
+				return;
 			DriverCommand command = new DriverCommand("SET_SHUFFLE");
 			// Shuffle mode numbers: 0 off, 1 songs, 2 albums. The repeat handlers use 0 off, 1 one
 			// track, 2 all tracks.
@@ -635,6 +637,8 @@ namespace ipod
 
 		private void rb_ShuffleSongs_CheckedChanged(object sender, System.EventArgs e)
 		{
+			if( !rb_ShuffleSongs.Checked )
+				return;
 			DriverCommand command = new DriverCommand("SET_SHUFFLE");
 			command.AddStaticParameter("SHUFFLE_MODE", "INTEGER", "1");
 
@@ -643,6 +647,8 @@ namespace ipod
 
 		private void rb_ShuffleAlbums_CheckedChanged(object sender, System.EventArgs e)
 		{
+			if( !rb_ShuffleAlbums.Checked )
+				return;
 			DriverCommand command = new DriverCommand("SET_SHUFFLE");
 			command.AddStaticParameter("SHUFFLE_MODE", "INTEGER", "2");
 
@@ -651,6 +657,8 @@ namespace ipod
 
 		private void rb_RepeatOff_CheckedChanged(object sender, System.EventArgs e)
 		{
+			if( !rb_RepeatOff.Checked )
+				return;
 			DriverCommand command = new DriverCommand("SET_REPEAT");
 			command.AddStaticParameter("REPEAT_MODE", "INTEGER", "0");
 
@@ -659,6 +667,8 @@ namespace ipod
 
 		private void rb_RepeatOne_CheckedChanged(object sender, System.EventArgs e)
 		{
+			if( !rb_RepeatOne.Checked )
+				return;
 			DriverCommand command = new DriverCommand("SET_REPEAT");
 			command.AddStaticParameter("REPEAT_MODE", "INTEGER", "1");
 
@@ -667,6 +677,8 @@ namespace ipod
 
 		private void rb_RepeatAll_CheckedChanged(object sender, System.EventArgs e)
 		{
+			if( !rb_RepeatAll.Checked )
+				return;
 			DriverCommand command = new DriverCommand("SET_REPEAT");
 			command.AddStaticParameter("REPEAT_MODE", "INTEGER", "2");
 
