@@ -541,13 +541,15 @@ namespace Janus.Windows.Schedule.Design
 				listBox.Items.Add(new ComboData(-2, "(Default)"));			
 
 			listBox.Items.Add(new ComboData(-1, "(none)"));
+			if (imageIndex == -1)
+				selIndex = listBox.Items.Count - 1;
 
 			if (imageList != null)
 			{
 				for (int i = 0; i < imageList.Images.Count; i++)
 				{					
 					listBox.Items.Add(new ComboData(i, "Image[" + i + "]"));
-					// Selection is recorded only for a real image index; -1, -2 or an index past
+					// Selection is recorded for -1 and a real image index; -2 or an index past
 					// the list fall back to the first row, which is "(Default)" when offered, else
 					// "(none)".
 					if (i == imageIndex)
