@@ -30,6 +30,7 @@ namespace Janus.Windows.Schedule
 			recurrencePatternID = (System.Guid)Janus.Windows.Common.Layouts.JanusLayoutReader.GetPropertyValue( reader, "RecurrencePatternID", typeof( System.Guid ), System.Guid.Empty );
 			deleted = (bool)Janus.Windows.Common.Layouts.JanusLayoutReader.GetPropertyValue( reader, "Deleted", typeof( bool ), false );
 			originalDate = (DateTime)Janus.Windows.Common.Layouts.JanusLayoutReader.GetPropertyValue( reader, "OriginalDate", typeof( DateTime ), DateTime.MinValue );
+			hasData = true;
 
 			// Deserializing the appointment.
 			if ( hasData ) {
