@@ -313,9 +313,9 @@ namespace Janus.Windows.Schedule
                     DateTime oldDate = this.date;
                     this.date = value.Date;
 
-                    // The stored date is always snapped to the first day of its week, whatever the
-                    // view.
-                    this.date = this.GetFirstDayInWeek(this.date);
+                    // Outside DayView the stored date is snapped to the first day of its week.
+                    if (this.View != ScheduleView.DayView)
+                        this.date = this.GetFirstDayInWeek(this.date);
 
                     if (this.View == ScheduleView.DayView)
                     {
@@ -918,8 +918,8 @@ namespace Janus.Windows.Schedule
 				
 		/// <summary>
 		/// Returns true only when every slot the appointment needs on this date is empty in the
-		/// given row array. It rounds up whenever the duration or the start is off a minuteInterval
-		/// boundary, so a 60-minute appointment starting at 9:05 with a 30-minute interval needs 3
+		/// given row array. It counts from the start of the slot the appointment begins in and rounds
+		/// up, so a 60-minute appointment starting at 9:05 with a 30-minute interval needs 3
 		/// slots. The slot range is clipped to the row length so that late appointments do not
 		/// index past the end of the day.
 		/// </summary>
@@ -928,9 +928,9 @@ namespace Janus.Windows.Schedule
 			double durationT = _Appo.GetDurationForCurrentDate(CurDate).TotalMinutes;
 			double startT = _Appo.GetStartTimeForCurrentDate(CurDate).TotalMinutes;
 
-			int rows = (int)durationT / this.minuteInterval;
+			int rows = ((int)startT % this.minuteInterval + (int)durationT) / this.minuteInterval;
 
-			if ((int)durationT % this.minuteInterval != 0 || (int)startT % this.minuteInterval != 0)
+			if (((int)startT % this.minuteInterval + (int)durationT) % this.minuteInterval != 0)
 				rows++;
 			else if (rows == 0)
 				rows++;
