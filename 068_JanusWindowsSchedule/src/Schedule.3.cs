@@ -113,6 +113,8 @@ namespace Janus.Windows.Schedule
                         return false;
                     }
                 }
+
+                return true;
             }
 
             return false;
