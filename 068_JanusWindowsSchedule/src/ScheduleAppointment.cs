@@ -927,9 +927,9 @@ namespace Janus.Windows.Schedule
             }
             set 
             {
-                // Compares against the cached field, which the getter refreshes. The end is moved;
+                // Compares against the current duration, which the getter refreshes. The end is moved;
                 // the start stays where it is.
-                if (durationTimeSpan != value)
+                if (this.Duration != value)
                 {
                     if (recurrenceState == RecurrenceState.Occurrence)
                     {
@@ -1180,7 +1180,8 @@ namespace Janus.Windows.Schedule
                         // The whole days are covered. For example, 10:00 on the 5th to 11:00 on
                         // the 6th becomes the 5th 00:00 to the 7th 00:00.
                         startTime = startTime.Date;
-                        endTime = endTime.Date.AddDays(1);
+                        if (endTime.TimeOfDay != TimeSpan.Zero || endTime <= startTime)
+                            endTime = endTime.Date.AddDays(1);
                     }
                     else
                     {
