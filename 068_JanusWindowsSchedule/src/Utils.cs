@@ -192,34 +192,35 @@ namespace Janus.Windows.Schedule
                     }
                     return tempdate;
                 case RecurrenceType.MontNth:
-                    // Unlike the daily case this moves Occurrences*Interval months, not
-                    // (Occurrences-1)*Interval.
-                    tempdate = new DateTime( tempdate.Year, tempdate.Month, 1 ).AddMonths( pattern.Occurrences * pattern.Interval );
+                    // Like the daily case this moves (Occurrences-1)*Interval months.
+                    tempdate = new DateTime( tempdate.Year, tempdate.Month, 1 ).AddMonths( ( pattern.Occurrences - 1 ) * pattern.Interval );
                     return ScheduleHelper.GetDateByOccurrenceInMonth( tempdate, pattern.DayOfWeek, pattern.OccurrenceInMonth );
                 case RecurrenceType.Monthly:
-                    tempdate = tempdate.AddMonths( pattern.Occurrences * pattern.Interval );
-                    // Throws ArgumentOutOfRangeException when DayOfMonth does not exist in the
-                    // target month, for example 31 in April.
-                    return new DateTime( tempdate.Year, tempdate.Month, pattern.DayOfMonth );
+                    tempdate = tempdate.AddMonths( ( pattern.Occurrences - 1 ) * pattern.Interval );
+                    // When DayOfMonth does not exist in the target month its last day is used,
+                    // for example 30 for 31 in April.
+                    return new DateTime( tempdate.Year, tempdate.Month, Math.Min( pattern.DayOfMonth, DateTime.DaysInMonth( tempdate.Year, tempdate.Month ) ) );
                 case RecurrenceType.YearNth:
-                    tempdate = new DateTime( tempdate.Year, tempdate.Month, 1 ).AddYears( pattern.Occurrences * pattern.Interval );
+                    tempdate = new DateTime( tempdate.Year, tempdate.Month, 1 ).AddYears( ( pattern.Occurrences - 1 ) * pattern.Interval );
                     return ScheduleHelper.GetDateByOccurrenceInMonth( tempdate, pattern.DayOfWeek, pattern.OccurrenceInMonth );
                 case RecurrenceType.Yearly:
-                    tempdate = tempdate.AddYears( pattern.Occurrences * pattern.Interval );
-                    // Throws for a day that does not exist in the target year, for example 29
-                    // February in a non-leap year.
-                    return new DateTime( tempdate.Year, pattern.MonthOfYear, pattern.DayOfMonth );
+                    tempdate = tempdate.AddYears( ( pattern.Occurrences - 1 ) * pattern.Interval );
+                    // For a day that does not exist in the target year the month's last day is
+                    // used, for example 28 February for 29 February in a non-leap year.
+                    return new DateTime( tempdate.Year, pattern.MonthOfYear, Math.Min( pattern.DayOfMonth, DateTime.DaysInMonth( tempdate.Year, pattern.MonthOfYear ) ) );
                 case RecurrenceType.Weekly:
                     int occurencesSkip = 0;
 
                     int dayOfWeek = (int)tempdate.DayOfWeek;
                     int week1 = (int)ScheduleHelper.ScheduleDayOfWeekToDayOfWeek( pattern.Schedule.FirstDayOfWeek ), week2;
                     // Counts the chosen days from the start's weekday to the end of its first
-                    // week; week2 can pass 6, and such values go straight to the day-flag
-                    // converter.
-                    for ( week2 = dayOfWeek; week2 < week1 + 7; week2++ ) {
-                        if ( ( pattern.DayOfWeek & ScheduleHelper.DayOfWeekToScheduleDayOfWeek( (DayOfWeek)week2 ) ) != 0 ) {
+                    // week; week2 can pass 6 and is wrapped before the day-flag converter.
+                    for ( week2 = dayOfWeek; week2 < dayOfWeek + 7 - ( dayOfWeek - week1 + 7 ) % 7; week2++ ) {
+                        if ( ( pattern.DayOfWeek & ScheduleHelper.DayOfWeekToScheduleDayOfWeek( (DayOfWeek)( week2 % 7 ) ) ) != 0 ) {
                             occurencesSkip++;
+                            if ( occurencesSkip == pattern.Occurrences ) {
+                                return tempdate.AddDays( week2 - dayOfWeek );
+                            }
                         }
                     }
 
@@ -249,8 +250,8 @@ namespace Janus.Windows.Schedule
         /// <returns>The reminder appointment.</returns>
         public ScheduleAppointment GetLastDueReminder() {
             // Occurrences whose start is up to ReminderInterval after now already have a reminder
-            // due, so the search reaches that far back.
-            DateTime searchDate = DateTime.Now.Subtract( pattern.MasterAppointment.Reminder.ReminderInterval );
+            // due, so the search reaches that far ahead.
+            DateTime searchDate = DateTime.Now.Add( pattern.MasterAppointment.Reminder.ReminderInterval );
 
             DateTime minDate = pattern.PatternStartDate;
             // Anything at or before the last dismissal is not offered again.
@@ -327,8 +328,8 @@ namespace Janus.Windows.Schedule
                 searchResults = new ArrayList();
             }
             else {
-                // Whole days only: 1 day 23 hours gives 1, so part of the last day is not scanned.
-                int count = (int)( range.End - range.Start ).TotalDays;
+                // Counts every day from the start day up to the end, part days included.
+                int count = (int)Math.Ceiling( ( range.End - range.Start.Date ).TotalDays );
 
                 // A range shorter than a day still scans its start day.
                 if ( count == 0 && range.End > range.Start ) {
@@ -555,7 +556,7 @@ namespace Janus.Windows.Schedule
             if ( date1 >= pattern.PatternStartDate && date1 <= endDate ) {
                 // A DayOfMonth above 28 also matches the last day of shorter months; with 31, it
                 // matches 30 April and 28 February.
-                if ( date1.Day == pattern.DayOfMonth || ( pattern.DayOfMonth > 28 && DateTime.DaysInMonth( date1.Year, date1.Month ) == date1.Day ) ) {
+                if ( date1.Day == pattern.DayOfMonth || ( pattern.DayOfMonth > DateTime.DaysInMonth( date1.Year, date1.Month ) && DateTime.DaysInMonth( date1.Year, date1.Month ) == date1.Day ) ) {
                     DateTime comparer = pattern.PatternStartDate;
                     int i = 0;
                     do {
@@ -579,8 +580,9 @@ namespace Janus.Windows.Schedule
         /// <returns>True if the pattern matches the date.</returns>
         public bool CheckMatchYearly( DateTime date1, DateTime endDate ) {
             if ( date1 >= pattern.PatternStartDate && date1 <= endDate ) {
-                // The Yearly check ignores Interval, so every year matches.
-                if ( date1.Day == pattern.DayOfMonth && pattern.MonthOfYear == date1.Month ) {
+                // The Yearly check matches every Interval-th year from the start year.
+                if ( date1.Day == pattern.DayOfMonth && pattern.MonthOfYear == date1.Month
+                    && ( date1.Year - pattern.PatternStartDate.Year ) % pattern.Interval == 0 ) {
                     return true;
                 }
             }
@@ -627,10 +629,13 @@ namespace Janus.Windows.Schedule
         /// <param name="endDate">The end of the pattern.</param>
         /// <returns>True if the pattern matches the date.</returns>
         public bool CheckMatchWeekly( DateTime date1, DateTime endDate ) {
-            // Weekly matching ignores Interval and matches every selected weekday.
+            // Weekly matching takes the selected weekdays in every Interval-th week from the
+            // start's week.
             if ( ( date1 >= pattern.PatternStartDate && date1 <= endDate )
                 && ( ( ScheduleHelper.DayOfWeekToScheduleDayOfWeek(date1.DayOfWeek) & pattern.DayOfWeek ) != 0 ) ) {
-                return true;
+                int firstDay = (int)ScheduleHelper.ScheduleDayOfWeekToDayOfWeek( pattern.Schedule.FirstDayOfWeek );
+                DateTime weekStart = pattern.PatternStartDate.Date.AddDays( -( ( (int)pattern.PatternStartDate.DayOfWeek - firstDay + 7 ) % 7 ) );
+                return ( ( date1.Date - weekStart ).Days / 7 ) % pattern.Interval == 0;
             }
             return false;
         }
