@@ -279,14 +279,15 @@ namespace Janus.Windows.Schedule
             Janusae.e r = Janusae.e.a(rect);
             int state;
 
-            // The pressed argument is ignored, so only hot and normal states are drawn. The part
-            // passed is 2, not PushButtonPart.
-            if (hot)
+            // Pressed takes precedence over hot, then normal. The part passed is PushButtonPart.
+            if (pressed)
+                state = PushButtonPressed;
+            else if (hot)
                 state = PushButtonHot;
             else
                 state = PushButtonNormal;
                                               
-            Janusae.DrawThemeBackground(hTheme, hDC, 2, state, r, r);
+            Janusae.DrawThemeBackground(hTheme, hDC, PushButtonPart, state, r, r);
             graph.ReleaseHdc(hDC);
 
             Janusae.CloseThemeData(ref hTheme);
