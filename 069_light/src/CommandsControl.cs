@@ -168,7 +168,7 @@ namespace light
 				radioButtonSetLevel.Checked = true;
 				SendLevel();
 			}
-			m_lastSelectedTime = "Seconds";
+			m_lastSelectedTime = comboBoxTime.SelectedItem.ToString();
 		}
 
 		#region Component Designer generated code
@@ -771,7 +771,7 @@ namespace light
 		private void SendRamp()
 		{
 			Quasario.Common.Driver.DriverCommand RampToLevelCommand = m_driver.Commands[Command.RAMP_TO_LEVEL.ToString()];
-			if (RampToLevelCommand != null)
+			if (RampToLevelCommand != null && radioButtonRampToLevel.Checked)
 			{
 				int rate_value = System.Convert.ToInt32(numericUpDownRate.Value);
 				// The command always carries milliseconds, so 2 Seconds sends TIME 2000. The
