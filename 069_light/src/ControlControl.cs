@@ -84,6 +84,11 @@ namespace light
             // It also gives buttonRamp_Click a SelectedItem to read.
             comboBoxTime.SelectedIndex = 0;
 
+            if (m_driver == null)
+            {
+                return;
+            }
+
             if (m_driver.HasCapability("set_level"))
             {
                 // Boolean.Parse accepts only "True" or "False" in any case and throws on other
@@ -145,12 +150,12 @@ namespace light
 			TopButton.Visible = false;
 			BottomButton.Visible = false;
 
-			// This compares exactly with "True", unlike the Boolean.Parse checks above. It only
-			// keeps Bottom hidden.
+			// This compares exactly with "True", unlike the Boolean.Parse checks above. It shows
+			// only Top and keeps Bottom hidden.
 			if (m_driver.HasCapability("single_button"))
 			{
 				if (m_driver.GetCapability("single_button") == "True") {
-					BottomButton.Visible = false;
+					TopButton.Visible = true;
 				}
 			}
 
@@ -186,7 +191,10 @@ namespace light
             if (disposing)
             {
                 // A new delegate with the same target and method removes the one added in Load.
-                m_driver.OnEvent -= new EventHandlerEvent(OnEvent);
+                if (m_driver != null)
+                {
+                    m_driver.OnEvent -= new EventHandlerEvent(OnEvent);
+                }
 
                 if (components != null)
                 {
