@@ -157,7 +157,7 @@ namespace lua_gen
 
         private void CommandsControl_load(object sender, EventArgs e)
         {
-            if (m_driver.GenericCommands.Count > 0)
+            if (m_driver != null && m_driver.GenericCommands.Count > 0)
             {
                 foreach (CommandGeneric command in m_driver.GenericCommands)
                 {
