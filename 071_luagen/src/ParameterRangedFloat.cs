@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Xml;
 
 namespace lua_gen
@@ -8,7 +9,7 @@ namespace lua_gen
 	public class ParameterRangedFloat : ParameterBase
 	{
 		/// <summary>
-		/// Starts at 0 even when 0 is outside the range.
+		/// Starts at 0, or at the minimum when 0 is outside the range.
 		/// </summary>
 		private double m_CurValue = 0;
 		private double m_Minimum;
@@ -17,10 +18,12 @@ namespace lua_gen
 		public ParameterRangedFloat(XmlNode ParamNode, int ParamIndex)
 			: base(ParamNode, ParamIndex)
 		{
-			// The minimum and maximum elements are required; parsing uses the current culture's
+			// The minimum and maximum elements are required; parsing uses the invariant culture's
 			// decimal separator.
-			m_Minimum = double.Parse(ParamNode.SelectSingleNode("minimum").InnerText);
-			m_Maximum = double.Parse(ParamNode.SelectSingleNode("maximum").InnerText);
+			m_Minimum = double.Parse(ParamNode.SelectSingleNode("minimum").InnerText, CultureInfo.InvariantCulture);
+			m_Maximum = double.Parse(ParamNode.SelectSingleNode("maximum").InnerText, CultureInfo.InvariantCulture);
+			if (m_CurValue < m_Minimum || m_CurValue > m_Maximum)
+				m_CurValue = m_Minimum;
 		}
 
 		/// <summary>
