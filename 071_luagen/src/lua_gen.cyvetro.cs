@@ -32,8 +32,12 @@ namespace lua_gen
             InitializeComponent();
             m_ParentControl = ParentControl;
             m_MyParameterStringInfo = MyParameterStringInfo;
+            this.ParamStringValue_textBox.TextChanged -= new System.EventHandler(this.ParamStringValue_textBox_TextChanged);
+            this.ParamStringValue_comboBox.TextChanged -= new System.EventHandler(this.ParamStringValue_comboBox_TextChanged);
             ParamStringValue_textBox.Text = m_MyParameterStringInfo.CurValue;
             ParamStringValue_comboBox.Text = m_MyParameterStringInfo.CurValue;
+            this.ParamStringValue_textBox.TextChanged += new System.EventHandler(this.ParamStringValue_textBox_TextChanged);
+            this.ParamStringValue_comboBox.TextChanged += new System.EventHandler(this.ParamStringValue_comboBox_TextChanged);
             // Only string variables are offered here. The combo box can hold either free text or a
             // Variable picked from this list.
             ArrayList varlist = C4System.Instance.VariableManager.GetVariablesOfType(VariableType.STRING, true);
@@ -197,15 +201,19 @@ namespace lua_gen
 
         /// <summary>
         /// When focus leaves the box, out-of-range text is replaced by the nearest bound. With a
-        /// range of 0 to 10, typing 15 gives 10. Text that fails to parse counts as 0, so with a
-        /// range of 5 to 10 it becomes 5, and with a range that includes 0 it is left as typed.
+        /// range of 0 to 10, typing 15 gives 10. Text that fails to parse is replaced by the stored
+        /// value.
         /// </summary>
         private void RFloatPropertyValue_textBox_Leave(object sender, System.EventArgs e)
         {
             double CurrentValue = 0;
 
             try { CurrentValue = Double.Parse(RFloatPropertyValue_textBox.Text); }
-            catch { }
+            catch
+            {
+                CurrentValue = m_MyLuaRFloatProperty.CurrentValue;
+                RFloatPropertyValue_textBox.Text = CurrentValue.ToString();
+            }
             if (CurrentValue > m_MaximumValue)
             {
                 RFloatPropertyValue_textBox.Text = m_MaximumValue.ToString();
