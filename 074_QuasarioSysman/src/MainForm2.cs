@@ -63,6 +63,10 @@ namespace Quasario.Sysman {
 		/// This is the current sort column for the client device list.
 		/// </summary>
 		private int m_sortColumn = -1;
+		/// <summary>
+		/// This is true when the last ConnectToDevice call could not connect.
+		/// </summary>
+		private bool m_connectFailed;
 
 		#endregion
 
@@ -577,13 +581,15 @@ namespace Quasario.Sysman {
 					device = d;
 					// A rebooting device that answers discovery again is taken to be back up. Its
 					// address may have changed, so the address and the Address column are
-					// refreshed before reconnecting; it is then marked complete and validated.
+					// refreshed before reconnecting; once reconnected it is marked complete and validated.
 					if (device.DeviceState == DeviceState.Rebooting) {
 						device.Address = ipAddress;
 						item.SubItems[1].Text = ipAddress;
 						ConnectToDevice(device);
-						device.SetDeviceState(DeviceState.UpdateCompleted);
-						device.ValidateAndRepair();
+						if (!m_connectFailed) {
+							device.SetDeviceState(DeviceState.UpdateCompleted);
+							device.ValidateAndRepair();
+						}
 					}
 					break;
 				}
@@ -626,8 +632,10 @@ namespace Quasario.Sysman {
 						device.Address = ipAddress;
 						item.SubItems[1].Text = ipAddress;
 						ConnectToDevice(device);
-						device.SetDeviceState(DeviceState.UpdateCompleted);
-						device.ValidateAndRepair();
+						if (!m_connectFailed) {
+							device.SetDeviceState(DeviceState.UpdateCompleted);
+							device.ValidateAndRepair();
+						}
 					}
 					break;
 				}
@@ -819,8 +827,10 @@ namespace Quasario.Sysman {
 			Cursor.Current = Cursors.WaitCursor;
 			// A device that already has a Sysman session is left alone. The same guard applies to
 			// MIB devices.
+			m_connectFailed = false;
 			if (device != null && device.Sysman == null) {
 				if (!device.Connect()) {
+					m_connectFailed = true;
 					MessageBox.Show(this, String.Format("Error connecting to device at {0}", device.Address), "Connection Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
 					return;
 				}
@@ -837,7 +847,7 @@ namespace Quasario.Sysman {
 			// Repaints the button before the blocking connect call so the click shows at once.
 			m_connectButton.Update();
 			ConnectToDevice(m_currentDevice);
-			m_currentDevice.ValidateAndRepair();
+			if (!m_connectFailed) m_currentDevice.ValidateAndRepair();
 		}
 
 		private void OnClickDisconnect(object sender, EventArgs e) {
