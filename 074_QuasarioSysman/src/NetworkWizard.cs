@@ -915,6 +915,10 @@ namespace Quasario.Sysman
                     m_encryptCombo.Items.Remove("WPA");
             }
 
+            // Fall back to "None" when no encryption type is selected
+            if (m_encryptCombo.SelectedIndex == -1)
+                m_encryptCombo.SelectedIndex = 0;
+
             Cursor.Current = Cursors.Default;
 
         }
