@@ -165,19 +165,24 @@ namespace Quasario.Sysman
                     message = GetErrorMessage(control);
                     if (message != "")
                     {
-                        // Throws if ErrorProvider has not been assigned and any control is
-                        // invalid.
-                        this.ErrorProvider.SetError(control, message);
-                        // SortedList.Add throws on a duplicate key, so two invalid controls with
-                        // the same TabIndex make this getter throw.
-                        sortedList.Add(control.TabIndex, message);
+                        // Sets the error icon only when ErrorProvider has been assigned.
+                        if (this.ErrorProvider != null)
+                            this.ErrorProvider.SetError(control, message);
+                        // Invalid controls sharing a TabIndex keep their messages under one key.
+                        ArrayList tabMessages = sortedList[control.TabIndex] as ArrayList;
+                        if (tabMessages == null)
+                        {
+                            tabMessages = new ArrayList();
+                            sortedList.Add(control.TabIndex, tabMessages);
+                        }
+                        tabMessages.Add(message);
                     }		 
                 }
                 
                 ArrayList alMessages = new ArrayList();
-                foreach (String message2 in sortedList.Values)
+                foreach (ArrayList messages2 in sortedList.Values)
                 {
-                    alMessages.Add(message2);
+                    alMessages.AddRange(messages2);
                 }
 
                 return alMessages;
@@ -380,7 +385,7 @@ namespace Quasario.Sysman
                 {
                     // The pattern is anchored with ^ and $ so it must match the whole text;
                     // "[0-9]+" rejects "12a".
-                    if (!Regex.IsMatch(text,String.Format("^{0}$",twp.RegularExpression)))
+                    if (!Regex.IsMatch(text,String.Format("^(?:{0})$",twp.RegularExpression)))
                     {
                         if (twp.FormatMessage.Length > 0)
                         {
