@@ -166,6 +166,8 @@ namespace thermostat_gen
             // This must be set before any setter runs so that none of the values below is sent
             // back to the device.
             m_UpdatingFromDevice = true;
+            try
+            {
 
             XmlNode node = doc.SelectSingleNode("//backlightmode");
             if (node != null)
@@ -281,9 +283,13 @@ namespace thermostat_gen
             if (node != null)
                 m_BatteryLevel = int.Parse(node.InnerXml);
 
-            // Cleared only after every field is applied, so later user edits go back to the device
-            // again.
+            }
+            finally
+            {
+            // Cleared when the update ends, even if a value fails to parse, so later user edits go
+            // back to the device again.
             m_UpdatingFromDevice = false;
+            }
         }
 
         string IDriverProperties.GetProperties()
