@@ -30,10 +30,12 @@ namespace thermostatV2.cyvetro
 
         private void bu_OK_Click(object sender, EventArgs e) {
             this.DialogResult = DialogResult.OK;
-            m_TargetEntry.PendingEnableFlag = this.ck_IsEnabled.Checked;
-            m_TargetEntry.PendingHeatValue = (int)this.ud_HeatSetpoint.Value;
-            m_TargetEntry.PendingCoolValue = (int)this.ud_CoolSetpoint.Value;
-            m_TargetEntry.PendingEntryTime = (int)this.ud_ScheduleTime.Value;
+            if (null != m_TargetEntry) {
+                m_TargetEntry.PendingEnableFlag = this.ck_IsEnabled.Checked;
+                m_TargetEntry.PendingHeatValue = (int)this.ud_HeatSetpoint.Value;
+                m_TargetEntry.PendingCoolValue = (int)this.ud_CoolSetpoint.Value;
+                m_TargetEntry.PendingEntryTime = (int)this.ud_ScheduleTime.Value;
+            }
             this.Close();
         }
 
@@ -70,6 +72,9 @@ namespace thermostatV2.cyvetro
 
 
         private void DisplayTimeText() {
+            if (null == m_TargetEntry) {
+                return;
+            }
             this.tb_ScheduleTime.Text = m_TargetEntry.TimeToString((int)this.ud_ScheduleTime.Value);
         }
 
@@ -95,6 +100,9 @@ namespace thermostatV2.cyvetro
         /// back to 87.
         /// </summary>
         private void ud_HeatSetpoint_ValueChanged(object sender, EventArgs e) {
+            if (null == m_TargetEntry) {
+                return;
+            }
             int DegreesIncrement = m_TargetEntry.HeatSetpoint.Scale.IsFahrenheit ? 3 : 2;
             decimal pendingCoolValue = ud_HeatSetpoint.Value + DegreesIncrement;
             if (ud_CoolSetpoint.Value < pendingCoolValue) {
@@ -111,6 +119,9 @@ namespace thermostatV2.cyvetro
         /// gap holds.
         /// </summary>
         private void ud_CoolSetpoint_ValueChanged(object sender, EventArgs e) {
+            if (null == m_TargetEntry) {
+                return;
+            }
             int DegreesIncrement = m_TargetEntry.CoolSetpoint.Scale.IsFahrenheit ? 3 : 2;
             decimal PendingHeatValue = ud_CoolSetpoint.Value - DegreesIncrement;
             if (ud_HeatSetpoint.Value > PendingHeatValue) {
