@@ -476,14 +476,16 @@ namespace tuner
 									{
 										Con.DecimalPlaces = 2;
 									}
-
-									Increment = Inc;
 								}
 								// The input is switched only after its limits are updated, so
 								// InputChanged listeners already see the new range. Passing false
 								// keeps the reported input from being sent back to the device as
 								// SET_INPUT.
 								SetCurrentInput(Con,false);
+								if(null != CurChanSpacingNode)
+								{
+									Increment = Con.ChannelInc;
+								}
 							}
 						}
 						// The channel is handled after the input, because FM scaling depends on
