@@ -100,6 +100,7 @@ namespace tv
                     m_driver.AVConnectionsChanged -= OnInputListChanged;
                     m_driver.PowerChanged -= OnPowerChanged;
                     m_driver.ChannelChanged -= OnChannelChanged;
+                    m_driver.OnEvent -= OnEvent;
                 }
                 if (components != null)
                 {
@@ -1028,6 +1029,11 @@ namespace tv
 
         private void OnInputListChanged()
         {
+            if (this.InvokeRequired)
+            {
+                this.Invoke(new MethodInvoker(OnInputListChanged));
+                return;
+            }
             LoadInputs();
             Invalidate();
         }
@@ -1339,6 +1345,11 @@ namespace tv
         /// <param name="e"></param>
         private void OnEvent(Event e, int val)
         {
+            if (this.InvokeRequired)
+            {
+                this.Invoke((MethodInvoker)delegate { OnEvent(e, val); });
+                return;
+            }
             // The value must lie within numericVolume's 1..9999 range; NumericUpDown throws
             // ArgumentOutOfRangeException otherwise.
             if (Event.VOLUME_LEVEL_CHANGED == e)
