@@ -228,9 +228,9 @@ namespace tv
 			States.Add( new DriverState( 1, "ON" ) );
 			States.Add( new DriverState( 2, "OFF" ) );
 
-			// This sets state 1 while m_on starts false. PowerState only calls SetState when the
-			// value changes, so a first report of false leaves the state at 1.
-			SetState( 1 );
+			// This sets state 2 to match m_on, which starts false. PowerState only calls SetState
+			// when the value changes, so a first report of false leaves the state at 2.
+			SetState( 2 );
 		}
 
         public event EventHandlerPowerChanged PowerChanged;
