@@ -666,9 +666,9 @@ namespace prirador
             {
                 if (!String.IsNullOrEmpty(m_currAnnouncement.ImageFile))
                 {
-                    // Only addresses beginning with "http:" are fetched as URLs. Any other
-                    // non-empty value is treated as an image file name on the controller.
-                    if (m_currAnnouncement.ImageFile.StartsWith("http:"))
+                    // Only addresses beginning with "http:" or "https:" are fetched as URLs. Any
+                    // other non-empty value is treated as an image file name on the controller.
+                    if (m_currAnnouncement.ImageFile.StartsWith("http:") || m_currAnnouncement.ImageFile.StartsWith("https:"))
                     {
                         // this is a url - try to load it
                         try
