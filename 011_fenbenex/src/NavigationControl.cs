@@ -277,7 +277,7 @@ namespace fenbenex
 									// Replace changes every exact match in the text, so an
 									// identical element anywhere else in the scene is changed too.
 									xmlScene = xmlScene.Replace("<sceneid>" + sceneid + "</sceneid>", "<sceneid>0</sceneid>");
-									xmlScene = xmlScene.Replace("<name>" + scenename + "</name>", "<name>" + dialog.SceneName + "</name>");
+									xmlScene = xmlScene.Replace("<name>" + scenename + "</name>", "<name>" + System.Security.SecurityElement.Escape(dialog.SceneName) + "</name>");
 
 									//add the new scene, if it returns 0 that means there is already a scene with that name
 									if (!AddScene(xmlScene))
