@@ -41,7 +41,8 @@ namespace prirador
         {
             // The handler is detached before disposal, so a later selection change does not call
             // back into a disposed control.
-            m_agent.AnnouncementSelectionChanged -= new AnnouncementSelectionChangedHandler(AnnouncementSelectionChanged);
+            if (m_agent != null)
+                m_agent.AnnouncementSelectionChanged -= new AnnouncementSelectionChangedHandler(AnnouncementSelectionChanged);
             if (disposing && (components != null))
             {
                 components.Dispose();
