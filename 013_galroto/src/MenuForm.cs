@@ -177,7 +177,8 @@ namespace galroto
 				// Handlers are removed with new delegates. These compare equal to the ones added
 				// because target and method match.
 				C4System.Instance.ControllerStatusChanged -= new ControllerStatusChangedEventHandler(OnControllerStatusChanged);
-				m_agent.ReceivedSysInfo -= new ReceivedSysInfoEventHandler(OnSysInfoReceived);
+				if (m_agent != null)
+					m_agent.ReceivedSysInfo -= new ReceivedSysInfoEventHandler(OnSysInfoReceived);
 				m_tail.ReceivedMessage -= new TailMessageEventHandler(OnReceivedTailMessage);
 
 				if (m_sysman != null)
