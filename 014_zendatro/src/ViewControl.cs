@@ -62,8 +62,11 @@ namespace zendatro
                 // The agent outlives this control. Unsubscribing stops it from calling into a
                 // disposed control. A newly built delegate for the same method and target removes
                 // the original.
-                m_agent.OnTemplateChanged -= new TemplateSelectionChangedHandler(m_agent_OnTemplateChanged);
-                m_agent.OnListEmpty -= new TemplateListChangedHandler(ViewDisplayDisable);
+                if (m_agent != null)
+                {
+                    m_agent.OnTemplateChanged -= new TemplateSelectionChangedHandler(m_agent_OnTemplateChanged);
+                    m_agent.OnListEmpty -= new TemplateListChangedHandler(ViewDisplayDisable);
+                }
 
                 if (components != null)
                 {
