@@ -686,6 +686,8 @@ namespace avswitch
 #region Event Source Methods from the Designer
 		private void Load_ConditionalsControl(object sender, System.EventArgs e)
 		{
+			if (m_driver == null)
+				return;
 			// The panel always opens on the connection group, whatever was set before.
 			radioInput.Checked = true;
 			m_CurRadioSelection = RadioButtonTypes.RB_CONNECTION;
