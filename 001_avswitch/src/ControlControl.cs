@@ -306,6 +306,8 @@ namespace avswitch
 		/// </summary>
 		private void ControlControlLoad(object sender, EventArgs e)
 		{
+			if (this.m_driver == null)
+				return;
 			this.SetCurrentOutput(0);
 			this.AVModeComboBox.SelectedIndex = 0;
 			this.AVModeComboBox.Visible = this.m_driver.CanSwitchSeparately;
