@@ -494,6 +494,8 @@ namespace avswitch
     /// </summary>
     private void VolumeDialogLoad(object sender, EventArgs e)
     {
+      if (m_driver == null)
+        return;
       m_UpdatingDialog = true;   
 
       // Reset OutputCombo
