@@ -1782,6 +1782,8 @@ namespace draromex
 
 		private void PropertiesControl_Load(object sender, System.EventArgs e)
 		{
+			if (m_driver == null)
+				return;
             dateTimer.Start();
             // The control subscribes before requesting status and properties, so any
             // PropertyChanged raised in response reaches this control.
