@@ -149,6 +149,8 @@ namespace prirador
 
 		public void NavigationControl_Load(Object sender, System.EventArgs e)
 		{
+			if (m_agent == null)
+				return;
 			UpdateList();
 			if (m_list.Items.Count > 0)
 				m_list.Items[0].Selected = true;
