@@ -48,6 +48,20 @@ namespace Quasario.Tests
 			Assert.Empty(m_errors);
 		}
 
+		// A template named with an ampersand is sent as text, so the controller keeps it.
+		[Fact]
+		public void EmailNotificationAddsATemplateNamedWithAnAmpersand()
+		{
+			SystemAgent email = ShowAgent("zendatro");
+			WithDialog(Find<Button>(Navigation, "btnAdd").PerformClick, dialog =>
+			{
+				Find<TextBox>(dialog, "txtName").Text = "Smoke & Fire";
+				Find<Button>(dialog, "buttonCreate").PerformClick();
+			});
+			Control again = Show(email.CreateControl(DriverControlType.Navigation));
+			Assert.Equal(new[] { "Smoke & Fire" }, Find<ListView>(again, "lstEmailTemplates").Items.Cast<ListViewItem>().Select(i => i.Text));
+		}
+
 		// The System Diagnostics agent, once in the project, is on the Designer's Tools menu.
 		[Fact]
 		public void SystemDiagnosticsIsOnTheDesignersToolsMenu()
@@ -104,6 +118,30 @@ namespace Quasario.Tests
 			Assert.Equal("prirador.ViewControl", Show(announcements.CreateControl(DriverControlType.PropertyView)).GetType().FullName);
 			Control commands = Show(announcements.CreateControl(DriverControlType.Commands));
 			Assert.Equal("prirador.CommandsControl", commands.GetType().FullName);
+		}
+
+		// A delay edited just before another announcement is picked is saved to the announcement it was edited on.
+		[Fact]
+		public void AnnouncementsSaveAnEditBeforeAnotherIsPicked()
+		{
+			Assert.True(m_sys.ConnectToController("127.0.0.1", m_director.Port, null, false, "pw1"));
+			SystemAgent announcements = m_sys.ItemManager.Agents.Cast<SystemAgent>().Single(a => a.AssemblyName == "prirador");
+			m_sys.ItemManager.LoadAgent(announcements);
+			Control navigation = Show(announcements.CreateControl(DriverControlType.DeviceSetup));
+			Control view = Show(announcements.CreateControl(DriverControlType.PropertyView));
+			foreach (string name in new[] { "Dinner", "Lunch" })
+				WithDialog(Find<Button>(navigation, "buttonNew").PerformClick, dialog =>
+				{
+					Find<TextBox>(dialog, "textBoxScName").Text = name;
+					Find<Button>(dialog, "buttonCreate").PerformClick();
+				});
+			ListView list = Find<ListView>(navigation, "m_list");
+			list.Items[0].Selected = true;
+			Find<NumericUpDown>(view, "numericUpDownNavDelay").Value = 7;
+			list.Items[1].Selected = true;
+			DirectorProcess.Wait(() => { lock (m_director.Output) return m_director.Output.Any(l => l.Contains("modify_announcement")); });
+			object dinner = Find<ListView>(Show(announcements.CreateControl(DriverControlType.DeviceSetup)), "m_list").Items[0].Tag;
+			Assert.Equal(7000, dinner.GetType().GetProperty("VideoDelay").GetValue(dinner, null));
 		}
 	}
 }
