@@ -91,15 +91,21 @@ namespace Quasario.Designer.Programming
 
       // The three icons are loaded once per tile and shared by every item this tile shows.
       Stream commandStream = this.GetType().Assembly.GetManifestResourceStream( "Quasario.Designer.Programming.command.gif" );
-      m_commandImage = new Bitmap( commandStream );
+      Bitmap commandSource = new Bitmap( commandStream );
+      m_commandImage = new Bitmap( commandSource );
+      commandSource.Dispose();
       commandStream.Close();
 
       Stream conditionalStream = this.GetType().Assembly.GetManifestResourceStream( "Quasario.Designer.Programming.conditional.gif" );
-      m_conditionalImage = new Bitmap( conditionalStream );
+      Bitmap conditionalSource = new Bitmap( conditionalStream );
+      m_conditionalImage = new Bitmap( conditionalSource );
+      conditionalSource.Dispose();
       conditionalStream.Close();
 
       Stream loopStream = this.GetType().Assembly.GetManifestResourceStream( "Quasario.Designer.Programming.loop.gif" );
-      m_loopImage = new Bitmap( loopStream );
+      Bitmap loopSource = new Bitmap( loopStream );
+      m_loopImage = new Bitmap( loopSource );
+      loopSource.Dispose();
       loopStream.Close();
 		}
 
