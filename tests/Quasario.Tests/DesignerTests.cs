@@ -196,6 +196,74 @@ namespace Quasario.Tests
 			}
 		}
 
+		// Find and Replace's Replace All re-creates the steps of the searched device for the target, and leaves the
+		// selected step of another device of the same type as it is.
+		[Fact]
+		public void FindAndReplaceAllLeavesTheSelectedStepOfAnotherDevice()
+		{
+			ProgrammingView view = new ProgrammingView();
+			using (Form form = Show(view))
+			{
+				Connect();
+				ItemManager items = m_sys.ItemManager;
+				Room room = items.AddRoom(items.AddFloor(items.AddBuilding(items.AddSite())));
+				ConfigInfo light = m_sys.ConfigDataManager.GetConfigInfoByName("light.c4i");
+				Device other = items.AddDevice(room, light), searched = items.AddDevice(room, light), target = items.AddDevice(room, light);
+				CodeItem root = m_sys.CodeItemManager.GetCodeItems(room, 1);
+				m_sys.CodeItemManager.AddCodeItem(root, null, CodeItemType.Command, other.ID, "Turn on NAME", "<devicecommand><command>ON</command></devicecommand>");
+				m_sys.CodeItemManager.AddCodeItem(root, null, CodeItemType.Command, searched.ID, "Turn on NAME", "<devicecommand><command>ON</command></devicecommand>");
+				view.NavControl.GetType().GetMethod("FireEventSourceChanged", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(view.NavControl, new object[] { room, 1, "When entered" });
+				CodeItemsControl code = Find<CodeItemsControl>(view.ClientControl);
+				DirectorProcess.Wait(() => code.Nodes.Count == 2);
+				code.SelectedNode = code.Nodes.Cast<TreeNode>().Single(n => ((CodeItem)n.Tag).DeviceID == other.ID);
+
+				System.Collections.Hashtable search = new System.Collections.Hashtable(), replace = new System.Collections.Hashtable();
+				search[other.ToString()] = other;
+				search[searched.ToString()] = searched;
+				replace[target.ToString()] = target;
+				using (CodeSearchReplace dialog = new CodeSearchReplace(code, search, replace))
+				{
+					dialog.Show();
+					ComboBox searchBox = (ComboBox)dialog.Controls["cb_search"], replaceBox = (ComboBox)dialog.Controls["cb_replace"];
+					searchBox.SelectedItem = searched.ToString();
+					replaceBox.SelectedItem = target.ToString();
+					using (Timer timer = new Timer())
+					{
+						// The count of replaced steps is shown in a message box, closed as a person would.
+						timer.Interval = 200;
+						timer.Tick += delegate { foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToArray()) box.Close(); };
+						timer.Start();
+						((Button)dialog.Controls["buttonReplaceAll"]).PerformClick();
+					}
+				}
+				DirectorProcess.Wait(() => m_sys.CodeItemManager.GetCodeItems(room, 1).CodeItems.Cast<CodeItem>().Any(i => i.DeviceID == target.ID));
+				Assert.Equal(new[] { other.ID, target.ID }, m_sys.CodeItemManager.GetCodeItems(room, 1).CodeItems.Cast<CodeItem>().Select(i => i.DeviceID).OrderBy(id => id == target.ID));
+			}
+		}
+
+		// A device variable's conditionals open in a project with no devices yet.
+		[Fact]
+		public void DeviceVariableConditionalsOpenWithNoDevices()
+		{
+			Connect();
+			Variable variable = null;
+			m_sys.VariableAdded += delegate(Variable v) { variable = v; };
+			m_sys.VariableManager.AddVariable("Lamp", "0", VariableType.Device, false);
+			DirectorProcess.Wait(() => variable != null);
+			DeviceConditionalsControl conditionals = new DeviceConditionalsControl(variable, CodeItemType.Conditional);
+			Exception error = null;
+			System.Threading.ThreadExceptionEventHandler onError = delegate(object sender, System.Threading.ThreadExceptionEventArgs e) { error = e.Exception; };
+			Application.ThreadException += onError;
+			using (Form form = new Form())
+			{
+				form.Controls.Add(conditionals);
+				form.Show();
+				Application.DoEvents();
+			}
+			Application.ThreadException -= onError;
+			Assert.Null(error);
+		}
+
 		// Media the controller holds for a device is listed when the device is shown.
 		[Fact]
 		public void MediaViewListsADevicesAlbums()
