@@ -36,10 +36,10 @@ namespace lua_gen {
 
 		public ParameterRangedFloat(XmlNode ParamNode, int ParamIndex) :
             base(ParamNode, ParamIndex) {
-            // float.Parse uses the current culture and throws on text that is not a number. The
+            // float.Parse uses the invariant culture and throws on text that is not a number. The
             // value is rounded to float precision before it is widened to double.
-            m_Minimum = float.Parse(ParamNode.SelectSingleNode("minimum").InnerText);
-            m_Maximum = float.Parse(ParamNode.SelectSingleNode("maximum").InnerText);
+            m_Minimum = float.Parse(ParamNode.SelectSingleNode("minimum").InnerText, System.Globalization.CultureInfo.InvariantCulture);
+            m_Maximum = float.Parse(ParamNode.SelectSingleNode("maximum").InnerText, System.Globalization.CultureInfo.InvariantCulture);
             // Runs only after both limits are read, so the clamp uses the XML range rather than
             // the default 0 to 100. The value starts at the minimum.
             CurValue = this.Minimum;
