@@ -8,10 +8,10 @@ namespace lua_gen
 			: base(property)
 		{
 			// Written to the field before the range exists, so the default bypasses the range
-			// check. Parsing uses the current culture's decimal separator.
-			m_CurrentValue = double.Parse(property.SelectSingleNode("default").InnerText);
-			m_MinimumValue = double.Parse(property.SelectSingleNode("minimum").InnerText);
-			m_MaximumValue = double.Parse(property.SelectSingleNode("maximum").InnerText);
+			// check. Parsing uses the invariant culture's decimal separator.
+			m_CurrentValue = double.Parse(property.SelectSingleNode("default").InnerText, System.Globalization.CultureInfo.InvariantCulture);
+			m_MinimumValue = double.Parse(property.SelectSingleNode("minimum").InnerText, System.Globalization.CultureInfo.InvariantCulture);
+			m_MaximumValue = double.Parse(property.SelectSingleNode("maximum").InnerText, System.Globalization.CultureInfo.InvariantCulture);
 		}
 
 		public PropertyRangedFloat(string PropertyName, double MinimumValue, double MaximumValue, bool IsReadOnly, int attribs)
