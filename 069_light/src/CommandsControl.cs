@@ -60,8 +60,8 @@ namespace light
 		}
 
 		/// <summary>
-		/// The parameterless constructor leaves m_driver null. Load and every handler dereference
-		/// it, so this constructor is the one that works at run time.
+		/// The parameterless constructor leaves m_driver null. Load then does nothing and every
+		/// handler dereferences it, so this constructor is the one that works at run time.
 		/// </summary>
 		public CommandsControl(Driver driver)
 		{
@@ -73,6 +73,9 @@ namespace light
 
 		private void CommandsControl_Load(object sender, System.EventArgs e)
 		{
+			if (m_driver == null)
+				return;
+
 			//Enable / disable controls based on a driver's capabilities
 			comboBoxTime.SelectedIndex = 0;
 
