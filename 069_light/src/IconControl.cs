@@ -123,8 +123,11 @@ namespace light
 			{
 				// A new delegate for the same target and method compares equal, so this removes
 				// the one added.
-				m_driver.OnEvent -= new EventHandlerEvent (OnEvent);
-				m_driver.NameChanged -= new NameChangedEventHandler (OnNameChanged);
+				if (m_driver != null)
+				{
+					m_driver.OnEvent -= new EventHandlerEvent (OnEvent);
+					m_driver.NameChanged -= new NameChangedEventHandler (OnNameChanged);
+				}
 				if (components != null) 
 				{
 					components.Dispose();
