@@ -31,6 +31,19 @@ namespace Quasario.Tests
 			AssertSent(dev, "<devicecommand><command>SET_PRESET_LEVEL</command><params>" + Param("LEVEL", "INTEGER", 30) + "</params></devicecommand>");
 		}
 
+		// A rate changed while Set Level is chosen leaves the level programmed; a ramp in seconds is sent in milliseconds.
+		[Fact]
+		public void LightKeepsTheLevelWhileTheRateChangesAndRampsInSeconds()
+		{
+			Device dev = Add("light.c4i");
+			Control commands = Show(dev.CommandsControl);
+			Find<NumericUpDown>(commands, "numericUpDownRate").Value = 3000;
+			Assert.Equal(Tuple.Create(CodeItemType.Command, "Set the level of the NAME to 100%", "<devicecommand><command>SET_LEVEL</command><params>" + Param("LEVEL", "INTEGER", 100) + "</params></devicecommand>"), m_items.Last());
+			Find<ComboBox>(commands, "comboBoxTime").SelectedItem = "Seconds";
+			Find<RadioButton>(commands, "radioButtonRampToLevel").PerformClick();
+			Assert.Equal(Tuple.Create(CodeItemType.Command, "Ramp the NAME to 100% over 3 Seconds", "<devicecommand><command>RAMP_TO_LEVEL</command><params>" + Param("LEVEL", "PERCENT", 100) + Param("TIME", "INTEGER", 3000) + "</params></devicecommand>"), m_items.Last());
+		}
+
 		// The remote turns the television on; the default input chosen in the properties is sent; a command is programmed.
 		[Fact]
 		public void TelevisionRemoteTurnsItOnAndThePropertiesSetTheDefaultInput()
