@@ -108,8 +108,9 @@ namespace Quasario.Client
 				if (imageURL.Length > 0)
 				{
 					using (Stream imageStream = new WebClient().OpenRead(imageURL))
+					using (Image loaded = Image.FromStream(imageStream))
 					{
-						Image = Image.FromStream(imageStream);
+						Image = new Bitmap(loaded);
 					}
 				}
 			}
