@@ -264,6 +264,21 @@ namespace Quasario.Tests
 			Assert.Null(error);
 		}
 
+		// Text in the delay box that is no number (as pasted past its digits-only style) delays 0 rather than throwing.
+		[Fact]
+		public void DelayBoxWithTextThatIsNoNumberDelaysZero()
+		{
+			using (DelayCommandsControl control = new DelayCommandsControl())
+			{
+				string description = null;
+				control.CodeItemChanged += delegate(CodeItemType type, string text, string xml) { description = text; };
+				((ComboBox)control.Controls["m_timeCombo"]).SelectedIndex = 1;
+				((RadioButton)control.Controls["m_delayButton"]).Checked = true;
+				control.Controls["m_timeTextBox"].Text = "5 s";
+				Assert.Equal("delay 0 seconds", description);
+			}
+		}
+
 		// Media the controller holds for a device is listed when the device is shown.
 		[Fact]
 		public void MediaViewListsADevicesAlbums()

@@ -127,6 +127,28 @@ namespace Quasario.Tests
 			}
 		}
 
+		// A driver file added over a user copy that no longer reads is copied in, as over no copy.
+		[Fact]
+		public void ADriverFileReplacesAnUnreadableUserCopy()
+		{
+			PluginTestBase.StopWatchingDriverFolders();
+			Assert.True(m_sys.ConnectToController("127.0.0.1", m_director.Port, null, false, "pw1"));
+			string file = Path.Combine(Path.GetTempPath(), "porch_fan_acme.c4i");
+			string copy = Path.Combine(FileManager.UserConfigDataLocation, "porch_fan_acme.c4i");
+			File.WriteAllText(file, "<devicedata><name>Porch Fan</name><version>2</version><manufacturer>Acme</manufacturer><model>F2</model><control></control></devicedata>");
+			File.WriteAllText(copy, "<devicedata>");
+			try
+			{
+				Assert.True(m_sys.ConfigDataManager.UpdateConfigInfo(file, false));
+				Assert.Contains("<model>F2</model>", File.ReadAllText(copy));
+			}
+			finally
+			{
+				File.Delete(file);
+				File.Delete(copy);
+			}
+		}
+
 		// Devices that announce themselves on the controller's SSDP port reach the client's discovered devices, the first
 		// too, while nothing was known; byebye takes one off. Dropped on a device's network binding (Connections >
 		// Network), the device binds it by its uuid and the binding stays among the network's.
