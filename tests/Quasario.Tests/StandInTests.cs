@@ -149,6 +149,30 @@ namespace Quasario.Tests
 			}
 		}
 
+		// Each dependency a new driver names is met: an agent named first does not keep a driver file named after it out.
+		[Fact]
+		public void EveryDependencyOfANewDriverIsAdded()
+		{
+			Assert.True(m_sys.ConnectToController("127.0.0.1", m_director.Port, null, false, "pw1"));
+			ItemManager items = m_sys.ItemManager;
+			Room room = items.AddRoom(items.AddFloor(items.AddBuilding(items.AddSite())));
+			SystemAgent agent = items.Agents.Cast<SystemAgent>().First(a => a.Loaded && a.AssemblyName != "");
+			ConfigInfo info = new ConfigInfo();
+			info.Name = "Porch Hub";
+			info.Path = Path.GetTempFileName();
+			File.WriteAllText(info.Path, "<devicedata><name>Porch Hub</name><control></control><dependencies><dependency>" + agent.AssemblyName
+				+ "</dependency><dependency>blind.c4i</dependency></dependencies></devicedata>");
+			try
+			{
+				items.AddDevice(room, info);
+				Assert.Contains(room.Children.OfType<Device>(), d => d.ConfigDataFile == "blind.c4i");
+			}
+			finally
+			{
+				File.Delete(info.Path);
+			}
+		}
+
 		// Devices that announce themselves on the controller's SSDP port reach the client's discovered devices, the first
 		// too, while nothing was known; byebye takes one off. Dropped on a device's network binding (Connections >
 		// Network), the device binds it by its uuid and the binding stays among the network's.
