@@ -94,10 +94,10 @@ namespace bridelio
                             }
                         }
 
-                        if (val_009 == 1)
+                        decimal val;
+                        if ((val_009 == 1) && decimal.TryParse(this.Text.Trim(), out val))
                         {
-							decimal val;
-							val = decimal.Round(decimal.Parse(this.Text.Trim()), 0);
+							val = decimal.Round(val, 0);
                             if ((val.ToString().Length > NumDigits) || (val > Maximum))
                             {
 								this.Text = Maximum.ToString();
