@@ -464,8 +464,8 @@ namespace talvonor
 
             /// <summary>
             /// Replaces any text it cannot accept with a bound instead of rejecting it. Empty text,
-            /// a leading minus sign or more than one dot gives Minimum. Otherwise the value is
-            /// clamped into range.
+            /// a leading minus sign, more than one dot or a dotted text that is no number gives
+            /// Minimum. Otherwise the value is clamped into range.
             /// </summary>
             void OnValidating(object sender, CancelEventArgs e)
             {
@@ -481,7 +481,7 @@ namespace talvonor
                     if (Text.Trim().IndexOf(".") >= 0)
                     {
                         // Counts the dots so that text like "1.2.3" is sent to Minimum rather than
-                        // to Decimal.Parse.
+                        // rounded.
                         System.Collections.IEnumerator e1 = Text.Trim().ToCharArray().GetEnumerator();
                         int i = 0;
                         while (e1.MoveNext())
@@ -490,11 +490,12 @@ namespace talvonor
                                 i++;
                         }
 
-                        if (i == 1)
+                        decimal d;
+                        if (i == 1 && System.Decimal.TryParse(Text.Trim(), out d))
                         {
                             // Decimal.Round rounds halves to the even neighbour, so "12.5" becomes
                             // 12 and "13.5" becomes 14.
-                            decimal d = System.Decimal.Round(System.Decimal.Parse(Text.Trim()), 0);
+                            d = System.Decimal.Round(d, 0);
                                                         // Both the digit count and Maximum are checked. For
                                                         // the pulse box Digits is 10, so Maximum of 1000 is
                                                         // the limit that applies first.
@@ -523,9 +524,9 @@ namespace talvonor
                     }
                     else
                     {
-                        // The length test comes first so that Int32.Parse is skipped when the text
-                        // is longer than NumDigits.
-                        if (Text.Length > NumDigits || System.Int32.Parse(Text) > Maximum)
+                        // Text that is no number is left to ParseEditText, which keeps the last value.
+                        decimal n;
+                        if (Text.Length > NumDigits || (System.Decimal.TryParse(Text, out n) && n > Maximum))
                         {
                             Text = Maximum.ToString();
                             Value = Maximum;
