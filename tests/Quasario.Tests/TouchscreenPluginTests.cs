@@ -49,6 +49,17 @@ namespace Quasario.Tests
 			AssertSent(dev, Level("SET_BACKLIGHT_PRESET", "LEVEL", 51));
 		}
 
+		// A button other than the first, picked in the commands page's button list, shows its cells in the combos.
+		[Fact]
+		public void InWallTouchscreenShowsASecondButtonsCells()
+		{
+			Device dev = Add("quasario_touchscreen_c57.c4i");
+			Control commands = Show(dev.CommandsControl);
+			Find<ListView>(commands, "lvButtonColumn").Items[1].Selected = true;
+			Assert.Equal(new object[] { "--- Please Select ---", "UP/DOWN", "SMALL" }, new[] { "cbOutput", "cbButtonMode", "cbImageSize" }.Select(c => Find<ComboBox>(commands, c).SelectedItem));
+			Assert.Empty(m_errors);
+		}
+
 		// The volume page asks for the levels and sends a level set on output 6200; a hex backlight report is shown.
 		[Fact]
 		public void TelsavikSetsAStereoVolumeAndShowsAHexBacklight()

@@ -114,6 +114,23 @@ namespace Quasario.Tests
 			Assert.Empty(m_errors);
 		}
 
+		// Lights set on in one wakeup are saved to it when another wakeup is picked before the save is due.
+		[Fact]
+		public void WakeupScenesSavesAWakeupLeftBeforeItsSave()
+		{
+			SystemAgent wakeups = ShowAgent("selnevex_wakeup");
+			Control navigation = Navigation, view = View;
+			Find<Button>(navigation, "m_newButton").PerformClick();
+			Find<Button>(navigation, "m_newButton").PerformClick();
+			Application.DoEvents();
+			Control lights = Find<Control>(view, "m_light1");
+			lights.GetType().GetProperty("Checked").SetValue(lights, true);
+			Find<NumericUpDown>(lights, "m_level").Value = 40;
+			Find<ListView>(navigation, "m_list").Items[0].Selected = true;
+			AssertSent(wakeups, "<devicecommand><command>MODIFY_WAKEUP</command><params><param><name>WAKEUP_ID</name><value type=\"INT\"><static>2</static></value></param><param><name>WAKEUP_XML</name><value type=\"XML\"><static>&lt;wakeup&gt;&lt;id&gt;2&lt;/id&gt;&lt;secondsceneenabled&gt;False&lt;/secondsceneenabled&gt;&lt;secondscenedelay&gt;1&lt;/secondscenedelay&gt;&lt;firstscene&gt;&lt;media enabled=\"False\" source=\"0\" volume=\"50\" /&gt;&lt;light enabled=\"True\" level=\"40\" /&gt;&lt;temperature enabled=\"False\" setpoint=\"70\" /&gt;&lt;/firstscene&gt;&lt;secondscene&gt;&lt;media enabled=\"False\" source=\"0\" volume=\"50\" /&gt;&lt;light enabled=\"False\" level=\"100\" /&gt;&lt;temperature enabled=\"False\" setpoint=\"70\" /&gt;&lt;/secondscene&gt;&lt;/wakeup&gt;</static></value></param></params></devicecommand>");
+			Assert.Empty(m_errors);
+		}
+
 		private static System.Collections.Generic.IEnumerable<TreeNode> Nodes(TreeNodeCollection nodes)
 		{
 			return nodes.Cast<TreeNode>().SelectMany(n => new[] { n }.Concat(Nodes(n.Nodes)));
