@@ -110,7 +110,7 @@ namespace tuner
 
 			// Create a hashtable to hold tuner objects
 			m_Inputs = new Hashtable();
-			SetState(1);
+			SetState(2);
 
 		}
 
