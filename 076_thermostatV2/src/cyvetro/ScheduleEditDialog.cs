@@ -87,7 +87,7 @@ namespace thermostatV2.cyvetro
         }
 
         private void rb_ApplyWeekDay_Click(object sender, EventArgs e) {
-            m_ApplyTo.Value = (m_TargetEntry.IsWeekEnd) ? ApplyTo.ScheduleApplyTo.WEEKENDS : ApplyTo.ScheduleApplyTo.WEEKDAYS;
+            m_ApplyTo.Value = (null != m_TargetEntry && m_TargetEntry.IsWeekEnd) ? ApplyTo.ScheduleApplyTo.WEEKENDS : ApplyTo.ScheduleApplyTo.WEEKDAYS;
         }
 
         private void rb_ApplyEntireWeek_Click(object sender, EventArgs e) {
