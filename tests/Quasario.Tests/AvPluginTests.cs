@@ -98,6 +98,23 @@ namespace Quasario.Tests
 			Assert.Equal(107.9M, channel.Value);
 		}
 
+		// A report that switches the band with its channel spacing gives the step to that band and leaves the one before
+		// as it was.
+		[Fact]
+		public void TunerTakesTheSpacingReportedWithANewBand()
+		{
+			Device dev = Add("tuner.c4i");
+			Control controls = Show(dev.ControlsControl);
+			NumericUpDown channel = Find<NumericUpDown>(controls, "numericChannel");
+			ComboBox inputs = Find<ComboBox>(controls, "comboInputs");
+			m_director.Say(dev.ID + " <current_state><current_input>2</current_input><channel_spacing>10</channel_spacing></current_state>");
+			Received(dev, "<channel_spacing>10</channel_spacing>");
+			Assert.Equal("FM", inputs.Text);
+			Assert.Equal(0.1M, channel.Increment);
+			inputs.SelectedIndex = inputs.FindStringExact("AM");
+			Assert.Equal(10M, channel.Increment);
+		}
+
 		// The tuner's tile opens its controls in a popup; once it is closed, the controls opened next follow the tuner (the
 		// closed ones stayed on its reports, threw, and the later ones were never told).
 		[Fact]

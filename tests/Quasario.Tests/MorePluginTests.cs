@@ -36,6 +36,17 @@ namespace Quasario.Tests
 			AssertSent(dev, "<devicecommand><command>SET_BUTTONS_LOCK</command><params><param><name>LOCK</name><value type=\"STRING\"><static>True</static></value></param></params></devicecommand>");
 		}
 
+		// A report holding a value the driver cannot read still lets later edits go to the thermostat.
+		[Fact]
+		public void IpThermostatSendsEditsAfterAReportItCannotRead()
+		{
+			Device dev = Add("thermostat_gen.c4i");
+			Control props = Show(dev.PropertiesControl);
+			Assert.ThrowsAny<System.ArgumentException>(() => dev.Driver.OnDataToUI("<settings><backlightmode>AUTO</backlightmode></settings>"));
+			Find<CheckBox>(props, "ck_Lock").Checked = true;
+			AssertSent(dev, "<devicecommand><command>SET_BUTTONS_LOCK</command><params><param><name>LOCK</name><value type=\"STRING\"><static>True</static></value></param></params></devicecommand>");
+		}
+
 		[Fact]
 		public void VcrRemoteSendsPlay()
 		{
