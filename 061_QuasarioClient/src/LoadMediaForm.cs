@@ -242,106 +242,115 @@ namespace Quasario.Client
 		private void LoadMedia(Object o)
 		{			
 			ArrayList deviceMediaList = o as ArrayList;
-			if (deviceMediaList != null)
+			try
 			{
-				foreach(DeviceMedia deviceMedia in deviceMediaList)
-				{		
-					SystemItem device = C4System.Instance.ItemManager.ItemFromID(deviceMedia.DeviceID);
-					if (device != null)
-						UpdateProgressText(String.Format("{0}...", device.Name));
-					else
-						UpdateProgressText("Unknown Device...");
+				if (deviceMediaList != null)
+				{
+					foreach(DeviceMedia deviceMedia in deviceMediaList)
+					{		
+						SystemItem device = C4System.Instance.ItemManager.ItemFromID(deviceMedia.DeviceID);
+						if (device != null)
+							UpdateProgressText(String.Format("{0}...", device.Name));
+						else
+							UpdateProgressText("Unknown Device...");
 
-					// load movies
-					foreach(XmlNode node in deviceMedia.MovieNodes)
-					{
-						// Breaking here only ends this kind of media. Each later loop and the
-						// device loop check Stop again, so a cancel stops the whole import.
-						if (Stop)
-							break;
-						IncrementProgressValue();
-						MovieInfo movie = new MovieInfo();
-						movie.FromXml(node);	
-						C4System.Instance.MediaManager.AddMovieMedia(deviceMedia.DeviceID, movie);
-					}
-
-					// load albums
-					foreach(XmlNode node in deviceMedia.AlbumNodes)
-					{					
-						if (Stop)
-							break;
-						IncrementProgressValue();
-						AlbumInfo album = new AlbumInfo();
-						album.FromXml(node);
-						// A null stripped path means the song is not on this device, so it is
-						// removed. Stepping the index back keeps the next song from being skipped.
-						for(int a=0; a<album.Songs.Count; a++)
+						// load movies
+						foreach(XmlNode node in deviceMedia.MovieNodes)
 						{
-							SongInfo song = album.Songs[a] as SongInfo;
-							string strippedPath = C4System.Instance.MediaManager.StripMediaPathFromAudio(song.Location, deviceMedia.DeviceID);
-							if (strippedPath == null)
-							{
-								album.Songs.RemoveAt(a);
-								a--;
-							}
-							else
-							{
-								// set the location of the song to the stripped path
-								song.Location = strippedPath;
-							}
+							// Breaking here only ends this kind of media. Each later loop and the
+							// device loop check Stop again, so a cancel stops the whole import.
+							if (Stop)
+								break;
+							IncrementProgressValue();
+							MovieInfo movie = new MovieInfo();
+							movie.FromXml(node);	
+							C4System.Instance.MediaManager.AddMovieMedia(deviceMedia.DeviceID, movie);
 						}
-						// only add the album if we have songs for the device
-						if (album.Songs.Count > 0)
-							C4System.Instance.MediaManager.AddAlbumMedia(deviceMedia.DeviceID, album);
-					}
 
-					// load playlists
-					foreach(XmlNode node in deviceMedia.PlaylistNodes)
-					{				
+						// load albums
+						foreach(XmlNode node in deviceMedia.AlbumNodes)
+						{					
+							if (Stop)
+								break;
+							IncrementProgressValue();
+							AlbumInfo album = new AlbumInfo();
+							album.FromXml(node);
+							// A null stripped path means the song is not on this device, so it is
+							// removed. Stepping the index back keeps the next song from being skipped.
+							for(int a=0; a<album.Songs.Count; a++)
+							{
+								SongInfo song = album.Songs[a] as SongInfo;
+								string strippedPath = C4System.Instance.MediaManager.StripMediaPathFromAudio(song.Location, deviceMedia.DeviceID);
+								if (strippedPath == null)
+								{
+									album.Songs.RemoveAt(a);
+									a--;
+								}
+								else
+								{
+									// set the location of the song to the stripped path
+									song.Location = strippedPath;
+								}
+							}
+							// only add the album if we have songs for the device
+							if (album.Songs.Count > 0)
+								C4System.Instance.MediaManager.AddAlbumMedia(deviceMedia.DeviceID, album);
+						}
+
+						// load playlists
+						foreach(XmlNode node in deviceMedia.PlaylistNodes)
+						{				
+							if (Stop)
+								break;
+							IncrementProgressValue();
+							// playlists are the same as albums... they just contain songs from different album
+							AlbumInfo playlist = new AlbumInfo();
+							playlist.FromXml(node);	
+							for(int s=0; s<playlist.Songs.Count; s++)
+							{
+								SongInfo song = playlist.Songs[s] as SongInfo;
+								string strippedPath = C4System.Instance.MediaManager.StripMediaPathFromAudio(song.Location, deviceMedia.DeviceID);
+								if (strippedPath == null)
+								{
+									playlist.Songs.RemoveAt(s);
+									s--;
+								}
+								else
+								{
+									// set the location of the song to the stripped path
+									song.Location = strippedPath;
+								}
+							}
+							// only add the playlist if we have songs for the device
+							if (playlist.Songs.Count > 0)
+								C4System.Instance.MediaManager.AddPlaylistMedia(deviceMedia.DeviceID, playlist);
+						}
+
+						// load broadcasts
+						foreach(XmlNode node in deviceMedia.BroadcastNodes)
+						{				
+							if (Stop)
+								break;
+							IncrementProgressValue();
+							BroadcastInfo broadcast = new BroadcastInfo();
+							broadcast.FromXml(node);	
+							C4System.Instance.MediaManager.AddBroadcastMedia(deviceMedia.DeviceID, broadcast);
+						}
+
 						if (Stop)
 							break;
-						IncrementProgressValue();
-						// playlists are the same as albums... they just contain songs from different album
-						AlbumInfo playlist = new AlbumInfo();
-						playlist.FromXml(node);	
-						for(int s=0; s<playlist.Songs.Count; s++)
-						{
-							SongInfo song = playlist.Songs[s] as SongInfo;
-							string strippedPath = C4System.Instance.MediaManager.StripMediaPathFromAudio(song.Location, deviceMedia.DeviceID);
-							if (strippedPath == null)
-							{
-								playlist.Songs.RemoveAt(s);
-								s--;
-							}
-							else
-							{
-								// set the location of the song to the stripped path
-								song.Location = strippedPath;
-							}
-						}
-						// only add the playlist if we have songs for the device
-						if (playlist.Songs.Count > 0)
-							C4System.Instance.MediaManager.AddPlaylistMedia(deviceMedia.DeviceID, playlist);
 					}
-
-					// load broadcasts
-					foreach(XmlNode node in deviceMedia.BroadcastNodes)
-					{				
-						if (Stop)
-							break;
-						IncrementProgressValue();
-						BroadcastInfo broadcast = new BroadcastInfo();
-						broadcast.FromXml(node);	
-						C4System.Instance.MediaManager.AddBroadcastMedia(deviceMedia.DeviceID, broadcast);
-					}
-
-					if (Stop)
-						break;
 				}
 			}
+			catch(Exception ex)
+			{
+				// The adds log and rethrow. Left uncaught on this pool thread, the exception would end
+				// the program, so the first failure ends the import instead.
+				log.Error("Error loading media from project", ex);
+			}
 			
-			// Reached on completion, on cancel and on a null list alike, so the form always
-			// closes.
+			// Reached on completion, on cancel, after a failure and on a null list alike, so the
+			// form always closes.
 			Exit();
 		}
 			
