@@ -106,6 +106,18 @@ namespace Quasario.Client {
                     C4System.Instance.ShowMessageBox("The following error occured while trying to connect to media web service:\n" + e.Message, "Web Service", MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
                 }
             }
+            catch (System.Web.Services.Protocols.SoapException e)
+            {
+                log.Error("Error making web service call", e);
+                C4System.Instance.ShowMessageBox(String.Format("The media web service experienced the following error:\n{0}", e.Message), "Web Service", MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
+                LineupsAsyncCallback callback = result.AsyncState as LineupsAsyncCallback;
+                if (callback != null)
+                {
+                    LineupsResult lineupsResult = new LineupsResult();
+                    lineupsResult.Lineups = new Lineup[0];
+                    callback(lineupsResult);
+                }
+            }
 
 		}
 		#endregion
@@ -275,7 +287,7 @@ namespace Quasario.Client {
                 ArrayList albumList = new ArrayList();
 
                 // The ErrorCode is read before the null check below, so a null result throws here.
-                // Only WebException is caught in this callback.
+                // Only WebException and SoapException are caught in this callback.
                 if (searchResult.ErrorCode != 0 && searchResult.ErrorCode != 4)
                 {
                     log.Error(String.Format("Error communicating with Web Service: {0}", searchResult.ErrorDescription));
@@ -304,6 +316,16 @@ namespace Quasario.Client {
                     C4System.Instance.ShowMessageBox("Unable to connect to the media web service.\nCheck your internet connection and try again.", "Web Service", MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
                 } else if (e.Status != System.Net.WebExceptionStatus.RequestCanceled) {
                     C4System.Instance.ShowMessageBox("The following error occured while trying to connect to media web service:\n" + e.Message, "Web Service", MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
+                }
+            }
+            catch (System.Web.Services.Protocols.SoapException e)
+            {
+                log.Error("Error making web service call", e);
+                C4System.Instance.ShowMessageBox(String.Format("The media web service experienced the following error:\n{0}", e.Message), "Web Service", MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
+                MediaCallback Callback = Result.AsyncState as MediaCallback;
+                if (Callback != null)
+                {
+                    Callback(new ArrayList());
                 }
             }
 
@@ -400,6 +422,16 @@ namespace Quasario.Client {
                     C4System.Instance.ShowMessageBox("Unable to connect to the media web service.\nCheck your internet connection and try again.", "Web Service", MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
                 } else if (e.Status != System.Net.WebExceptionStatus.RequestCanceled) {
                     C4System.Instance.ShowMessageBox("The following error occured while trying to connect to media web service:\n" + e.Message, "Web Service", MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
+                }
+            }
+            catch (System.Web.Services.Protocols.SoapException e)
+            {
+                log.Error("Error making web service call", e);
+                C4System.Instance.ShowMessageBox(String.Format("The media web service experienced the following error:\n{0}", e.Message), "Web Service", MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
+                MediaCallback Callback = Result.AsyncState as MediaCallback;
+                if (Callback != null)
+                {
+                    Callback(new ArrayList());
                 }
             }
 		}
