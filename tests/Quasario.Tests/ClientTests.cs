@@ -118,5 +118,29 @@ namespace Quasario.Tests
 			C4System.Instance.MediaManager.GetLatLongFromZip("00000", out lat, out lon);
 			Assert.Equal("", lat);
 		}
+
+		// Project properties: a new location writes the root's item data back whole, its zip code kept.
+		[Fact]
+		public void StoringProjectPropertiesKeepsTheZipCode()
+		{
+			using (LoopbackListener director = new LoopbackListener())
+			{
+				director.Replies["AuthenticatePassword"] = "<success/>";
+				director.Replies["GetVersionInfo"] = "<versions><version name=\"Director\" version=\"2.1.0.5\"/></versions>";
+				director.Replies["GetItems"] = "<systemitems><item><id>1</id><name>Home</name><type>1</type>"
+					+ "<itemdata><zipcode>60601</zipcode></itemdata></item></systemitems>";
+				Assert.True(C4System.Instance.ConnectToController("127.0.0.1", director.Port, null, false, "pw1"));
+				try
+				{
+					C4System.Instance.ItemManager.UpdateProjectProperties("41.88", "-87.61");
+					DirectorProcess.Wait(() => director.Request("EditItemData") != null);
+					Assert.Contains("<zipcode>60601</zipcode>", director.Request("EditItemData"));
+				}
+				finally
+				{
+					C4System.Instance.Disconnect();
+				}
+			}
+		}
 	}
 }

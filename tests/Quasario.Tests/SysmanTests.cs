@@ -1,5 +1,9 @@
 using System;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using Quasario.Sysman;
 using Xunit;
@@ -72,6 +76,36 @@ namespace Quasario.Tests
 				Assert.NotEmpty(again.Packages);
 				again.Close();
 			}
+		}
+
+		// A device that drops the connection during an update step, which waits with no time limit:
+		// Update returns (the reconnect fails) instead of hanging.
+		[Fact]
+		public void UpdateReturnsWhenTheDeviceDropsTheConnectionMidCommand()
+		{
+			TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+			listener.Start();
+			new Thread(() =>
+			{
+				using (TcpClient client = listener.AcceptTcpClient())
+				{
+					StreamReader reader = new StreamReader(client.GetStream());
+					byte[] answer;
+					string line;
+					while ((line = reader.ReadLine()) != null && line != "apt-get update")
+					{
+						answer = System.Text.Encoding.UTF8.GetBytes(line == "ducati900ss" ? "sysman.d# " : "OK\n");
+						client.GetStream().Write(answer, 0, answer.Length);
+					}
+				}
+				listener.Stop();
+			}) { IsBackground = true }.Start();
+
+			Quasario.Client.SysManager sysman = new Quasario.Client.SysManager();
+			Assert.True(sysman.Connect("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port));
+			System.Threading.Tasks.Task<bool> update = System.Threading.Tasks.Task.Run(() => sysman.Update());
+			Assert.True(update.Wait(20000));
+			Assert.False(update.Result);
 		}
 	}
 }
