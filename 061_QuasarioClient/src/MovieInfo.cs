@@ -211,7 +211,10 @@ namespace Quasario.Client
                         {
                             // The setter clears m_imageName, so ImagePath and Thumbnail no longer
                             // point at a controller file.
-                            this.Image = Image.FromStream(xmlStream);
+                            using (Image loaded = Image.FromStream(xmlStream))
+                            {
+                                this.Image = new Bitmap(loaded);
+                            }
                         }
                     }
                 }
