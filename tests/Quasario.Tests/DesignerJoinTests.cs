@@ -97,6 +97,28 @@ namespace Quasario.Tests
 			File.Delete(Path.Combine(FileManager.AppDataPath, "devices.xml"));
 		}
 
+		// With every folder removed from My Drivers, the Designer opens again with My Drivers empty.
+		[Fact]
+		public void MyDriversOpenEmptyOnceEveryFolderIsRemoved()
+		{
+			string path = Path.Combine(FileManager.AppDataPath, "devices.xml");
+			File.WriteAllText(path, "<items />");
+			try
+			{
+				using (DesignerForm form = new Designer())
+				{
+					form.Show();
+					Application.DoEvents();
+					ItemsPanel items = DesignerTests.Find<ItemsPanel>(form);
+					Assert.Empty(((TreeView)((Quasario.Designer.Controls.TabPage)Field(items, "m_devicesTab")).Control).Nodes);
+				}
+			}
+			finally
+			{
+				File.Delete(path);
+			}
+		}
+
 		[Fact]
 		public void TheInfoTabFieldsComeFromThePinfoBesideTheProgram()
 		{
