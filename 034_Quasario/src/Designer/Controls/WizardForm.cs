@@ -65,6 +65,8 @@ namespace Quasario.Designer.Controls
 			{
 				components.Dispose();
 			}
+			if( disposing && m_logoAnimation != null )
+				m_logoAnimation.Stop();
 			base.Dispose( disposing );
 		}
 
