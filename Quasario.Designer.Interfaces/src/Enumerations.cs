@@ -4,7 +4,7 @@ namespace Quasario.Designer.Interfaces
 {
 	/// <summary>
 	/// The panels a driver or an agent offers to the host. Parts spell the same panel in several ways;
-	/// a spelling that means the same panel is an alias of one value (PLAN.md, "Enumerations").
+	/// a spelling that means the same panel is an alias of one value.
 	/// The agents view asks for Properties (the pane under the agent list) and Navigation (the client
 	/// area); it lists an agent when it answers Driver.
 	/// </summary>

@@ -17,7 +17,7 @@ using Xunit;
 
 namespace Quasario.Tests
 {
-	/// <summary>The joins that let the Designer's and the System Manager's jobs run (issue 11), one test each.</summary>
+	/// <summary>The joins that let the Designer's and the System Manager's jobs run, one test each.</summary>
 	[Collection("C4System")]
 	public class DesignerJoinTests
 	{
