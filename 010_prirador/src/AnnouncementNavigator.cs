@@ -80,7 +80,7 @@ namespace prirador
 			// <navigator id="5" room_id="2" onscreen="False" />.
 			bool bOnScreen = false;
 			if (this.m_device.Driver.IsController)
-				if (((IController) (object) this.m_device.Driver).SupportsVideo)
+				if (((IController) this.m_device.Driver).SupportsVideo)
 					bOnScreen = true;
 
 			xmlNavigator.SetAttribute("onscreen", bOnScreen.ToString());

@@ -224,7 +224,7 @@ namespace zendatro
 
 		private string AddTemplate(string xmlTemplate)
 		{
-			DriverCommand addtemplate = new DriverCommand((int)0, "ADD_TEMPLATE", "");
+			DriverCommand addtemplate = new DriverCommand(0, "ADD_TEMPLATE", "");
 			addtemplate.AddStaticParameter("TEMPLATE_XML", "XML", xmlTemplate);
 			string response = this.m_agent.DataToDriverEx(addtemplate.Data);
 
@@ -270,7 +270,7 @@ namespace zendatro
 
 		private void DeleteTemplate(string tempID)
 		{
-			DriverCommand deletetemplate = new DriverCommand((int)0, "DELETE_TEMPLATE", "");
+			DriverCommand deletetemplate = new DriverCommand(0, "DELETE_TEMPLATE", "");
 			deletetemplate.AddStaticParameter("TEMPLATE_ID", "INT", tempID.ToString());
 			this.m_agent.DataToDriver(deletetemplate.Data);
 

@@ -277,12 +277,12 @@ namespace quasario_touchscreen
 				Double level = Convert.ToDouble(tmpInt);
 
 				// Convert to the range of 0-100
-				level /= ((double) 255);
-				level *= ((double) 100);
+				level /= 255;
+				level *= 100;
 				
 				// Ensure we don't go over 100%.
-				if (level > ((double) 100))
-					level = ((double) 100);
+				if (level > 100)
+					level = 100;
 
 				BacklightLevel = Convert.ToByte(level);
 			}
@@ -296,12 +296,12 @@ namespace quasario_touchscreen
 				Double level = Convert.ToDouble(tmpInt);
 
 				// Convert to the range of 0-100
-				level /= ((double) 255);
-				level *= ((double) 100);
+				level /= 255;
+				level *= 100;
 				
 				// Ensure we don't go over 100%.
-				if (level > ((double) 100))
-					level = ((double) 100);
+				if (level > 100)
+					level = 100;
 
 				BacklightPresetLevel = Convert.ToByte(level);
 			}

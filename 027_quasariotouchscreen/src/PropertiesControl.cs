@@ -307,8 +307,8 @@ namespace quasario_touchscreen
                 Double iLevel = Convert.ToDouble(numericUpDownBacklightLevel.Value);
 
                 // Convert from range 0-100 to 0-255
-                iLevel *= ((double) 255);
-                iLevel /= ((double) 100);
+                iLevel *= 255;
+                iLevel /= 100;
 
                 // Convert.ToInt64 rounds the scaled value to the nearest even number. For example,
                 // 50% gives 127.5, which is sent as 128, and 100% gives 255.
@@ -332,8 +332,8 @@ namespace quasario_touchscreen
                 Double iLevel = Convert.ToDouble(numericUpDownBacklightPresetLevel.Value);
 
                 // Convert from range 0-100 to 0-255
-                iLevel *= ((double) 255);
-                iLevel /= ((double) 100);
+                iLevel *= 255;
+                iLevel /= 100;
 
                 // Uses the same scaling as the backlight level. For example, 30% gives 76.5, which
                 // is sent as 76.

@@ -90,7 +90,7 @@ namespace blind_relay
             // Connections are rebuilt from NumRelays on every save, so the list set up in the
             // constructor only lasts until the first save.
             this.Connections.Clear();
-            DriverConnection connection2 = new DriverConnection((int)ProxyConnection.BLIND, "Blinds", (int)2, (bool)false, "Blinds");
+            DriverConnection connection2 = new DriverConnection((int)ProxyConnection.BLIND, "Blinds", 2, false, "Blinds");
             connection2.AddClass("BLIND");
             this.Connections.Add(connection2);
 
@@ -98,10 +98,10 @@ namespace blind_relay
             // connection alone.
             if (this.NumRelays == 2)
             {
-                DriverConnection connection = new DriverConnection((int)ControlConnection2.RELAY_UP, "Relay up", (int)1, (bool)true, "Relay Up");
+                DriverConnection connection = new DriverConnection((int)ControlConnection2.RELAY_UP, "Relay up", 1, true, "Relay Up");
                 connection.AddClass("RELAY");
                 this.Connections.Add(connection);
-                DriverConnection connection3 = new DriverConnection((int)ControlConnection2.RELAY_DOWN, "Relay down", (int)1, (bool)true, "Relay Down");
+                DriverConnection connection3 = new DriverConnection((int)ControlConnection2.RELAY_DOWN, "Relay down", 1, true, "Relay Down");
                 connection3.AddClass("RELAY");
                 this.Connections.Add(connection3);
             }
@@ -109,7 +109,7 @@ namespace blind_relay
             {
                 // A single-relay setup exposes one combined "Relay" connection instead of separate
                 // up and down relays.
-                DriverConnection connection4 = new DriverConnection((int)ControlConnection1.RELAY, "Relay", (int)1, (bool)true, "Relay");
+                DriverConnection connection4 = new DriverConnection((int)ControlConnection1.RELAY, "Relay", 1, true, "Relay");
                 connection4.AddClass("RELAY");
                 this.Connections.Add(connection4);
             }
@@ -269,14 +269,14 @@ namespace blind_relay
             {
                 // The GET commands here carry no parameters, so the reply depends only on the
                 // command name.
-                DriverCommand dc = new DriverCommand((int)0, "GET_NUM_RELAYS", "", true);
+                DriverCommand dc = new DriverCommand(0, "GET_NUM_RELAYS", "", true);
                 string xml = DataToDriverEx(dc.Data);
                 string sValue = GetRetValueFromXml(xml);
                 return sValue;
             }
             set
             {
-                DriverCommand dc = new DriverCommand((int)0, "SET_NUM_RELAYS", "", true);
+                DriverCommand dc = new DriverCommand(0, "SET_NUM_RELAYS", "", true);
                 // The value is passed through as text, so the caller must supply an integer
                 // string.
                 dc.AddStaticParameter("NUM_RELAYS", "INTEGER", value);
@@ -288,7 +288,7 @@ namespace blind_relay
         {
             get
             {
-                DriverCommand dc = new DriverCommand((int)0, "GET_PULSE_TYPE_DUAL", "", true);
+                DriverCommand dc = new DriverCommand(0, "GET_PULSE_TYPE_DUAL", "", true);
                 string xml = DataToDriverEx(dc.Data);
                 string sValue = GetRetValueFromXml(xml);
 
@@ -303,7 +303,7 @@ namespace blind_relay
             }
             set
             {
-                DriverCommand dc = new DriverCommand((int)0, "SET_PULSE_TYPE_DUAL", "", true);
+                DriverCommand dc = new DriverCommand(0, "SET_PULSE_TYPE_DUAL", "", true);
                 // This encodes the bool the same way the getter decodes it, as "1" for true and
                 // "0" for false.
                 dc.AddStaticParameter("PULSE_TYPE_DUAL", "INTEGER", value ? "1" : "0");
@@ -315,7 +315,7 @@ namespace blind_relay
         {
             get
             {
-                DriverCommand dc = new DriverCommand((int)0, "GET_PULSE_LENGTH_DUAL", "", true);
+                DriverCommand dc = new DriverCommand(0, "GET_PULSE_LENGTH_DUAL", "", true);
                 string xml = DataToDriverEx(dc.Data);
                 string sValue = GetRetValueFromXml(xml);
 
@@ -323,7 +323,7 @@ namespace blind_relay
             }
             set
             {
-                DriverCommand dc = new DriverCommand((int)0, "SET_PULSE_LENGTH_DUAL", "", true);
+                DriverCommand dc = new DriverCommand(0, "SET_PULSE_LENGTH_DUAL", "", true);
                 dc.AddStaticParameter("PULSE_LENGTH_DUAL", "INTEGER", value);
                 DataToDriver(dc.Data);
             }
@@ -332,7 +332,7 @@ namespace blind_relay
         {
             get
             {
-                DriverCommand dc = new DriverCommand((int)0, "GET_PULSE_TYPE_SINGLE", "", true);
+                DriverCommand dc = new DriverCommand(0, "GET_PULSE_TYPE_SINGLE", "", true);
                 string xml = DataToDriverEx(dc.Data);
                 string sValue = GetRetValueFromXml(xml);
 
@@ -345,7 +345,7 @@ namespace blind_relay
             }
             set
             {
-                DriverCommand dc = new DriverCommand((int)0, "SET_PULSE_TYPE_SINGLE", "", true);
+                DriverCommand dc = new DriverCommand(0, "SET_PULSE_TYPE_SINGLE", "", true);
                 dc.AddStaticParameter("PULSE_TYPE_SINGLE", "INTEGER", value ? "1" : "0");
                 DataToDriver(dc.Data);
             }
@@ -354,7 +354,7 @@ namespace blind_relay
         {
             get
             {
-                DriverCommand dc = new DriverCommand((int)0, "GET_PULSE_LENGTH_SINGLE", "", true);
+                DriverCommand dc = new DriverCommand(0, "GET_PULSE_LENGTH_SINGLE", "", true);
                 string xml = DataToDriverEx(dc.Data);
                 string sValue = GetRetValueFromXml(xml);
 
@@ -362,7 +362,7 @@ namespace blind_relay
             }
             set
             {
-                DriverCommand dc = new DriverCommand((int)0, "SET_PULSE_LENGTH_SINGLE", "", true);
+                DriverCommand dc = new DriverCommand(0, "SET_PULSE_LENGTH_SINGLE", "", true);
                 dc.AddStaticParameter("PULSE_LENGTH_SINGLE", "INTEGER", value);
                 DataToDriver(dc.Data);
             }
@@ -371,7 +371,7 @@ namespace blind_relay
         {
             get
             {
-                DriverCommand dc = new DriverCommand((int)0, "GET_STOP_PULSE", "", true);
+                DriverCommand dc = new DriverCommand(0, "GET_STOP_PULSE", "", true);
                 string xml = DataToDriverEx(dc.Data);
                 string sValue = GetRetValueFromXml(xml);
 
@@ -379,7 +379,7 @@ namespace blind_relay
             }
             set
             {
-                DriverCommand dc = new DriverCommand((int)0, "SET_STOP_PULSE", "", true);
+                DriverCommand dc = new DriverCommand(0, "SET_STOP_PULSE", "", true);
                 dc.AddStaticParameter("STOP_PULSE", "INTEGER", value);
                 DataToDriver(dc.Data);
             }
@@ -388,7 +388,7 @@ namespace blind_relay
         {
             get
             {
-                DriverCommand dc = new DriverCommand((int)0, "GET_UP_DELAY", "", true);
+                DriverCommand dc = new DriverCommand(0, "GET_UP_DELAY", "", true);
                 string xml = DataToDriverEx(dc.Data);
                 string sValue = GetRetValueFromXml(xml);
 
@@ -396,7 +396,7 @@ namespace blind_relay
             }
             set
             {
-                DriverCommand dc = new DriverCommand((int)0, "SET_UP_DELAY", "", true);
+                DriverCommand dc = new DriverCommand(0, "SET_UP_DELAY", "", true);
                 dc.AddStaticParameter("UP_DELAY", "INTEGER", value);
                 DataToDriver(dc.Data);
             }
@@ -405,7 +405,7 @@ namespace blind_relay
         {
             get
             {
-                DriverCommand dc = new DriverCommand((int)0, "GET_DOWN_DELAY", "", true);
+                DriverCommand dc = new DriverCommand(0, "GET_DOWN_DELAY", "", true);
                 string xml = DataToDriverEx(dc.Data);
                 string sValue = GetRetValueFromXml(xml);
 
@@ -413,7 +413,7 @@ namespace blind_relay
             }
             set
             {
-                DriverCommand dc = new DriverCommand((int)0, "SET_DOWN_DELAY", "", true);
+                DriverCommand dc = new DriverCommand(0, "SET_DOWN_DELAY", "", true);
                 dc.AddStaticParameter("DOWN_DELAY", "INTEGER", value);
                 DataToDriver(dc.Data);
             }
@@ -426,7 +426,7 @@ namespace blind_relay
         {
             get
             {
-                DriverCommand dc = new DriverCommand((int)0, "GET_CAN_STOP", "", true);
+                DriverCommand dc = new DriverCommand(0, "GET_CAN_STOP", "", true);
                 string xml = DataToDriverEx(dc.Data);
                 string sValue = GetRetValueFromXml(xml);
 
@@ -440,7 +440,7 @@ namespace blind_relay
             }
             set
             {
-                DriverCommand dc = new DriverCommand((int)0, "SET_CAN_STOP", "", true);
+                DriverCommand dc = new DriverCommand(0, "SET_CAN_STOP", "", true);
                 // This must stay in step with the "true" literal that the getter compares against.
                 dc.AddStaticParameter("CAN_STOP", "INTEGER", value ? "true" : "false");
                 DataToDriver(dc.Data);

@@ -286,9 +286,9 @@ namespace light
 
 			if (m_driver.LastLightLevel !=0)
 			{
-				float point = (float)m_driver.LastLightLevel;
-				float decimalForm = (float)point/(float)100;
-				float dimmed = (float)area*(float)decimalForm;
+				float point = m_driver.LastLightLevel;
+				float decimalForm = point/100;
+				float dimmed = area*decimalForm;
 				dimmedBulbArea = Convert.ToInt32(dimmed);
 			}
 			else
