@@ -9,12 +9,12 @@ namespace blind_relay
 		BLIND = 5001
 	}
 
-	internal enum ControlConnection1
+	internal enum SingleRelayConnection
 	{
 		RELAY = 1
 	}
 
-	internal enum ControlConnection2
+	internal enum DualRelayConnection
 	{
 		RELAY_UP = 1,
 		RELAY_DOWN = 2

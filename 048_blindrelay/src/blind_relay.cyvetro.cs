@@ -27,9 +27,9 @@ namespace blind_relay
         /// </summary>
         public Driver() : base("100016", "blind_relay", "blind")
         {
-            base.Connections.Add(new DriverConnection(0x1389, "Blinds", 2, false, "BLIND"));
-            base.Connections.Add(new DriverConnection(1, "Relay up", 1, true, "RELAY"));
-            base.Connections.Add(new DriverConnection(2, "Relay down", 1, true, "RELAY"));
+            base.Connections.Add(new DriverConnection((int)ProxyConnection.BLIND, "Blinds", 2, false, "BLIND"));
+            base.Connections.Add(new DriverConnection((int)DualRelayConnection.RELAY_UP, "Relay up", 1, true, "RELAY"));
+            base.Connections.Add(new DriverConnection((int)DualRelayConnection.RELAY_DOWN, "Relay down", 1, true, "RELAY"));
         }
 
         protected override Form OnGetWizardForm()
@@ -90,28 +90,28 @@ namespace blind_relay
             // Connections are rebuilt from NumRelays on every save, so the list set up in the
             // constructor only lasts until the first save.
             this.Connections.Clear();
-            DriverConnection connection2 = new DriverConnection((int)ProxyConnection.BLIND, "Blinds", 2, false, "Blinds");
-            connection2.AddClass("BLIND");
-            this.Connections.Add(connection2);
+            DriverConnection blindConnection = new DriverConnection((int)ProxyConnection.BLIND, "Blinds", 2, false, "Blinds");
+            blindConnection.AddClass("BLIND");
+            this.Connections.Add(blindConnection);
 
             // Only 1 and 2 add relay connections. Any other NumRelays value saves the blind
             // connection alone.
             if (this.NumRelays == 2)
             {
-                DriverConnection connection = new DriverConnection((int)ControlConnection2.RELAY_UP, "Relay up", 1, true, "Relay Up");
-                connection.AddClass("RELAY");
-                this.Connections.Add(connection);
-                DriverConnection connection3 = new DriverConnection((int)ControlConnection2.RELAY_DOWN, "Relay down", 1, true, "Relay Down");
-                connection3.AddClass("RELAY");
-                this.Connections.Add(connection3);
+                DriverConnection relayUpConnection = new DriverConnection((int)DualRelayConnection.RELAY_UP, "Relay up", 1, true, "Relay Up");
+                relayUpConnection.AddClass("RELAY");
+                this.Connections.Add(relayUpConnection);
+                DriverConnection relayDownConnection = new DriverConnection((int)DualRelayConnection.RELAY_DOWN, "Relay down", 1, true, "Relay Down");
+                relayDownConnection.AddClass("RELAY");
+                this.Connections.Add(relayDownConnection);
             }
             else if (this.NumRelays == 1)
             {
                 // A single-relay setup exposes one combined "Relay" connection instead of separate
                 // up and down relays.
-                DriverConnection connection4 = new DriverConnection((int)ControlConnection1.RELAY, "Relay", 1, true, "Relay");
-                connection4.AddClass("RELAY");
-                this.Connections.Add(connection4);
+                DriverConnection relayConnection = new DriverConnection((int)SingleRelayConnection.RELAY, "Relay", 1, true, "Relay");
+                relayConnection.AddClass("RELAY");
+                this.Connections.Add(relayConnection);
             }
 
             // Any existing entries under these names are removed before fresh values are written,
