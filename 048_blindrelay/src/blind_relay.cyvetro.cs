@@ -46,38 +46,38 @@ namespace blind_relay
             // A missing element leaves the field at its default. Text that does not parse makes
             // Convert throw, and values past the type's range throw OverflowException, for example
             // 300 for a byte or 40000 for a short.
-            XmlNode node2 = node.SelectSingleNode("//num_relays");
-            if (node2 != null)
+            XmlNode setting = node.SelectSingleNode("//num_relays");
+            if (setting != null)
             {
                 this.NumRelays = Convert.ToByte(node.SelectSingleNode("//num_relays").InnerText);
             }
-            node2 = node.SelectSingleNode("//pulse_type");
-            if (node2 != null)
+            setting = node.SelectSingleNode("//pulse_type");
+            if (setting != null)
             {
                 this.PulseType = Convert.ToByte(node.SelectSingleNode("//pulse_type").InnerText);
             }
-            node2 = node.SelectSingleNode("//pulse_time");
-            if (node2 != null)
+            setting = node.SelectSingleNode("//pulse_time");
+            if (setting != null)
             {
                 this.PulseTime = Convert.ToInt16(node.SelectSingleNode("//pulse_time").InnerText);
             }
-            node2 = node.SelectSingleNode("//stop_pulse");
-            if (node2 != null)
+            setting = node.SelectSingleNode("//stop_pulse");
+            if (setting != null)
             {
                 this.StopPulse = Convert.ToInt16(node.SelectSingleNode("//stop_pulse").InnerText);
             }
-            node2 = node.SelectSingleNode("delay_up");
-            if (node2 != null)
+            setting = node.SelectSingleNode("delay_up");
+            if (setting != null)
             {
                 this.DelayUp = Convert.ToInt16(node.SelectSingleNode("//delay_up").InnerText);
             }
-            node2 = node.SelectSingleNode("delay_down");
-            if (node2 != null)
+            setting = node.SelectSingleNode("delay_down");
+            if (setting != null)
             {
                 this.DelayDown = Convert.ToInt16(node.SelectSingleNode("delay_down").InnerText);
             }
-            node2 = node.SelectSingleNode("can_stop");
-            if (node2 != null)
+            setting = node.SelectSingleNode("can_stop");
+            if (setting != null)
             {
                 this.CanStop = Convert.ToBoolean(node.SelectSingleNode("//can_stop").InnerText);
             }
@@ -248,11 +248,11 @@ namespace blind_relay
             doc.XmlResolver = null;
             doc.LoadXml(xml);
             string sValue = "";
-            XmlNode node1 = doc.FirstChild;
+            XmlNode reply = doc.FirstChild;
 
-            if (node1 != null)
+            if (reply != null)
             {
-                sValue = node1.InnerText;
+                sValue = reply.InnerText;
             }
 
             return sValue;
