@@ -41,10 +41,10 @@ namespace Quasario.Client
             base.FromXml(node);
 
             // Parse out the config_data_file element
-            XmlNode node2 = node["itemdata"];
-            if (node2 != null)
+            XmlNode itemdata = node["itemdata"];
+            if (itemdata != null)
             {
-                this.m_configDataFile = XmlConvert.ToText(node2["config_data_file"]);
+                this.m_configDataFile = XmlConvert.ToText(itemdata["config_data_file"]);
             }
 
 

@@ -172,8 +172,7 @@ namespace Quasario.Client
 				ProtocolDevice parent = ((ProxyDevice)item).ProtocolDevice;
 				if (parent != null)
 				{
-					ArrayList list2 = GetDeviceVariables(parent, hidden);
-					list.AddRange(list2);
+					list.AddRange(GetDeviceVariables(parent, hidden));
 				}
 			}
 			return list;
