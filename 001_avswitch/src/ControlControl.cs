@@ -211,7 +211,7 @@ namespace avswitch
 				for (int col = 0; col < this.m_UsedColumns; col++)
 				{
                     this.ButtonMatrix[col, row] = new AVSwitchButton(this);
-                    this.ButtonMatrix[col, row].SetTag((int)col, (int)row);
+                    this.ButtonMatrix[col, row].SetTag(col, row);
 					this.ButtonMatrix[col, row].IOButtonImage.MouseUp += new MouseEventHandler(this.ConnectionButton_mouseUp);
                     this.Controls.Add(this.ButtonMatrix[col, row].IOButtonImage);
                     this.ButtonMatrix[col, row].IOButtonImage.Location = new System.Drawing.Point(x, y);
@@ -295,7 +295,7 @@ namespace avswitch
 				{
 					// Tags are rewritten on every scroll, so a button's tag, not its grid
 					// position, says which input and output it stands for.
-					this.ButtonMatrix[c, r].SetTag((int)(c + this.m_CurrentInputScrollOffset), (int)(r + this.m_CurrentOutputScrollOffset));
+					this.ButtonMatrix[c, r].SetTag(c + this.m_CurrentInputScrollOffset, r + this.m_CurrentOutputScrollOffset);
 				}
 			}
 		}
