@@ -297,7 +297,7 @@ namespace blind_obdanex_zigbee
                 strCommandTemplate = string.Format("Open Shade Motor on Port {0} of ", ((m_CurrentPort == 0) ? "A" : "B"));
                 // This gives descriptions such as "Open Shade Motor on Port A of NAME".
                 cmd = new DriverCommand(0, "SHADE_COMMAND", strCommandTemplate + "NAME");
-                cmd.AddStaticParameter("PORT", "INTEGER", ((Int32)m_CurrentPort).ToString());
+                cmd.AddStaticParameter("PORT", "INTEGER", m_CurrentPort.ToString());
                 cmd.AddStaticParameter("COMMAND", "STRING", Command.UP.ToString());
                 Send(cmd);
 
@@ -309,7 +309,7 @@ namespace blind_obdanex_zigbee
 				labelPct.Enabled = false;
                 strCommandTemplate = string.Format("Close Shade Motor on Port {0} of ", ((m_CurrentPort == 0) ? "A" : "B"));
                 cmd = new DriverCommand("SHADE_COMMAND", strCommandTemplate + "NAME");
-                cmd.AddStaticParameter("PORT", "INTEGER", ((Int32)m_CurrentPort).ToString());
+                cmd.AddStaticParameter("PORT", "INTEGER", m_CurrentPort.ToString());
                 cmd.AddStaticParameter("COMMAND", "STRING", Command.DOWN.ToString());
                 Send(cmd);
             }
@@ -320,7 +320,7 @@ namespace blind_obdanex_zigbee
 				labelPct.Enabled = false;
                 strCommandTemplate = string.Format("Stop Shade Motor on Port {0} of ", ((m_CurrentPort == 0) ? "A" : "B"));
                 cmd = new DriverCommand("SHADE_COMMAND", strCommandTemplate +  "NAME");
-                cmd.AddStaticParameter("PORT", "INTEGER", ((Int32)m_CurrentPort).ToString());
+                cmd.AddStaticParameter("PORT", "INTEGER", m_CurrentPort.ToString());
                 cmd.AddStaticParameter("COMMAND", "STRING", Command.STOP.ToString());
                 Send(cmd);
             }
@@ -332,10 +332,10 @@ namespace blind_obdanex_zigbee
                 strCommandTemplate = string.Format("Send Shade Motor on Port {0} of ", ((m_CurrentPort == 0) ? "A" : "B"));
                 // For Port B and midpoint 3 this reads "Send Shade Motor on Port B of NAME to
                 // Midpoint 3". PRESET carries the same item text.
-                cmd = new DriverCommand("SHADE_COMMAND", strCommandTemplate + "NAME" + string.Format(" to Midpoint {0}",((string) (comboBoxPreset.SelectedItem.ToString()))));
-                cmd.AddStaticParameter("PORT", "INTEGER", ((Int32)m_CurrentPort).ToString());
+                cmd = new DriverCommand("SHADE_COMMAND", strCommandTemplate + "NAME" + string.Format(" to Midpoint {0}",comboBoxPreset.SelectedItem.ToString()));
+                cmd.AddStaticParameter("PORT", "INTEGER", m_CurrentPort.ToString());
                 cmd.AddStaticParameter("COMMAND", "STRING", Command.PRESET.ToString());
-                cmd.AddStaticParameter("PRESET", "INTEGER", ((string)(comboBoxPreset.SelectedItem.ToString())));
+                cmd.AddStaticParameter("PRESET", "INTEGER", comboBoxPreset.SelectedItem.ToString());
                 Send(cmd);
             }
 
@@ -347,7 +347,7 @@ namespace blind_obdanex_zigbee
                 strCommandTemplate = string.Format("Send Shade Motor on Port {0} of ", ((m_CurrentPort == 0) ? "A" : "B"));
                 // A value of 50 gives "... to Position 50%" and a POSITION of "50".
                 cmd = new DriverCommand("SHADE_COMMAND", strCommandTemplate + "NAME" + String.Format(" to Position {0}%",numericUpDownPct.Value.ToString()));
-                cmd.AddStaticParameter("PORT", "INTEGER", ((Int32)m_CurrentPort).ToString());
+                cmd.AddStaticParameter("PORT", "INTEGER", m_CurrentPort.ToString());
                 cmd.AddStaticParameter("COMMAND", "STRING", Command.POSITION.ToString());
                 cmd.AddStaticParameter("POSITION", "INTEGER", numericUpDownPct.Value.ToString());
                 Send(cmd);
