@@ -156,7 +156,7 @@ namespace prirador
 		private void textBoxScName_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
 		{
 			// if char is not letter, number, backspace, tab or space, then this char is not allowed ...
-			e.Handled = !(Char.IsLetterOrDigit(e.KeyChar)) && (e.KeyChar != (char) 8 && e.KeyChar != (char) '\x0009' && e.KeyChar != (char) ' ');
+			e.Handled = !(Char.IsLetterOrDigit(e.KeyChar)) && (e.KeyChar != (char) 8 && e.KeyChar != '\x0009' && e.KeyChar != ' ');
 		}
 
 		private void textBoxScName_TextChanged(object sender, System.EventArgs e)
