@@ -68,7 +68,7 @@ namespace fenbenex
 			if (m_list.SelectedItems.Count > 0 && m_AllInitialized)
 			{
 				// get the device ID of the item we're manipulating
-				ListViewItem selectedItem = (ListViewItem)m_list.SelectedItems[0];
+				ListViewItem selectedItem = m_list.SelectedItems[0];
 				short  selectedListIndex = Convert.ToInt16(selectedItem.Tag);
 				string	commandStr = "";
 				// FillRoomList always puts m_DefaultRoomSpecifier first, so once Load has run the
@@ -171,7 +171,7 @@ namespace fenbenex
 			if (m_list.Items.Count > 0 && m_list.SelectedItems.Count > 0)
 			{
 				// get the device ID of the item we're manipulating
-				ListViewItem selectedItem = (ListViewItem)m_list.SelectedItems[0];
+				ListViewItem selectedItem = m_list.SelectedItems[0];
 				short  sceneId = Convert.ToInt16(selectedItem.Tag);
 		
 				string sceneListString = m_agent.SceneListString;
