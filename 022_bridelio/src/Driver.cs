@@ -115,9 +115,9 @@ namespace bridelio
             #region Driver Conditionals
             // Each conditional's name is its enum member name, so renaming a Conditional member
             // changes the name the designer shows.
-            this.Conditionals.Add(new DriverConditional((int)Conditional.IS_OPEN, ((Conditional)Conditional.IS_OPEN).ToString(), "NAME is open"));
+            this.Conditionals.Add(new DriverConditional((int)Conditional.IS_OPEN, Conditional.IS_OPEN.ToString(), "NAME is open"));
 
-            this.Conditionals.Add(new DriverConditional((int)Conditional.IS_CLOSED, ((Conditional)Conditional.IS_CLOSED).ToString(), "NAME is closed"));
+            this.Conditionals.Add(new DriverConditional((int)Conditional.IS_CLOSED, Conditional.IS_CLOSED.ToString(), "NAME is closed"));
 
 
             #endregion
@@ -135,7 +135,7 @@ namespace bridelio
 
             // The connection id is taken from ControlConnection.CONTACT_SENSOR, and its enum name
             // is passed as the last argument.
-            this.Connections.Add(new DriverConnection((int)ControlConnection.CONTACT_SENSOR, "Contact Sensor", 1, true, ((ControlConnection)ControlConnection.CONTACT_SENSOR).ToString()));
+            this.Connections.Add(new DriverConnection((int)ControlConnection.CONTACT_SENSOR, "Contact Sensor", 1, true, ControlConnection.CONTACT_SENSOR.ToString()));
 
            
             #endregion
