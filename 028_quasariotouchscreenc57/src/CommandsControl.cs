@@ -296,9 +296,9 @@ namespace quasario_touchscreen_c57
                 // values back into the selected rows. This flag only stops re-entry into this
                 // handler.
                 m_ignoreSelectionChangedEvent = true;
-                cbOutput.SelectedItem = (String)(((ListViewItem)(lvButtonColumn.SelectedItems[0]))).SubItems[m_btnOutputIndex].Text;
-                cbButtonMode.SelectedItem = ((ListViewItem)(lvButtonColumn.SelectedItems[0])).SubItems[m_btnModeIndex].Text;
-                cbImageSize.SelectedItem = ((ListViewItem)(lvButtonColumn.SelectedItems[0])).SubItems[m_btnImageSizeIndex].Text;
+                cbOutput.SelectedItem = lvButtonColumn.SelectedItems[0].SubItems[m_btnOutputIndex].Text;
+                cbButtonMode.SelectedItem = lvButtonColumn.SelectedItems[0].SubItems[m_btnModeIndex].Text;
+                cbImageSize.SelectedItem = lvButtonColumn.SelectedItems[0].SubItems[m_btnImageSizeIndex].Text;
                 m_ignoreSelectionChangedEvent = false;
             }
         }
@@ -316,7 +316,7 @@ namespace quasario_touchscreen_c57
                 {
                     for (int i = 0; i < Count; i++)
                     {
-                        ((ListViewItem)lvButtonColumn.SelectedItems[i]).SubItems[m_btnModeIndex].Text = cbButtonMode.Text;
+                        lvButtonColumn.SelectedItems[i].SubItems[m_btnModeIndex].Text = cbButtonMode.Text;
                     }
                 }
             }
@@ -335,7 +335,7 @@ namespace quasario_touchscreen_c57
                 {
                     for (int i = 0; i < Count; i++)
                     {
-                        ((ListViewItem)lvButtonColumn.SelectedItems[i]).SubItems[m_btnOutputIndex].Text = cbOutput.Text;
+                        lvButtonColumn.SelectedItems[i].SubItems[m_btnOutputIndex].Text = cbOutput.Text;
                     }
                 }
             }    
@@ -355,7 +355,7 @@ namespace quasario_touchscreen_c57
                 {
                     for (int i = 0; i < Count; i++)
                     {
-                        ((ListViewItem)lvButtonColumn.SelectedItems[i]).SubItems[m_btnImageSizeIndex].Text = cbImageSize.Text;
+                        lvButtonColumn.SelectedItems[i].SubItems[m_btnImageSizeIndex].Text = cbImageSize.Text;
                     }
                 }
             }
