@@ -296,7 +296,7 @@ namespace fenbenex
 		/// </summary>
 		public void BuildList(ListView m_list, bool first)
 		{
-			bool flag = first;
+			bool selectFirst = first;
 
 			Cursor.Current = Cursors.WaitCursor;
 			m_list.Items.Clear();
@@ -323,7 +323,7 @@ namespace fenbenex
 						tmp.Tag = item.SceneID;
 						m_list.Items.Add(tmp);
 					
-						if(flag)
+						if(selectFirst)
 						{
 							// Items[0] is the entry just added, because the list was cleared
 							// above.
@@ -331,7 +331,7 @@ namespace fenbenex
 							m_CurrSceneIDFirstSelect = item.SceneID;
 							m_CurrSceneNameFirstSelect = item.Text;
 							FireSelectedItemChanged(item);
-							flag = false;
+							selectFirst = false;
 						}
 					}
 				}
