@@ -392,18 +392,18 @@ namespace talvavio
         private void OnPaintBorder(object sender, PaintEventArgs e)
         {
             Color borderColor = Scheme.BorderColor;
-            Control sender2 = sender as Control;
+            Control control = sender as Control;
             // Draws a 1-pixel border on all four sides of the panel.
-            ControlPaint.DrawBorder(e.Graphics, sender2.ClientRectangle, borderColor, 1, ButtonBorderStyle.Solid, borderColor, 1, ButtonBorderStyle.Solid, borderColor, 1, ButtonBorderStyle.Solid, borderColor, 1, ButtonBorderStyle.Solid);
+            ControlPaint.DrawBorder(e.Graphics, control.ClientRectangle, borderColor, 1, ButtonBorderStyle.Solid, borderColor, 1, ButtonBorderStyle.Solid, borderColor, 1, ButtonBorderStyle.Solid, borderColor, 1, ButtonBorderStyle.Solid);
 
         }
 
         private void OnPaintClientPanel(object sender, PaintEventArgs e)
         {
             Color borderColor = Scheme.BorderColor;
-            Control sender2 = sender as Control;
+            Control control = sender as Control;
             // Only the left edge gets a line, dividing the preview from the client area.
-            ControlPaint.DrawBorder(e.Graphics, sender2.ClientRectangle, borderColor, 1, ButtonBorderStyle.Solid, borderColor, 0, ButtonBorderStyle.Solid, borderColor, 0, ButtonBorderStyle.Solid, borderColor, 0, ButtonBorderStyle.Solid);
+            ControlPaint.DrawBorder(e.Graphics, control.ClientRectangle, borderColor, 1, ButtonBorderStyle.Solid, borderColor, 0, ButtonBorderStyle.Solid, borderColor, 0, ButtonBorderStyle.Solid, borderColor, 0, ButtonBorderStyle.Solid);
         }
 
         public string SubHeaderText
