@@ -83,19 +83,19 @@ namespace bridelio
 					{
 						System.Collections.IEnumerator enumerator;
 						enumerator = this.Text.Trim().ToCharArray().GetEnumerator();
-						int val_009;
+						int dotCount;
 
-						val_009 = 0;
+						dotCount = 0;
 						while (enumerator.MoveNext())
 						{
 							if (enumerator.Current.ToString().Equals("."))
                             {
-								val_009 = val_009+1;
+								dotCount = dotCount+1;
                             }
                         }
 
                         decimal val;
-                        if ((val_009 == 1) && decimal.TryParse(this.Text.Trim(), out val))
+                        if ((dotCount == 1) && decimal.TryParse(this.Text.Trim(), out val))
                         {
 							val = decimal.Round(val, 0);
                             if ((val.ToString().Length > NumDigits) || (val > Maximum))
