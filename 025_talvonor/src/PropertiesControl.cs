@@ -482,16 +482,16 @@ namespace talvonor
                     {
                         // Counts the dots so that text like "1.2.3" is sent to Minimum rather than
                         // rounded.
-                        System.Collections.IEnumerator e1 = Text.Trim().ToCharArray().GetEnumerator();
-                        int i = 0;
-                        while (e1.MoveNext())
+                        System.Collections.IEnumerator enumerator = Text.Trim().ToCharArray().GetEnumerator();
+                        int dotCount = 0;
+                        while (enumerator.MoveNext())
                         {
-                            if (e1.Current.ToString().Equals("."))
-                                i++;
+                            if (enumerator.Current.ToString().Equals("."))
+                                dotCount++;
                         }
 
                         decimal d;
-                        if (i == 1 && System.Decimal.TryParse(Text.Trim(), out d))
+                        if (dotCount == 1 && System.Decimal.TryParse(Text.Trim(), out d))
                         {
                             // Decimal.Round rounds halves to the even neighbour, so "12.5" becomes
                             // 12 and "13.5" becomes 14.
