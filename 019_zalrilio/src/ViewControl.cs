@@ -279,9 +279,9 @@ namespace zalrilio
 
 				int eventOffset;
 				if (m_agent.SelectedTimer.Running)
-					eventOffset = 1;
+					eventOffset = Timer.STARTED_OFFSET;
 				else
-					eventOffset = 2;
+					eventOffset = Timer.STOPPED_OFFSET;
 				// Reuse the status handler to draw the label and LED from the timer's Running
 				// flag: 1 means started, 2 means stopped.
 				m_agent_TimerStatusChanged(m_agent.SelectedTimer.Id, eventOffset);
@@ -337,13 +337,13 @@ namespace zalrilio
 				{
 					// 1 means started and 2 means stopped. A 0 stops only a non-repeating timer;
 					// for a repeating timer it leaves the display unchanged.
-					if (eventOffset == 1)
+					if (eventOffset == Timer.STARTED_OFFSET)
 					{
 						m_statusLabel.Text = "Started";
 						m_statusLedPictureBox.Image = m_greenLed;
 						m_agent.SelectedTimer.Running = true;
 					}
-					else if (eventOffset == 2 || eventOffset == 0 && m_agent.SelectedTimer.Repeating == false)
+					else if (eventOffset == Timer.STOPPED_OFFSET || eventOffset == Timer.EXPIRED_OFFSET && m_agent.SelectedTimer.Repeating == false)
 					{
 						m_statusLabel.Text = "Stopped";
 						m_statusLedPictureBox.Image = m_redLed;
