@@ -121,7 +121,7 @@ namespace zalrilio
             if (DialogResult.OK == form.ShowDialog())
             {
                 // Remembering the new timer's id makes the rebuild select it.
-                m_selectedTimerId = m_agent.AddTimer(form.TimerName, 5000, false);
+                m_selectedTimerId = m_agent.AddTimer(form.TimerName, Timer.DEFAULT_INTERVAL, Timer.DEFAULT_REPEATING);
                 BuildList();
             }
             // A form shown with ShowDialog is not disposed when it closes, so it is disposed here.
