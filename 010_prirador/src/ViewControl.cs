@@ -942,7 +942,7 @@ namespace prirador
                             // the controller's announcement folder. For example, with 9,500,000
                             // bytes used, a 600,000-byte file is refused and a 500,000-byte file
                             // exactly fills the limit.
-                            if (currentFileSize + newFileSize <= 10000000L)
+                            if (currentFileSize + newFileSize <= Agent.MAX_AUDIO_BYTES)
                             {
                                 //We are still within our limit, go ahead and add it to the controller.
                                 C4System.Instance.FileManager.CopyFileToController(toPath, fromDirectory, fileName);
@@ -953,7 +953,7 @@ namespace prirador
                             else 
                             {
                                 MessageBox.Show("There is not enough space to add the audio file(s).\n" +
-                                "Announcement audio files currently take up " + currentFileSize + " bytes out of " + 10000000 + " allowed.\n" +
+                                "Announcement audio files currently take up " + currentFileSize + " bytes out of " + Agent.MAX_AUDIO_BYTES + " allowed.\n" +
                                 "Try deleting files that are not in use.",
                                 "Audio file limit reached",
                                 MessageBoxButtons.OK, MessageBoxIcon.Error);
