@@ -115,7 +115,7 @@ namespace blindV2
         public bool IsClosed
         {
             // Only an exact 0 counts as closed. Every other level, including 1, reads as open.
-            get { return (this.m_CurrentBlindPosition == 0); }
+            get { return (this.m_CurrentBlindPosition == Driver.s_ClosedPositionValue); }
         }
 
         public bool IsOpen
@@ -252,7 +252,7 @@ namespace blindV2
                 this.CurrentBlindPreset = this.m_ClosePresetIndex;
                 // If the level was not already 0, the level setter also sends BLINDS_GOTO_LEVEL 0
                 // and sets the preset to the close index.
-                this.CurrentBlindLevel = 0;
+                this.CurrentBlindLevel = Driver.s_ClosedPositionValue;
                 this.PositionChanged();
             }
         }
@@ -278,7 +278,7 @@ namespace blindV2
 
         public bool IsLouverClosed
         {
-            get { return (this.m_CurrentLouverPosition == 0); }
+            get { return (this.m_CurrentLouverPosition == Driver.s_ClosedPositionValue); }
         }
 
         public bool IsLouverOpen
@@ -400,7 +400,7 @@ namespace blindV2
             {
                 this.DataToDriver(this.Commands[7].Data);
                 this.CurrentLouverPreset = this.m_LouverClosePresetIndex;
-                this.CurrentLouverLevel = 0;
+                this.CurrentLouverLevel = Driver.s_ClosedPositionValue;
                 this.PositionChanged();
             }
         }
