@@ -80,30 +80,30 @@ namespace roomdevice
 
 				// Built from the selection and the combo text before the switch, so every case
 				// sends the same command id and string, and only the text differs.
-				TranslatedUserToRoomCommand command1 = new TranslatedUserToRoomCommand(m_currentButtonSelection, comboBoxCommands.Text);
+				TranslatedUserToRoomCommand command = new TranslatedUserToRoomCommand(m_currentButtonSelection, comboBoxCommands.Text);
 
 				switch (m_currentButtonSelection)
 				{
 					case CommandButtonId.Commands:
 						string codeItemText1 = string.Format("Send command '" + comboBoxCommands.Text +
 							"' to NAME");
-						DriverCommand driverCommand1 = new DriverCommand(command1.commandId, command1.commandString, codeItemText1);
+						DriverCommand driverCommand1 = new DriverCommand(command.commandId, command.commandString, codeItemText1);
 						InformCodeItem(driverCommand1, codeItemText1);
 						break;
 					case CommandButtonId.Pulse:
 						string codeItemText2 = string.Format("Send command 'Pulse " + comboBoxCommands.Text +
 							"' to NAME");
-						DriverCommand driverCommand2 = new DriverCommand(command1.commandId, command1.commandString, codeItemText2);
+						DriverCommand driverCommand2 = new DriverCommand(command.commandId, command.commandString, codeItemText2);
 						InformCodeItem(driverCommand2, codeItemText2);
 						break;
 					case CommandButtonId.Start:
 						string codeItemText3 = string.Format("Send command 'Start " + comboBoxCommands.Text + "' to NAME");
-						DriverCommand driverCommand3 = new DriverCommand(command1.commandId, command1.commandString, codeItemText3);
+						DriverCommand driverCommand3 = new DriverCommand(command.commandId, command.commandString, codeItemText3);
 						InformCodeItem(driverCommand3, codeItemText3);
 						break;
 					case CommandButtonId.Stop:
 						string codeItemText4 = string.Format("Send command 'Stop " + comboBoxCommands.Text + "' to NAME");
-						DriverCommand driverCommand4 = new DriverCommand(command1.commandId, command1.commandString, codeItemText4);
+						DriverCommand driverCommand4 = new DriverCommand(command.commandId, command.commandString, codeItemText4);
 						InformCodeItem(driverCommand4, codeItemText4);
 						break;
 				}
@@ -497,7 +497,7 @@ namespace roomdevice
 					MediaInfo info = m_selectMediaRadio.Tag as MediaInfo;
 					if (info != null)
 					{
-						string format1 = "<devicecommand><command>{0}</command><params><param><name>deselect</name><value type =\"BOOL\"><static>1</static></value></param><param><name>mediaid</name><value type=\"INT\"><static>{1}</static></value></param><param><name>type</name><value type=\"STRING\"><static>{2}</static></value></param></params></devicecommand>";
+						string format = "<devicecommand><command>{0}</command><params><param><name>deselect</name><value type =\"BOOL\"><static>1</static></value></param><param><name>mediaid</name><value type=\"INT\"><static>{1}</static></value></param><param><name>type</name><value type=\"STRING\"><static>{2}</static></value></param></params></devicecommand>";
 
 						switch (info.MediaType)
 						{
@@ -546,20 +546,20 @@ namespace roomdevice
 							cmdString = "SELECT_RHAPSODY_MEDIA";
 							codeItemText = string.Format("Select the channel \"{0}\" in NAME", info.Name);
 							string cmdValue = "<MEDIA><SONG ID=\"" + info.MetaData + "\" SOURCE=\"3\"/></MEDIA>";
-							codeItemData = string.Format(format1, cmdString, cmdValue, "SONG");
+							codeItemData = string.Format(format, cmdString, cmdValue, "SONG");
 						}
 						else if (info.MediaType == "RHAPSODY_PLAYLIST")
 						{
 							cmdString = "SELECT_RHAPSODY_MEDIA";
 							codeItemText = string.Format("Select the playlist \"{0}\" in NAME", info.Name);
 							string cmdValue = "<MEDIA><SONG ID=\"" + info.MetaData + "\" SOURCE=\"4\"/></MEDIA>";
-							codeItemData = string.Format(format1, cmdString, cmdValue, "SONG");
+							codeItemData = string.Format(format, cmdString, cmdValue, "SONG");
 						}
 						else
 						{
 							// For a media type matched nowhere above, the command, type and text
 							// all stay empty.
-							codeItemData = string.Format(format1, cmdString, info.MediaID, cmdType);
+							codeItemData = string.Format(format, cmdString, info.MediaID, cmdType);
 						}
 					}
 				}
