@@ -180,9 +180,9 @@ namespace Quasario.Sysman
                 }
                 
                 ArrayList alMessages = new ArrayList();
-                foreach (ArrayList messages2 in sortedList.Values)
+                foreach (ArrayList messages in sortedList.Values)
                 {
-                    alMessages.AddRange(messages2);
+                    alMessages.AddRange(messages);
                 }
 
                 return alMessages;
