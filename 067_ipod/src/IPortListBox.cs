@@ -27,8 +27,7 @@ namespace ipod
                 {
                     // Both horizontal and vertical messages go through this one event; the
                     // arguments are built from the raw message.
-                    ScrollEventArgsExpanded sea2 = ScrollUtility.GetNewScrollEventArgsExpanded(m);
-                    sea(this, sea2);
+                    sea(this, ScrollUtility.GetNewScrollEventArgsExpanded(m));
                 }
             }
         }
