@@ -545,7 +545,7 @@ namespace security
 				int column;
 				string letter_position = Display_location.Substring(0,1);
 				
-				column = (int)(letter_position[0] - 'A');
+				column = letter_position[0] - 'A';
 
 				if ((column+Display_width)>m_FormButtons.MaxWidth)
 				{
