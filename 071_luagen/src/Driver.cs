@@ -417,8 +417,7 @@ namespace lua_gen
         public void SendLuaCommands(string CommandsString)
         {
             DriverCommand LuaCommandsCommand = new DriverCommand("LUA_COMMANDS");
-            string aString = CommandsString;
-            LuaCommandsCommand.AddStaticParameter("COMMANDS", "STRING", aString);
+            LuaCommandsCommand.AddStaticParameter("COMMANDS", "STRING", CommandsString);
             this.DataToDriver(LuaCommandsCommand.Data);
         }
 
