@@ -854,10 +854,10 @@ namespace Quasario.Client
                     // ZipFile.Size is the number of entries. Minus 2 for project.xml and mm.db
                     // leaves the image entries; for example, 52 entries give 50.
                     baseBarStep = (int) zf.Size-2;
-                    string saveList = "The project you are loading contains media information.\nWould you like to restore it?\n\nIt could take several minutes to complete.";
+                    string restorePrompt = "The project you are loading contains media information.\nWould you like to restore it?\n\nIt could take several minutes to complete.";
                     // If no ShowModalMessageBox handler is attached, ShowMessageBox returns OK,
                     // which is not Yes, so media is not restored.
-                    if (DialogResult.Yes == ShowMessageBox(saveList, Application.ProductName,
+                    if (DialogResult.Yes == ShowMessageBox(restorePrompt, Application.ProductName,
                             MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1))
                     {
                         restoreMediaSetting = true;
@@ -888,8 +888,8 @@ namespace Quasario.Client
             // load. With no handler, OK is returned, which is not No, so the upgrade goes ahead.
             if ( restoreMediaSetting && ProjectFiles.doesC4pNeedToBeSqliteUpdated(filename))
             {
-                string saveList2 = "The project you are loading is from a prior version.\nThe database is not compatible with this version. Consequently, \nthe data needs to be upgraded.\n\nWould you like to continue loading this file?\n\nIt could take several minutes to complete.";
-                if (DialogResult.No != ShowMessageBox(saveList2, Application.ProductName, 
+                string upgradePrompt = "The project you are loading is from a prior version.\nThe database is not compatible with this version. Consequently, \nthe data needs to be upgraded.\n\nWould you like to continue loading this file?\n\nIt could take several minutes to complete.";
+                if (DialogResult.No != ShowMessageBox(upgradePrompt, Application.ProductName, 
                         MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1))
                 {
                    string newFileName = Updater2to3.getUpdatedProjectName(filename);

@@ -1127,16 +1127,16 @@ namespace Quasario.Client
 
                                 if ((configInfo == null && result == null) || (configInfo != null && result == null))
                                 {
-                                    string file2 = GenerateUniqueFilename(proxy, manufacturer, model, false);
+                                    string uniqueFile = GenerateUniqueFilename(proxy, manufacturer, model, false);
 
                                     // Encoding.Default is the machine's ANSI code page, so the
                                     // saved file can differ in bytes from the downloaded text.
-                                    XmlTextWriter textWriter = new XmlTextWriter(file2, Encoding.Default);
+                                    XmlTextWriter textWriter = new XmlTextWriter(uniqueFile, Encoding.Default);
                                     xmlDoc.WriteTo(textWriter);
                                     textWriter.Close();
 
                                     // Now because the Web File and local file were different, lets reload the local one
-                                    configInfo = GetConfigFileInfo(file2);
+                                    configInfo = GetConfigFileInfo(uniqueFile);
                                     if (configInfo != null)
                                     {
                                         result = configInfo;

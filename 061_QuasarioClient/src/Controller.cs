@@ -446,18 +446,18 @@ namespace Quasario.Client
                 int deviceId = XmlConvert.ToInt32(doc.SelectSingleNode("//param[@name = 'iddevice']"));
 
                 Device device = C4System.Instance.ItemManager.DeviceFromID(deviceId);
-                string name2 = "";
+                string deviceName = "";
                 ProtocolDevice protocolDev = device as ProtocolDevice;
                 if (protocolDev != null && protocolDev.Proxies.Count > 0)
                 {
-                    name2 = protocolDev.Proxies[0].Name;
+                    deviceName = protocolDev.Proxies[0].Name;
                 }
                 else
                 {
-                    name2 = device.Name;
+                    deviceName = device.Name;
                 }
                 string message = string.Format("Error: Could not identify the {0}.\nThis device has already been identified in this project as\n{1} -> {2}.",
-                                                device.Model, device.Room.Name, name2);
+                                                device.Model, device.Room.Name, deviceName);
                 C4System.Instance.ShowMessageBox(message, "Device Already Identified", MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
             }
             else 

@@ -1579,15 +1579,15 @@ namespace Quasario.Client
                             else if (type == "SONG")
                             {
                                 // Get the parent album.
-                                XmlNode n1 = mdoc.SelectSingleNode("song/album_id");
-                                XmlNode n2 = mdoc.SelectSingleNode("song/device_id");
-                                if (n1 != null && n2 != null)
+                                XmlNode albumIdNode = mdoc.SelectSingleNode("song/album_id");
+                                XmlNode deviceIdNode = mdoc.SelectSingleNode("song/device_id");
+                                if (albumIdNode != null && deviceIdNode != null)
                                 {
                                     int albumID = 0;
-                                    int deviceID2 = 0;
+                                    int songDeviceID = 0;
                                     // The device ID read from the song record is used here, not
                                     // the device ID from the notification.
-                                    if (int.TryParse(n1.InnerText, out albumID) && int.TryParse(n2.InnerText, out deviceID2))
+                                    if (int.TryParse(albumIdNode.InnerText, out albumID) && int.TryParse(deviceIdNode.InnerText, out songDeviceID))
                                     {
                                         string albumXml = C4System.Controller.GetMediaInfo(albumID, "ALBUM");
                                         XmlDocument adoc = XmlConvert.CreateDocument(albumXml);
@@ -1595,7 +1595,7 @@ namespace Quasario.Client
                                         {
                                             AlbumInfo albumInfo = new AlbumInfo();
                                             albumInfo.FromXml(adoc["album"]);
-                                            C4System.Instance.FireMediaModified(deviceID2, albumInfo);
+                                            C4System.Instance.FireMediaModified(songDeviceID, albumInfo);
                                         }
                                     }
                                 }
