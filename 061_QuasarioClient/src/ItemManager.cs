@@ -1231,10 +1231,10 @@ namespace Quasario.Client
                         if (item != null)
                         {
                             if (ipAddress != "")
-                                hashtable[((string)ipAddress)] = item;
+                                hashtable[ipAddress] = item;
 
                             if (uuid != "")
-                                hashtable[((string)(uuid.ToLower()))] = item;
+                                hashtable[uuid.ToLower()] = item;
                         }
                     }
                 }
