@@ -1395,8 +1395,8 @@ public class SysManager
 			}
 			
 			// Restore the configuration
-	        string result2 = SendCommand( "net iface wlan0 up 0" );
-		    result2 = SendCommand( "net load /etc/network/testwificonf.bac" );
+	        SendCommand( "net iface wlan0 up 0" );
+		    SendCommand( "net load /etc/network/testwificonf.bac" );
 		    NetApply();
 
             if ( success )
