@@ -14,7 +14,7 @@ namespace Quasario.Tests
 	/// programming before the Agents view has shown it and its save of a mistyped ID, the variables' type names.
 	/// </summary>
 	[Collection("C4System")]
-	public class SweepAgentsTests : PluginTestBase
+	public class AgentViewTests : PluginTestBase
 	{
 		private SystemAgent LoadAgent(string assembly)
 		{

@@ -11,7 +11,7 @@ namespace Quasario.Tests
 {
 	/// <summary>Faults found running the driver parts' jobs on the merged code.</summary>
 	[Collection("C4System")]
-	public class SweepDrivers1Tests : PluginTestBase
+	public class DriverEditorTests : PluginTestBase
 	{
 		// Selecting another item while a driver's properties page has an editor focused (022's
 		// debounce, 024's channel) moves the focus off it, under Mono too, instead of closing the Designer.

@@ -7,7 +7,7 @@ using Xunit;
 namespace Quasario.Tests
 {
 	/// <summary>Faults found by use on the merged Designer: the List View's tiles and Network Tools' connections.</summary>
-	public class SweepDesignerTests : PluginTestBase
+	public class DesignerViewTests : PluginTestBase
 	{
 		// The blind's, draromex's and talvonor's icons snap their width; docked to fill a List View tile they keep the
 		// tile's width, instead of being resized against it without end (the Designer hung on leaving the List View).

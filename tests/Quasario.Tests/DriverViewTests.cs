@@ -9,11 +9,11 @@ using Xunit;
 namespace Quasario.Tests
 {
 	/// <summary>
-	/// Faults the by-use sweep of drivers 038-079 found on the merged code, each through the part as the Designer
+	/// Faults found by use in drivers 038-079 on the merged code, each through the part as the Designer
 	/// joins it: added to a room on the controller stand-in, its panels shown as the Designer shows them.
 	/// </summary>
 	[Collection("C4System")]
-	public class SweepDrivers2Tests : PluginTestBase
+	public class DriverViewTests : PluginTestBase
 	{
 		// A light's List View tile docks its icon to fill; a resized tile must not set off an endless resize between
 		// the icon's width steps and the tile (the Designer hung on leaving the List View).
