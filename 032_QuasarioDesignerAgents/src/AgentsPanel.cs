@@ -274,20 +274,20 @@ namespace Quasario.Designer.Agents
 			SystemAgent agent = item as SystemAgent;
 			if(agent != null)
 			{
-				foreach(ListViewItem item2 in m_agentList.Items)
+				foreach(ListViewItem listItem in m_agentList.Items)
 				{
 					// This matches by reference, while AddAgent matches by ID.
-					if(item2.Tag == agent)
+					if(listItem.Tag == agent)
 					{
 						// Clearing the selection disposes the agent's controls before its row
 						// disappears.
-						if(item2.Selected)
+						if(listItem.Selected)
 						{
-							item2.Selected = false;
+							listItem.Selected = false;
 							SelectedAgent = null;
 						}
 
-						item2.Remove();
+						listItem.Remove();
 						// The break is needed because the collection was just modified, and the
 						// foreach must not advance.
 						break;
