@@ -52,8 +52,8 @@ namespace Quasario.Designer.Controls
 			// its stream for as long as the image lives.
 			System.IO.Stream stream = typeof(WizardIntroForm).Assembly.GetManifestResourceStream("Quasario.Designer.Controls.Wizard.Images.background_intro.png");
 			m_backgroundImage = System.Drawing.Image.FromStream(stream);
-			System.IO.Stream stream2 = typeof(WizardIntroForm).Assembly.GetManifestResourceStream("Quasario.Designer.Controls.Wizard.Images.c4logo.gif");
-			m_logoAnimation = new AnimatedImage(System.Drawing.Image.FromStream(stream2), this, 21, 20);
+			System.IO.Stream logoStream = typeof(WizardIntroForm).Assembly.GetManifestResourceStream("Quasario.Designer.Controls.Wizard.Images.c4logo.gif");
+			m_logoAnimation = new AnimatedImage(System.Drawing.Image.FromStream(logoStream), this, 21, 20);
 			// Replaces the designer's background with the embedded one loaded above.
 			BackgroundImage = m_backgroundImage;
 		}
