@@ -180,15 +180,15 @@ namespace Quasario.Designer.Design
 			int hoverHeight = m_tree.Height - point.Y;
 			if (hoverHeight < m_tree.Height / 2 && m_tree.Height - point.Y > 0)
 			{
-				TreeNode tn1 = m_tree.GetNodeAt(point.X, point.Y);
-				if (tn1 != null && tn1.NextVisibleNode != null)
-					tn1.NextVisibleNode.EnsureVisible();
+				TreeNode hoverNode = m_tree.GetNodeAt(point.X, point.Y);
+				if (hoverNode != null && hoverNode.NextVisibleNode != null)
+					hoverNode.NextVisibleNode.EnsureVisible();
 			}
 			if (hoverHeight > m_tree.Height / 2 && m_tree.Height - point.Y < m_tree.Height)
 			{
-				TreeNode tn1 = m_tree.GetNodeAt(point.X, point.Y);
-				if (tn1 != null && tn1.PrevVisibleNode != null)
-					tn1.PrevVisibleNode.EnsureVisible();
+				TreeNode hoverNode = m_tree.GetNodeAt(point.X, point.Y);
+				if (hoverNode != null && hoverNode.PrevVisibleNode != null)
+					hoverNode.PrevVisibleNode.EnsureVisible();
 			}
 			// The effect starts as None and is only raised when a rule below matches, so an
 			// unlisted combination shows no drop cursor.
