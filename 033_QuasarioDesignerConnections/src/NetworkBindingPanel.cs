@@ -513,11 +513,11 @@ namespace Quasario.Designer.Connections
 			
 			// The comparison is case-sensitive, so a type starting with "C4" is filed under
 			// "others".
-			bool c = !device.DeviceType.StartsWith("c4");
+			bool isOther = !device.DeviceType.StartsWith("c4");
 			
 			TreeNode parent = null;
 			
-			foreach (TreeNode node in (c ? m_otherNode.Nodes : m_networkTree.Nodes))
+			foreach (TreeNode node in (isOther ? m_otherNode.Nodes : m_networkTree.Nodes))
 			{
 				if (device.DeviceType == node.Tag as string)
 				{
@@ -532,7 +532,7 @@ namespace Quasario.Designer.Connections
 
                 // New top-level groups are inserted at the index of "others", which keeps "others"
                 // as the last root node.
-                if (c) { m_otherNode.Nodes.Add(parent); }
+                if (isOther) { m_otherNode.Nodes.Add(parent); }
             	else { m_networkTree.Nodes.Insert(m_otherNode.Index, parent); }
             
                 m_networkTree.Nodes[0].EnsureVisible();
