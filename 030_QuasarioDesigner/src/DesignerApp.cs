@@ -149,8 +149,7 @@ namespace Quasario.Designer
                     }
                     Application.DoEvents();
                 }
-                int port = m_controllerPort;
-                return port;
+                return m_controllerPort;
             }
             catch (Exception ex)
             {
