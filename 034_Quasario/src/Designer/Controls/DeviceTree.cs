@@ -284,8 +284,7 @@ namespace Quasario.Designer.Controls
             {
                 if (this.SelectedNode != null)
                 {
-                    SystemItem item = this.SelectedNode.Tag as SystemItem;
-                    return item;
+                    return this.SelectedNode.Tag as SystemItem;
                 }
 
                 return null;
@@ -297,8 +296,7 @@ namespace Quasario.Designer.Controls
             {
                 if (this.SelectedNode != null)
                 {
-                    Variable variable = this.SelectedNode.Tag as Variable;
-                    return variable;
+                    return this.SelectedNode.Tag as Variable;
                 }
 
                 return null;

@@ -12,8 +12,7 @@ namespace Quasario.Designer.Controls
             {
                 // Top and bottom sizing handles are left out, since the panel height cannot
                 // change.
-                SelectionRules s = SelectionRules.Moveable | SelectionRules.Visible | SelectionRules.LeftSizeable | SelectionRules.RightSizeable;
-                return s;
+                return SelectionRules.Moveable | SelectionRules.Visible | SelectionRules.LeftSizeable | SelectionRules.RightSizeable;
             }
         }
     }
