@@ -50,9 +50,9 @@ namespace Quasario.Designer.Controls
 				"Quasario.Designer.Controls.Wizard.Images.background.png");
 			m_backgroundImage = Image.FromStream(imgStream);
 			
-			System.IO.Stream imgStream2 = typeof(WizardForm).Assembly.GetManifestResourceStream(
+			System.IO.Stream logoStream = typeof(WizardForm).Assembly.GetManifestResourceStream(
 				"Quasario.Designer.Controls.Wizard.Images.c4logo.gif");
-			m_logoAnimation = new AnimatedImage(Image.FromStream(imgStream2), this, 21, 20);
+			m_logoAnimation = new AnimatedImage(Image.FromStream(logoStream), this, 21, 20);
 			BackgroundImage = m_backgroundImage;
 		}
 
