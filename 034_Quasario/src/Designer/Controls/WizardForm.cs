@@ -194,45 +194,45 @@ namespace Quasario.Designer.Controls
 			// receives mouse input.
 			Region = new Region (path);
 			
-			Point[] pts2 = new Point[30];
+			Point[] ptsDrag = new Point[30];
 			// Inner panel outline. The drag region is the outer shape minus this panel, so only
 			// the surrounding frame band moves the window.
-			pts2[0] = new Point(747, 62);
-			pts2[1] = new Point(735, 57);
-			pts2[2] = new Point(726, 52);
-			pts2[3] = new Point(713, 37);
-			pts2[4] = new Point(705, 30);
-			pts2[5] = new Point(696, 25);
-			pts2[6] = new Point(683, 21);
-			pts2[7] = new Point(665, 19);
-			pts2[8] = new Point(212, 19);
-			pts2[9] = new Point(204, 19);
-			pts2[10] = new Point(33, 19);
-			pts2[11] = new Point(28, 20);
-			pts2[12] = new Point(24, 23);
-			pts2[13] = new Point(21, 27);
-			pts2[14] = new Point(20, 32);
-			pts2[15] = new Point(20, 568);
-			pts2[16] = new Point(21, 572);
-			pts2[17] = new Point(24, 576);
-			pts2[18] = new Point(28, 579);
-			pts2[19] = new Point(33, 580);
-			pts2[20] = new Point(768, 580);
-			pts2[21] = new Point(772, 579);
-			pts2[22] = new Point(776, 576);
-			pts2[23] = new Point(779, 572);
-			pts2[24] = new Point(780, 568);
-			pts2[25] = new Point(780, 74);
-			pts2[26] = new Point(779, 69);
-			pts2[27] = new Point(776, 65);
-			pts2[28] = new Point(772, 62);
-			pts2[29] = new Point(768, 62);
-			System.Drawing.Drawing2D.GraphicsPath path2 = new System.Drawing.Drawing2D.GraphicsPath();
-			path2.AddLines(pts2);
-			path2.CloseFigure();
+			ptsDrag[0] = new Point(747, 62);
+			ptsDrag[1] = new Point(735, 57);
+			ptsDrag[2] = new Point(726, 52);
+			ptsDrag[3] = new Point(713, 37);
+			ptsDrag[4] = new Point(705, 30);
+			ptsDrag[5] = new Point(696, 25);
+			ptsDrag[6] = new Point(683, 21);
+			ptsDrag[7] = new Point(665, 19);
+			ptsDrag[8] = new Point(212, 19);
+			ptsDrag[9] = new Point(204, 19);
+			ptsDrag[10] = new Point(33, 19);
+			ptsDrag[11] = new Point(28, 20);
+			ptsDrag[12] = new Point(24, 23);
+			ptsDrag[13] = new Point(21, 27);
+			ptsDrag[14] = new Point(20, 32);
+			ptsDrag[15] = new Point(20, 568);
+			ptsDrag[16] = new Point(21, 572);
+			ptsDrag[17] = new Point(24, 576);
+			ptsDrag[18] = new Point(28, 579);
+			ptsDrag[19] = new Point(33, 580);
+			ptsDrag[20] = new Point(768, 580);
+			ptsDrag[21] = new Point(772, 579);
+			ptsDrag[22] = new Point(776, 576);
+			ptsDrag[23] = new Point(779, 572);
+			ptsDrag[24] = new Point(780, 568);
+			ptsDrag[25] = new Point(780, 74);
+			ptsDrag[26] = new Point(779, 69);
+			ptsDrag[27] = new Point(776, 65);
+			ptsDrag[28] = new Point(772, 62);
+			ptsDrag[29] = new Point(768, 62);
+			System.Drawing.Drawing2D.GraphicsPath pathDrag = new System.Drawing.Drawing2D.GraphicsPath();
+			pathDrag.AddLines(ptsDrag);
+			pathDrag.CloseFigure();
 			// Built from the outer path, then the inner panel is cut away.
 			m_dragRegion = new Region(path); 
-			m_dragRegion.Exclude(path2);
+			m_dragRegion.Exclude(pathDrag);
 			//---
 			
 			m_logoAnimation.Start();
