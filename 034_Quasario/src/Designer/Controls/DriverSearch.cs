@@ -352,8 +352,8 @@ namespace Quasario.Designer.Controls
 			{
 				// The column order Manufacturer, Model, Status must match the headers and the sort
 				// column indices.
-				string[] items2 = {result.Manfacturer,result.Model,result.IsCertified};
-				ListViewItem item = new ListViewItem(items2);
+				string[] columns = {result.Manfacturer,result.Model,result.IsCertified};
+				ListViewItem item = new ListViewItem(columns);
 				item.Tag = result;
 				item.ImageIndex = iconIndex;
 
