@@ -185,7 +185,7 @@ public class SysManager
             if (useSsl)
             {
                 m_stream = new SslStream(m_tcpClient.GetStream(), false, new RemoteCertificateValidationCallback(ValidateRemoteCertificate));
-                (m_stream as SslStream).AuthenticateAsClient("");
+                (m_stream as SslStream).AuthenticateAsClient(ipAddress);
             }
             else
             {
@@ -204,7 +204,7 @@ public class SysManager
 	
 	public bool ValidateRemoteCertificate( Object sender, X509Certificate certificate, X509Chain chain, SslPolicyErrors sslPolicyErrors ) 
 	{
-        return true; 
+        return sslPolicyErrors == SslPolicyErrors.None; 
 	}
 	
 	public void Close()

@@ -1,8 +1,10 @@
 using System;
 using System.IO;
 using System.Net;
+using System.Net.Security;
 using System.Net.Sockets;
 using System.Reflection;
+using System.Security.Cryptography.X509Certificates;
 using System.Threading;
 using System.Windows.Forms;
 using Quasario.Sysman;
@@ -106,6 +108,45 @@ namespace Quasario.Tests
 			System.Threading.Tasks.Task<bool> update = System.Threading.Tasks.Task.Run(() => sysman.Update());
 			Assert.True(update.Wait(20000));
 			Assert.False(update.Result);
+		}
+
+		// A self-signed certificate (CN=sysman, password "x") that nothing vouches for.
+		private const string SelfSignedPfx =
+			"MIIDegIBAzCCA0AGCSqGSIb3DQEHAaCCAzEEggMtMIIDKTCCAh8GCSqGSIb3DQEHBqCCAhAwggIMAgEAMIICBQYJKoZIhvcN"
+			+ "AQcBMBwGCiqGSIb3DQEMAQMwDgQIl20wPJReL+UCAggAgIIB2FpNfqvZBO5unR2A6ucMgkt6Jh4dLHsKLEBlCL82Kgo+38Ea"
+			+ "4mxY0Xh1p6/iitBfUjJrCm2Sc2ANkIiZzE47tpZxwegcj5OXBpwKxrlck//rY+SG3RppSD0YsmEuoNbBCKUU8sjUW0FaFyGK"
+			+ "8SXl6XG3ILb1vdCNtWKEdAtqCWDm9DbpoDdryZUrHSbyGmo4eO1gvxvm49XM3OUT5lTY888ntJ4hTxbEg7K4o7Zy177+Xj8W"
+			+ "pfVHIB4yNhrvxQIXlMd2RtomohiKeEnaroNewQ57uwh5vCIHs+TNQ5vg/MfpifiU9D7WU1Vyzo25BKfrP/uY90wd+Ht6NfGE"
+			+ "Z6NWTjIBCE+qeBuawWsg/vDDqFHs2sl48linn2S2S/1I2sWXToD90Mvvi918z5HpyDvXexlOehjzDZX9B4OwvEhHYw7DHLRZ"
+			+ "ZryGtEsqScb0VGAkJx7kiI+aci1wlrpCK15KQfKKbZ0zolfyJWs7BnnG5waaTDtBtDSHecDjyjnZDsiczzZss45Pjj3Z2cfw"
+			+ "Op+xSARdgUC7NkglmyFY7aDsAjf1Kj6Oo6e3lypMzGQ1UKjY/JWyJPHOcbygO84ZUJWijW4sHQSB1umDuAr7lfn6AI8hNLz8"
+			+ "9leyvYIwggECBgkqhkiG9w0BBwGggfQEgfEwge4wgesGCyqGSIb3DQEMCgECoIG0MIGxMBwGCiqGSIb3DQEMAQMwDgQI2y6M"
+			+ "1SnQRFgCAggABIGQQagCRaSrisqU2o+5IdP1RUA/Hok/V7AYx8TzHdwv0KmdBJ2BOP2YLS2NONDiro7fK9PjHx20e73A5yzR"
+			+ "dQmSpymJDwX3iyIRUU/mTKVSZNrmclW63+0wLNz+cP1rISBii2N+kAXfwLQc1IinLHQ5K8ymuoxOm0KtKrfV6ek//B5OCTQ+"
+			+ "RyooEjP+shRB6cf5MSUwIwYJKoZIhvcNAQkVMRYEFKeNMy6aoh5DrIJVtlQB8HnG1IJKMDEwITAJBgUrDgMCGgUABBSB5Lnw"
+			+ "V6i26y5Jf739vzDnq65LggQIn+b7OyAIOUoCAggA";
+
+		// A device that answers over SSL with a certificate nothing vouches for: Connect with SSL refuses it.
+		[Fact]
+		public void SslConnectRefusesAnUntrustedCertificate()
+		{
+			X509Certificate2 cert = new X509Certificate2(Convert.FromBase64String(SelfSignedPfx), "x");
+			TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+			listener.Start();
+			new Thread(() =>
+			{
+				using (TcpClient client = listener.AcceptTcpClient())
+				using (SslStream ssl = new SslStream(client.GetStream()))
+				{
+					try { ssl.AuthenticateAsServer(cert); ssl.ReadByte(); } catch (Exception) { }
+				}
+				listener.Stop();
+			}) { IsBackground = true }.Start();
+
+			Quasario.Client.SysManager sysman = new Quasario.Client.SysManager();
+			bool connected = sysman.Connect("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port, true);
+			sysman.Close();
+			Assert.False(connected);
 		}
 	}
 }
