@@ -18,8 +18,8 @@ namespace Quasario.Client
     /// <summary>
     /// Loads .c4i drivers and .c4t templates from the default and user folders, keeps them sorted
     /// by type, assembly, category and maker, keeps them current through folder watchers, and wraps
-    /// the driver web service. The Hashtables and ArrayLists are not synchronized, yet the watcher
-    /// events change them from other threads.
+    /// the driver web service. The Hashtables and ArrayLists are not synchronized, so the watcher
+    /// events change them on the thread that built the manager (the UI thread), where they are read.
     /// </summary>
     public class ConfigDataManager
     {
@@ -51,6 +51,11 @@ namespace Quasario.Client
         private Hashtable               m_categoryTree            = new Hashtable();
 
         private List<FileSystemWatcher> m_watchers                = new List<FileSystemWatcher>();
+        /// <summary>
+        /// The context of the thread that builds the manager (the UI thread, once a window is made
+        /// there); the watcher events post their edits to it. Without one they run on the pool.
+        /// </summary>
+        private SynchronizationContext  m_uiContext               = SynchronizationContext.Current ?? new SynchronizationContext();
 
         #region Constructor
         internal ConfigDataManager()
@@ -199,22 +204,27 @@ namespace Quasario.Client
         #region FileSystem Events
         /// <summary>
         /// Runs on a thread-pool thread raised by the FileSystemWatcher, not the UI thread, and
-        /// edits the same tables the constructor and the list properties share. A delete drops the
-        /// entry by file name only, so it also drops an entry that was loaded from the other folder
-        /// under the same name. A change or create is only added when that file name is not known
-        /// yet; an already loaded name keeps its older parsed data.
+        /// posts its edits of the tables the constructor and the list properties share to the UI
+        /// thread, one at a time, so a list the UI reads is not changed under it and two events for
+        /// one new file add it once. A delete drops the entry by file name only, so it also drops an
+        /// entry that was loaded from the other folder under the same name. A change or create is
+        /// only added when that file name is not known yet; an already loaded name keeps its older
+        /// parsed data.
         /// </summary>
         private void OnFileSystemChanged(object sender, FileSystemEventArgs e)
         {
             if (e.ChangeType == WatcherChangeTypes.Deleted)
             {
-                ConfigInfo info = m_nameTable[Path.GetFileName(e.FullPath)] as ConfigInfo;
-                if (info != null)
+                m_uiContext.Post(delegate
                 {
-                    m_nameTable.Remove(Path.GetFileName(e.FullPath));
-                    RemoveInfoFromLists(info);
-                    C4System.Instance.SendInternalMessage("DriversChanged", info);
-                }
+                    ConfigInfo info = m_nameTable[Path.GetFileName(e.FullPath)] as ConfigInfo;
+                    if (info != null)
+                    {
+                        m_nameTable.Remove(Path.GetFileName(e.FullPath));
+                        RemoveInfoFromLists(info);
+                        C4System.Instance.SendInternalMessage("DriversChanged", info);
+                    }
+                }, null);
             }
             else if (e.ChangeType == WatcherChangeTypes.Changed || e.ChangeType == WatcherChangeTypes.Created)
             {
@@ -247,14 +257,17 @@ namespace Quasario.Client
                 ConfigInfo info = GetConfigFileInfo(e.FullPath);
                 if (info != null)
                 {
-                    ConfigInfo existing = m_nameTable[Path.GetFileName(e.FullPath)] as ConfigInfo;
-                    if (existing == null)
+                    m_uiContext.Post(delegate
                     {
-                        m_nameTable.Add(Path.GetFileName(e.FullPath), info);
-                        AddInfoToLists(info);
-                        // The driver lists on screen (Items > Search) list it at once.
-                        C4System.Instance.SendInternalMessage("DriversChanged", info);
-                    }
+                        ConfigInfo existing = m_nameTable[Path.GetFileName(e.FullPath)] as ConfigInfo;
+                        if (existing == null)
+                        {
+                            m_nameTable.Add(Path.GetFileName(e.FullPath), info);
+                            AddInfoToLists(info);
+                            // The driver lists on screen (Items > Search) list it at once.
+                            C4System.Instance.SendInternalMessage("DriversChanged", info);
+                        }
+                    }, null);
                 }
             }
         }

@@ -84,6 +84,43 @@ namespace Quasario.Tests
 			}
 		}
 
+		// A driver file that shows up (twice at once) while the UI goes through the others is not put in that list under
+		// it, and is listed once after.
+		[Fact]
+		public void DriverFileShownWhileTheListIsReadIsListedOnceAfter()
+		{
+			Show(new Form());
+			Initialize();
+			string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+			Directory.CreateDirectory(dir);
+			File.WriteAllText(Path.Combine(dir, "talvonor_Acme_R8.c4i"), "<devicedata><name>Test Relay</name><manufacturer>Acme</manufacturer>"
+				+ "<model>R8</model><control>talvonor</control><proxy>talvonor</proxy><combo>True</combo></devicedata>");
+			var changed = typeof(ConfigDataManager).GetMethod("OnFileSystemChanged", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+			Func<int> listed = () => m_sys.ConfigDataManager.Combos.Cast<ConfigInfo>().Count(info => info.Model == "R8");
+			try
+			{
+				bool first = true;
+				foreach (ConfigInfo info in m_sys.ConfigDataManager.Combos)
+					if (first)
+					{
+						first = false;
+						System.Threading.Thread[] watchers = Enumerable.Range(0, 2).Select(i => new System.Threading.Thread(() => changed.Invoke(m_sys.ConfigDataManager,
+							new object[] { null, new FileSystemEventArgs(WatcherChangeTypes.Created, dir, "talvonor_Acme_R8.c4i") }))).ToArray();
+						foreach (System.Threading.Thread watcher in watchers)
+							watcher.Start();
+						foreach (System.Threading.Thread watcher in watchers)
+							watcher.Join();
+					}
+				DirectorProcess.Wait(() => listed() > 0);
+				Assert.Equal(1, listed());
+				Assert.Empty(m_errors);
+			}
+			finally
+			{
+				Directory.Delete(dir, true);
+			}
+		}
+
 		// The keypad, picked from the others, has one press and one release event for each of its three buttons.
 		[Fact]
 		public void KeypadHasTheEventsOfItsButtons()
