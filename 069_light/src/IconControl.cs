@@ -325,6 +325,7 @@ namespace light
 			{
 				// The bar keeps its default 0 to 100 range, and a value outside it throws.
 				progressLight.Value = val;
+				this.Invalidate();
 			}
 		}// OnEvent 
 		private void OnNameChanged (string name) 

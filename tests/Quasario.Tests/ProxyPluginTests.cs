@@ -44,6 +44,21 @@ namespace Quasario.Tests
 			Assert.Equal(Tuple.Create(CodeItemType.Command, "Ramp the NAME to 100% over 3 Seconds", "<devicecommand><command>RAMP_TO_LEVEL</command><params>" + Param("LEVEL", "PERCENT", 100) + Param("TIME", "INTEGER", 3000) + "</params></devicecommand>"), m_items.Last());
 		}
 
+		// A level the light reports redraws its bulb, not only the bar beside it.
+		[Fact]
+		public void LightIconRedrawsTheBulbAtAReportedLevel()
+		{
+			Device dev = Add("light.c4i");
+			Control icon = Show(dev.IconControl);
+			bool redrawn = false;
+			icon.Invalidated += delegate { redrawn = true; };
+			m_director.Say(dev.ID + " <state><light_level>40</light_level></state>");
+			ProgressBar bar = Find<ProgressBar>(icon, "progressLight");
+			DirectorProcess.Wait(() => bar.Value == 40);
+			Assert.Equal(40, bar.Value);
+			Assert.True(redrawn);
+		}
+
 		// The remote turns the television on; the default input chosen in the properties is sent; a command is programmed.
 		[Fact]
 		public void TelevisionRemoteTurnsItOnAndThePropertiesSetTheDefaultInput()
