@@ -211,7 +211,7 @@ namespace talvavio
     
     /// <summary>
     /// Runs on a thread pool thread. For each file it saves the thumbnail, then every touch-screen
-    /// resolution, then the original size.
+    /// resolution, then the original size, and only then lists its name in m_pictureArray.
     /// </summary>
     private void ScaleImages(object o)
     {
@@ -225,7 +225,6 @@ namespace talvavio
           // The GUID suffix keeps names unique, so picking the same picture twice writes two
           // separate files.
           string calendarItemThumb = System.IO.Path.GetFileNameWithoutExtension(filename) + "_C4" + System.Guid.NewGuid().ToString() + ".jpg";
-          this.m_pictureArray.Add(calendarItemThumb);
 
           // Stop is checked before and after each file, so cancelling takes effect between files,
           // never partway through one.
@@ -253,6 +252,7 @@ namespace talvavio
 
               folder = System.IO.Path.Combine(this.m_tempPath, AgentScreenResolutions.Original.ToString());
               C4System.Instance.FileManager.SaveScaleImage(image, AgentScreenResolutions.Original.ScreenSize, folder, calendarItemThumb, true, false, this.m_useGrayLetterbox);
+              this.m_pictureArray.Add(calendarItemThumb);
           }            
           }
           catch(Exception e)

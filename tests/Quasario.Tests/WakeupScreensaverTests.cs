@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
@@ -67,6 +68,36 @@ namespace Quasario.Tests
 			finally
 			{
 				Directory.Delete(share, true);
+			}
+		}
+
+		// Of a picture and a file that is no picture, the scaling lists only the picture's name for the view to add.
+		[Fact]
+		public void PhotoScreensaverListsOnlyThePicturesItScaled()
+		{
+			SystemAgent saver = null;
+			WithDialog(() => saver = ShowAgent("talvavio"), box => box.Close());
+			string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+			Directory.CreateDirectory(folder);
+			try
+			{
+				string beach = Path.Combine(folder, "beach.jpg"), notes = Path.Combine(folder, "notes.jpg");
+				using (Bitmap picture = new Bitmap(32, 32))
+					picture.Save(beach, ImageFormat.Jpeg);
+				File.WriteAllText(notes, "not a picture");
+				Type type = saver.Agent.GetType().Assembly.GetType("talvavio.ScaleImageForm");
+				using (Form scale = (Form)Activator.CreateInstance(type))
+				{
+					type.GetField("m_tempPath").SetValue(scale, folder);
+					type.GetField("FileNames").SetValue(scale, new[] { beach, notes });
+					type.GetProperty("AgentScreenResolutions").SetValue(scale, saver.Agent.GetType().GetProperty("ScreenResolutions").GetValue(saver.Agent));
+					Assert.Equal(DialogResult.OK, scale.ShowDialog());
+					Assert.StartsWith("beach_C4", (string)Assert.Single((ArrayList)type.GetField("m_pictureArray").GetValue(scale)));
+				}
+			}
+			finally
+			{
+				Directory.Delete(folder, true);
 			}
 		}
 
