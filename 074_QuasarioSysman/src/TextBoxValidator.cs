@@ -306,7 +306,7 @@ namespace Quasario.Sysman
 
         /// <summary>
         /// Checks run in a fixed order and the first failure wins: required, custom, data type,
-        /// pattern, minimum length, maximum length.
+        /// pattern, minimum length, maximum length, minimum value, maximum value.
         /// </summary>
         public String GetErrorMessage(Control control)
         {
@@ -414,6 +414,23 @@ namespace Quasario.Sysman
                     if (text.Length > Int32.Parse(twp.MaxLength))
                     {
                          return String.Format("{0} is too long.",displayName);
+                    }
+                }
+
+                // MinValue and MaxValue are converted to the field's data type, as the text is above.
+                if (twp.MinValue.Length > 0)
+                {
+                    if (((IComparable)Convert.ChangeType(text, type)).CompareTo(Convert.ChangeType(twp.MinValue, type)) < 0)
+                    {
+                        return String.Format("{0} is too small.",displayName);
+                    }
+                }
+
+                if (twp.MaxValue.Length > 0)
+                {
+                    if (((IComparable)Convert.ChangeType(text, type)).CompareTo(Convert.ChangeType(twp.MaxValue, type)) > 0)
+                    {
+                        return String.Format("{0} is too large.",displayName);
                     }
                 }
             }

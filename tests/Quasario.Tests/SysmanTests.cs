@@ -80,6 +80,23 @@ namespace Quasario.Tests
 			}
 		}
 
+		[Fact]
+		public void TextBoxValidatorChecksMinValueAndMaxValue()
+		{
+			TextBoxValidator validator = new TextBoxValidator();
+			TextBox port = new TextBox();
+			validator.SetDataType(port, DataTypeConstants.Int32Type);
+			validator.SetDisplayName(port, "Port");
+			validator.SetMinValue(port, "1");
+			validator.SetMaxValue(port, "65535");
+			port.Text = "5800";
+			Assert.Equal("", validator.GetErrorMessage(port));
+			port.Text = "70000";
+			Assert.Equal("Port is too large.", validator.GetErrorMessage(port));
+			port.Text = "0";
+			Assert.Equal("Port is too small.", validator.GetErrorMessage(port));
+		}
+
 		// A device that drops the connection during an update step, which waits with no time limit:
 		// Update returns (the reconnect fails) instead of hanging.
 		[Fact]
