@@ -80,6 +80,19 @@ namespace Quasario.Tests
 			Assert.DoesNotContain(dev, Devices(tree.Nodes));
 		}
 
+		// The Media view open while a light and then a media controller are added: the light, which holds no media,
+		// stays out of it, as it does when the view is built again.
+		[Fact]
+		public void TheOpenMediaViewLeavesOutALightAdded()
+		{
+			Add("quasario_mediacontroller.c4i");
+			TreeView tree = MediaTree();
+			Device light = m_sys.ItemManager.AddDevice(m_room, m_sys.ConfigDataManager.GetConfigInfoByName("light.c4i"));
+			Device media = m_sys.ItemManager.AddDevice(m_room, m_sys.ConfigDataManager.GetConfigInfoByName("quasario_mediacontroller.c4i"));
+			DirectorProcess.Wait(() => Devices(tree.Nodes).Contains(media));
+			Assert.DoesNotContain(light, Devices(tree.Nodes));
+		}
+
 		// The properties ask for the changer's settings, show what it reports and send the ignore setting chosen.
 		[Fact]
 		public void DiscChangerPropertiesAskForTheSettingsAndSetIgnore()

@@ -551,6 +551,12 @@ namespace Quasario.Designer.Controls
                 {
                     // Nothing, here. Devices added to the device tree are ProxyDevices.
                 }
+                else if (item is ProxyDevice && ((m_typesFilter != null && Array.IndexOf(m_typesFilter, ((Device)item).ConfigDataFile) < 0
+                    && (((ProxyDevice)item).ProtocolDevice == null || Array.IndexOf(m_typesFilter, ((Device)((ProxyDevice)item).ProtocolDevice).ConfigDataFile) < 0))
+                    || OnAddedCallback(item) == false))
+                {
+                    // Nor a device that BuildTree leaves out: of none of the types, or rejected by the callback.
+                }
                 else if ((item is ProxyDevice && (m_filter & ItemFilter.Devices) == ItemFilter.Devices) || !(item is ProxyDevice))
                 {
                     node = MakeNode(item);
@@ -583,8 +589,8 @@ namespace Quasario.Designer.Controls
         }
 
         /// <summary>
-        /// Lets the owner veto individual items during BuildTree. With no callback, every item is
-        /// accepted.
+        /// Lets the owner veto individual items during BuildTree, and devices added later. With no
+        /// callback, every item is accepted.
         /// </summary>
         protected virtual bool OnAddedCallback(SystemItem item) 
         {
